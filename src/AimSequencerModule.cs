@@ -1,0 +1,10 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+
+/// <summary>
+/// Profile module that switches aim sequences on or off.
+/// </summary>
+public class AimSequencerModule : ProfileModule
+{
+    public bool sequencesEnabled;
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Implements IAnalitycsEvents, so callers can send events, revenue and user properties through the
+/// shared interface without knowing which service is behind it.
+/// </summary>
+public class AmplitudeAnalitycsController : IAnalitycsEvents
+{
+	private Amplitude amplitude;
+
+	public void SetOnceUserProperty(string eventId, object value)
+	{
+	}
+
+	public void SetUserProperty(string eventId, object value)
+	{
+	}
+
+	public void SetUserProperties(Dictionary<string, object> userProperties)
+	{
+	}
+
+	/// <summary>
+	/// Takes the receipt and its signature along with the price, so one call carries everything a
+	/// revenue report needs.
+	/// </summary>
+	public void LogRevenue(string productId, double price, string receipt, string receiptSignature, Dictionary<string, object> paramsEvents)
+	{
+	}
+
+	public void LogEvent(string eventId, Dictionary<string, object> paramsEvents)
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+
+namespace Audio.ManagerAudio
+{
+	/// <summary>
+	/// Serializable entry mapping a UI sound type to one clip.
+	/// </summary>
+	[Serializable]
+	public class UI_SOUND
+	{
+		public UI_SOUND_TYPE sound_Type;
+
+		public AudioClip clip;
+	}
+}

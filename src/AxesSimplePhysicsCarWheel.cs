@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+/// <summary>
+/// Pairs the physics wheel with its visible mesh.
+/// </summary>
+[Serializable]
+public class AxesSimplePhysicsCarWheel {
+
+    public WheelCollider colliderWheel;
+    public Transform visualWheel;
+    /// <summary>
+    /// Mirrors the visual wheel, for example on the opposite side.
+    /// </summary>
+    public bool flipVisuals;
+}

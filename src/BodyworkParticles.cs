@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class BodyworkParticles : MonoBehaviour
+{
+    public ParticleSystem particles;
+
+    /// <summary>
+    /// Reset runs when the component is added or reset in the editor, filling the reference
+    /// automatically.
+    /// </summary>
+    private void Reset()
+    {
+        particles = GetComponentInChildren<ParticleSystem>();
+        if (particles == null)
+            Debug.LogError("BodyWorkParticles: Cant find particle system in childs of Object " + this.name);
+    }
+
+    private void Awake()
+    {
+        if (particles == null)
+            particles = GetComponentInChildren<ParticleSystem>();
+
+        // Stopped on load so particles play only once Init supplies a colour.
+        particles.Stop();
+    }
+
+    public void Init(Color color)
+    {
+        ParticleSystem.MainModule mainCarDust = particles.main;
+        mainCarDust.startColor = new ParticleSystem.MinMaxGradient(color);
+ 
+        particles.Play();
+    }
+}

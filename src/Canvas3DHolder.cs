@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.Assertions;
+
+/// <summary>
+/// One holder for the entry-point canvas with child roots for entry points, sprites and texts; each
+/// getter asserts that its root was assigned in the Inspector.
+/// </summary>
+public class Canvas3DHolder : MonoBehaviour
+{
+    public Transform EntryPoints
+    {
+        get
+        {
+            Assert.IsNotNull(_EntryPoints);
+            return _EntryPoints;
+        }
+        private set { }
+    }
+
+    public Transform Sprites
+    {
+        get
+        {
+            Assert.IsNotNull(_Sprites);
+            return _Sprites;
+        }
+        private set { }
+    }
+
+    public Transform Texts
+    {
+        get
+        {
+            Assert.IsNotNull(_Texts);
+            return _Texts;
+        }
+        private set { }
+    }
+
+    [SerializeField] private Transform _EntryPoints;
+    [SerializeField] private Transform _Sprites;
+    [SerializeField] private Transform _Texts;
+}

@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class CarBundle
+{
+    public BundleID bundleID;
+
+    public CarID[] cars;
+    public int unlockPrice = 10;
+    public string discount;
+
+    public bool GetCarBundleOwned()
+    {
+        // Ownership is judged by the first car only; throws if cars is empty.
+        bool carManagerAvailable = CarManagersController.Instance.GetManagerByCarID(cars[0]).Available;
+
+        return carManagerAvailable;
+    }
+
+    public bool IsAnyCarOwnedInBundle()
+    {
+        foreach (var item in cars)
+        {
+            if (CarManagersController.Instance.GetManagerByCarID(item).Available)
+            {
+                return true;
+            }
+        }
+        return false;
+
+    }
+    public int GetRealPrice()
+    {
+        float aux = unlockPrice;
+        // discount is a percentage string, e.g. unlockPrice 10 with "25" gives 7.5, rounded to 8;
+        // a non-numeric string throws.
+        float discountFloat = float.Parse(discount) / 100f;
+        float afterDiscount = 1f - discountFloat;
+        aux *= afterDiscount;
+        return Mathf.RoundToInt(aux);
+    }
+}

@@ -1,0 +1,264 @@
+using BitBenderGames;
+using DG.Tweening;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class CarInfo  
+{
+    public CarID carID;
+
+    [HideInInspector]
+    public float distanceWithThisCarThisSession = 0f;
+
+    public Color defaultCarPaintColor;
+    ///<summary>Used in cars with paint sections i.e. Lancia Stratos</summary>
+    public Color defaultCarPaintColorB;
+
+    [HideInInspector]
+    public CarInfo_DAO carPersistentData;
+
+    [HideInInspector] public CarPrice carPrice;
+
+    private RenderTexture spriteRenderTexture;
+    private RenderTexture customSkinThumb;
+
+    public Sprite blueprint;
+    public Sprite thumbnail;
+
+    private string thumbsPath => Application.persistentDataPath 
+        + StorageData.PATH_THUMBS_FOLDER 
+        + Path.DirectorySeparatorChar;
+
+    [HideInInspector] public bool oldCustomization;
+
+    public float topSpeed_MS; //To update in every release
+
+    public void SetSpriteRenderTexture(RenderTexture renderTexture)
+    {
+        spriteRenderTexture = renderTexture;
+    }
+
+    public RenderTexture GetSpriteRenderTexture()
+    {
+        return spriteRenderTexture;
+    }
+
+    public RenderTexture GetCustomSkinThumb()
+    {
+        return customSkinThumb;
+    }
+
+    public void SetCustomSkinThumb(RenderTexture texture)
+    {
+        customSkinThumb = texture;
+    }
+
+    private string thumbsFolder;
+
+    private PlayerInfo currentPlayerInfo;
+
+    public int blueprintCounter { get; private set; }
+
+    ManagerChallengeData managerChallengedata;
+
+    public void GetCarPrice()
+    {
+        carPrice = DataManager.Instance.carPricesDatabase.CarPriceList.Where(x => x.car_id == carID).FirstOrDefault();
+    }
+
+    public void GetSavedGame()
+    {
+        currentPlayerInfo = LocalSaveManager.currentPlayerInfo;
+
+        CarInfo_Persistent data_Persistent = default(CarInfo_Persistent);
+
+#if !UNITY_NEW_SERIALIZATION
+        if (carPersistentData == null || carPersistentData == default ||
+            carPersistentData?.carPaintColor == default)
+            LoadUnity4SavedData(ref data_Persistent);
+        else
+        {
+            data_Persistent = carPersistentData.Data;
+        }
+#else
+
+        if (carPersistentData == null)
+            carPersistentData = ManagerDAO.Instance.GetCarInfo_Data(carID);
+        if (defaultCarPaintColor != default)
+            if (carPersistentData.carPaintColor.r == 0 && carPersistentData.carPaintColor.g == 0 && carPersistentData.carPaintColor.b == 0 ||
+                carPersistentData.carPaintColor == default)
+                carPersistentData.carPaintColor = defaultCarPaintColor;
+
+        if (defaultCarPaintColorB != default)
+            if (carPersistentData.carPaintColorB.r == 0 && carPersistentData.carPaintColorB.g == 0 && carPersistentData.carPaintColorB.b == 0 ||
+                carPersistentData.carPaintColorB == default)
+                carPersistentData.carPaintColorB = defaultCarPaintColorB;
+
+        data_Persistent = carPersistentData.Data;
+#endif
+
+        if (data_Persistent.shop_id != default)
+        {
+            switch (ManagerDAO.Instance.GetShopItem(data_Persistent.shop_id).Data.itemType)
+            {
+                case ShopItemType.wheels:
+                    data_Persistent.wheels = data_Persistent.shop_id;
+                    break;
+                case ShopItemType.paintfinish:
+                    data_Persistent.paintFinish = data_Persistent.shop_id;
+                    break;
+                case ShopItemType.spoilers:
+                    data_Persistent.spoiler = data_Persistent.shop_id;
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        if (currentPlayerInfo == null)
+        {
+            Debug.LogError(carID.ToString());
+        }
+        Car_Price_Data carPriceData = ManagerDAO.Instance.GetCarPriceData(carID);
+        if (carPriceData.dataList.isActive.List().Exists(x => x == true))
+            defaultCarPaintColor = carPriceData.dataList.purchased.List().Find(x => x == true) ? defaultCarPaintColor : new Color(0, 0, 0, 0);
+
+        blueprintCounter = 0;
+
+        currentPlayerInfo.totalKMS %= Constants.KM_CONVERSION; // ensuring that our value is under the threshold
+
+        managerChallengedata = ManagerChallenges.Instance.GetChallengeData();
+    }
+
+    ///<summary>OBSOLETE AFTER UNITY 5, HARD DISK ACCESS AGAIN. 
+    ///We must convert all the data and then move on. you should never
+    ///end up using this method again hopefully</summary>
+    private void LoadUnity4SavedData(ref CarInfo_Persistent data_Persistent)
+    {
+        string savePath = vp_FPInput.OldStorageDataPath;
+
+        if (!File.Exists(savePath + carPersistentData.filename))
+            return;
+
+        CarInfo_DAO data = new CarInfo_DAO();
+
+        var binaryFormatter = MTPool<BinaryFormatter>.Instance.GetObject();
+
+        data.carID = carID;// to make encoding work
+
+        Directory.CreateDirectory(savePath);
+
+        FileStream file = File.Open(savePath + carPersistentData.filename, FileMode.Open);
+
+        data = (CarInfo_DAO)binaryFormatter.Deserialize(file);
+        file.Close();
+
+        MTPool<BinaryFormatter>.Instance.PutObject(binaryFormatter);
+
+        data_Persistent = data.Data;
+
+        carPersistentData.DataUnity4(data_Persistent);
+        carPersistentData.temporal = false;
+
+        if (currentPlayerInfo == null)
+            currentPlayerInfo = ManagerDAO.Instance.GetPlayerInfoToday().Current;
+    }
+
+    private void SetDirty_LoadFromUnity4()
+    {
+        GameManager.Instance.events.PlayerDistanceReady += OnDistanceUpdated;
+    }
+
+    public void InitializeEvents()
+    {
+        DeInitializeEvents();
+        GameManager.Instance.events.PlayerDistanceReady += OnDistanceUpdated;
+        GameManager.Instance.events.PlayerBluePrintsUpdated += OnBlueprintsUpdated;
+        GameManager.Instance.events.ChallengeCompleted += OnChallengeUpdated;
+        GameManager.Instance.events.SeriesCompleted += OnSeriesUpdated;
+    }
+
+    public void DeInitializeEvents()
+    {
+        GameManager.Instance.events.PlayerDistanceReady -= OnDistanceUpdated;
+        GameManager.Instance.events.PlayerBluePrintsUpdated -= OnBlueprintsUpdated;
+        GameManager.Instance.events.ChallengeCompleted -= OnChallengeUpdated;
+        GameManager.Instance.events.SeriesCompleted -= OnSeriesUpdated;
+    }
+
+    private void OnDistanceUpdated(float totalDistance)
+    {
+        CheckUnlockingCondition();
+    }
+
+    private void OnBlueprintsUpdated(int totalBlueprints)
+    {
+        CheckUnlockingCondition();
+    }
+
+    private void OnChallengeUpdated(ChallengeID challengeID)
+    {
+        CheckUnlockingCondition();
+    }
+
+    private void OnSeriesUpdated(int i)
+    {
+        CheckUnlockingCondition();
+    }
+
+    public bool CheckUnlockingCondition()
+    {
+        if (!carPersistentData.purchased)
+        {
+            //challenges
+            var chllengeList = carPrice.challenge_list?.ToList();
+            if (chllengeList != null && chllengeList.Count > 0)
+                foreach (var completedChallenge in managerChallengedata.challengeStates)
+                {
+                    if (completedChallenge.state != ManagerChallengeData.ChallengeState.COMPLETED)
+                        continue;
+
+                    if (chllengeList.Exists(challenge => challenge == completedChallenge.challengeID))
+                    {
+                        if (!carPersistentData.readyToClaim)
+                        {
+                            DataManager.Instance.Save();
+                        }
+                        carPersistentData.readyToClaim = true;
+                    }
+                }
+        }
+        return carPersistentData.readyToClaim;
+    }
+
+    public bool IsReadyToClaim() => carPersistentData.readyToClaim;
+    public bool IsOwned() => carPersistentData.purchased;
+
+    public void UnlockCar()
+    {
+
+    }
+
+    public void BuySkin(string skinID)
+    {
+        foreach (var skin in carPersistentData.Data.skins)
+            if (skin.Key == skinID)
+            {
+                skin.Value.Purchased = true;
+
+                LocalSaveManager.PersistentSave();
+            }
+    }
+
+    public bool IsSkinPurchased(string skinID)
+    {
+        return carPersistentData.Data.skins.Exists(x => x.Key == skinID && x.Value.Purchased);
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Requirement met by finishing the challenge given by id.
+/// </summary>
+[Serializable]
+public class ChallengeReq : Requirement
+{
+    public ChallengeType type;
+    public ChallengeID id;
+
+    public ChallengeReq() { }
+
+    /// <summary>
+    /// Takes only the challenge and car, so valueToFinish is not passed in.
+    /// </summary>
+    public ChallengeReq(ChallengeID challengeID, CarID m_car_id) { }
+
+    public override bool CheckIfConditionIsFinished(int value) { return false; }
+}

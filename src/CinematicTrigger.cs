@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.CompilerServices;
+using Cinemachine;
+using UnityEngine;
+/// <summary>
+/// Static hook raised for car arrival at a road point; subscribers receive the trigger so they can
+/// read its zones and reference points.
+/// </summary>
+public class CinematicTrigger : MonoBehaviour
+{
+	public static Action<CinematicTrigger> OnCarTrigger;
+	public Transform initialReferencePoint;
+	public Transform finalCarPoint;
+
+	private Collider col;
+	private Beacon beacon;
+
+	private bool disabled;
+	private void Start(){}
+	public string GetAnimationTriggerName(){return null;}
+	private void DisableTrigger(){}
+	public Zone GetZoneTo(){return default;}
+	public Zone GetZoneFrom(){return default;}
+	public void TriggerVisited(){}
+	private void OnTriggerEnter(Collider other){}
+	
+}

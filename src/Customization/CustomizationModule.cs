@@ -1,0 +1,13 @@
+namespace Customization
+{
+    /// <summary>
+    /// Values follow declaration order, so BODY_COLOR is value 0.
+    /// </summary>
+    public enum CustomizationModule
+    {
+        BODY_COLOR,
+        WHEEL,
+        WHEEL_COLOR,
+        SKIN
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using UnityEngine;
+using Gameplay;
+
+namespace Customization
+{
+
+	[Serializable]
+	public class Skin : Item
+	{
+		/// <summary>
+		/// Serialized so the chosen preset survives saving; skinPreset is runtime-only and is not
+		/// written.
+		/// </summary>
+		[SerializeField]
+		private string presetID;
+
+		[NonSerialized]
+		public SkinPreset skinPreset;
+
+		public override string PresetID
+		{
+			get
+			{
+				return null;
+			}
+			set
+			{
+			}
+		}
+
+		public override string PresetName()
+		{
+			return null;
+		}
+
+		public override void UpdateContentsOnLoad(PresetDatabase refCustomizationData)
+		{
+		}
+
+		public override void UpdateItemReference(string presetName, PresetDatabase refCustomizationData)
+		{
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class DisableFlareIfDay : MonoBehaviour
+{
+	private void OnEnable()
+	{
+		DayNightManager.OnDayNightChanged += OnDayNighChanged;
+	}
+
+	private void OnDisable()
+	{
+		DayNightManager.OnDayNightChanged -= OnDayNighChanged;
+	}
+
+	private void OnDayNighChanged(DayNightManager.DayNightState state)
+	{
+		// Only Day hides the flare; nothing here reactivates it, and a disabled object no longer
+		// hears the event.
+		if (state == DayNightManager.DayNightState.Day)
+		{
+			gameObject.SetActive(false);
+		}
+	}
+}

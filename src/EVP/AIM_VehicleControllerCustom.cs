@@ -1,0 +1,154 @@
+using System;
+using UnityEngine;
+namespace EVP
+{
+	/// <summary>
+	/// Hooks into the base vehicle controller by overriding its physics step, collision callbacks,
+	/// tire forces and ground material caching.
+	/// </summary>
+	public class AIM_VehicleControllerCustom : VehicleController
+	{
+		public void EnterLooop()
+		{
+		}
+		public void ExitLoop()
+		{
+		}
+		/// <summary>
+		/// Unity calls Start once, before this component's first FixedUpdate.
+		/// </summary>
+		protected virtual void Start()
+		{
+		}
+		protected override void FixedUpdate()
+		{
+		}
+		protected virtual void AntiPitchCustom()
+		{
+		}
+		protected override void OnCollisionEnter(Collision collision)
+		{
+		}
+		protected override void OnCollisionStay(Collision collision)
+		{
+		}
+		/// <summary>
+		/// Unity finds this callback by its name, so it runs even though it is neither virtual nor
+		/// an override.
+		/// </summary>
+		protected void OnCollisionExit(Collision collision)
+		{
+		}
+		public GroundMaterial GetLastImpactedGroundMaterial()
+		{
+			return null;
+		}
+		protected override void ApplyTireForces(WheelData wd)
+		{
+		}
+		public void PauseWheelForces()
+		{
+		}
+		protected virtual void AdjustRollingResistance()
+		{
+		}
+		public void Set_TractionControl(bool activate)
+		{
+		}
+		public void Set_ESP(bool activate)
+		{
+		}
+		public void Set_ABS(bool activate)
+		{
+		}
+		protected override void UpdateGroundMaterialCached(PhysicMaterial colliderMaterial, ref PhysicMaterial cachedMaterial, ref GroundMaterial groundMaterial)
+		{
+		}
+		/// <summary>
+		/// The attribute adds this method to the component's context menu in the inspector, so it
+		/// can be run by hand in the editor.
+		/// </summary>
+		[ContextMenu("ReposCallipers")]
+		public void ReposCallipers()
+		{
+		}
+		protected bool InsideLoop;
+		public int numWheelsGrounded;
+		public AIM_TerrainsBehaviour.TerrainType terrainType;
+		protected float airTimeAntiRoll = 0.2f;
+		/// <summary>
+		/// Range only limits the inspector slider. Values assigned from script are not clamped to
+		/// it.
+		/// </summary>
+		[Range(0f, 6f)]
+		public float antiPitchValue = 3f;
+		[Range(0f, 1f)]
+		public float rampFriction = 0.7f;
+		[Range(0f, 1f)]
+		public float rampFrictionDotClamp = 0.8f;
+		public float suspensionCompresionBoostFactor;
+		[Header("--Tire Balance")]
+		[Range(0f, 0.25f)]
+		public float sidewaysForceSpeedUp;
+		[Range(0f, 1f)]
+		public float tireFrictionSpeedUpMultiplier = 1f;
+		[Range(0f, 6f)]
+		public float tireBalanceSum = 2f;
+		[Header("--Handling Bias")]
+		[Range(0f, 1f)]
+		public float sidewaysForceTurning = 1f;
+		[Range(0f, 1f)]
+		public float tireFrictionTurningMultiplier = 1f;
+		public bool instantTireBalance;
+		[Header("--Friction")]
+		[Range(0f, 6f)]
+		public float normalResistance = 1f;
+		[Range(0f, 6f)]
+		public float turnResistance;
+		[Header("Turn Resistance Help")]
+		public float topSpeedHelp = 0.2f;
+		public float multiplierHelp = 4f;
+		[Header("--Handling Bias Options")]
+		public float TireBalanceChangeWhileTurningRate = 0.33f;
+		public float HandlingBiasChangeWhileTurningRate_SmallCorrections = 0.33f;
+		public float HandlingBiasMaxChangeWhileTurning_SmallCorrections = 0.02f;
+		[Header("Handling Bias while Handbraking")]
+		public bool changeBrakeBalanceWhileHandBrake;
+		public float handbrakeTurnMagnitudeHelper;
+		private float handBrakeTurnIncrement;
+		public bool isElectricMotor;
+		public float brakeForceChange = 0.5f;
+		private float maxBrakeForceOriginalValue;
+		public float maxDriveSlipChange = 2f;
+		private float maxDriveSlipOriginalValue;
+		public float pushHelper_TC_Off;
+		public float pushHelper_TC_On;
+		public float pushHelperForward_TC_Off;
+		public float handlingBiasChange_TC_Off;
+		private float handlingBiasOriginalValue;
+		private float tractionControlRatioOriginalValue;
+		private float _handlingBiasChangeWithSteerInput;
+		public float tireFrictionChange_TC_Off = 0.33f;
+		private float originalTire;
+		private float originalTireBalance;
+		private float originalBrakeBalance;
+		private float originalSteeringLimit;
+		[Header("--Electronic Stability Programme")]
+		[Range(1f, 25f)]
+		public float steeringLimit_ESP_On = 10f;
+		[Range(1f, 60f)]
+		public float steeringLimit_ESP_Off = 35f;
+		private bool ESP_state;
+		private CarParticles carParticles;
+		private float turningCount;
+		private float turningCount_Test;
+		private bool pauseWheelForces;
+		[Header("---- EVP GT Version ----")]
+		[Header("--Recommended values for the sliders")]
+		private VehicleTireEffects vehicleTireEffects;
+		[Header("------- Collisions Upgrade --------")]
+		[Header("--Slow Car Collision Fix")]
+		public float collisionHeightLimit = 1f;
+		public bool ice;
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace Galdara.Ads
+{
+	public class BannerNative : IAdNative
+	{
+		protected override void SetupAndLoad()
+		{
+			// Fixed 320x50 size, anchored to the bottom of the screen.
+			IronSource.Agent.loadBanner(new IronSourceBannerSize(320, 50), IronSourceBannerPosition.BOTTOM);
+			this.state = AdNativeState.LOADING;
+		}
+
+		protected override void NativeShow()
+		{
+			// No key is passed here, unlike the interstitial and rewarded shows.
+			IronSource.Agent.displayBanner();
+		}
+
+		protected override void NativeDestroy()
+		{
+		}
+
+		public override string GetAdapterName()
+		{
+			return "NONE";
+		}
+
+		public override string GetResponseId()
+		{
+			return "NONE";
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Galdara.Ads
+{
+    public class InterstitialNativeFake : IAdNativeFake
+    {
+        /// <summary>
+        /// Only loading is specialised; showing uses the shared fake NativeShow.
+        /// </summary>
+        protected override void SetupAndLoad()
+        {
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Also implements IAnalitycsEvents, so it can stand in wherever the Amplitude controller is used.
+/// </summary>
+public class GameAnalitycsController : IAnalitycsEvents
+{
+	public void LogEvent(string eventId, Dictionary<string, object> paramsEvents)
+	{
+	}
+
+	/// <summary>
+	/// This overload takes an explicit currency and no parameter dictionary. The other LogRevenue
+	/// overload is chosen by its parameter list.
+	/// </summary>
+	public void LogRevenue(string currency, string productId, double price, string receipt, string receiptSignature)
+	{
+	}
+
+	public void LogRevenue(string productId, double price, string receipt, string receiptSignature, Dictionary<string, object> paramsEvents)
+	{
+	}
+
+	public void SetUserDimmensions(Dictionary<string, object> userProperties)
+	{
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using Audio.ManagerAudio;
+
+public class GamePlayElementDemo : MonoBehaviour
+{
+    private GameplayFX_AudioEvent FX_AudioEvent;
+
+
+	private void OnEnable()
+    {
+        // Plays again every time the object is enabled.
+        PlayAudio();
+    }
+
+	public void PlayAudio()
+	{
+		FX_AudioEvent.Play();
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using UnityEngine;
+
+public class GarageDummiesReferences : MonoBehaviour
+{
+    [HideInInspector] public CarStatus[] carsPool;
+
+    public Transform carPosition;
+
+    public UIGarageCarPreview carPreview;
+
+    public BoxCollider ground;
+
+    public static Action GarageDummiesReferencesReady;
+
+    void Awake()
+    {
+        Init();
+    }
+
+    void Init()
+    {
+        GarageDummiesReferencesReady?.Invoke();
+    }
+
+    public void ShowCarInGarage(CarStatus car)
+    {
+        for (var i = 0; i < carsPool.Length; i++)
+        {
+            var preview = carsPool[i];
+
+            if (car == preview)
+            {
+                continue;
+            }
+
+            preview.gameObject.SetActive(false);
+        }
+
+        car.transform.localPosition = Vector3.zero;
+        car.transform.localRotation = Quaternion.Euler(0, 0, 0);
+
+        var carParent = transform.parent;
+        var transform1 = carParent.transform;
+        carParent.localPosition = car.carLocalPosition;
+        transform1.localPosition = new Vector3(carParent.localPosition.x, -.3f, carParent.localPosition.z);
+        transform1.localRotation = Quaternion.Euler(0, car.carLocalRotationInGarage, 0);
+
+#if UNITY_EDITOR
+        try
+        {
+            ground.size = new Vector3(car.garageGroundData.lenght, car.garageGroundData.height, 1);
+            ground.center = new Vector3(car.garageGroundData.lenght / 2, 0);
+        }
+        catch
+        {
+            ground.size = new Vector3(11, 1, 1);
+            ground.center = new Vector3(.5f, 0);
+        }
+#else
+        ground.size = new Vector3(11, 1, 1);
+        ground.center = new Vector3(.5f, 0);
+#endif
+
+        GarageCamera.Instance.TweenTo(GarageCamera.Placement.Main, carPosition.position);
+    }
+
+    public CarStatus GetCarStatusByID(CarID carID)
+    {
+        return Array.Find(carsPool, x => x.carID.Equals(carID));
+    }
+}

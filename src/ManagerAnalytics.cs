@@ -1,0 +1,658 @@
+using UnityEngine;
+using System;
+using System.Runtime.InteropServices;
+using RoboRyanTron.SearchableEnum;
+using WELDALOR;
+using System.Collections.Generic;
+
+public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
+{
+  /// <summary>
+  /// Members take implicit values starting at 0 (IAP_purchase is 0, start_app is 1). Inserting or
+  /// reordering members shifts every later value wherever the numeric form is stored or compared.
+  /// </summary>
+  public enum EventType
+  {
+    IAP_purchase,
+    start_app,
+    start_game,
+    car_unlocked,
+    blueprint_found,
+    challenge_start,
+    challenge_ends,
+    back_to_menu,
+    zone_changed,
+    photo_mode,
+    customization,
+    retention_claim,
+    revenue,
+    rewarded_video,
+    IAP_clicked,
+    countryIP,
+    spawn_button,
+    out_of_level,
+    ad_delayed,
+    ad_shown,
+    interstitial,
+    cloud_conflict,
+    cloud_loading_error,
+    car_claimed,
+    garage_action_phase,
+    iap_error,
+    pop_up_triggered,
+    pop_up_clicked,
+    iap_shop_access,
+    enter_free_view,
+    login_social_button,
+    enter_customization,
+    overturned_animation_spawn,
+    overturned_animation_clicked,
+    toast_triggered,
+    toast_clicked,
+    ad_debug_event,
+    beacon_triggered,
+    cinematic_triggered,
+    start_game_loading,
+    start_app_loading,
+    config_loading,
+    low_memory,
+    enter_pause,
+    enter_main_menu_from_pause,
+    enter_garage_from_pause,
+    enter_photo_mode_from_pause,
+    enter_iap_shop_from_pause,
+    enter_progress_bar,
+    IDFApopup_showed,
+    series_start,
+    series_end,
+    series_enter_menu
+  }
+
+  /// <summary>
+  /// Implicit values from 0, so adding members anywhere but the end changes the numbers of the ones
+  /// after it.
+  /// </summary>
+  public enum UserProperty
+  {
+    kilometers,
+    ABI,
+    AppABI,
+    AppLanguage,
+    challenges_completed,
+    cars_unlocked,
+    days_played,
+    car_packs_unlocked,
+    control_config,
+    appstore,
+    spawn_button,
+    graphic_settings,
+    drift_count,
+    photo_mode,
+    jump_button,
+    camera,
+    firebase_read,
+    subscription_status,
+    user_type,
+    physics_user_group,
+    login_social_status,
+    hud_aspect_ratio,
+    custom_sessionID,
+    session_played,
+    total_memory,
+    memory_low_threshold,
+    user_group
+  }
+
+  /// <summary>
+  /// Same implicit numbering from 0 as the other enums here. Append new ids at the end to keep
+  /// existing values stable.
+  /// </summary>
+  public enum DataIds
+  {
+    game_mode,
+    car_id,
+    unlock_type,
+    blueprint_id,
+    zone,
+    jump_button,
+    challenge_id,
+    challenge_type,
+    time,
+    result,
+    zone_to,
+    zone_from,
+    location,
+    adplacement,
+    currency_type,
+    type,
+    value,
+    placement,
+    network,
+    item,
+    server_result,
+    server,
+    is_legit,
+    time_for_event,
+    ad_type,
+    time_from_call,
+    garage_id,
+    iap_error_type,
+    pop_up_id,
+    user_session,
+    trigger_type,
+    daily_type,
+    physical_garage,
+    car_owned,
+    customization_item,
+    paint_finish,
+    customization_id,
+    price_value,
+    start_challenge_loading,
+    section,
+    toast_id,
+    progress_percentage,
+    did_time_out,
+    challenge,
+    achievement_id,
+    claim,
+    claimed_type,
+    warning,
+    drag,
+    context,
+    free_memory_mb,
+    reserved_memory_mb,
+    used_memory_mb,
+    ad_unit_key,
+    event_type,
+    adapter_name,
+    response_id,
+    from,
+    to,
+    beacon_active,
+    accepted,
+    ab_group,
+    stars
+  }
+
+  public enum LoginSocialPlacement
+  {
+    settings_alert_off,
+    settings_alert_on,
+    pop_up,
+    entrypoint,
+    challenge_start,
+    challenge_end
+  }
+
+  /// <summary>
+  /// not_used is 0 and so is the default value of a PhotoMode_Use field.
+  /// </summary>
+  public enum PhotoMode_Use
+  {
+    not_used,
+    used_pause,
+    used_workshop,
+    used_both
+  }
+
+  /// <summary>
+  /// default_exterior is 0, the value an unset Camera_Use takes.
+  /// </summary>
+  public enum Camera_Use
+  {
+    default_exterior,
+    exterior,
+    interior,
+    hood,
+    wheel
+  }
+
+  /// <summary>
+  /// valid is member 0, so a default-initialised TypeOfUser reads as valid.
+  /// </summary>
+  public enum TypeOfUser
+  {
+    valid,
+    no_metrics,
+    dev
+  }
+
+  /// <summary>
+  /// Holds every argument FireEvent takes, so a queued event can be sent later with the same data,
+  /// GameAnalytics payload and routing flags it had when it was fired.
+  /// </summary>
+  private class EventParams
+  {
+    public Dictionary<string, object> dictData;
+    public Dictionary<string, object> dictGA;
+    public bool sendAmplitude;
+    public bool ignoreLegit;
+  }
+
+  /// <summary>
+  /// Starts as "not_applicable" and stays that way until a group is assigned. Being a public field,
+  /// any caller can overwrite it.
+  /// </summary>
+  public string selectedUserGroup = "not_applicable";
+  private AmplitudeAnalitycsController amplitudeController;
+  private IPLocationUtil ipLocation;
+  private GetInstallerPlugin getInstallerPlugin;
+  private Dictionary<string, object> userProperties;
+  /// <summary>
+  /// The private setter means only this class can change isLegit. Other code can read it but never
+  /// set it.
+  /// </summary>
+  public bool isLegit
+  {
+    get;
+    private set;
+  }
+
+  public RemoteParamsIF.DeviceType deviceType
+  {
+    get;
+    private set;
+  }
+
+  /// <summary>
+  /// Only this class sets it. Until assigned, the bool default is false.
+  /// </summary>
+  public bool isValidCountry
+  {
+    get;
+    private set;
+  }
+
+  public bool debugMetrics
+  {
+    get;
+    private set;
+  }
+
+  /// <summary>
+  /// Readable everywhere but written only inside this class. It starts as false.
+  /// </summary>
+  public bool isPayingUser
+  {
+    get;
+    private set;
+  }
+
+  /// <summary>
+  /// Static, so one report dictionary is shared by all instances. The constant strings below are
+  /// meant as its keys and placeholder value.
+  /// </summary>
+  private static Dictionary<string, string> BugsnagReport;
+  private const string LastEventSent = "Last event sent";
+  private const string LastEventQueued = "Last event queued";
+  private const string QueuedEventCount = "Queued event count";
+  private const string NoEvent = "None";
+  /// <summary>
+  /// Starts false, so the country counts as unknown until it is set.
+  /// </summary>
+  private bool ipLocated = false;
+  /// <summary>
+  /// Static, unlike the other state flags, so its value is shared across every instance of this
+  /// class rather than reset per instance.
+  /// </summary>
+  private static bool initializing = false;
+  public ABIPrebuildTask abiPrebuildTask;
+  public GameObject GameAnalyticsAddOnRef;
+  private string advertisingID;
+  private Action onInitializeCallback;
+  private bool pendingEvents;
+  /// <summary>
+  /// Keyed by EventType, so this holds at most one pending entry per event type. Queuing two events
+  /// of the same type before setup finishes cannot keep both.
+  /// </summary>
+  private Dictionary<EventType, EventParams> pendingEventList;
+  private string detectedCountry;
+  private List<EventType> essentialEvents;
+  /// <summary>
+  /// Static and null until something subscribes. Invoking it requires a null check first.
+  /// </summary>
+  public static Action OnAmplitudeReady = null;
+  /// <summary>
+  /// Starts false; this class keeps its own pause state.
+  /// </summary>
+  private bool pause = false;
+  private bool pendingOnInitialize;
+  private Action pendingOnInitializeAction;
+  private bool pendingOnInitializeCallback;
+  /// <summary>
+  /// Starts false, so start_app counts as not launched until it is set.
+  /// </summary>
+  private bool startAppLaunched = false;
+  private bool proccessingStartApp;
+  private bool canSendFlyMetric;
+  private Camera cachedCamera;
+  /// <summary>
+  /// Written only inside this class. It defaults to false, which leaves the full metric set in
+  /// effect until it is set.
+  /// </summary>
+  public bool onlyEssentialMetrics
+  {
+    get;
+    private set;
+  }
+
+  private void OnDisable()
+  {
+  }
+
+  public void Restart()
+  {
+  }
+
+  public bool CanInitialize()
+  {
+    return default;
+  }
+
+  public void Initialize(Action onInitialize)
+  {
+  }
+
+  public void ApplicationPause()
+  {
+  }
+
+  public void ApplicationResume()
+  {
+  }
+
+  private void Update()
+  {
+  }
+
+  private void OnEnable()
+  {
+  }
+
+  private void OnRemoteConfigReaded()
+  {
+  }
+
+  private void OnIPLocated(string userCountry)
+  {
+  }
+
+  public void SetAnalyticsUser()
+  {
+  }
+
+  private bool IsAvailableCountry(string country)
+  {
+    return default;
+  }
+
+  private void OnIPLocationFailed()
+  {
+  }
+
+  private void Init()
+  {
+  }
+
+  public void FireStartApp(bool isLegit)
+  {
+  }
+
+  /// <summary>
+  /// The Optional attribute lets callers leave out dictGA, in which case it arrives as null.
+  /// sendAmplitude defaults to true and ignoreLegit to false when not passed.
+  /// </summary>
+  private void FireEvent(EventType eventType, Dictionary<string, object> dictData, [Optional] Dictionary<string, object> dictGA, bool sendAmplitude = true, bool ignoreLegit = false)
+  {
+  }
+
+  private bool IsEventForGameAnalytics(EventType eventType)
+  {
+    return default;
+  }
+
+  public void FireStartGame(CarID carID, string gameMode, bool physicalGarage, AIM_ExteriorPaintGarage_SceneTrigger.Garage_ID garageID)
+  {
+  }
+
+  public void FireCarUnlocked(CarID carID, CarUnlockedBy_Original unlockType)
+  {
+  }
+
+  public void FireOpenSeriesScreen()
+  {
+  }
+
+  public void FireCarClaimed(CarID carID)
+  {
+  }
+
+  public void FireBlueprintFound(BlueprintID blueprintID, CarID carID, string zone, string gameMode, string jumpButton)
+  {
+  }
+
+  public void FireStartChallenge(ChallengeID challengeID, ChallengeType challengeType, string zone, float loadingTime)
+  {
+  }
+
+  public void FireEndsChallenge(ChallengeID challengeID, string time, ChallengeType challengeType, string zone, string result)
+  {
+  }
+
+  public void FireStartSeries()
+  {
+  }
+
+  public void FireEndSeries(bool result, string score, int stars, string placement)
+  {
+  }
+
+  public void FireBackToMenu(string gameMode, CarID carID, string zone, ActionPhaseLogic.GameState lastGameState, float waitSeconds)
+  {
+  }
+
+  public void FireZoneChanged(string zoneTo, string zoneFrom)
+  {
+  }
+
+  /// <summary>
+  /// Marked obsolete with error set to false, so existing calls still compile and only raise a
+  /// warning. The overload taking a PurchaseItem is the one not flagged.
+  /// </summary>
+  [Obsolete("Obsolete: Colors", false)]
+  public void FireCustomization(CarID carID, string currencyType)
+  {
+  }
+
+  public void FireCustomization(Customization.PurchaseItem info)
+  {
+  }
+
+  public void FireCustomizationEnter(CarID carID, Customization.CustomizationPlacement placement)
+  {
+  }
+
+  /// <summary>
+  /// value and userTrigger are Optional, so callers may pass only type and the other two arrive as
+  /// null.
+  /// </summary>
+  public void FireRetentionClaim(string type, [Optional] string value, [Optional] string userTrigger)
+  {
+  }
+
+  public void FireRewardedVideo(string adplacement)
+  {
+  }
+
+  public void FireFlyFeature(CarID carID, string zone, string gamemode)
+  {
+  }
+
+  public void FireTriggerOutOfLevel(CarID carID, string zone, string gamemode)
+  {
+  }
+
+  public void FireCloudConflict(string conflict_type)
+  {
+  }
+
+  public void FireCloudLoadingError()
+  {
+  }
+
+  public void FireGarageActionPhase(CarID carID, AIM_ExteriorPaintGarage_SceneTrigger.Garage_ID garageID)
+  {
+  }
+
+  public void FireInterstitial(Network_Analytic_Placement placement, string network)
+  {
+  }
+
+  public void FirePopUpTriggered(PopupsQuery.PopupType popupId, PopupsQuery.Placements placement, ManagerPopups.TriggerType triggerType)
+  {
+  }
+
+  public void FirePopUpClicked(PopupsQuery.PopupType popupId)
+  {
+  }
+
+  public void FireRevenue(string currency, string productID, double realPrice, string receipt, string receiptSignature)
+  {
+  }
+
+  public void FirePurchaseError(PurchaseFailureReasonCustom failureReason, InAppsManager.Placements_Purchase purchase_Placement, StoreItem storeItem)
+  {
+  }
+
+  public void FireOpenStore(UIStore.Placement placement)
+  {
+  }
+
+  public void FireLogInSocial(LoginSocialPlacement placement)
+  {
+  }
+
+  public void FireEnterFreeView(UIFreeCamMode.AccessPlacement placement, CarID carID, bool owned, string customizationID)
+  {
+  }
+
+  public void FireCarOverturned(CarID carID, Zone zone, GameMode gameMode, Vector3 carPosition, Vector3 mapSection, ChallengeType challengeType)
+  {
+  }
+
+  public void FireSpawnOverturned(CarID carID, Zone zone, GameMode gameMode, Vector3 carPosition, Vector3 mapSection, ChallengeType challengeType, float clickTime)
+  {
+  }
+
+  public void FireUnlockProgressToastTriggered(CarID carID, Zone zone, float percentage)
+  {
+  }
+
+  public void FireUnlockprogressToastClicked(CarID carID, Zone zone)
+  {
+  }
+
+  public void FireAdEvent(string adUnit, string adEventType, string adapterName, string responseID)
+  {
+  }
+
+  public void FireBeaconTriggered(string from, string to)
+  {
+  }
+
+  public void FireCinematicTriggered(string from, string to, bool beaconActive)
+  {
+  }
+
+  public void FireStartGameLoadedTime()
+  {
+  }
+
+  public void FireRemoteConfigReadedTime()
+  {
+  }
+
+  public void FireStartAppLoadedTime()
+  {
+  }
+
+  public void FireLowMemory(string context, int freeMb, int reservedMb, int usedMb)
+  {
+  }
+
+  public void FireEnterPauseMenu(ActionPhaseLogic.GameState currentGameState)
+  {
+  }
+
+  public void FireEnterGarageFromPause(ActionPhaseLogic.GameState lastGameState, float waitSeconds)
+  {
+  }
+
+  public void FireEnterPhotoModeFromPause(ActionPhaseLogic.GameState gameState, float waitSeconds)
+  {
+  }
+
+  public void FireEnterShopFromPause(ActionPhaseLogic.GameState gameState, float waitSeconds)
+  {
+  }
+
+  public void FireEnterProgressBar(ActionPhaseLogic.GameState gameState, string achievementID, bool claim, string claimed_type, bool warning, bool drag)
+  {
+  }
+
+  public void RefreshUserProperties()
+  {
+  }
+
+  private void AbstractSetUserProperties(Dictionary<string, object> userProperties)
+  {
+  }
+
+  public string GetAspectRatio()
+  {
+    return default;
+  }
+
+  public string Name()
+  {
+    return default;
+  }
+
+  public Dictionary<string, string> ReportLink()
+  {
+    return default;
+  }
+
+  static ManagerAnalytics()
+  {
+  }
+
+  /// <summary>
+  /// Read-only and computed on each access. Nothing can assign it.
+  /// </summary>
+  public bool SendsMetrics
+  {
+    get
+    {
+      return default;
+    }
+  }
+
+  /// <summary>
+  /// Both getter and setter are public, so any caller can change this flag.
+  /// </summary>
+  public bool CoppaDependency
+  {
+    get;
+    set;
+  }
+
+  /// <summary>
+  /// Publicly settable, so code outside this class can mark the manager initialized or not.
+  /// </summary>
+  public bool initialized
+  {
+    get;
+    set;
+  }
+}

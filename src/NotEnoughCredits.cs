@@ -1,0 +1,17 @@
+using UnityEngine;
+using TMPro;
+
+/// <summary>
+/// Component with an empty Start and Update.
+/// </summary>
+public class NotEnoughCredits : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+[System.Serializable]
+public class Profile
+{
+    public string nameId;
+    public List<ProfileModule> modules;
+    public ProfileHardwareParams hardwareParams;
+
+    /// <summary>
+    /// Frame rate bounds kept with the profile, with its modules and hardware parameters.
+    /// </summary>
+    public int minFPS;
+    public int maxFPS;
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Structure for Independent Scaling in Canvas 
+/// </summary>
+[Serializable]
+public struct RectTransformByAspectRatio
+{
+	/// <summary>
+	/// The aspect ratio that selects which stored layout applies.
+	/// </summary>
+	public float aspect;
+	public Vector2Serializable anchoredPosition;
+	public Vector2Serializable anchorMax;
+	public Vector2Serializable anchorMin;
+	public Vector2Serializable sizeDelta;
+}

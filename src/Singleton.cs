@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Singleton<T> : MonoBehaviour where T : Component
+{
+    private static T _instance;
+
+    public static T instance
+    {
+        get
+        {
+            // On first access this creates a new GameObject with the component. Unity's null check
+            // also treats a destroyed instance as missing, so one is created again.
+            if (_instance == null)
+            {
+                GameObject obj = new GameObject();
+                obj.name = typeof(T).Name;
+                _instance = obj.AddComponent<T>();
+            }
+            return _instance;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+/// <summary>
+/// Places in the game where the starter pack can be shown.
+/// </summary>
+public enum Starterpack_Placement
+{
+    store_popup,
+    door_animation,
+    store_scroll,
+    main_menu,
+    pause,
+    hd_mainMenu_button,
+    hd_store_popup,
+    hd_mainmenu_popup
+}

@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps the list of map packs and switches the cargo meshes on the player car to match the
+/// manager's quantities.
+/// </summary>
+public class TransporterPackController : MonoBehaviour
+{
+	public GameObject container;
+
+	public List<GameObject> packs;
+
+	public void Start()
+	{
+		foreach (GameObject pack in packs)
+		{
+			pack.SetActive(value: false);
+		}
+	}
+
+	/// <summary>
+	/// Each mesh is optional and looked up by name. LOG-1 needs at least 1 log and LOG-2 at least
+	/// 2; BOX-1 and BOX-2 follow the same rule for boxes, and BARREL-3 shows for any barrel.
+	/// </summary>
+	public void ShowPacks()
+	{
+		if (TransporterManager.Instance.logQuantity > 0 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: true);
+		}
+		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: false);
+		}
+		if (TransporterManager.Instance.logQuantity > 1 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: true);
+		}
+		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: false);
+		}
+		if (TransporterManager.Instance.boxQuantity > 0 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: true);
+		}
+		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: false);
+		}
+		if (TransporterManager.Instance.boxQuantity > 1 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: true);
+		}
+		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: false);
+		}
+		if (TransporterManager.Instance.barrelQuantity <= 0 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: false);
+		}
+		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
+		{
+			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: true);
+		}
+	}
+
+	/// <summary>
+	/// Does nothing when there is no player or render object yet, so it can run during teardown.
+	/// </summary>
+	public void HidePacks()
+	{
+		if (PlayerInformation.Instance != null && PlayerInformation.Instance.GOPlayerCarRender != null)
+		{
+			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1") != null)
+			{
+				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: false);
+			}
+			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2") != null)
+			{
+				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: false);
+			}
+			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1") != null)
+			{
+				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: false);
+			}
+			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2") != null)
+			{
+				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: false);
+			}
+			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
+			{
+				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: false);
+			}
+		}
+	}
+
+	public void InitPacks()
+	{
+		// Rebuilds the list, inactive packs included, so repeated Init calls do not add
+		// duplicates.
+		packs = new List<GameObject>();
+		TransporterPack[] componentsInChildren = container.GetComponentsInChildren<TransporterPack>(includeInactive: true);
+		for (int i = 0; i < componentsInChildren.Length; i++)
+		{
+			if (componentsInChildren[i] != null)
+			{
+				packs.Add(componentsInChildren[i].gameObject);
+			}
+		}
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Blank screen; the empty override changes no top bars.
+/// </summary>
+public class UIBlankScreen : NavScreen
+{
+    public override void ConfigureTopBars()
+    {
+
+    }
+}

@@ -1,0 +1,101 @@
+using Cinemachine;
+using DG.Tweening;
+using TMPro;
+using UI.CarZone;
+using UnityEngine;
+using UnityEngine.UI;
+
+// Token: 0x0200027D RID: 637
+public class UIDailyRewardComplete_PopUp : MonoBehaviour
+{
+    // Token: 0x060013BD RID: 5053
+    public void InitPopUP(int currency, CarID carID)
+    {
+        // rewardsIsCar is always set to true here, so ShowPopUP takes the car path after InitPopUP
+        // even when only currency is given.
+        this.currencyReward = currency;
+        this.carIDReward = carID;
+        this.rewardsIsCar = true;
+    }
+
+    // Token: 0x060013BE RID: 5054
+    public void ShowPopUP()
+    {
+        base.gameObject.SetActive(true);
+        // Callbacks are placed on a single timeline: sound at 1s, car shown at 1.1s, car hidden at
+        // 2.6s, popup closed at 3s.
+        Sequence sequence = DOTween.Sequence();
+        if (this.rewardsIsCar)
+        {
+            sequence.InsertCallback(1f, delegate ()
+            {
+                this.ui_sound.PlaySound();
+            });
+            sequence.InsertCallback(1.1f, delegate ()
+            {
+                this.sp_car.gameObject.SetActive(true);
+            });
+            sequence.InsertCallback(2.6f, delegate ()
+            {
+                this.sp_car.gameObject.SetActive(false);
+            });
+            sequence.InsertCallback(3f, new TweenCallback(this.HidePopUP));
+            // The illustration is set right away, before the 1.1s callback shows it.
+            if (this.carIDReward != null)
+                this.sp_car.GetComponent<UICarIllustration>().UpdateCarIllustration(this.carIDReward, 0);
+        }
+        else
+        {
+            // The currency path adds no timed callbacks, so this popup is not closed
+            // automatically.
+            this.sp_currency.gameObject.SetActive(true);
+            this.lb_currency.text = "+" + this.currencyReward.ToString();
+        }
+        sequence.Play<Sequence>();
+    }
+
+    // Token: 0x060013BF RID: 5055
+    public void HidePopUP()
+    {
+        DailyRewardsFX_PopUp.OkAction();
+    }
+
+    // Token: 0x060013C0 RID: 5056
+    public void RewardsSuccessPopUP_OkButton()
+    {
+        // The car sprite is only active between 1.1s and 2.6s, so pressing OK outside that window
+        // skips equipping the car.
+        if (this.sp_car.gameObject.activeSelf)
+        {
+            CarCustomizationManager carCustomizationManager = CarCustomizationUtils.FindManager("AppearanceCustomizationManager");
+            carCustomizationManager.CurrentCar = this.carIDReward;
+            carCustomizationManager.MirrorCar = this.carIDReward;
+            ScreenMain component = NavManager.Instance.GetScreen(ScreenID.SCREEN_MAIN).GetComponent<ScreenMain>();
+            component.FreeCarInGarage = this.carIDReward.getCarId();
+            // Refresh is delayed 0.2s, after the customization manager already holds the new car.
+            component.Invoke("RefreshPlayerCar", 0.2f);
+        }
+        this.HidePopUP();
+    }
+
+    // Token: 0x04001032 RID: 4146
+    public Image sp_car;
+
+    // Token: 0x04001033 RID: 4147
+    public Image sp_currency;
+
+    // Token: 0x04001034 RID: 4148
+    public Text lb_currency;
+
+    // Token: 0x04001035 RID: 4149
+    public Audio.ManagerAudio.UI_AudioEvent ui_sound;
+
+    // Token: 0x04001036 RID: 4150
+    private int currencyReward;
+
+    // Token: 0x04001037 RID: 4151
+    private CarID carIDReward;
+
+    // Token: 0x04001038 RID: 4152
+    private bool rewardsIsCar;
+}

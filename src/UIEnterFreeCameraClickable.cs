@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Unity's EventSystem calls OnPointerDown on press only when a raycaster can hit this object.
+/// </summary>
+public class UIEnterFreeCameraClickable : MonoBehaviour, IPointerDownHandler, IEventSystemHandler {
+
+    public void OnPointerDown(PointerEventData eventData) {
+
+    }
+}

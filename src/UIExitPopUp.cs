@@ -1,0 +1,5 @@
+/// <summary>
+/// Exit pop-up adds nothing beyond NavPopUp.
+/// </summary>
+public class UIExitPopUp : NavPopUp {
+}

@@ -1,0 +1,7 @@
+public class UIGarageScreen : NavScreen {
+	/// <summary>
+	/// Empty override, so this screen configures no top bars.
+	/// </summary>
+	public override void ConfigureTopBars() {
+	}
+}

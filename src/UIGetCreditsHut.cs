@@ -1,0 +1,57 @@
+using TMPro;
+using UnityEngine;
+
+public class UIGetCreditsHut : MonoBehaviour
+{
+	public void OnEnable()
+	{
+		// Shown as 0 when no starter pack offer exists.
+		string text = "0";
+		if (GameDatabase.Instance.Market.StarterpackCreditsOffer != null)
+		{
+			text = GameDatabase.Instance.Market.StarterpackCreditsOffer.Count.ToString();
+		}
+		else
+		{
+			Debug.LogWarning("There is no Starterpack Credits Offer");
+		}
+		this.starterpackParent.GetComponentInChildren<TextMeshProUGUI>().text = string.Concat(new string[]
+		{
+			LocalizationManager.GetTranslation("Polaris_GUI/UI_IAP_FREE"),
+			" ",
+			text,
+			LocalizationManager.GetTranslation("Polaris_GUI/mini_credits_sufix")
+		});
+		// The label is filled in even though the panel starts hidden, so it is ready if shown
+		// later.
+		this.starterpackParent.SetActive(false);
+	}
+
+	private void OnDisable()
+	{
+		// Ambient animations resume only when the main menu is in legacy ambient mode 1.
+		if (FrontendSequence.Instance != null)
+		{
+			UIFrontEndMainMenu ambMenuMM = FrontendSequence.Instance.AmbMenuMM;
+			bool? flag = (ambMenuMM != null) ? new bool?(ambMenuMM.LegacyAmbientMenu(1)) : null;
+			if (flag != null && flag.Value)
+			{
+				FrontendSequence.Instance.AmbControlSimon.UnpauseAnims(5);
+			}
+		}
+	}
+
+	public void OnPurchaseDone(StoreItem item, bool currentPurchase)
+	{
+		// Only hides the offer for a purchase made now, not one restored from earlier.
+		if (currentPurchase)
+		{
+			this.starterpackParent.SetActive(false);
+			this.lbGetCredits.SetActive(false);
+		}
+	}
+
+	public GameObject starterpackParent;
+
+	public GameObject lbGetCredits;
+}

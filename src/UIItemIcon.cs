@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Base for selectable workshop icons, which send their index to the tabs controller when clicked.
+/// </summary>
+public class UIItemIcon : UIGenericItem
+{
+	public GameObject selector;
+
+	public GameObject owned;
+
+	public AimSequence selectionSequence;
+
+	public Button button;
+
+	protected int index;
+
+	protected UIWorkshopTabs tabsController;
+
+	public string itemID { get; protected set; }
+
+	/// <summary>
+	/// Without animation the sequence is jumped to its end and then reset back.
+	/// </summary>
+	public void SetSelected(bool selected, bool anim = true)
+	{
+		if (anim)
+		{
+			this.selectionSequence.PlayForward(true, false);
+			return;
+		}
+		this.selectionSequence.PlayForwardToProgressBetweenZeroAndOne(1f);
+		this.selectionSequence.ResetBack();
+	}
+
+	public void SetOwned(bool owned)
+	{
+	}
+
+	public void OnClick()
+	{
+		this.tabsController.SetSelectedIndex(this.index);
+	}
+
+	/// <summary>
+	/// Makes the icon clickable and visible again, then clears the old thumbnail so reused icons
+	/// show no stale image.
+	/// </summary>
+	public virtual void Setup(UIWorkshopTabs tabsController, int index, string itemID)
+	{
+		this.tabsController = tabsController;
+		this.index = index;
+		this.itemID = itemID;
+		this.button.interactable = true;
+		base.gameObject.SetActive(true);
+		this.ResetThumbnail();
+	}
+
+	protected virtual void ResetThumbnail()
+	{
+	}
+}

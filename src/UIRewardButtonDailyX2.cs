@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using TMPro;
+using DG.Tweening;
+using LitJson;
+using EnviroFog;
+using SignInWithMY;
+using Adjust.Request;
+using ExternalPropertyAttributes;
+
+public class UIRewardButtonDailyX2 : UIRewardButton {
+	protected override void SubscriptionEvents() {
+		base.SubscriptionEvents();
+		Game.RemoteSdk.OnLocalizationAdapted += this.LocalizationChange;
+	}
+
+	protected override void UnsubscriptionEvents() {
+		// Skips when the Unity object is already destroyed, which can happen during teardown.
+		if (this == null)
+			return;
+
+		base.UnsubscriptionEvents();
+		Game.RemoteSdk.OnLocalizationAdapted -= this.LocalizationChange;
+	}
+
+	protected override void SpecificIncentivizedCompleted() {
+		UIRewardBox screen = NavigationObject<Navigation>.Instance.GetScreen<UIRewardBox>(false);
+		if (screen != null) {
+			// The daily view refreshes only after the reward box signals. Without that screen,
+			// nothing refreshes.
+			screen.SetupWithSignal(delegate {
+				this.DailyReference.Refresh();
+			});
+		}
+	}
+
+	protected override void IncentivizedChange(bool available) {
+	}
+
+	private void LocalizationChange() {
+	}
+
+	public UIRewardButtonDailyX2() {
+	}
+
+	[Header("CUSTOM INTEGRATION")]
+	public TextMeshProUGUI lbMainText;
+
+	public UIDailyReward DailyReference;
+}

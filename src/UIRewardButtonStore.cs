@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using TMPro;
+using DG.Tweening;
+using LitJson;
+using EnviroFog;
+using SignInWithMY;
+using Adjust.Request;
+using ExternalPropertyAttributes;
+
+public class UIRewardButtonStore : UIRewardButtonRemote {
+	protected override void FurtherConfigOnRemoteConfigReady() {
+		// The title is fixed text and doesn't depend on reward availability.
+		this.lbTittle.text = "WATCH AN AD AND GET!";
+	}
+
+	public UIRewardButtonStore() {
+	}
+
+	[Header("STORE INTEGRATION")]
+	public TextMeshProUGUI lbTittle;
+}

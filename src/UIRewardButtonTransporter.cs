@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using TMPro;
+using DG.Tweening;
+using LitJson;
+using EnviroFog;
+using SignInWithMY;
+using Adjust.Request;
+using ExternalPropertyAttributes;
+
+public class UIRewardButtonTransporter : UIRewardButton {
+	protected override void IncentivizedChange(bool available) {
+	}
+
+	protected override void SpecificIncentivizedCompleted() {
+	}
+
+	public UIRewardButtonTransporter() {
+	}
+
+	/// <summary>
+	/// Not invoked by this class.
+	/// </summary>
+	public Action onVideoRewardFinished;
+}
