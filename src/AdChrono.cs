@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Timers;
-using Galdara.Firebase;
 using Galdara.Ads;
 
 public class AdChrono : Chronometer {

@@ -1,4 +1,3 @@
-using DG.Tweening;
 using UnityEngine;
 
 public class AimUIFX_TweenScale : AimUIFX_Tween

@@ -1,6 +1,4 @@
-using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 public class AimUIFX_TweenScaleWH : AimUIFX_Tween
 {

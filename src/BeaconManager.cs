@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Galdara.Firebase;
 
 /// <summary>
 /// This class manages beacon creation and destruction

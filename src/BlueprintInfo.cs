@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Galdara.ObjectFactory;
-using Galdara.Layout;
 
 [Serializable]
 public class BlueprintInfo

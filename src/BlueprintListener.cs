@@ -1,6 +1,4 @@
 using UnityEngine;
-using Galdara.ObjectFactory;
-using Galdara.Layout;
 
 public partial class BlueprintListener : MonoBehaviour {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EControls;
 using UnityEngine.EventSystems;
 using System;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using BitBenderGames;
 using DG.Tweening;
 using System;
 using System.Collections.Generic;

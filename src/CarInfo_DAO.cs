@@ -1,8 +1,6 @@
 using System;
 using AIM;
-using StylizedVehicle;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 /// <summary>
 /// One car's saved state. Renaming or retyping its fields changes the stored format that local

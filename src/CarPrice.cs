@@ -1,9 +1,7 @@
-using BitBenderGames;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 [System.Serializable]
 public class CarPrice

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Playables;
-using UnityEngine.Timeline;
 
 public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeInGameManager>
 {

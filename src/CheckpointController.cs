@@ -1,4 +1,3 @@
-using Stores;
 using UnityEngine;
 
 public class CheckpointController : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using Cinemachine;
 using UnityEngine;
 /// <summary>
 /// Static hook raised for car arrival at a road point; subscribers receive the trigger so they can

@@ -1,7 +1,6 @@
 using UnityEngine;
 using MelraVia;
 using MelraVia.Cloud;
-using MelraVia.Sound;
 using SA.iOS.GameKit;
 using UnityEngine.UI;
 using GooglePlayGames.BasicApi.SavedGame;

@@ -1,5 +1,4 @@
 using Challenges;
-using MoreMountains.NiceVibrations;
 using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using Galdara.Ads;
-using UIElements;
 using UnityEngine;
 using System.Collections.Generic;
 using System;

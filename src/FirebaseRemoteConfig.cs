@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Firebase;
 /// <summary>
 /// Drives the Firebase remote config lifecycle through InnerState, holding fetched values in a
 /// RemoteData instance.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.Serialization;
 using TMPro;
 
 public class HyperLinkText : MonoBehaviour, IPointerClickHandler, IEventSystemHandler

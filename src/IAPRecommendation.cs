@@ -1,4 +1,3 @@
-using Stores;
 
 public class IAPRecommendation
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using AIMPopups;
 using BrireVio.Billing;
-using CosmicDOTween;
 using WELDALOR;
 using Google.Protobuf;
 using Signals_and_Behaviours.Financial;

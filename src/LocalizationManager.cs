@@ -8,7 +8,7 @@ using UnityEngine;
 /// First language chosen should be implemented on a Script execution before any TextMeshProGUI script 
 /// (use middle loading screen) and before game launch.
 /// </summary>
-public abstract class LocalizationManager : Singleton<LocalizationManager>
+public abstract class LocalizationManager : WELDALOR.Singleton<LocalizationManager>
 {
     /// <summary>
     /// NONE is the last member; selecting it reads the column whose index follows FR.

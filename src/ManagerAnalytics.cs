@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using RoboRyanTron.SearchableEnum;
 using WELDALOR;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Galdara.Firebase;
 using Google.Android.PerformanceTuner;
 
 /// <summary>Common support for tuner annotations. Call UpdateAnnotation on load screen start, on entering scene and entering screen.</summary>

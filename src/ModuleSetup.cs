@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using TeamUtility;
 
 /// <summary>
 /// Asset listing available module types and which ones are selected.

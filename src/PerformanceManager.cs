@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-using DarkTonic.MasterAudio;
 
-using TeamUtility;
 
 /// <summary>
 /// Picks a graphics profile from hardware or measured frame rate and raises

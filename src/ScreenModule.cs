@@ -1,4 +1,3 @@
-using Cinemachine.PostFX;
 using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.Rendering.Universal;

@@ -1,9 +1,7 @@
 using System;
-using Valtalin.Ads;
 using Security.SaveDataWithPlayerPref;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
 
 [Serializable]

@@ -19,4 +19,5 @@ public class Singleton<T> : MonoBehaviour where T : Component
             return _instance;
         }
     }
+    public static T Instance => instance;
 }

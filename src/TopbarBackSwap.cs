@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
-using DG.Tweening;
 using WELDALOR;
 
 public class TopbarBackSwap : MonoBehaviour {

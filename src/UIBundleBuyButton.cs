@@ -1,5 +1,4 @@
 using Challenges;
-using DarkTonic.MasterAudio;
 using NavigationScreen;
 using TMPro;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DarkTonic.MasterAudio;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

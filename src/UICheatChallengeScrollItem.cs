@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using TMPro;
 using UnityEngine.UI;
 

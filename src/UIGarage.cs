@@ -6,7 +6,6 @@ using Stores;
 using TMPro;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using UnityEngine.Serialization;
 
 /// <summary>
 /// Garage screen. It keeps the car pool and the selected car, and drives the claim/play buttons,

@@ -8,16 +8,10 @@ using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
 using LitJson;
-using EnviroFog;
-using SignInWithMY;
-using Adjust.Request;
-using ScriptableObjectArchitecture;
 using System.Linq;
 using Stores;
 using Assets.Scripts.Sdks.Models;
 using Firebase;
-using ExternalPropertyAttributes;
-using SubjectNerd.Utilities;
 using Audio;
 using UnityEngine.Rendering;
 

@@ -9,10 +9,6 @@ using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
 using LitJson;
-using EnviroFog;
-using SignInWithMY;
-using Adjust.Request;
-using ScriptableObjectArchitecture;
 using Audio;
 using Stores;
 

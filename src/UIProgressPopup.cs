@@ -6,9 +6,6 @@ using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
 using LitJson;
-using EnviroFog;
-using SignInWithMY;
-using Adjust.Request;
 
 public class UIProgressPopup : NavPopUp {
 	/// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using DarkTonic.MasterAudio;
 using System;
 
 /// <summary>

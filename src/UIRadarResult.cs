@@ -1,6 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
-using DarkTonic.MasterAudio;
 using UnityEngine.UI;
 
 /// <summary>

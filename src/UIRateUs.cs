@@ -6,11 +6,7 @@ using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
 using LitJson;
-using EnviroFog;
-using SignInWithMY;
-using Adjust.Request;
 using Rate;
-using ScriptableObjectArchitecture;
 
 public partial class UIRateUs : NavPopUp {
 	public override void ConfigurePostShow(Action<NavPopUp> callback) {

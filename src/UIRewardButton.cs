@@ -5,10 +5,6 @@ using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
 using LitJson;
-using EnviroFog;
-using SignInWithMY;
-using Adjust.Request;
-using ExternalPropertyAttributes;
 
 public abstract class UIRewardButton : MonoBehaviour {
 	public UIRewardButton.CurrencyRewardPlacement rewardedPlacement;

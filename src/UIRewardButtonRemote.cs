@@ -7,10 +7,6 @@ using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
 using LitJson;
-using EnviroFog;
-using SignInWithMY;
-using Adjust.Request;
-using ExternalPropertyAttributes;
 
 public abstract class UIRewardButtonRemote : UIRewardButton {
 	protected override void SubscriptionEvents() {

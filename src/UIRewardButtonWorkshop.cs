@@ -3,13 +3,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TMPro;
-using DG.Tweening;
 using LitJson;
-using EnviroFog;
-using SignInWithMY;
-using Adjust.Request;
-using ExternalPropertyAttributes;
 
 public class UIRewardButtonWorkshop : UIRewardButton {
 	protected override void IncentivizedChange(bool available) {

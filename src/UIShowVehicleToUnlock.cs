@@ -1,5 +1,4 @@
 using System;
-using BreakInfinity;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;

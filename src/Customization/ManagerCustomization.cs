@@ -1,8 +1,4 @@
-using Jalraria;
-using Jalraria.SO;
-using Jalraria.UI;
 using WELDALOR;
-using Facebook.MiniJSON;
 using Google.Protobuf;
 using Query;
 using Serialization.Proto;

@@ -1,4 +1,3 @@
-using Jalraria.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

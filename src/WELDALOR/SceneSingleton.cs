@@ -9,16 +9,20 @@ namespace WELDALOR
 		/// separate instance.
 		/// </summary>
 		static T _instance;
-		public static T instance { get { return null; } }
+		public static T instance { get { return _instance; } }
+		public static T Instance => _instance;
 
 		protected virtual void Awake()
 		{
+			_instance = this as T;
 		}
 		void OnDestroy()
 		{
+			RemoveInstance();
 		}
 		public void RemoveInstance()
 		{
+			if (_instance == this) _instance = null;
 		}
 	}
 }

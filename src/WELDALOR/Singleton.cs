@@ -9,14 +9,30 @@ namespace WELDALOR
 		/// </summary>
 		public static bool instanced;
 		static T _instance;
-		public static T instance => null;
+		public static T instance
+		{
+			get
+			{
+				// Created on first use; Awake registers it. Unity's null check treats a destroyed one as missing.
+				if (_instance == null && !typeof(T).IsAbstract)
+					new GameObject(typeof(T).Name).AddComponent<T>();
+				return _instance;
+			}
+		}
+		public static T Instance => instance;
+		public static bool HasInstance => _instance != null;
 
 		public virtual void Awake()
 		{
+			_instance = this as T;
+			instanced = true;
 		}
 
 		public void OnDestroy()
 		{
+			if (_instance != this) return;
+			_instance = null;
+			instanced = false;
 		}
 	}
 }

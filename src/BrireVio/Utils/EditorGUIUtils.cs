@@ -1,6 +1,5 @@
 namespace BrireVio.Utils {
 	using UnityEngine;
-	using UnityEngine.U2D;
 	public class EditorGUIUtils  {
 		/// <summary>
 		/// Fills every pixel with one colour and uploads it with Apply before returning.

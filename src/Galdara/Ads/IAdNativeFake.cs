@@ -1,6 +1,5 @@
 using BridgeAds;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 namespace Galdara.Ads
 {

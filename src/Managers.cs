@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The game's bootstrap, created with the first scene: holds the managers (IManagerable) as its children,
+/// under the field names their callers use, initializes each one once it says it can, and forwards
+/// pause and resume to them.
+/// </summary>
+public class Managers : Singleton<Managers>
+{
+    readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
+    void Update()
+    {
+        foreach (IManagerable manager in GetComponentsInChildren<IManagerable>(true))
+        {
+            if (manager.initialized || initializing.Contains(manager) || !manager.CanInitialize())
+                continue;
+            initializing.Add(manager);
+            Debug.Log("Managers: initializing " + manager.GetType().Name);
+            manager.Initialize(() =>
+            {
+                manager.initialized = true;
+                Debug.Log("Managers: " + manager.GetType().Name + " initialized");
+            });
+        }
+    }
+
+    void OnApplicationPause(bool paused)
+    {
+        foreach (IManagerable manager in GetComponentsInChildren<IManagerable>(true))
+        {
+            if (paused)
+                manager.ApplicationPause();
+            else
+                manager.ApplicationResume();
+        }
+    }
+}

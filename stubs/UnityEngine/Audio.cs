@@ -1,0 +1,73 @@
+// Stand-in for the Unity engine (UnityEngine): audio. Nothing is heard: sources hold their settings and
+// whether they play (from Play until Stop or Pause; clip lengths are not timed), mixers hold their parameters.
+namespace UnityEngine
+{
+    public enum AudioRolloffMode { Logarithmic = 0, Linear = 1 }
+
+    public sealed class AudioClip : Object
+    {
+        public float length { get; internal set; }
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        bool playing, paused;
+
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public float time { get; set; }
+        public float panStereo { get; set; }
+        public float spread { get; set; }
+        public float reverbZoneMix { get; set; } = 1f;
+        public AudioRolloffMode rolloffMode { get; set; } = AudioRolloffMode.Logarithmic;
+        public float minDistance { get; set; } = 1f;
+        public float maxDistance { get; set; } = 500f;
+
+        public bool isPlaying { get { return playing && !paused && clip != null && isActiveAndEnabled; } }
+
+        public void Play()
+        {
+            if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }
+            playing = true;
+            paused = false;
+        }
+        public void Stop() { playing = paused = false; time = 0f; }
+        public void Pause() { paused = true; }
+        public void UnPause() { paused = false; }
+        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+
+        // As in Unity: a temporary "One shot audio" object plays the clip and is destroyed after its length.
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)
+        {
+            var go = new GameObject("One shot audio");
+            go.transform.position = position;
+            AudioSource source = go.AddComponent<AudioSource>();
+            source.clip = clip;
+            source.volume = volume;
+            source.Play();
+            Destroy(go, clip.length * (Time.timeScale < 0.01f ? 0.01f : Time.timeScale));
+        }
+
+        void OnDisable() { playing = paused = false; }
+    }
+}
+
+namespace UnityEngine.Audio
+{
+    public class AudioMixer : Object
+    {
+        readonly System.Collections.Generic.Dictionary<string, float> parameters = new System.Collections.Generic.Dictionary<string, float>();
+
+        public bool SetFloat(string name, float value) { parameters[name] = value; return true; }
+        // A parameter the game never set is unknown here, so it is reported missing.
+        public bool GetFloat(string name, out float value) { return parameters.TryGetValue(name, out value); }
+    }
+
+    public class AudioMixerGroup : Object
+    {
+        public AudioMixer audioMixer { get; internal set; }
+    }
+}

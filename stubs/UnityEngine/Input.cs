@@ -1,0 +1,27 @@
+// Stand-in for the Unity engine (UnityEngine): input. There is no device: no key is down and every axis is 0;
+// touches are whatever was given to Input.touches (none by default), so a test can feed them.
+namespace UnityEngine
+{
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public enum KeyCode { Space = 32, F1 = 282, LeftShift = 304 }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public static class Input
+    {
+        static Touch[] current = new Touch[0];
+
+        public static Touch[] touches { get { return (Touch[])current.Clone(); } set { current = value == null ? new Touch[0] : (Touch[])value.Clone(); } }
+        public static int touchCount { get { return current.Length; } }
+
+        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static float GetAxis(string axisName) { return 0f; }
+    }
+}
