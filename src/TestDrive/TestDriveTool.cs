@@ -118,7 +118,7 @@ namespace TestDrive
 		public TestDriveToolData ControlSteepsZigZag;
 		private TestDriveToolData CurrentTestDriveData;
 
-		public EVP.DRATAVIO_VehicleControllerCustom vehicleController;
+		public EVP.AIM_VehicleControllerCustom vehicleController;
 		public DRATAVIO_CarInput_Edys carInput;
 		public bool testThat;
 
