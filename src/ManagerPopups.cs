@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cinemachine;
-using Cinemachine.Utility;
 using Common;
 using WELDALOR;
 using Firebase.Crashlytics;
