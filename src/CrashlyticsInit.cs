@@ -1,9 +1,7 @@
-using Utils;
 using System;
 using UnityEngine;
 using Firebase.Crashlytics;
 using Firebase;
-using StoreJson;
 using UnityEngine.SceneManagement;
 
 /// <summary>
