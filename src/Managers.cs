@@ -8,11 +8,19 @@ using UnityEngine;
 /// </summary>
 public class Managers : Singleton<Managers>
 {
+    public CrashlyticsInit crashlyticsInit;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
 
     void Awake()
     {
         DontDestroyOnLoad(gameObject);
+        crashlyticsInit = Hold(new GameObject(nameof(CrashlyticsInit)).AddComponent<CrashlyticsInit>());
+    }
+
+    T Hold<T>(T manager) where T : Component
+    {
+        manager.transform.SetParent(transform);
+        return manager;
     }
 
     void Update()

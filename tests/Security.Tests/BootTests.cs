@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +19,20 @@ namespace Security.Tests
             public bool CanInitialize() { return ++asked >= 3; }
             public void ApplicationPause() { pauses++; }
             public void ApplicationResume() { resumes++; }
+        }
+
+        [Fact]
+        public void BootInitializesEveryManagerInTheBuild()
+        {
+            Managers boot = Managers.Instance;
+            IManagerable[] managers = boot.GetComponentsInChildren<IManagerable>();
+            Assert.Contains(boot.crashlyticsInit, managers);
+            for (int i = 0; i < 500 && !managers.All(m => m.initialized); i++)
+            {
+                Engine.Step();
+                Thread.Sleep(1);
+            }
+            Assert.All(managers, m => Assert.True(m.initialized, m.GetType().Name));
         }
 
         [Fact]
