@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debug = AimConsoleLog;
 
 /// <summary>
 /// A plain x,y pair, so vectors can be stored in serialized data.
