@@ -9,6 +9,7 @@ public class Chronometer
    	public float GetElapsedTime()
    	{
         // Rounded to one decimal, e.g. 12.34 becomes 12.3. The public field keeps full precision.
+        UpdateElapsed();
         return (float)System.Math.Round(this.elapsedTime,1); // Round to be able of display the result with 1 decimal place
    	}
 
@@ -26,7 +27,7 @@ public class Chronometer
    	/// </summary>
 	public virtual void Start()
 	{
-        Clock.Get();
+        this.lastTime = Clock.Get();
         this.elapsedTime = 0;
 		this.running = true;
 		this.backwards = false;

@@ -11,13 +11,34 @@ public class Countdown
 	protected float time;					//Time of the Countdown
 	protected float timeToAction;			//Remaining time
 	protected float pausedTime;				//The time to which the Countdown has been paused
+	protected float startTime;				//When the Countdown started (realtimeSinceStartup)
 	
 	protected bool paused = false;			//Is the Countdown paused?
 	public bool over = false;		//Is the time out?
 
 
+	/// <summary>
+	/// Sets the time and the function to call, and starts counting
+	/// </summary>
+	public void Init(float time, Action action)
+	{
+		this.time = time;
+		this.action = action;
+		Restart();
+	}
+
+	/// <summary>
+	/// Updates the remaining time and calls the action once when it reaches 0
+	/// </summary>
     public virtual void CheckTime() 
 	{
+		if (paused) return;
+
+		timeToAction = time - (Time.realtimeSinceStartup - startTime);
+		bool wasOver = over;
+		over = timeToAction <= 0;
+		if (over && !wasOver && action != null)
+			action();
     }
 	
 	
@@ -42,6 +63,7 @@ public class Countdown
 		
 		paused = false;
 		timeToAction = pausedTime;
+		startTime = Time.realtimeSinceStartup - (time - pausedTime);
 	}
 
 
@@ -52,6 +74,7 @@ public class Countdown
 	{
         over = false;
         paused = false;
+        startTime = Time.realtimeSinceStartup;
 
 		// Clears the snapshot so a later Resume cannot restore a stale value.
 		pausedTime = 0;

@@ -10,9 +10,12 @@ using UnityEngine.Networking;
 public class InternetTimeUtility : MonoBehaviour
 {
     /// <summary>
-    /// Connectivity probe target only; time servers come from serverList.
+    /// Connectivity probe target only; time servers come from serverList. Both are set from
+    /// Resources/InternetTimeUtility.json, which points them at a server on this machine.
     /// </summary>
-    private const string INTERNET_REQUEST_SERVER = "https://www.google.com";
+    public string internetRequestServer;
+
+    public string[] timeServers;
 
     [HideInInspector]
     public string[] serverList { get; private set; }
@@ -48,6 +51,10 @@ public class InternetTimeUtility : MonoBehaviour
     {
         // Survives scene loads, so the fetched time and the running probe persist across scenes.
         DontDestroyOnLoad(this);
+        TextAsset settings = Resources.Load<TextAsset>(nameof(InternetTimeUtility));
+        if (settings != null)
+            JsonUtility.FromJsonOverwrite(settings.text, this);
+        SetTimeServers(timeServers);
     }
 
     /// <summary>
@@ -98,7 +105,7 @@ public class InternetTimeUtility : MonoBehaviour
                 }
                 // Expects the HTTP Date layout, such as a three-letter day, a comma, day, month
                 // name, year, time and a literal GMT. Any other layout makes ParseExact throw.
-                result = DateTime.ParseExact(responseHeader, "ddd, dd MMM yyyy HH:mm:ss 'GMT'", System.Globalization.CultureInfo.InvariantCulture).ToUniversalTime();
+                result = DateTime.ParseExact(responseHeader, "ddd, dd MMM yyyy HH:mm:ss 'GMT'", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);
 
                 if (!result.Equals(null))
                 {
@@ -128,6 +135,8 @@ public class InternetTimeUtility : MonoBehaviour
                     currentServerIndex++;
                     continue;
                 }
+                // The window is over: Update tries again later.
+                break;
             }
         }
         // Clearing this lets TryUpdateNetTime start a new fetch.
@@ -159,8 +168,16 @@ public class InternetTimeUtility : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// While the internet is up and no time has come from it, tries every CHECK_INTERNET_TIME seconds
+    /// </summary>
     private void Update()
     {
+        if (currentInternetState && !HasTimeFromInternet() && Time.realtimeSinceStartup >= timeToCheckInternet)
+        {
+            timeToCheckInternet = Time.realtimeSinceStartup + CHECK_INTERNET_TIME;
+            TryUpdateNetTime();
+        }
     }
 
     /// <summary>
@@ -171,7 +188,7 @@ public class InternetTimeUtility : MonoBehaviour
         var myHttpWebRequest = default(UnityWebRequest);
         while (true)
         {
-            myHttpWebRequest = UnityWebRequest.Get(INTERNET_REQUEST_SERVER);
+            myHttpWebRequest = UnityWebRequest.Get(internetRequestServer);
             yield return myHttpWebRequest.SendWebRequest();
             bool isInternetAvailable = !myHttpWebRequest.isNetworkError;
             myHttpWebRequest.Dispose();

@@ -8,8 +8,11 @@ public class Singleton<T> : MonoBehaviour where T : Component
     {
         get
         {
-            // On first access this creates a new GameObject with the component. Unity's null check
-            // also treats a destroyed instance as missing, so one is created again.
+            // On first access this takes the one already in the scene (a bootstrap-made subclass
+            // too) or creates a new GameObject with the component. Unity's null check also treats
+            // a destroyed instance as missing, so one is found or created again.
+            if (_instance == null)
+                _instance = FindObjectOfType<T>();
             if (_instance == null)
             {
                 GameObject obj = new GameObject();

@@ -139,6 +139,14 @@ public abstract class TimeManager : Singleton<TimeManager>
     }
 
     /// <summary>
+    /// Sets the current time to the given one; Update then carries it on
+    /// </summary>
+    private void Refresh(DateTime dateTime)
+    {
+        currentDateTime = dateTime;
+    }
+
+    /// <summary>
     /// The function that initialize everything
     /// </summary>
     private void Init()
@@ -163,7 +171,8 @@ public abstract class TimeManager : Singleton<TimeManager>
     /// </summary>
     private void Update()
 	{
-		if (currentDateTime != null)
+		// The clock runs once it is set, from the save or from the internet
+		if (currentDateTime != default(DateTime))
 		{
 			// increase the elapsed time since last logic update (in seconds)
 			elapsedTime += (1000 * Mathf.Min(Time.deltaTime, .3f)) / 1000;

@@ -9,36 +9,48 @@ public class TimeManagerImpl : TimeManager, IManagerable
 
 	public bool CoppaDependency { get; set; }
 
+	private ApplicationData_Persistent applicationData;
+
 	public void Restart()
 	{
 	}
 
 	public bool CanInitialize()
 	{
-		// Always false, so this manager never reports it can initialize.
-		return false;
+		return true;
 	}
 
 	public void Initialize(Action onInitialize)
 	{
+		onInitialize?.Invoke();
 	}
 
 	protected override void OnDisable()
 	{
+		base.OnDisable();
 	}
 
+	/// <summary>
+	/// Reads the saved clock and offer. With nothing saved the clock stays unset until the
+	/// internet time sets it.
+	/// </summary>
 	public override void Load()
 	{
+		applicationData = new ApplicationData_Persistent { applicationDataDAO = new DAO_ApplicationData() };
+		applicationData.GetDataFromFile();
+		timeDataInfo = new TimeDataInfo { persistentData = applicationData.applicationDataDAO };
+		currentDateTime = applicationData.applicationDataDAO.currentDateTime;
 	}
 
 	public override void Save()
 	{
+		applicationData.applicationDataDAO.currentDateTime = currentDateTime;
+		applicationData.SetDataToFileAndCloud();
 	}
 
 	public override object GetData()
 	{
-		// Returns no data, so callers must handle null.
-		return null;
+		return timeDataInfo;
 	}
 
 	private void OnNewDayCallback()
@@ -57,8 +69,7 @@ public class TimeManagerImpl : TimeManager, IManagerable
 	{
 		get
 		{
-			// Always null; callers cannot rely on this accessor.
-			return null;
+			return TimeManager.instance as TimeManagerImpl;
 		}
 	}
 }
