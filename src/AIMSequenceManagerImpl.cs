@@ -13,16 +13,14 @@ public class AIMSequenceManagerImpl : AimSequenceManager, IManagerable
 
     public void Restart() {}
 
-    /// <summary>
-    /// Always false, so a caller that checks this before Initialize never reaches it.
-    /// </summary>
     public bool CanInitialize()
     {
-        return false;
+        return true;
     }
 
-    /// <summary>
-    /// Empty body, so the onInitialize callback is never invoked.
-    /// </summary>
-    public void Initialize(Action onInitialize) {}
+    public void Initialize(Action onInitialize)
+    {
+        initialized = true;
+        onInitialize?.Invoke();
+    }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -10,9 +11,31 @@ public class Managers : Singleton<Managers>
 {
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
 
+    public TimeManagerImpl timeManager;
+    public StateAppManager stateAppManager;
+    public AIMSequenceManagerImpl sequenceManager;
+
+    /// <summary>
+    /// True once every manager has initialized.
+    /// </summary>
+    public bool IsInitialized
+    {
+        get { return GetComponentsInChildren<IManagerable>(true).All(manager => manager.initialized); }
+    }
+
     void Awake()
     {
         DontDestroyOnLoad(gameObject);
+        timeManager = Hold(new GameObject(nameof(TimeManagerImpl)).AddComponent<TimeManagerImpl>());
+        timeManager.internetTimeUtiliy = timeManager.GetComponent<InternetTimeUtility>();
+        stateAppManager = Hold(StateAppManager.Instance);
+        sequenceManager = Hold(new GameObject(nameof(AIMSequenceManagerImpl)).AddComponent<AIMSequenceManagerImpl>());
+    }
+
+    T Hold<T>(T m) where T : Component
+    {
+        m.transform.SetParent(transform);
+        return m;
     }
 
     void Update()

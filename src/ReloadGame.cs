@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using MelraVia;
-using MelraVia.Cloud;
-using OneLineIn.Utils;
 
 public class ReloadGame : MonoBehaviour
 {
@@ -15,12 +12,13 @@ public class ReloadGame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Checks once per frame until the game state reports initialization.
+	/// Checks once per frame until the managers report initialization, then loads the pre-start scene.
 	/// </summary>
 	IEnumerator LoadPrestart ()
 	{
-		while (!WorldState.AewGame.IsInitialized) {
+		while (!Managers.Instance.IsInitialized) {
 			yield return null;
 		}
+		SceneManager.LoadScene (Scenes.LV_000PreStart.ToString ());
 	}
 }

@@ -1,23 +1,28 @@
 using UnityEngine;
-using Debug = AimConsoleLog;
 
 public class StateAppManager : Singleton<StateAppManager> {
 
     [System.Serializable]
     public class Data
     {
+        private const string PLAY_TIME_KEY = "playTime";
+
         public float playTime;
 
 		public void Load(bool readFromCloud = false)
 		{
+			playTime = PlayerPrefs.GetFloat(PLAY_TIME_KEY, 0f);
 		}
 
 		public void Save()
 		{
+			PlayerPrefs.SetFloat(PLAY_TIME_KEY, playTime);
 		}
 
 		public void AddPlayTime(float elapsedTime)
 		{
+			playTime += elapsedTime;
+			Save();
 		}
     }
 
@@ -27,6 +32,20 @@ public class StateAppManager : Singleton<StateAppManager> {
     private string TAG;
     private string localTag;
     private Logger logger;
+
+    /// <summary>
+    /// Reads the saved play time, which then adds up each second of the game clock.
+    /// </summary>
+    void Awake()
+    {
+        Init();
+        LoadData(false);
+    }
+
+    void OnEnable()
+    {
+        TimeManager.OnElapsedTime += OnElapsedTime;
+    }
 
     /// <summary>
     /// Must run before the other methods, which use the logger and data set here.
@@ -49,6 +68,7 @@ public class StateAppManager : Singleton<StateAppManager> {
     void OnDisable()
     {
         logger.Log(TAG, "OnEventEnableAprovar");
+        TimeManager.OnElapsedTime -= OnElapsedTime;
 
     }
 
