@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -9,12 +10,27 @@ using UnityEngine;
 public class Managers : Singleton<Managers>
 {
     public CrashlyticsInit crashlyticsInit;
+    public TimeManagerImpl timeManager;
+    public StateAppManager stateAppManager;
+    public AIMSequenceManagerImpl sequenceManager;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
+
+    /// <summary>
+    /// True once every manager has initialized.
+    /// </summary>
+    public bool IsInitialized
+    {
+        get { return GetComponentsInChildren<IManagerable>(true).All(manager => manager.initialized); }
+    }
 
     void Awake()
     {
         DontDestroyOnLoad(gameObject);
         crashlyticsInit = Hold(new GameObject(nameof(CrashlyticsInit)).AddComponent<CrashlyticsInit>());
+        timeManager = Hold(new GameObject(nameof(TimeManagerImpl)).AddComponent<TimeManagerImpl>());
+        timeManager.internetTimeUtiliy = timeManager.GetComponent<InternetTimeUtility>();
+        stateAppManager = Hold(StateAppManager.Instance);
+        sequenceManager = Hold(new GameObject(nameof(AIMSequenceManagerImpl)).AddComponent<AIMSequenceManagerImpl>());
     }
 
     T Hold<T>(T manager) where T : Component

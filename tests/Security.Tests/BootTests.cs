@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -27,11 +26,7 @@ namespace Security.Tests
             Managers boot = Managers.Instance;
             IManagerable[] managers = boot.GetComponentsInChildren<IManagerable>();
             Assert.Contains(boot.crashlyticsInit, managers);
-            for (int i = 0; i < 500 && !managers.All(m => m.initialized); i++)
-            {
-                Engine.Step();
-                Thread.Sleep(1);
-            }
+            RunUntil(() => managers.All(m => m.initialized));
             Assert.All(managers, m => Assert.True(m.initialized, m.GetType().Name));
         }
 

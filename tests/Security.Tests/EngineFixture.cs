@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,10 +13,26 @@ namespace Security.Tests
     {
         protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "security-tests-" + Guid.NewGuid().ToString("N"));
 
+        // Classes whose statics the game sets once per process: each test starts them anew.
+        static readonly Type[] processStatics = { typeof(CrashlyticsInit) };
+
         protected EngineTest()
         {
             Application.persistentDataPath = dataPath;
             Engine.Reset();
+            foreach (Type type in processStatics)
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+        }
+
+        // Runs frames until done, giving work on other threads (such as a dependency check) real time.
+        protected static void RunUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                Engine.Step();
+                System.Threading.Thread.Sleep(1);
+            }
         }
 
         public void Dispose()
