@@ -10,17 +10,48 @@ public class AimUIFX_TweenScaleWH : AimUIFX_Tween
 	private Vector2 currentScaleChangeValue;
 	private void Start()
 	{
+		if (animationTarget == null)
+			animationTarget = GetComponent<RectTransform>();
+		if (playOnAwake)
+			PlayAnimation();
 	}
 	private void Update()
 	{
+		if (canAnimate)
+			AnimationIteration(Time.deltaTime);
 	}
 	public override void PlayAnimation()
 	{
+		currentTime = 0f;
+		canAnimate = true;
+		animationTarget.sizeDelta = originalScale;
 	}
+	/// <summary>
+	/// Resuming goes on from where it was; an animation that has ended stays ended unless it loops.
+	/// </summary>
 	public override void PauseResumeAnimation(bool pause)
 	{
+		canAnimate = !pause && (loop || currentTime < animationTime);
 	}
+	/// <summary>
+	/// Moves from originalScale towards targetScale by the curve's value at the elapsed share of
+	/// animationTime.
+	/// </summary>
 	public override void AnimationIteration(float deltaTime)
 	{
+		currentTime += deltaTime;
+		if (currentTime >= animationTime)
+		{
+			if (loop && animationTime > 0f)
+				currentTime %= animationTime;
+			else
+			{
+				currentTime = animationTime;
+				canAnimate = false;
+			}
+		}
+		currentScaleChangeFactor = animationCurve.Evaluate(animationTime > 0f ? currentTime / animationTime : 1f);
+		currentScaleChangeValue = targetScale - originalScale;
+		animationTarget.sizeDelta = originalScale + currentScaleChangeValue * currentScaleChangeFactor;
 	}
 }

@@ -50,7 +50,10 @@ public class AnimatedButton : MonoBehaviour {
 		OUTSequence.Play().OnComplete(OnHideComplete);
 	}
 
+	/// <summary>
+	/// Hidden once the OUT sequence has played; enabling it again plays the IN sequence.
+	/// </summary>
 	void OnHideComplete () {
-		
+		gameObject.SetActive(false);
 	}
 } 

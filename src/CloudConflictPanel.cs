@@ -28,6 +28,6 @@ public class CloudConflictPanel : NavPopUp
 
     public void DoButtonAction()
     {
-        Hide();
+        ClosePopup();
     }
 }

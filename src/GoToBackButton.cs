@@ -16,6 +16,6 @@ public class GoToBackButton : MonoBehaviour
 
     private void GoToScreen()
     {
-        NavigationScreensUI.instance.GoBackScreen();
+        UINavigationManager.Instance.Back();
     }
 }

@@ -1,4 +1,4 @@
-using NavigationScreen;
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 public class GoToScreenButton : MonoBehaviour
@@ -26,8 +26,8 @@ public class GoToScreenButton : MonoBehaviour
 
     private void GoToScreen()
     {
-        // The stored text is parsed to a ScreenType at click time, so the string must match an
-        // enum member name exactly.
-        NavigationScreensUI.instance.GoToScreen(ReflectionUtility.GetEnum<ScreenType>(screenType_readOnly));
+        // The stored text names the screen's class, looked up at click time, so it must match the
+        // class name exactly.
+        UINavigationManager.Instance.ShowScreen(Type.GetType(screenType_readOnly));
     }
 }

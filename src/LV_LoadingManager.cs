@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using AIMPopups;
 using WELDALOR;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,17 +19,16 @@ public class LV_LoadingManager : SceneSingleton<LV_LoadingManager> {
             StartCoroutine(_ToggleLoading(state));
         else
 		{
-            if (LV_PopupController.Instance == null)
+            if (UINavigationManager.Instance == null)
             {
                 StartCoroutine(_ToggleLoading(state));
             }
 
             else
 			{
-                LV_PopupCanvasManager.Instance.SetPopupResolutionFeedback();
                 IEnumerator Batata()
                 {
-                    yield return new WaitUntil(() => LV_PopupController.Instance.ActivePopups == 0);
+                    yield return new WaitUntil(() => UINavigationManager.Instance.ActivePopups == 0);
                     yield return _ToggleLoading(state);
                 }
 

@@ -59,15 +59,21 @@ public abstract class NavPanel : global::UnityEngine.MonoBehaviour
 
     public void SetbackButtonAllowed(bool _value)
     {
+        backButtonAllowed = _value;
     }
 
     public bool GetbackButtonAllowed()
     {
-        return default(bool);
+        return backButtonAllowed;
     }
 
     protected virtual void Awake()
     {
+        canvas = GetComponent<Canvas>();
+        raycasters = GetComponentsInChildren<GraphicRaycaster>(true);
+        masks = GetComponentsInChildren<RectMask2D>(true);
+        tweeners = GetComponentsInChildren<AimUIFX_Tween>(true);
+        layouts = GetComponentsInChildren<ILayoutController>(true);
     }
 
     private void Start()
@@ -79,27 +85,43 @@ public abstract class NavPanel : global::UnityEngine.MonoBehaviour
     /// </summary>
     public virtual bool IsShowed()
     {
-        return default(bool);
+        return navPanelState != NavPanelState.Disabled;
     }
 
     public void ToggleTweeners(bool toggle)
     {
+        foreach (AimUIFX_Tween tweener in tweeners)
+            tweener.PauseResumeAnimation(!toggle);
     }
 
     public void ToggleLayouts(bool toggle)
     {
+        foreach (ILayoutController layout in layouts)
+            ((Behaviour)layout).enabled = toggle;
     }
 
     public void ToggleMasks(bool toggle)
     {
+        foreach (RectMask2D mask in masks)
+            mask.enabled = toggle;
     }
 
+    /// <summary>
+    /// A hidden panel keeps its object active: only its canvas and what runs under it stop.
+    /// </summary>
     public virtual void ToggleCanvas(bool toggle)
     {
+        if (canvas != null)
+            canvas.enabled = toggle;
+        ToggleTweeners(toggle);
+        ToggleLayouts(toggle);
+        ToggleMasks(toggle);
     }
 
     public void ToggleRaycast(bool toggle)
     {
+        foreach (GraphicRaycaster raycaster in raycasters)
+            raycaster.enabled = toggle;
     }
 
     /// <summary>
@@ -108,14 +130,23 @@ public abstract class NavPanel : global::UnityEngine.MonoBehaviour
     /// </summary>
     public void ResetLayouts([global::System.Runtime.InteropServices.Optional()] global::System.Action OnLayoutReset)
     {
+        StartCoroutine(ResetLayoutCoroutine(OnLayoutReset));
     }
 
     private global::System.Collections.IEnumerator ResetLayoutCoroutine([global::System.Runtime.InteropServices.Optional()] global::System.Action OnLayoutReset)
     {
-        return default(global::System.Collections.IEnumerator);
+        ToggleLayouts(false);
+        yield return null;
+        ToggleLayouts(true);
+        LayoutRebuilder.ForceRebuildLayoutImmediate(transform as RectTransform);
+        OnLayoutReset?.Invoke();
     }
 
     public void PauseAllChildSequences()
     {
+        if (childSequences == null)
+            return;
+        foreach (AimSequence sequence in childSequences)
+            sequence.Pause();
     }
 }

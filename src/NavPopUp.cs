@@ -1,4 +1,5 @@
 using System;
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -31,8 +32,16 @@ public abstract class NavPopUp : global::NavPanel
     /// </summary>
     private global::System.Action<global::NavPopUp> postHideCallback;
 
+    /// <summary>
+    /// A callback a subclass keeps to call later, when its own flow has ended.
+    /// </summary>
+    protected global::System.Action<global::NavPopUp> callback;
+
     protected override void Awake()
     {
+        base.Awake();
+        if (defaultSequences == null)
+            defaultSequences = GetComponent<DefaultSequencesNavPopUp>();
     }
 
     protected virtual void Start()
@@ -48,34 +57,63 @@ public abstract class NavPopUp : global::NavPanel
     /// </summary>
     public void SetUp(global::System.Action<global::NavPopUp> callback)
     {
+        ConfigurePopUp(callback);
     }
 
     public void PreShow(global::System.Action<global::NavPopUp> callback)
     {
+        ConfigurePreShow(callback);
     }
 
+    /// <summary>
+    /// Plays the in sequence (or the default one); ConfigurePostShow runs when it has finished.
+    /// </summary>
     public void PostShow(global::System.Action<global::NavPopUp> callback)
     {
+        postShowCallback = callback;
+        if (inSequence != null)
+            inSequence.Play().OnComplete(FinishInSequence);
+        else if (defaultSequences != null)
+        {
+            defaultSequences.SetDefaultInComplete(FinishInSequence);
+            defaultSequences.PlayInSequence();
+        }
+        else
+            FinishInSequence();
     }
 
     public void PreHide(global::System.Action<global::NavPopUp> callback)
     {
+        ConfigurePreHide(callback);
     }
 
     public void PostHide(global::System.Action<global::NavPopUp> callback)
     {
+        postHideCallback = callback;
+        if (outSequence != null)
+            outSequence.Play().OnComplete(FinishOutSequence);
+        else if (defaultSequences != null)
+        {
+            defaultSequences.SetDefaultOutComplete(FinishOutSequence);
+            defaultSequences.PlayOutSequence();
+        }
+        else
+            FinishOutSequence();
     }
 
     public virtual void ConfigurePopUp(global::System.Action<global::NavPopUp> callback)
     {
+        callback?.Invoke(this);
     }
 
     public virtual void ConfigurePreShow(global::System.Action<global::NavPopUp> callback)
     {
+        callback?.Invoke(this);
     }
 
     public virtual void ConfigurePostShow(global::System.Action<global::NavPopUp> callback)
     {
+        callback?.Invoke(this);
     }
 
     /// <summary>
@@ -83,14 +121,17 @@ public abstract class NavPopUp : global::NavPanel
     /// </summary>
     public virtual void FinishInSequence()
     {
+        ConfigurePostShow(postShowCallback);
     }
 
     public virtual void ConfigurePreHide(global::System.Action<global::NavPopUp> callback)
     {
+        callback?.Invoke(this);
     }
 
     public virtual void ConfigurePostHide(global::System.Action<global::NavPopUp> callback)
     {
+        callback?.Invoke(this);
     }
 
     /// <summary>
@@ -98,9 +139,16 @@ public abstract class NavPopUp : global::NavPanel
     /// </summary>
     public virtual void FinishOutSequence()
     {
+        ConfigurePostHide(postHideCallback);
     }
 
     public virtual void ClosePopup()
     {
+        UINavigationManager.Instance.CloseLastPopUp();
+    }
+
+    protected void LogButtonClickEvent(GameObject button)
+    {
+        Debug.Log(GetType().Name + ": " + (button != null ? button.name : "button") + " clicked");
     }
 }

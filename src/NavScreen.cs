@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base for full screens; subclasses must supply ConfigureTopBars, and NoScreensToShowOnBack is an
-/// optional hook that does nothing by default.
+/// Base for full screens; ConfigureTopBars and NoScreensToShowOnBack are optional hooks that do
+/// nothing by default.
 /// </summary>
 public abstract class NavScreen : NavPanel {
 	/// <summary>
@@ -39,7 +39,45 @@ public abstract class NavScreen : NavPanel {
 	private Action<NavScreen> postShow_callback;
 	private AimSequence enterSequence;
 	private AimSequence outSequence;
-	public abstract void ConfigureTopBars();
+	public NavTopBar[] Bars { get { return topBars; } set { topBars = value; } }
+	public virtual void ConfigureTopBars() {
+	}
 	public virtual void NoScreensToShowOnBack() {
+	}
+	protected virtual void Start() {
+	}
+	/// <summary>
+	/// Each Configure step hands the screen on through its callback; the navigation waits for it.
+	/// </summary>
+	public virtual void ConfigureScreen(Action<NavScreen, NavTopBar[]> callback) {
+		ConfigureTopBars();
+		callback?.Invoke(this, topBars);
+	}
+	public virtual void ConfigurePreShow(Action<NavScreen> callback) {
+		callback?.Invoke(this);
+	}
+	public virtual void ConfigurePostShow(Action<NavScreen> callback) {
+		callback?.Invoke(this);
+	}
+	public virtual void ConfigurePreHide(Action<NavScreen> callback) {
+		callback?.Invoke(this);
+	}
+	/// <summary>
+	/// The in sequence related to the screen it comes from: the intro when it comes from none, else
+	/// the default one.
+	/// </summary>
+	public AimSequence GetInSequence(NavScreen from) {
+		enterSequence = FindSequence(inSequences, from) ?? (from == null && introSequence != null ? introSequence : defaultInSequence);
+		return enterSequence;
+	}
+	public AimSequence GetOutSequence(NavScreen to) {
+		outSequence = FindSequence(outSequences, to) ?? defaultOutSequence;
+		return outSequence;
+	}
+	private static AimSequence FindSequence(List<ScreenSequence> sequences, NavScreen related) {
+		if (sequences == null || related == null)
+			return null;
+		ScreenSequence found = sequences.Find(s => s.relatedScreens != null && s.relatedScreens.Contains(related));
+		return found != null ? found.sequence : null;
 	}
 }

@@ -16,7 +16,7 @@ public class UIReturnHomeWarningPopup : NavPopUp
 		{
 			this.action();
 		}
-		this.Close();
+		this.ClosePopup();
 	}
 
 	public UIReturnHomeWarningPopup()

@@ -74,6 +74,14 @@ namespace DG.Tweening
             return t;
         }
 
+        // Sends the tween to a time (loops included), running the callbacks on the way; andPlay plays it on from there.
+        public static void Goto(this Tween t, float to, bool andPlay = false)
+        {
+            if (t == null || !t.active) return;
+            t.isPlaying = andPlay;
+            t.MoveTo(Mathf.Max(0f, to), true);
+        }
+
         public static bool IsPlaying(this Tween t) { return t != null && t.active && t.isPlaying; }
 
         // Sends the tween to its end and runs its OnComplete; withCallbacks also runs the callbacks a sequence passes on the way.

@@ -39,13 +39,13 @@ namespace DG.Tweening
                 dt = delayElapsed - delay;
                 delayElapsed = delay;
             }
-            Goto(position + dt, true);
+            MoveTo(position + dt, true);
         }
 
         // Moves the tween to a position (loops included). The start values are read on the first move.
         // internalCallbacks runs the callbacks inside a sequence and those of nested tweens; a tween's own
         // onUpdate and onComplete always run unless it is nested.
-        internal void Goto(float to, bool internalCallbacks)
+        internal void MoveTo(float to, bool internalCallbacks)
         {
             if (!active) return;
             if (target is UnityEngine.Object o && o == null) { DoKill(); return; }
@@ -95,7 +95,7 @@ namespace DG.Tweening
         internal void DoComplete(bool withCallbacks)
         {
             if (!active || isComplete || loops < 0) return;
-            Goto(FullDuration, withCallbacks);
+            MoveTo(FullDuration, withCallbacks);
         }
 
         internal virtual void DoKill()
@@ -181,7 +181,7 @@ namespace DG.Tweening
                 float p = Mathf.Clamp(time - item.at, 0f, item.tween.FullDuration);
                 if (p == item.last) continue;
                 item.last = p;
-                item.tween.Goto(p, internalCallbacks);
+                item.tween.MoveTo(p, internalCallbacks);
             }
         }
 
@@ -218,6 +218,11 @@ namespace DG.Tweening
 
         public static Sequence Sequence() { return Add(new Sequence()); }
 
+        public static Tweener To(Core.DOGetter<float> getter, Core.DOSetter<float> setter, float endValue, float duration)
+        {
+            return Add(new TweenerCore<float>(null, () => getter(), x => setter(x), endValue, duration, (a, b, t) => a + (b - a) * t));
+        }
+
         sealed class Runner : MonoBehaviour
         {
             void Update()
@@ -226,6 +231,12 @@ namespace DG.Tweening
                     if (t.active && t.isPlaying && t.sequence == null) t.Advance(t.independentUpdate ? Time.unscaledDeltaTime : Time.deltaTime);
             }
         }
+    }
+
+    namespace Core
+    {
+        public delegate T DOGetter<out T>();
+        public delegate void DOSetter<in T>(T pNewValue);
     }
 
     public static class DOVirtual

@@ -1,7 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): Canvas and CanvasGroup.
 namespace UnityEngine
 {
-    public sealed class Canvas : Behaviour { }
+    public sealed class Canvas : Behaviour
+    {
+        public Camera worldCamera { get; set; }
+    }
 
     // alpha is kept between 0 and 1; a group that is not interactable makes the Selectables on it and below it non-interactable.
     public sealed class CanvasGroup : Behaviour
