@@ -9,10 +9,12 @@ public class TopBarTitleSwap : MonoBehaviour {
     public TextMeshProUGUI labelB;
 
     /// <summary>
-    /// Does not use cycle or newTitle; the labels are left unchanged.
+    /// Writes the title into the label of the cycle's slot (A for 0, B for 1), the one the top bar
+    /// fades in.
     /// </summary>
     public void ChangeTitle(int cycle, string newTitle)
     {
+        (cycle == 0 ? labelA : labelB).text = newTitle;
     }
 
 }

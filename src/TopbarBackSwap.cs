@@ -11,9 +11,11 @@ public class TopbarBackSwap : MonoBehaviour {
     [SerializeField] private Sprite backSprite;
 
     /// <summary>
-    /// Does nothing; the icons and sprites are never assigned here.
+    /// Puts the state's sprite on the icon of the cycle's slot (A for 0, B for 1).
     /// </summary>
     public void ChangeBackButtonSprite(int cycle, UITopbar.TopLeftButtonState backState)
-    {    
+    {
+        Sprite sprite = backState == UITopbar.TopLeftButtonState.SETTINGS ? settingsSprite : backState == UITopbar.TopLeftButtonState.HOME ? homeSprite : backSprite;
+        (cycle == 0 ? backIconA : backIconB).sprite = sprite;
     }
 }
