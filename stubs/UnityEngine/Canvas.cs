@@ -4,6 +4,7 @@ namespace UnityEngine
     public sealed class Canvas : Behaviour
     {
         public Camera worldCamera { get; set; }
+        public int sortingOrder { get; set; }
     }
 
     // alpha is kept between 0 and 1; a group that is not interactable makes the Selectables on it and below it non-interactable.
