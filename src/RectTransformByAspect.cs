@@ -38,6 +38,14 @@ public class RectTransformByAspect : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Checked every frame; the layout changes only when the aspect does.
+    /// </summary>
+    void Update()
+    {
+        SetApproximatedAspectConfig();
+    }
+
     public void SetApproximatedAspectConfig()
     {
         if (cam == null)

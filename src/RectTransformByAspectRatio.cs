@@ -5,7 +5,7 @@ using System;
 /// Structure for Independent Scaling in Canvas 
 /// </summary>
 [Serializable]
-public struct RectTransformByAspectRatio
+public class RectTransformByAspectRatio
 {
 	/// <summary>
 	/// The aspect ratio that selects which stored layout applies.
@@ -15,4 +15,6 @@ public struct RectTransformByAspectRatio
 	public Vector2Serializable anchorMax;
 	public Vector2Serializable anchorMin;
 	public Vector2Serializable sizeDelta;
+	public Vector2Serializable pivot;
+	public int layerRect;
 }

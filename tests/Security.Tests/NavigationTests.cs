@@ -215,5 +215,37 @@ namespace Security.Tests
             Assert.False(toast.IsVisible || Visible(toast));
             Assert.Equal(new[] { "toast hidden" }, events);
         }
+
+        [Fact]
+        public void LoadingOverlayWaitsForOpenPopUpsBeforeItGoes()
+        {
+            Panel<UIBlankScreen>();
+            Panel<UILoadingProcess>();
+            UINavigationManager nav = Manager();
+            GameObject overlay = new GameObject("LV_Loading", typeof(Canvas), typeof(GraphicRaycaster));
+            LV_LoadingManager loading = overlay.AddComponent<LV_LoadingManager>();
+            loading.canvas = overlay.GetComponent<Canvas>();
+            loading.raycaster = overlay.GetComponent<GraphicRaycaster>();
+            loading.parent = new GameObject("spinner");
+            loading.parent.SetActive(false);
+            int disabled = 0;
+            LV_LoadingManager.OnLoadingDisabled = () => disabled++;
+
+            loading.ToggleLoading(true);
+            Engine.Step();
+            Assert.True(loading.parent.activeSelf && loading.canvas.enabled && loading.raycaster.enabled);
+            nav.ShowScreen<UIBlankScreen>();
+            nav.ShowPopUp<UILoadingProcess>();
+            Engine.RunFrames(3);
+            loading.ToggleLoading(false);
+            Engine.RunFrames(3);
+            Assert.True(loading.parent.activeSelf);
+            Assert.Equal(0, disabled);
+
+            nav.CloseLastPopUp();
+            Engine.RunFrames(3);
+            Assert.False(loading.parent.activeSelf || loading.canvas.enabled || loading.raycaster.enabled);
+            Assert.Equal(1, disabled);
+        }
     }
 }
