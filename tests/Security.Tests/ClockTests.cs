@@ -60,7 +60,7 @@ namespace Security.Tests
             File.WriteAllText(Path.Combine(settingsRoot, "InternetTimeUtility.json"), "{\"internetRequestServer\":\"" + url + "\",\"timeServers\":[\"" + url + "\"]}");
         }
 
-        public new void Dispose()
+        public override void Dispose()
         {
             Resources.root = resourcesRoot;
             base.Dispose();

@@ -35,7 +35,7 @@ namespace Security.Tests
             }
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Engine.Reset();
             if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
