@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cinemachine;
-using Common;
 using WELDALOR;
 using Firebase.Crashlytics;
-using I2.Loc;
-using Plugins.CustomUtilities.UI;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -45,7 +42,8 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
     [Header("Debug")]
     [Tooltip("Show pop ups even when their conditions are not met")]
     public bool forceShowPopups = false;
-    public Chronometer chrono { get; private set; }
+    public Countdown chrono { get; private set; }
+    private Action onChronoFinished;
     public bool initialized { get; set; }
     
     public enum TriggerType
@@ -57,19 +55,19 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
     }
     public void Restart()
     {
-        chrono = new Chronometer();
+        chrono = new Countdown { over = true };
         initialized = false;
     }
 
     public bool CanInitialize() => true;
 
     /// <summary>
-    /// All setup waits for EverythingLoaded, so initialized stays false and onInitialize is not
-    /// called until that event fires.
+    /// The boot calls this once the game can run it; the countdown is made here when Restart has
+    /// not run.
     /// </summary>
     public void Initialize(Action onInitialize)
     {
-        WELDALORLibrary.Instance.EverythingLoaded += () =>
+        chrono = chrono ?? new Countdown { over = true };
         {
             bool readyToGo = true;
             // In tutorial mode the first countdown starts only once more than 1% of the session
@@ -79,35 +77,47 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
             else
                 readyToGo = true;
             
-            chrono.OnStart(() => popupTimer = popupsRegularTimer);
             // Each finish restarts the chrono with the current interval, so it counts again right
             // away; a theme override then picks the next interval at random within 20% of
             // popUpTime, for example 80 to 120 seconds for a popUpTime of 100.
-            chrono.OnFinish(() =>
+            onChronoFinished = () =>
             {
                 Debug.Log($"First Pop-up chrono finished!! {!ReferencesManager.Instance.weldalorAds.GetExternalInterstitial().IsAdLoaded()}" + "\nshow = " + ReferencesManager.Instance.weldalorAds.GetExternalInterstitial().IsAdLoaded());
                 ReferencesManager.Instance.weldalorAds.GetExternalInterstitial().RequestAd();
                 popupsRegularTimer = popupTimer;
-                chrono.OnStart(() => popupTimer = popupsRegularTimer);
-                chrono.Start(popupTimer);
+                StartChrono(popupTimer);
                 if (ReferencesManager.Instance.forever2Dcustomizations.theme != null && ReferencesManager.Instance.forever2Dcustomizations.theme.overwritePopUpTime)
                 {
                     popupsRegularTimer = Random.Range(ReferencesManager.Instance.forever2Dcustomizations.theme.popUpTime * 0.8f, ReferencesManager.Instance.forever2Dcustomizations.theme.popUpTime * 1.2f);
                 }
                 firstSessionTimer = 0;
-            });
+            };
                 
             // firstSessionTimer is zero on the first run, so the first countdown ends almost at
             // once.
             if (readyToGo)
-                chrono.Start(firstSessionTimer);
+                StartChrono(firstSessionTimer);
 
             initialized = true;
-            GameManager.Instance.PausableComponents.Add(this);
             Debug.Log("Finish Manager Popups");
 
             onInitialize?.Invoke();
-        };
+        }
+    }
+
+    /// <summary>
+    /// Each start sets popupTimer back to the regular interval; the finish handler runs when the
+    /// time is out.
+    /// </summary>
+    private void StartChrono(float time)
+    {
+        popupTimer = popupsRegularTimer;
+        chrono.Init(time, onChronoFinished);
+    }
+
+    private void Update()
+    {
+        chrono?.CheckTime();
     }
 
     private bool IsTimerOver()
@@ -122,9 +132,8 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
     public void RestartChrono()
     {
         popupTimer = popupsRegularTimer;
-        chrono.OnStart(() => popupTimer = popupsRegularTimer);        
         popupsRegularTimer = popupTimer;
-        chrono.Start(popupTimer); 
+        StartChrono(popupTimer);
     }
 
     /// <summary>
@@ -139,10 +148,9 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         // The previous pick is kept in auxTypeToShow before being reset; both are overwritten by
         // new random picks once the placement lookup succeeds.
         auxTypeToShow = typeToShow;
-        typeToShow = PopupsQuery.PopupType.nothing;
+        typeToShow = PopupsQuery.PopupType.none;
 
-        NavPopUp lastPopUp = NavigationManager.Instance.LastPopUp();
-        if (lastPopUp)
+        if (UINavigationManager.Instance.ActivePopups > 0)
             return false;
 
         lastPlacement = screen;
@@ -162,20 +170,14 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         typeToShow = placement.popupWeights.Where(x => res < x.probability).FirstOrDefault().popupType;
         auxTypeToShow = placement.popupWeights.Where(x => auxRes < x.probability).FirstOrDefault().popupType;
 
-        if (typeToShow == PopupsQuery.PopupType.nothing)
+        if (typeToShow == PopupsQuery.PopupType.none)
             return false;
-
-        List<NavPopUp> modals = NavigationManager.Instance.NavigationPopUps.Keys.ToList();
-        if(modals != null && modals.Count > 0 && modals.Find((x) => { return x.IsModal; }) != null)
-        {
-            return false;
-        }
 
         if (GameManager.Instance.Tutorial.IsPlayingTutorialMode)
             return false;
 
         // While the countdown is still running, the request is only recorded as an active trigger.
-        if (chrono.isCounting)
+        if (!chrono.over)
         {
             lastTriggerType = TriggerType.active;
             return false;
@@ -194,9 +196,9 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
 
                 if (randomValue > 40)
                 {
-                    NavigationManager.Instance.ChangeToScreen(this.GetWeldalorNavScreen("BigExtraCreditsPopUp"));
+                    UINavigationManager.Instance.ShowPopUp(this.GetWeldalorNavScreen("BigExtraCreditsPopUp"));
                 }
-                chrono.Start(Add2DGame.Instance.settings.secondsBeforePopUpAfterDeath);
+                StartChrono(Add2DGame.Instance.settings.secondsBeforePopUpAfterDeath);
             };
 
             return false;
@@ -205,7 +207,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
 
         if (ReferencesManager.Instance.weldalorAds.Interstitial.IsAdLoaded() && CheckWasPreviousInterstitial(screen))
         {
-            chrono.Start(5f);
+            StartChrono(5f);
             return false;
         }
 
@@ -228,7 +230,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
             // video is ready, then the rolled type.
             if (Store2D.Instance.GetIfStarterPackIsPossible() && IsTimerOver())
             {
-                preferedType = PopupsQuery.PopupType.StarterPacks;
+                preferedType = PopupsQuery.PopupType.starter_pack;
             }
             else if (ReferencesManager.Instance.forever2Dcustomizations.theme != null 
                      && ReferencesManager.Instance.forever2Dcustomizations.theme.shouldBeAbleToShowRewardedPopUp
@@ -283,7 +285,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         {
             instance.Setup();
 
-            NavigationManager.Instance.ChangeToScreen(popup);
+            UINavigationManager.Instance.ShowPopUp(popup);
         }
     }
 
@@ -293,7 +295,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         // A Modal roll is replaced by the auxiliary roll as the pop-up to show instead.
         PopupsQuery.PopupType postponeType = typeToShow == PopupsQuery.PopupType.Modal ? auxTypeToShow : typeToShow;
         
-        if(postponeType != PopupsQuery.PopupType.nothing 
+        if(postponeType != PopupsQuery.PopupType.none 
            && NavigationManager.Instance.LastScreen() != null 
            && NavigationManager.Instance.LastScreen().ScreenType == ScreenType.game 
            && WELDALORUtilities.HaveRewardedVideoReady() 
@@ -331,11 +333,11 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         // has more than 50 credits.
         if (popup.postponeOptions.IndexOf(typeToShow) != -1)
         {
-            NavigationManager.Instance.ShowUnmodal();
+            UINavigationManager.Instance.ForceUnstackAllPopups();
             NavPopUp postponedScreen = ReferencesManager.Instance.weldalorNavigation.weldalorNavScreens[ReferencesManager.Instance.weldalorNavigation.weldalorNavScreens.FindIndex(x => x.type == postponeType)];
-            NavigationManager.Instance.ChangeAndDontStack(postponedScreen);
+            UINavigationManager.Instance.ShowPopUp(postponedScreen);
 
-            chrono.Start(Store2D.Instance.credits > 50 ? 
+            StartChrono(Store2D.Instance.credits > 50 ? 
                 Add2DGame.Instance.settings.secondsBeforePopUpAfterSomeCredits : 
                 Add2DGame.Instance.settings.secondsBeforePopUpAfterNoCredits);
             forceShowPopups = false;
@@ -419,9 +421,11 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
 
     public void ApplicationPause()
     {
+        chrono?.Pause();
     }
 
     public void ApplicationResume()
     {
+        chrono?.Resume();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 [System.Serializable]
 public class PopupsQuery
@@ -17,6 +18,14 @@ public class PopupsQuery
 		bundle_002 = 6,
 		bundle_003 = 7,
 		none = 8,
+		Modal = 9,
+		ModalRewarded = 10,
+		StickersRewarded = 11,
+		CharacterRewarded = 12,
+		HabilityRewarded = 13,
+		FeatureBunble = 14,
+		NOADS = 15,
+		Unlock_All_Characters = 16,
 	}
 
 	public enum Placements
@@ -44,7 +53,36 @@ public class PopupsQuery
 		customization_wheel = 17,
 		customization_wheelColor = 18,
 		customization_skin = 19,
+		OnGameLose = 20,
+		OnButtonClick = 21,
 	}
+
+	/// <summary>
+	/// What a placement may show: ManagerPopups picks one of its placements at random, then the type
+	/// whose cumulative probability (0-100) is first above its roll.
+	/// </summary>
+	[System.Serializable]
+	public class Places
+	{
+		public Placements name;
+		public List<Placement> popupPlacements;
+	}
+
+	[System.Serializable]
+	public class Placement
+	{
+		public List<PopupWeight> popupWeights;
+		public bool useAuxProbabilities;
+	}
+
+	[System.Serializable]
+	public class PopupWeight
+	{
+		public int probability;
+		public PopupType popupType;
+	}
+
+	public List<Places> places;
 
 	public PopupBehaviour[] popupBehaviours;
 }
