@@ -63,7 +63,7 @@ public class UIChallengeIntro : NavPopUp
 
 	public void CloseIntro()
 	{
-		NavigationManager.Instance.ClosePopUp(this);
+		ClosePopup();
 	}
 
 	public Image spChallenge;

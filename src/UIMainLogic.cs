@@ -80,7 +80,7 @@ public partial class UIMainLogic : MonoBehaviour {
 	/// </summary>
 	private void Start() {
 		LocalLevelData localLevelData = PlayerDataPartMapping.GetCarPart<LocalLevelData>();
-		WallOfTextScreen wallOfTextScreen = UI.Screens.GetScreen<WallOfTextScreen>();
+		WallOfTextScreen wallOfTextScreen = UINavigationManager.Instance.GetScreen<WallOfTextScreen>();
 		string title = "";
 		string message = "";
 		// Game.Reward is parsed by ManagerData.MakList into entries with "cell" and "content"
@@ -338,7 +338,7 @@ public partial class UIMainLogic : MonoBehaviour {
 					onClose.AddListener(delegate {
 						UIInAppPopup.ConstructSuccessPopup(storeItem, currentPurchase);
 					});
-					UI.Screens.GetScreen<WallOfTextScreen>().DisplayPopUp(rewardTitles, rewardTexts, null, onClose.Invoke);
+					UINavigationManager.Instance.GetScreen<WallOfTextScreen>().DisplayPopUp(rewardTitles, rewardTexts, null, onClose.Invoke);
 					Game.Reward = ManagerQrCodes.qrRewards;
 				}
 			} else {

@@ -124,12 +124,12 @@ public class UIMainMenu : NavScreen {
 		try {
 			// Any exception reading tutorial state falls back to the normal garage.
 			if (Game.MyLevelInfo.Tutorial1) {
-				NavigationObject<Navigation>.Instance.GoToScreen<UIGameModeTutorial>(null);
+				UINavigationManager.Instance.ShowScreen<UIGameModeTutorial>();
 			} else {
-				NavigationObject<Navigation>.Instance.GoToScreen<GarageScreen>(null);
+				UINavigationManager.Instance.ShowScreen<GarageScreen>();
 			}
 		} catch {
-			NavigationObject<Navigation>.Instance.GoToScreen<GarageScreen>(null);
+			UINavigationManager.Instance.ShowScreen<GarageScreen>();
 		}
 	}
 

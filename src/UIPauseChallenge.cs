@@ -52,12 +52,12 @@ public class UIPauseChallenge : NavScreen
 
 	public override void ConfigureTopBars()
 	{
-		NavTopBarsManager.ConfigureManager(new NavTopBar[]
+		topBars = new NavTopBar[]
 		{
 			NavTopBar.Coins,
 			NavTopBar.Rarecoins,
 			NavTopBar.Energy
-		});
+		};
 	}
 
 	public override void ConfigureScreen(Action<NavScreen, NavTopBar[]> callback)

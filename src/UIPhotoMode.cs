@@ -34,7 +34,7 @@ public class UIPhotoMode : NavScreen
 
 	public override void ConfigureTopBars()
 	{
-		NavTopBarsManager.ConfigureManager(new NavTopBar[0]);
+		topBars = new NavTopBar[0];
 	}
 
 	public override void ConfigurePreShow(Action<NavScreen> callback)

@@ -15,7 +15,7 @@ public class UIPhotoPreview : NavScreen
 
 	public override void ConfigureTopBars()
 	{
-		NavTopBarsManager.ConfigureManager(new NavTopBar[0]);
+		topBars = new NavTopBar[0];
 	}
 
 	public override void ConfigurePreShow(Action<NavScreen> callback)

@@ -65,7 +65,7 @@ public partial class UIRateUs : NavPopUp {
 				NativeEmail.Send(myReceipients, "Asphalt Nitro BETA Tester", this.GetMessage());
 			}
 		}
-		NavigationObject<Navigation>.Instance.GoToPopup<UIRateUsThanks>(null);
+		UINavigationManager.Instance.ShowPopUp<UIRateUsThanks>();
 	}
 
 	/// <summary>

@@ -23,7 +23,7 @@ public abstract class UIRewardButton : MonoBehaviour {
 	/// "watched" flag is set before the availability update.
 	/// </summary>
 	private void RewardedEarnedCallback() {
-		if (this.CheckScreen(NavigationObject<Navigation>.Instance.currentScreen)) {
+		if (this.CheckScreen(UINavigationManager.Instance.GetCurrentScreen())) {
 			this.IncentivizedCompleted();
 			this.SpecificIncentivizedCompleted();
 			this.SendBreadCrumbReward();

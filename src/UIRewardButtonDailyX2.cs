@@ -22,7 +22,7 @@ public class UIRewardButtonDailyX2 : UIRewardButton {
 	}
 
 	protected override void SpecificIncentivizedCompleted() {
-		UIRewardBox screen = NavigationObject<Navigation>.Instance.GetScreen<UIRewardBox>(false);
+		UIRewardBox screen = UINavigationManager.Instance.GetScreen<UIRewardBox>();
 		if (screen != null) {
 			// The daily view refreshes only after the reward box signals. Without that screen,
 			// nothing refreshes.

@@ -51,7 +51,7 @@ public abstract class UIRewardButtonRemote : UIRewardButton {
 
 	protected void SetVisibility(bool visible) {
 		this.Visibility = visible;
-		if (NavigationObject<Navigation>.Instance.currentScreen == null) {
+		if (UINavigationManager.Instance.GetCurrentScreen() == null) {
 			return;
 		}
 		// Restarting the same keyed timer means rapid changes apply only the last visibility after

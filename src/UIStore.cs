@@ -57,7 +57,7 @@ public class UIStore : NavScreen
     protected override void Start()
     {
         // The loading popup is closed once the store first starts.
-        NavManager.Instance.Pop(PopUpID.POP_UP_LOADING_PROCESS);
+        UINavigationManager.Instance.ForceUnstackPopUp<UILoadingProcess>();
 
         HelpshiftManager.GetInstance().SetLanguageByBackendKey((LocaleManager.Instance as LocaleManagerBehaviour));
 
