@@ -609,6 +609,8 @@ public class UINavigationManager : WELDALOR.SceneSingleton<UINavigationManager> 
 	private void ForceUnstackPopUp(NavPopUp popUp) {
 		if (popUp == null || popUp != currentPopUp && !stackedPopUps.Contains(popUp) && !waitingPopUps.Contains(popUp))
 			return;
+		if (popUp == closingPopUp || popUp == currentPopUp && !popUp.IsShowed())
+			Internal_ToggleUserInput(true);
 		waitingPopUps = DeleteMid(waitingPopUps, popUp);
 		stackedPopUps = DeleteMid(stackedPopUps, popUp);
 		if (popUp == closingPopUp)

@@ -202,6 +202,30 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void BackWaitsOutATransitionAndForcedUnstackGivesInputBack()
+        {
+            UIBlankScreen blank = Panel<UIBlankScreen>();
+            Panel<UIExitPopUp>();
+            Panel<UILoadingProcess>();
+            UINavigationManager nav = Manager();
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+            nav.ShowPopUp<UIExitPopUp>();
+            nav.ShowPopUp<UILoadingProcess>();
+            nav.Back();
+            Engine.RunFrames(6);
+            Assert.Equal(2, nav.ActivePopups);
+
+            nav.ForceUnstackAllPopups();
+            nav.ShowPopUp<UIExitPopUp>();
+            nav.ForceUnstackAllPopups();
+            Engine.RunFrames(2);
+            Assert.Equal(0, nav.ActivePopups);
+            Assert.True(nav.IsInputEnabled() && Clickable(blank));
+            Assert.True(root.GetComponent<CanvasGroup>().interactable);
+        }
+
+        [Fact]
         public void ToastClosesItselfAfterItsTime()
         {
             UIInvisibleToast toast = Panel<UIInvisibleToast>();
