@@ -15,6 +15,7 @@ public class UISnapScrollAutoPage : MonoBehaviour, IBeginDragHandler, IEventSyst
 
 	private float timer;
 
+	[SerializeField]
 	private float timeToChangeScreen;
 
 	private bool dragging;
