@@ -39,18 +39,7 @@ public class AimUIFX_TweenScaleWH : AimUIFX_Tween
 	/// </summary>
 	public override void AnimationIteration(float deltaTime)
 	{
-		currentTime += deltaTime;
-		if (currentTime >= animationTime)
-		{
-			if (loop && animationTime > 0f)
-				currentTime %= animationTime;
-			else
-			{
-				currentTime = animationTime;
-				canAnimate = false;
-			}
-		}
-		currentScaleChangeFactor = animationCurve.Evaluate(animationTime > 0f ? currentTime / animationTime : 1f);
+		currentScaleChangeFactor = animationCurve.Evaluate(Advance(deltaTime, animationTime));
 		currentScaleChangeValue = targetScale - originalScale;
 		animationTarget.sizeDelta = originalScale + currentScaleChangeValue * currentScaleChangeFactor;
 	}
