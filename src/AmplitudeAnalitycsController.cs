@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class AmplitudeAnalitycsController : IAnalitycsEvents
 {
-	private Amplitude amplitude;
+	private Amplitude amplitude = Amplitude.getInstance();
 
 	public void SetOnceUserProperty(string eventId, object value)
 	{
@@ -30,5 +30,6 @@ public class AmplitudeAnalitycsController : IAnalitycsEvents
 
 	public void LogEvent(string eventId, Dictionary<string, object> paramsEvents)
 	{
+		this.amplitude.logEvent(eventId, paramsEvents);
 	}
 }

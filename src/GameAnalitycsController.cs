@@ -1,3 +1,4 @@
+using GameAnalyticsSDK;
 using System.Collections.Generic;
 
 /// <summary>
@@ -7,6 +8,7 @@ public class GameAnalitycsController : IAnalitycsEvents
 {
 	public void LogEvent(string eventId, Dictionary<string, object> paramsEvents)
 	{
+		GameAnalytics.NewDesignEvent(eventId, paramsEvents);
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using SA.iOS.GameKit;
 using UnityEngine;
 
 public class GameCenterController : AbstractSocialController
@@ -5,6 +6,7 @@ public class GameCenterController : AbstractSocialController
 	public override void Authenticate()
 	{
 		base.Authenticate();
+		ISN_GKLocalPlayer.Authenticate(result => this.OnAuthenticateResult(result.IsSucceeded));
 		// Stopping before starting keeps only one CheckUserAvailable coroutine running when
 		// Authenticate is called again.
 		base.StopCoroutine("CheckUserAvailable");
@@ -21,6 +23,7 @@ public class GameCenterController : AbstractSocialController
 		{
 			// Only success sets SocialConnected; failure leaves it unchanged.
 			base.SocialConnected = true;
+			this.userID = ISN_GKLocalPlayer.LocalPlayer.PlayerID;
 			Debug.Log("ManagerSocial GameCenterController - Connected to GameCenter");
 		}
 		else

@@ -1,4 +1,5 @@
 using System;
+using GooglePlayGames;
 using UnityEngine;
 
 [Serializable]
@@ -7,6 +8,7 @@ public class GooglePlayController : AbstractSocialController
 	public override void Authenticate()
 	{
 		base.Authenticate();
+		PlayGamesPlatform.Instance.Authenticate(this.OnAuthenticateResult);
 		// Stop then start so repeated Authenticate calls never run two CheckUserAvailable
 		// coroutines at once.
 		base.StopCoroutine("CheckUserAvailable");
@@ -24,6 +26,7 @@ public class GooglePlayController : AbstractSocialController
 		if (success)
 		{
 			base.SocialConnected = true;
+			this.userID = PlayGamesPlatform.Instance.GetUserId();
 			Debug.Log("ManagerSocial GooglePlayController - Connected to GooglePlay");
 		}
 		else

@@ -345,11 +345,13 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public bool CanInitialize()
   {
-    return default;
+    return true;
   }
 
   public void Initialize(Action onInitialize)
   {
+    this.onInitializeCallback = onInitialize;
+    this.Init();
   }
 
   public void ApplicationPause()
@@ -391,10 +393,26 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   private void Init()
   {
+    this.amplitudeController = new AmplitudeAnalitycsController();
+    this.getInstallerPlugin = base.gameObject.AddComponent<GetInstallerPlugin>();
+    this.isLegit = this.getInstallerPlugin.InstalledFromGooglePlay();
+    if (this.pendingEvents)
+    {
+      foreach (KeyValuePair<EventType, EventParams> pending in this.pendingEventList)
+      {
+        this.FireEvent(pending.Key, pending.Value.dictData, pending.Value.dictGA, pending.Value.sendAmplitude, pending.Value.ignoreLegit);
+      }
+      this.pendingEventList.Clear();
+      this.pendingEvents = false;
+    }
+    this.FireStartApp(this.isLegit);
+    this.onInitializeCallback?.Invoke();
   }
 
   public void FireStartApp(bool isLegit)
   {
+    // Sent whatever the install origin, since it is the event that reports it.
+    this.FireEvent(EventType.start_app, new Dictionary<string, object> { { DataIds.is_legit.ToString(), isLegit } }, null, true, true);
   }
 
   /// <summary>
@@ -403,6 +421,28 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
   /// </summary>
   private void FireEvent(EventType eventType, Dictionary<string, object> dictData, [Optional] Dictionary<string, object> dictGA, bool sendAmplitude = true, bool ignoreLegit = false)
   {
+    if (this.amplitudeController == null)
+    {
+      if (this.pendingEventList == null)
+      {
+        this.pendingEventList = new Dictionary<EventType, EventParams>();
+      }
+      this.pendingEventList[eventType] = new EventParams { dictData = dictData, dictGA = dictGA, sendAmplitude = sendAmplitude, ignoreLegit = ignoreLegit };
+      this.pendingEvents = true;
+      return;
+    }
+    if (!this.isLegit && !ignoreLegit)
+    {
+      return;
+    }
+    if (sendAmplitude)
+    {
+      this.amplitudeController.LogEvent(eventType.ToString(), dictData);
+    }
+    if (dictGA != null)
+    {
+      new GameAnalitycsController().LogEvent(eventType.ToString(), dictGA);
+    }
   }
 
   private bool IsEventForGameAnalytics(EventType eventType)

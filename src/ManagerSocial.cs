@@ -18,28 +18,17 @@ public partial class ManagerSocial : Singleton<ManagerSocial>
 
 	private void OnEnable()
 	{
-		if (ApplicationController.Instance != null)
-		{
-			ApplicationController instance = ApplicationController.Instance;
-			// Both handlers are removed again in OnDisable so a disabled manager gets no
-			// callbacks.
-			instance.OnLoadComplete = (Action)Delegate.Combine(instance.OnLoadComplete, new Action(this.LoginAfterLoadComplete));
-			ApplicationController instance2 = ApplicationController.Instance;
-			instance2.InternetConnectionState = (Action<bool>)Delegate.Combine(instance2.InternetConnectionState, new Action<bool>(this.InternetStateChanged));
-		}
+		// Both handlers are removed again in OnDisable so a disabled manager gets no callbacks.
+		Managers.OnLoadComplete = (Action)Delegate.Combine(Managers.OnLoadComplete, new Action(this.LoginAfterLoadComplete));
+		TimeManager.OnInternetStateChanged = (Action<bool>)Delegate.Combine(TimeManager.OnInternetStateChanged, new Action<bool>(this.InternetStateChanged));
 	}
 
 	private void OnDisable()
 	{
-		if (ApplicationController.Instance != null)
-		{
-			ApplicationController instance = ApplicationController.Instance;
-			// Delegate.Remove matches by target and method, so a new delegate instance still
-			// removes the one added in OnEnable.
-			instance.OnLoadComplete = (Action)Delegate.Remove(instance.OnLoadComplete, new Action(this.LoginAfterLoadComplete));
-			ApplicationController instance2 = ApplicationController.Instance;
-			instance2.InternetConnectionState = (Action<bool>)Delegate.Remove(instance2.InternetConnectionState, new Action<bool>(this.InternetStateChanged));
-		}
+		// Delegate.Remove matches by target and method, so a new delegate instance still
+		// removes the one added in OnEnable.
+		Managers.OnLoadComplete = (Action)Delegate.Remove(Managers.OnLoadComplete, new Action(this.LoginAfterLoadComplete));
+		TimeManager.OnInternetStateChanged = (Action<bool>)Delegate.Remove(TimeManager.OnInternetStateChanged, new Action<bool>(this.InternetStateChanged));
 	}
 
 	public void Init()
@@ -48,15 +37,15 @@ public partial class ManagerSocial : Singleton<ManagerSocial>
 		// Android and the Windows editor both use Google Play; iOS uses Game Center.
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			this.socialController = new GooglePlayController();
+			this.socialController = base.gameObject.AddComponent<GooglePlayController>();
 		}
 		else if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			this.socialController = new GameCenterController();
+			this.socialController = base.gameObject.AddComponent<GameCenterController>();
 		}
 		else if (Application.platform == RuntimePlatform.WindowsEditor)
 		{
-			this.socialController = new GooglePlayController();
+			this.socialController = base.gameObject.AddComponent<GooglePlayController>();
 		}
 		else
 		{
@@ -99,6 +88,10 @@ public partial class ManagerSocial : Singleton<ManagerSocial>
 
 	public void Login()
 	{
+		if (this.socialController != null)
+		{
+			this.socialController.Authenticate();
+		}
 	}
 
 	private void OnUserLoggedSuccess()

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -14,6 +15,12 @@ public class Managers : Singleton<Managers>
     public StateAppManager stateAppManager;
     public AIMSequenceManagerImpl sequenceManager;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
+    bool loadComplete;
+
+    /// <summary>
+    /// Raised once, on the frame every manager has initialized (the game has loaded).
+    /// </summary>
+    public static Action OnLoadComplete;
 
     /// <summary>
     /// True once every manager has initialized.
@@ -52,6 +59,11 @@ public class Managers : Singleton<Managers>
                 manager.initialized = true;
                 Debug.Log("Managers: " + manager.GetType().Name + " initialized");
             });
+        }
+        if (!loadComplete && IsInitialized)
+        {
+            loadComplete = true;
+            OnLoadComplete?.Invoke();
         }
     }
 

@@ -48,7 +48,7 @@ public class UIFreeCamMode : NavScreen {
     private string filePath;
 
     protected override void Awake() {
-
+        base.Awake();
     }
 
     private void GetExternalReferences() {
@@ -64,11 +64,11 @@ public class UIFreeCamMode : NavScreen {
     }
 
     public override void ConfigurePreShow(Action<NavScreen> callback) {
-
+        base.ConfigurePreShow(callback);
     }
 
     public override void ConfigurePreHide(Action<NavScreen> callback) {
-
+        base.ConfigurePreHide(callback);
     }
 
     /// <summary>
