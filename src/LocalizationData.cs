@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 [Serializable]
 public class LocalizationData
@@ -30,15 +31,45 @@ public class LocalizationData
 	/// exist.
 	/// </summary>
 	private bool initiated;
+	public LocalizationData()
+	{
+	}
+	/// <summary>
+	/// Reads the table from its text, the serialized form of this class.
+	/// </summary>
+	public LocalizationData(string text)
+	{
+		UnityEngine.JsonUtility.FromJsonOverwrite(text, this);
+	}
 	public void Init()
 	{
+		ESDict = localizationData.ToDictionary(element => element.key, element => element.ES);
+		ENDict = localizationData.ToDictionary(element => element.key, element => element.EN);
+		PTDict = localizationData.ToDictionary(element => element.key, element => element.PT);
+		DEDict = localizationData.ToDictionary(element => element.key, element => element.DE);
+		ITDict = localizationData.ToDictionary(element => element.key, element => element.IT);
+		FRDict = localizationData.ToDictionary(element => element.key, element => element.FR);
+		initiated = true;
 	}
 	public Dictionary<string, string> GetDictionaryByLanguage(LocalizationManager.Language language)
 	{
-		return default(Dictionary<string, string>);
+		if (!initiated)
+		{
+			Init();
+		}
+		switch (language)
+		{
+			case LocalizationManager.Language.ES: return ESDict;
+			case LocalizationManager.Language.EN: return ENDict;
+			case LocalizationManager.Language.PT: return PTDict;
+			case LocalizationManager.Language.DE: return DEDict;
+			case LocalizationManager.Language.IT: return ITDict;
+			case LocalizationManager.Language.FR: return FRDict;
+			default: return null;
+		}
 	}
 	public LocalizationData.LocalizationElement[] GetLocalizationElementsByKeyPrefix(string prefix)
 	{
-		return default(LocalizationData.LocalizationElement[]);
+		return localizationData.Where(element => element.key.StartsWith(prefix)).ToArray();
 	}
 }

@@ -11,7 +11,7 @@ using UnityEngine;
 public abstract class LocalizationManager : WELDALOR.Singleton<LocalizationManager>
 {
     /// <summary>
-    /// NONE is the last member; selecting it reads the column whose index follows FR.
+    /// NONE is the last member and has no texts.
     /// </summary>
     public enum Language
     {
@@ -101,9 +101,7 @@ public abstract class LocalizationManager : WELDALOR.Singleton<LocalizationManag
     {
         lastLanguage = language;
 
-        // The enum value is used as the column index, so the order of the members must match the
-        // column order of the localization data.
-        currentLanguageDictionary = localizationData.GetLocalizationDictionaryByColumn((int)language);
+        currentLanguageDictionary = localizationData.GetDictionaryByLanguage(language);
 
         // Set before raising the event so that listeners see the manager as initialized.
         initialized = true;
@@ -134,6 +132,22 @@ public abstract class LocalizationManager : WELDALOR.Singleton<LocalizationManag
         }
 
         return txt;
+    }
+
+    /// <summary>
+    /// Returns the text of the key in the current language
+    /// </summary>
+    public static string GetTranslation(string localizationKey)
+    {
+        return Instance.GetLocalizedText(localizationKey);
+    }
+
+    /// <summary>
+    /// Returns the version of a sound for the current language; the sounds carry no words, so it is the same clip
+    /// </summary>
+    public static AudioClip GetSwitchFX(AudioClip clip)
+    {
+        return clip;
     }
 
     /// <summary>

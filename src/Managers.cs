@@ -13,6 +13,7 @@ public class Managers : Singleton<Managers>
     public TimeManagerImpl timeManager;
     public StateAppManager stateAppManager;
     public AIMSequenceManagerImpl sequenceManager;
+    public LocalizationManagerImpl localizationManager;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
 
     /// <summary>
@@ -31,6 +32,12 @@ public class Managers : Singleton<Managers>
         timeManager.internetTimeUtiliy = timeManager.GetComponent<InternetTimeUtility>();
         stateAppManager = Hold(StateAppManager.Instance);
         sequenceManager = Hold(new GameObject(nameof(AIMSequenceManagerImpl)).AddComponent<AIMSequenceManagerImpl>());
+        // The table is the scene's value of the manager, given before its Awake loads it.
+        var localization = new GameObject(nameof(LocalizationManagerImpl));
+        localization.SetActive(false);
+        localizationManager = Hold(localization.AddComponent<LocalizationManagerImpl>());
+        localizationManager.localizationTxt = Resources.Load<TextAsset>("Localization");
+        localization.SetActive(true);
     }
 
     T Hold<T>(T manager) where T : Component

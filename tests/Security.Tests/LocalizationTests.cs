@@ -1,0 +1,56 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class LocalizationTests : EngineTest
+    {
+        public override void Dispose()
+        {
+            Application.systemLanguage = SystemLanguage.English;
+            base.Dispose();
+        }
+
+        [Fact]
+        public void BootLoadsTheTableInTheDeviceLanguage()
+        {
+            Application.systemLanguage = SystemLanguage.German;
+            Managers boot = Managers.Instance;
+            Assert.True(boot.localizationManager.initialized);
+            Assert.Equal("Hauptmenü", LocalizationManager.GetTranslation("UI_MAIN_MENU"));
+        }
+
+        [Fact]
+        public void ALabelShowsItsKeyAndFollowsTheLanguage()
+        {
+            Managers boot = Managers.Instance;
+            var label = new GameObject("label").AddComponent<Text>().gameObject;
+            label.SetActive(false);
+            LocalizationItem item = label.AddComponent<LocalizationItem>();
+            item.text = label.GetComponent<Text>();
+            item.key = "UI_VEHICLE_UNLOCKED";
+            label.SetActive(true);
+            Assert.Equal("Vehicle unlocked", item.text.text);
+
+            boot.localizationManager.SetLanguage(LocalizationManager.Language.FR);
+            Assert.Equal("Véhicule débloqué", item.text.text);
+
+            label.SetActive(false);
+            boot.localizationManager.SetLanguage(LocalizationManager.Language.ES);
+            Assert.Equal("Véhicule débloqué", item.text.text);
+        }
+
+        [Fact]
+        public void AMissingKeyGivesNoTextAndIsReported()
+        {
+            Managers boot = Managers.Instance;
+            string logged = null;
+            Application.LogCallback log = (message, stack, type) => logged = message;
+            Application.logMessageReceived += log;
+            Assert.Equal("", LocalizationManager.GetTranslation("NO_SUCH_KEY"));
+            Application.logMessageReceived -= log;
+            Assert.Contains("NO_SUCH_KEY", logged);
+        }
+    }
+}
