@@ -14,7 +14,7 @@ public class Blueprint : MonoBehaviour
 
 	private BlueprintInfo blueprintInfo;
 
-	private ManagerAudio.GameplayFX_AudioEvent fx_sound;
+	private Audio.ManagerAudio.GameplayFX_AudioEvent fx_sound;
 
 	private void Start()
 	{

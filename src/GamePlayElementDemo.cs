@@ -3,6 +3,7 @@ using Audio.ManagerAudio;
 
 public class GamePlayElementDemo : MonoBehaviour
 {
+    [SerializeField]
     private GameplayFX_AudioEvent FX_AudioEvent;
 
 
@@ -14,6 +15,6 @@ public class GamePlayElementDemo : MonoBehaviour
 
 	public void PlayAudio()
 	{
-		FX_AudioEvent.Play();
+		FX_AudioEvent.ReproduceGameplayFXSoundEffect();
     }
 }

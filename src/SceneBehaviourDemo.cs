@@ -9,7 +9,7 @@ public class SceneBehaviourDemo : MonoBehaviour
 	private void Start ()
 	{
 		// Music and ambient both start once, in Start.
-		music.Play();
-		ambient.Play();
+		music.PlayMusic();
+		ambient.PlayAmbient();
     }
 }

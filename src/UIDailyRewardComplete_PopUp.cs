@@ -29,7 +29,7 @@ public class UIDailyRewardComplete_PopUp : MonoBehaviour
         {
             sequence.InsertCallback(1f, delegate ()
             {
-                this.ui_sound.PlaySound();
+                this.ui_sound.ReproduceUISoundEffect();
             });
             sequence.InsertCallback(1.1f, delegate ()
             {

@@ -46,7 +46,7 @@ public class UIStoreSuccess : NavPopUp
             // The int overload also plays the sound, so in this branch the sound plays twice.
             this.Setup(item.Currency.Amount);
         }
-        this.audioFX.PlaySound();
+        this.audioFX.ReproduceUISoundEffect();
     }
 
     // Token: 0x060013E0 RID: 5088
@@ -58,7 +58,7 @@ public class UIStoreSuccess : NavPopUp
             // A missing money sprite is skipped silently here; the other overload logs an error.
             this.moneySprite.SetActive(true);
         }
-        this.audioFX.PlaySound();
+        this.audioFX.ReproduceUISoundEffect();
     }
 
     // Token: 0x0400105C RID: 4188

@@ -15,7 +15,7 @@ public class UIStoreSuccessStarterPack : NavPopUp
     {
         base.ConfigurePreShow(callback);
         // The sound plays before the popup shows; lbAmount is never set by this class.
-        this.audioFX.PlaySound();
+        this.audioFX.ReproduceUISoundEffect();
     }
 
     // Token: 0x0400105F RID: 4191

@@ -267,8 +267,8 @@ public class UITopbar : NavTopBar
 	}
 	public AspectRatioFitter aspectRatioFitter;
 	public Button btBack;
-	public ManagerAudio.UI_AudioEvent_Panel backAudioEvent;
-	public ManagerAudio.UI_AudioEvent_Panel settingsAudioEvent;
+	public Audio.ManagerAudio.UI_AudioEvent_Panel backAudioEvent;
+	public Audio.ManagerAudio.UI_AudioEvent_Panel settingsAudioEvent;
 	[Header("Title")]
 	public TopBarTitleSwap ScreenTitle;
 	[Header("Store")]

@@ -6,11 +6,15 @@ namespace Audio.ManagerAudio
     /// Plays clips through AudioPlayers[12] and sets per-category volumes. Every play method
     /// assumes AudioPlayers has at least 13 entries.
     /// </summary>
+    [RequireComponent(typeof(AudioSource))]
     public class AIMAudioController : MonoBehaviour
     {
         public bool soundEnabled = true;
         public AudioPlayer[] AudioPlayers;
         public float mainVolume;
+        // Set by ManagerAudio once the volumes are applied; the controllers play nothing before.
+        public bool initialized;
+        public AudioSource audioSource { get { return GetComponent<AudioSource>(); } }
 
         public void PlayAudioClip(AudioClip clip, bool loop = false)
         {

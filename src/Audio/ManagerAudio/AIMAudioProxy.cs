@@ -23,11 +23,11 @@ namespace Audio.ManagerAudio
                 // it to the manager.
                 this.LoadVolumeConfiguration();
                 // Falls back to a ManagerAudio on the same object. It must be found before
-                // Initialize, which calls RefreshVolumes on it.
+                // Initialize, which sets its volumes.
                 if (this.managerAudioInstance == null)
                     this.managerAudioInstance = this.GetComponent<ManagerAudio>();
                 this.Initialize(this.volume);
-                this.managerAudioInstance.RefreshVolumes();
+                this.managerAudioInstance.SetAudioVolume(this.volume);
                 this.managerAudioInstance.BootMusicStart(new VolumeConfiguration(AIMAudioProxy.Instance.volume.Music), true);
                 this.SetVolumeDebug();
             }
@@ -39,16 +39,12 @@ namespace Audio.ManagerAudio
             // music.
             switch (this.start_music_theme)
             {
-                case MUSIC_ZONE.MAIN_MENU:
-                    this.managerAudioInstance.manager.GetComponent<AudioSource>().volume = AIMAudioProxy.Instance.volume.Music;
+                case MUSIC_ZONE.Menu:
+                    this.managerAudioInstance.music_AudioControllerManager.audioSource.volume = AIMAudioProxy.Instance.volume.Music;
                     this.PlayMusicMenu();
                     break;
-                case MUSIC_ZONE.GAMEPLAY_01:
-                    this.managerAudioInstance.manager.GetComponent<AudioSource>().volume = AIMAudioProxy.Instance.volume.Music;
-                    this.PlayMusicGameplay();
-                    break;
-                case MUSIC_ZONE.GAMEPLAY_02:
-                    this.managerAudioInstance.manager.GetComponent<AudioSource>().volume = AIMAudioProxy.Instance.volume.Music;
+                case MUSIC_ZONE.Gameplay:
+                    this.managerAudioInstance.music_AudioControllerManager.audioSource.volume = AIMAudioProxy.Instance.volume.Music;
                     this.PlayMusicGameplay();
                     break;
             }
@@ -96,21 +92,21 @@ namespace Audio.ManagerAudio
         public void MusicVolumeChanged(float musicVolume)
         {
             this.volume.Music = musicVolume;
-            this.managerAudioInstance.RefreshVolumes();
+            this.managerAudioInstance.SetAudioVolume(this.volume);
             this.SetVolumeDebug();
         }
 
         public void SfxVolumeChanged(float SfxVolume)
         {
             this.volume.Sfx = SfxVolume;
-            this.managerAudioInstance.RefreshVolumes();
+            this.managerAudioInstance.SetAudioVolume(this.volume);
             this.SetVolumeDebug();
         }
 
         public void UiSfxVolumeChanged(float UiSfxVolume)
         {
             this.volume.UiSfx = UiSfxVolume;
-            this.managerAudioInstance.RefreshVolumes();
+            this.managerAudioInstance.SetAudioVolume(this.volume);
             this.SetVolumeDebug();
         }
 
@@ -120,7 +116,7 @@ namespace Audio.ManagerAudio
         public void SetVolumeValues(VolumeConfiguration volumeValues)
         {
             this.volume = volumeValues;
-            this.managerAudioInstance.RefreshVolumes();
+            this.managerAudioInstance.SetAudioVolume(this.volume);
             this.SetVolumeDebug();
         }
 
@@ -134,28 +130,28 @@ namespace Audio.ManagerAudio
             // PauseMusic have no effect after MuteAllAudio.
             if (!this.volume.MusicOn)
                 return;
-            this.managerAudioInstance.PlayMusicTheme_1(new VolumeConfiguration(AIMAudioProxy.Instance.volume.Music));
+            this.managerAudioInstance.music_AudioControllerManager.PlayMusic(MUSIC_ZONE.Menu);
         }
 
         public void PlayMusicGameplay()
         {
             if (!this.volume.MusicOn)
                 return;
-            this.managerAudioInstance.PlayMusicTheme_2(new VolumeConfiguration(AIMAudioProxy.Instance.volume.Music));
+            this.managerAudioInstance.music_AudioControllerManager.PlayMusic(MUSIC_ZONE.Gameplay);
         }
 
         public void StopMusic()
         {
             if (!this.volume.MusicOn)
                 return;
-            this.managerAudioInstance.StopMusic();
+            this.managerAudioInstance.music_AudioControllerManager.StopMusic();
         }
 
         public void PauseMusic(bool pause = true)
         {
             if (!this.volume.MusicOn)
                 return;
-            this.managerAudioInstance.PauseMusic(pause);
+            this.managerAudioInstance.music_AudioControllerManager.PauseMusic(pause);
         }
 
         public void PlayAmbientMenu()
@@ -163,35 +159,35 @@ namespace Audio.ManagerAudio
             // Ambient calls are gated on SfxOn, since there is no separate ambient flag.
             if (!this.volume.SfxOn)
                 return;
-            this.managerAudioInstance.PlayAmbientSound_Menu(new VolumeConfiguration(AIMAudioProxy.Instance.volume.Sfx));
+            this.managerAudioInstance.ambient_AudioControllerManager.PlayAmbient(AMBIENT_ZONE.Menu);
         }
 
         public void PlayAmbientGameplay()
         {
             if (!this.volume.SfxOn)
                 return;
-            this.managerAudioInstance.PlayAmbientSound_Gameplay_01(new VolumeConfiguration(AIMAudioProxy.Instance.volume.Sfx));
+            this.managerAudioInstance.ambient_AudioControllerManager.PlayAmbient(AMBIENT_ZONE.Gameplay);
         }
 
         public void PlayAmbientExample1()
         {
             if (!this.volume.SfxOn)
                 return;
-            this.managerAudioInstance.PlayAmbientSound_Example_01(new VolumeConfiguration(AIMAudioProxy.Instance.volume.Sfx));
+            this.managerAudioInstance.ambient_AudioControllerManager.PlayAmbient(AMBIENT_ZONE.Example1);
         }
 
         public void StopAmbient()
         {
             if (!this.volume.SfxOn)
                 return;
-            this.managerAudioInstance.StopAmbient();
+            this.managerAudioInstance.ambient_AudioControllerManager.StopAmbient();
         }
 
         public void PauseAmbient(bool pause = true)
         {
             if (!this.volume.SfxOn)
                 return;
-            this.managerAudioInstance.PauseAmbient(pause);
+            this.managerAudioInstance.ambient_AudioControllerManager.PauseAmbient(pause);
         }
 
         public void MuteAllAudio()
@@ -199,14 +195,14 @@ namespace Audio.ManagerAudio
             // The flag changes even without a manager, so music calls stay blocked until
             // UnMuteAllAudio. Only MusicOn changes; SfxOn and UiSfxOn keep their values.
             if ((Object)this.managerAudioInstance != (Object)null)
-                this.managerAudioInstance.MuteAllAudio();
+                this.managerAudioInstance.MuteAll();
             this.volume.MusicOn = false;
         }
 
         public void UnMuteAllAudio()
         {
             if ((Object)this.managerAudioInstance != (Object)null)
-                this.managerAudioInstance.UnMuteAllAudio();
+                this.managerAudioInstance.UnMuteAll();
             this.volume.MusicOn = true;
         }
 

@@ -34,6 +34,7 @@ public class Ambient_AudioController : AIMAudioController {
 				StopAmbient();
 				return;
 			}
+			return;
 		}
 
         // Asking again for the zone already playing does nothing, so the current track is not cut
@@ -61,12 +62,12 @@ public class Ambient_AudioController : AIMAudioController {
 		
 		paused = pause;
 
-		// Pausing stops the source, so the track position is lost. Unpausing clears the zone so
-		// that the next PlayAmbient starts a fresh track.
+		// Pausing stops the source, so the track position is lost. Unpausing starts a fresh track
+		// of the zone asked for last.
 		if (paused) {
 			audioSource.Stop();
 		} else {
-			currentAmbientZone = AMBIENT_ZONE.none;
+			PlayAmbient(currentAmbientZone);
 		}
 	}
 	

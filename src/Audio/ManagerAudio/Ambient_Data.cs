@@ -11,6 +11,6 @@ namespace Audio.ManagerAudio
 	{
 		public AMBIENT_ZONE ambient_Zone;
 
-		public AudioClip[] clips;
+		public AudioClip[] soundsArray;
 	}
 }

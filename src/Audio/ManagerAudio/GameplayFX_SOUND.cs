@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.Audio;
 
 namespace Audio.ManagerAudio
 {
@@ -11,7 +12,9 @@ namespace Audio.ManagerAudio
 	{
 		public GAMEPLAY_FX_SOUND_TYPE sound_Type;
 
-		public AudioClip clip;
+		public AudioClip[] soundsArray;
+
+		public AudioMixerGroup mixerGroup;
 
 		public bool One_At_A_Time;
 	}

@@ -1,5 +1,4 @@
 using System;
-using Stores.Sources;
 using UnityEngine;
 using UnityEngine.Audio;
 
@@ -37,15 +36,18 @@ public partial class ManagerAudio : MonoBehaviour, IManagerable {
 	/// </summary>
 	public void Initialize(Action callback)
 	{
-		CoppaDependency = Data.Repositories.PlayerInfoProvider.InfoIsLoaded;
+		CoppaDependency = ArePrefsLoaded();
 
-		VolumeConfiguration volumeConfig = Data.Repositories.PlayerInfoProvider.GetAudioVolumeConfiguration();
+		VolumeConfiguration volumeConfig = PlayerVolumes();
 		if (volumeConfig != null) this.volumeConfiguration = volumeConfig;
 
         this.SetAudioVolume(volumeConfiguration);
+		if (volumeConfig != null) FollowPlayerVolumes();
 
+		ui_AudioControllerManager.initialized = music_AudioControllerManager.initialized = gameplayFX_AudioControllerManager.initialized
+			= ambient_AudioControllerManager.initialized = playerFX_AudioControllerManager.initialized = true;
 		initialized = true;
-		callback.Invoke();
+		callback?.Invoke();
 	}
 
 	public void Restart()
@@ -135,25 +137,24 @@ public partial class ManagerAudio : MonoBehaviour, IManagerable {
     }
 
     public void UnMuteUIFx() {
-		// If the key is missing, GetFloat returns 0, which maps to minVol_DB. A stored MuteUI flag
-		// of 1 keeps the group silent.
-		SetFx_UIVolume(PlayerPrefs.GetFloat("UIVolume"), PlayerPrefs.GetInt("MuteUI", 0) == 1);
+		// Back to the configured level; a level of zero or less keeps the group silent.
+		SetFx_UIVolume(volumeConfiguration.UI_FX_Volume, volumeConfiguration.UI_FX_Volume <= 0.0f);
     }
 
     public void UnMuteMusic() {
-		SetMusicVolume(PlayerPrefs.GetFloat("MusicVolume"));
+		SetMusicVolume(volumeConfiguration.Music_Volume);
     }
 
     public void UnMuteAmbientFx() {
-		SetFx_FXAmbientVolume(PlayerPrefs.GetFloat("FXAmbientVolume"));
+		SetFx_FXAmbientVolume(volumeConfiguration.Ambient_FX_Volume);
     }
 
     public void UnMuteGameplayFx() {
-		SetFx_FXGameplayVolume(PlayerPrefs.GetFloat("FXGameplayVolume"), PlayerPrefs.GetInt("MuteFXGameplayVolume", 0) == 1);
+		SetFx_FXGameplayVolume(volumeConfiguration.Gameplay_FX_Volume, volumeConfiguration.Gameplay_FX_Volume <= 0.0f);
     }
 
     public void UnMuteCarFx() {
-		SetCarFxVolume(PlayerPrefs.GetFloat("CarFxVolume"), PlayerPrefs.GetInt("MuteCarFxVolume", 0) == 1);
+		SetCarFxVolume(volumeConfiguration.Player_Car_FX_Volume, volumeConfiguration.Player_Car_FX_Volume <= 0.0f);
     }
     #endregion
 
@@ -211,7 +212,7 @@ public partial class ManagerAudio : MonoBehaviour, IManagerable {
     }
     #endregion
     /// <summary>
-    /// Reapplies the saved MusicVolume pref through the same mapping as SetMusicVolume.
+    /// Reapplies the configured music volume through the same mapping as SetMusicVolume.
     /// </summary>
     public void RefreshMusicVolume()  {
         if (!ArePrefsLoaded())
@@ -219,7 +220,7 @@ public partial class ManagerAudio : MonoBehaviour, IManagerable {
             audioMixerGroupMusic.audioMixer.SetFloat(audioMixerGroupMusic.name, minVol_DB);
             return;
         }
-		float mN_Value = (maxVol_DB - minVol_DB) * PlayerPrefs.GetFloat("MusicVolume") + minVol_DB;
+		float mN_Value = (maxVol_DB - minVol_DB) * volumeConfiguration.Music_Volume + minVol_DB;
 		
         audioMixerGroupMusic.audioMixer.SetFloat(audioMixerGroupMusic.name, mN_Value);
     }
@@ -231,40 +232,24 @@ public partial class ManagerAudio : MonoBehaviour, IManagerable {
         // unchanged.
         if (volumeConfig == null)
         {
-            Debug.LogWarning("A null volume of configuration is giving to set. Is it real? " + (Data.Repositories.PlayerInfoProvider.GetAudioVolumeConfiguration() != null));
+            Debug.LogWarning("A null volume of configuration is giving to set. Is it real? " + (PlayerVolumes() != null));
             return;
         }
 
 		this.volumeConfiguration = volumeConfig;
 		
-		// Any positive value plays the group at full level 1.0. A value of zero or less is passed
-		// through with mute set, so the group goes to minVol_DB. The same rule applies to each
-		// group below.
-		if (volumeConfig.ui > 0.0f)
-			SetFx_UIVolume(1.0f, volumeConfig.ui <= 0.0f);
-		else
-			SetFx_UIVolume(volumeConfig.ui, volumeConfig.ui <= 0.0f);
+		// Each level is passed through; a value of zero or less is passed with mute set, so the
+		// group goes to minVol_DB. The same rule applies to each group below.
+		SetFx_UIVolume(volumeConfig.UI_FX_Volume, volumeConfig.UI_FX_Volume <= 0.0f);
 
 		// Ambient has no mute flag, so a value of zero or less is mapped directly.
-		if (volumeConfig.gameAmbient > 0.0f)
-	        SetFx_FXAmbientVolume(1.0f);
-		else
-	        SetFx_FXAmbientVolume(volumeConfig.gameAmbient);
+	    SetFx_FXAmbientVolume(volumeConfig.Ambient_FX_Volume);
 
-		if (volumeConfig.gameActionSFX > 0.0f)
-	        SetFx_FXGameplayVolume(1.0f, volumeConfig.gameActionSFX <= 0.0f);
-		else
-	        SetFx_FXGameplayVolume(volumeConfig.gameActionSFX, volumeConfig.gameActionSFX <= 0.0f);
+	    SetFx_FXGameplayVolume(volumeConfig.Gameplay_FX_Volume, volumeConfig.Gameplay_FX_Volume <= 0.0f);
 
-		if (volumeConfig.music > 0.0f)
-			SetMusicVolume(1.0f);
-		else
-			SetMusicVolume(volumeConfig.music);
+		SetMusicVolume(volumeConfig.Music_Volume);
 
-		if (volumeConfig.gameMotorSFX > 0.0f)
-			SetCarFxVolume(1.0f, volumeConfig.gameMotorSFX <= 0.0f);
-		else
-			SetCarFxVolume(volumeConfig.gameMotorSFX, volumeConfig.gameMotorSFX <= 0.0f);
+		SetCarFxVolume(volumeConfig.Player_Car_FX_Volume, volumeConfig.Player_Car_FX_Volume <= 0.0f);
     }
 
 	public void ApplicationPause()

@@ -60,13 +60,11 @@ public class Music_AudioController : AIMAudioController {
 		
 		paused = pause;
 		
-		// Unlike ambient, music uses Pause, which keeps the position. Unpausing does not resume
-		// the source. It clears the zone so rotation stops and the next PlayMusic picks a fresh
-		// track.
+		// Unlike ambient, music uses Pause, which keeps the position, and unpausing resumes it.
 		if (paused) {
 			audioSource.Pause();
 		} else {
-			currentMusicZone = MUSIC_ZONE.none;
+			audioSource.UnPause();
 		}
 	}
 	

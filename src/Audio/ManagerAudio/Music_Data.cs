@@ -11,6 +11,6 @@ namespace Audio.ManagerAudio
 	{
 		public MUSIC_ZONE music_Zone;
 
-		public AudioClip[] clips;
+		public AudioClip[] soundsArray;
 	}
 }

@@ -11,6 +11,7 @@ public class PlayerFX_AudioController : AIMAudioController
     public void PlayPlayerSoundEffect(PLAYER_SOUND_TYPE PlayerSound)
     {
         if (!initialized) { return; }
+        audioSource.PlayOneShot(LocalizationManager.GetSwitchFX(soundsArray[(int)PlayerSound].clip));
     }
 }
 }

@@ -15,7 +15,7 @@ public class UI_AudioController : AIMAudioController
 
             // PlayOneShot lets clicks that come close together overlap instead of cutting each
             // other off.
-            this.AudioSource.PlayOneShot(uiSound);
+            this.audioSource.PlayOneShot(uiSound);
         }
     }
 }

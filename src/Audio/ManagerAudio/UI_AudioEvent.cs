@@ -14,7 +14,7 @@ public class UI_AudioEvent : MonoBehaviour,IPointerDownHandler
     }
     public void StopAllUISoundEffects()
     {
-        
+        ManagerAudio.Instance.ui_AudioControllerManager.audioSource.Stop();
     }
 
     /// <summary>

@@ -4,13 +4,13 @@ using UnityEngine;
 namespace Audio.ManagerAudio
 {
 	/// <summary>
-	/// Serializable entry mapping a UI sound type to one clip.
+	/// Serializable entry mapping a UI sound type to its clips, one of which plays at random.
 	/// </summary>
 	[Serializable]
 	public class UI_SOUND
 	{
 		public UI_SOUND_TYPE sound_Type;
 
-		public AudioClip clip;
+		public AudioClip[] soundsArray;
 	}
 }
