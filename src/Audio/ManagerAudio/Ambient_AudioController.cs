@@ -63,10 +63,10 @@ public class Ambient_AudioController : AIMAudioController {
 		paused = pause;
 
 		// Pausing stops the source, so the track position is lost. Unpausing starts a fresh track
-		// of the zone asked for last.
+		// of the zone asked for last, if any.
 		if (paused) {
 			audioSource.Stop();
-		} else {
+		} else if (currentAmbientZone != AMBIENT_ZONE.none) {
 			PlayAmbient(currentAmbientZone);
 		}
 	}
