@@ -18,13 +18,48 @@ public class AIM_TerrainsBehaviour : MonoBehaviour
     private float oriMaxPitch;
     private float oriMaxVolume;
 
-    private void OnTriggerEnter(Collider other) {}
+    private void OnTriggerEnter(Collider other)
+    {
+        if (enter)
+            return;
+        _controller = other.GetComponentInParent<EVP.AIM_VehicleControllerCustom>();
+        if (_controller == null)
+            return;
+        _carInput = _controller.GetComponent<AIM_CarInput>();
+        enter = true;
+        EnterInTerrain();
+    }
 
-    private void OnTriggerExit(Collider other) {}
+    private void OnTriggerExit(Collider other)
+    {
+        if (enter && other.GetComponentInParent<EVP.AIM_VehicleControllerCustom>() == _controller)
+        {
+            enter = false;
+            EcitTerrain();
+        }
+    }
 
-    private void EnterInTerrain() {}
+    private void EnterInTerrain()
+    {
+        origDrag = _controller.vehicleRigidbody.drag;
+        origSidewaysSpeedUp = _controller.sidewaysForceSpeedUp;
+        origTireFrictionSpeedUp = _controller.tireFrictionSpeedUpMultiplier;
+        _controller.terrainType = terrainType;
+        _controller.ice = terrainType == TerrainType.ICE;
+        if (ActionPhaseLogic.activeInstance != null && ActionPhaseLogic.activeInstance.aim_TireSmoke != null)
+            ActionPhaseLogic.activeInstance.aim_TireSmoke.SetParticle(terrainType);
+    }
 
-    private void EcitTerrain() {}
+    private void EcitTerrain()
+    {
+        _controller.vehicleRigidbody.drag = origDrag;
+        _controller.sidewaysForceSpeedUp = origSidewaysSpeedUp;
+        _controller.tireFrictionSpeedUpMultiplier = origTireFrictionSpeedUp;
+        _controller.terrainType = TerrainType.NONE;
+        _controller.ice = false;
+        if (ActionPhaseLogic.activeInstance != null && ActionPhaseLogic.activeInstance.aim_TireSmoke != null)
+            ActionPhaseLogic.activeInstance.aim_TireSmoke.SetParticle(TerrainType.NONE);
+    }
 
     /// <summary>
     /// NONE is the default value of a new enum field.

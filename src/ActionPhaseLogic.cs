@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Audio;
+using Audio.ManagerAudio;
 using DigitalRuby.Tween;
 using WELDALOR;
 using EVP;
@@ -55,37 +55,36 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		}
 		// All audio is muted whenever this component is disabled, which includes scene unload.
 		this.PauseAudio();
+		Action levelFinished = this.onLevelFinished;
+		if (levelFinished != null)
+		{
+			levelFinished();
+		}
 	}
 
 	private void PauseAudio()
 	{
-		AudioControl.SystemMuteAll(true);
+		ManagerAudio.Instance.MuteAll();
 	}
 
 	private void SetPlayerHasDrive()
 	{
-		AIM_PlayerProfile.SetFlag(AIM_PlayerProfile.PlayerProfileFlag.HasDriven);
-		if (Singleton<DataManager>.Instance != null)
-		{
-			Singleton<DataManager>.Instance.SaveProfile(DataManager.ProfileSaveType.Main);
-		}
+		ManagerDAO.Instance.PlayerInfo.hasDrivenACar = true;
+		ManagerDAO.Instance.SavePlayerInfo();
 	}
 
 	private void Start()
 	{
 		// Only the very first drive spawns a car; after that the HasDriven flag is saved and this
 		// block is skipped.
-		if (ScriptableObjectSingleton<GlobalOptions>.Instance.bSpawnSelectedCarAtStart && !AIM_PlayerProfile.GetFlag(AIM_PlayerProfile.PlayerProfileFlag.HasDriven))
+		if (ScriptableObjectSingleton<GlobalOptions>.Instance.bSpawnSelectedCarAtStart && !ManagerDAO.Instance.PlayerInfo.hasDrivenACar)
 		{
 			// Only the server, or offline play, spawns the car here, so clients never create a
 			// second one.
 			if ((NetworkServer.active || GlobalOptions.offline) && this.SpawnSelectedCarAtStart)
 			{
-				if (Director.Singleton != null)
-				{
-					Director.Singleton.DebugLine(base.GetType().Name + " attempting to spawn the player's selected car for a free drive.");
-				}
-				this.SpawnPlayerSecureSelectedCar(ScriptableObjectSingleton<AIM_RespawnManager>.Instance.defaultCarStatus.carID);
+				Debug.Log(base.GetType().Name + " attempting to spawn the player's selected car for a free drive.");
+				this.SpawnPlayerSecureSelectedCar(ManagerDAO.Instance.PlayerInfo.selectedCar);
 			}
 			this.SetPlayerHasDrive();
 		}
@@ -95,15 +94,15 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	{
 		// Waits frame by frame until the zone beacons are assigned; it waits forever if they never
 		// are.
-		while (ActionPhaseLogic._activeInstance.zoneBeacons == null)
+		while (ActionPhaseLogic.activeInstance.zoneBeacons == null)
 		{
 			yield return null;
 		}
 		// Uses only the first player beacon and attaches the vehicle camera to the car that owns
 		// it.
-		if (!(ActionPhaseLogic._activeInstance.zoneBeacons.PlayerBeacons()[0] == null))
+		if (!(ActionPhaseLogic.activeInstance.zoneBeacons.PlayerBeacons()[0] == null))
 		{
-			GameObject playerBeacon = ActionPhaseLogic._activeInstance.zoneBeacons.PlayerBeacons()[0];
+			GameObject playerBeacon = ActionPhaseLogic.activeInstance.zoneBeacons.PlayerBeacons()[0];
 			VehicleCamera vcam = UnityEngine.Object.FindObjectOfType<VehicleCamera>();
 			vcam.target = playerBeacon.transform;
 			vcam.TargetCar = playerBeacon.GetComponentInParent<VehicleController>();
@@ -137,7 +136,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	public void SpawnPlayerSecureSelectedCar()
 	{
-		base.StartCoroutine(this.SecureSpawnCar(LRPlayerData.Singleton.SelectedCar.carID));
+		base.StartCoroutine(this.SecureSpawnCar(ManagerDAO.Instance.PlayerInfo.selectedCar));
 	}
 
 	public void SpawnTransporterSecureCar()
@@ -152,14 +151,14 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		SOComponentReferences currentCarAddress = LRAssetAccess.Singleton.playerCarsAddress[(int)_carID];
 		// Picks the first component reference whose name contains "PlayerCar"; First throws if
 		// there is none.
-		var asynchLoadCarAddress = currentCarAddress.componentReferencesls.First((SOComponentReferences x) => x.componentName.Contains("PlayerCar")).componentPrefabReference.InstantiateAsync(Vector3.zero, Quaternion.identity, null);
+		var asynchLoadCarAddress = currentCarAddress.componentReferencesls.First((SOComponentReferences x) => x.componentName.Contains("PlayerCar")).componentPrefabReference.InstantiateAsync(this.CityPositionSpawnPoint.position, this.CityPositionSpawnPoint.rotation, null);
 		while (!asynchLoadCarAddress.IsDone)
 		{
 			yield return null;
 		}
-		// The protective area is placed wherever the new car ended up, which here is the world
-		// origin.
+		// The protective area is placed wherever the new car ended up: the city spawn point.
 		ActionPhaseLogic.activeInstance.LoadSecureCollider(asynchLoadCarAddress.Result.transform.position, asynchLoadCarAddress.Result.transform.rotation);
+		ActionPhaseLogic.activeInstance.SetPlayerCar(asynchLoadCarAddress.Result);
 		yield break;
 	}
 
@@ -181,7 +180,28 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		// placed on it.
 		yield return new WaitForEndOfFrame();
 		ActionPhaseLogic.activeInstance.LoadSecureCollider(asynchLoadCarAddress.Result.transform.position, asynchLoadCarAddress.Result.transform.rotation);
+		ActionPhaseLogic.activeInstance.SetPlayerCar(asynchLoadCarAddress.Result);
 		yield break;
+	}
+
+	private void SetPlayerCar(GameObject car)
+	{
+		this.PlayerCar = car;
+		this.currentCarInput = car.GetComponentInChildren<AIM_CarInput>();
+		this.currentActionPhaseCarStatus = car.GetComponentInChildren<CarStatus_ActionPhase>();
+		if (this.aim_TireSmoke)
+		{
+			this.aim_TireSmoke.Initialize_TireSmoke(car.GetComponentInChildren<VehicleController>());
+		}
+		if (this.car_Particles)
+		{
+			this.car_Particles.Init();
+		}
+		Action<AIM_CarInput> newCarInput = this.NewCarInput;
+		if (newCarInput != null)
+		{
+			newCarInput(this.currentCarInput);
+		}
 	}
 
 	/// <summary>
@@ -197,7 +217,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		{
 			// The area prefab comes from the current zone, so currentZone must already be set by a
 			// zone load.
-			this.secureCollider = UnityEngine.Object.Instantiate<GameObject>(NetworkSceneManager.Singleton.zones[(int)this.currentZone.zoneID].secureArea, pos, rot);
+			this.secureCollider = UnityEngine.Object.Instantiate<GameObject>(NetworkSceneManager.Singleton.zones[(int)this.currentZone].secureArea, pos, rot);
 		}
 	}
 
@@ -219,26 +239,25 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		// for later.
 		Time.timeScale = 0f;
 		yield return null;
-		if (ActionPhaseLogic._activeInstance.PlayerCar)
+		if (ActionPhaseLogic.activeInstance.PlayerCar)
 		{
-			foreach (Rigidbody rigidbody in ActionPhaseLogic._activeInstance.PlayerCar.GetComponentsInChildren<Rigidbody>())
+			foreach (Rigidbody rigidbody in ActionPhaseLogic.activeInstance.PlayerCar.GetComponentsInChildren<Rigidbody>())
 			{
 				// Every rigidbody in the car is locked, not just the root.
 				rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			}
-			// After 2 s the bodies are freed and time is restored; if the car is gone by then, the
-			// time scale is left at 0.
+			// After 2 s time is restored and the bodies are freed, if the car is still there.
 			TweenExtensions.WaitThen(new FloatTween(), 2.0.ToTimeSpan()).Start(delegate(ITween<float> param)
 			{
-				if (ActionPhaseLogic._activeInstance == null || ActionPhaseLogic._activeInstance.PlayerCar == null)
+				Time.timeScale = ts;
+				if (ActionPhaseLogic.activeInstance == null || ActionPhaseLogic.activeInstance.PlayerCar == null)
 				{
 					return;
 				}
-				foreach (Rigidbody rigidbody2 in ActionPhaseLogic._activeInstance.PlayerCar.GetComponentsInChildren<Rigidbody>())
+				foreach (Rigidbody rigidbody2 in ActionPhaseLogic.activeInstance.PlayerCar.GetComponentsInChildren<Rigidbody>())
 				{
 					rigidbody2.constraints = RigidbodyConstraints.None;
 				}
-				Time.timeScale = ts;
 			});
 		}
 		yield break;
@@ -262,8 +281,9 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	public void LaunchGaragePaintTrigger()
 	{
-		// Play is paused while the paint garage is open; LaunchGaragePaintExit then returns to
-		// ChallengeMode, not to the earlier state.
+		// Play is paused while the paint garage is open; LaunchGaragePaintExit then returns to the
+		// earlier state.
+		this.lastGameState = this.gameState;
 		this.gameState = ActionPhaseLogic.GameState.Paused;
 		Action garagePaintTriggered = this.GaragePaintTriggered;
 		// The default empty delegate keeps this non-null unless it is assigned null, so the error
@@ -280,7 +300,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	public void LaunchGaragePaintExit()
 	{
-		this.gameState = ActionPhaseLogic.GameState.ChallengeMode;
+		this.gameState = this.lastGameState;
 		Action garagePaintExit = this.GaragePaintExit;
 		if (garagePaintExit != null)
 		{
@@ -364,6 +384,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	public void PauseGame()
 	{
+		this.lastGameState = this.gameState;
 		this.gameState = ActionPhaseLogic.GameState.Paused;
 		Action<ActionPhaseLogic.GameState> newGameState = ActionPhaseLogic.NewGameState;
 		if (newGameState != null)
@@ -374,7 +395,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	public void ResumePause()
 	{
-		// Resuming restores lastGameState, which must be set by other code before the pause.
+		// Resuming restores the state that PauseGame kept.
 		this.gameState = this.lastGameState;
 		Action<ActionPhaseLogic.GameState> newGameState = ActionPhaseLogic.NewGameState;
 		if (newGameState != null)
@@ -384,6 +405,11 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	}
 
 	public static Action<ActionPhaseLogic.GameState> NewGameState;
+
+	public static ActionPhaseLogic activeInstance
+	{
+		get { return instance; }
+	}
 
 	public bool SpawnSelectedCarAtStart;
 
@@ -424,7 +450,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	public CarParticles car_Particles;
 
 	[Header("Audio")]
-	public ManagerAudio.Music_AudioEvent gameMusic;
+	public Music_AudioEvent gameMusic;
 
 	[Header("Debug Test Drive")]
 	public string DebugTestDriveName;
@@ -432,6 +458,11 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	public static int detectPlayerLayer;
 
 	public Action<AIM_CarInput> NewCarInput;
+
+	/// <summary>
+	/// Raised when the play scene ends (this component is disabled).
+	/// </summary>
+	public Action onLevelFinished;
 
 	public Action GaragePaintTriggered = delegate()
 	{

@@ -47,7 +47,7 @@ public class Beacon : MonoBehaviour {
     public void Setup(Action<Beacon> callback, Transform target, bool _autoDestroy = false){
         screenBeacon = GetComponentInChildren<ScreenBeacon>();
         // Throws if there is no ScreenBeacon among the children.
-        screenBeacon.SetTarget(target);
+        screenBeacon.SetNewTarget(target);
         BeaconReached = callback;
         autoDestroy = _autoDestroy;
     }
@@ -65,7 +65,7 @@ public class Beacon : MonoBehaviour {
     /// </summary>
     /// <param name="_color"></param>
     public void ChangeColor(Color _color){
-        screenBeacon.ChangeColor(_color);
+        screenBeacon.ChagneColorSprites(_color);
     }
 
     /// <summary>
@@ -96,7 +96,7 @@ public class Beacon : MonoBehaviour {
     public void Deactivate(){
         // Clears the callback first so a deactivated beacon never reports being reached again.
         this.BeaconReached = null;
-        screenBeacon.Deactivate();
+        screenBeacon.DeactivateScreenBeacon();
         gameObject.SetActive(false);
     }
 

@@ -3,6 +3,7 @@ using UnityEngine;
 public class BodyworkParticles : MonoBehaviour
 {
     public ParticleSystem particles;
+    public SettingParticles_SO settingParticles_SO;
 
     /// <summary>
     /// Reset runs when the component is added or reset in the editor, filling the reference
@@ -30,5 +31,13 @@ public class BodyworkParticles : MonoBehaviour
         mainCarDust.startColor = new ParticleSystem.MinMaxGradient(color);
  
         particles.Play();
+    }
+
+    public void SetAlpha(float alpha)
+    {
+        ParticleSystem.MainModule main = particles.main;
+        Color color = main.startColor.color;
+        color.a = alpha;
+        main.startColor = new ParticleSystem.MinMaxGradient(color);
     }
 }

@@ -175,7 +175,7 @@ public class CarParticles: MonoBehaviour
 
     void ColorBodywork()
     {
-        if (bodyworkParticles == null)
+        if (bodyworkParticles == null || carStatus == null)
             return;
 
         var speedMS = GetSpeedMS(carStatus.carRigidbody.velocity);

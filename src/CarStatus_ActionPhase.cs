@@ -11,10 +11,12 @@ public class CarStatus_ActionPhase : CarStatus
 
 	protected void OnEnable()
 	{
+		DayNightManager.StateChanged += OnDayNightStateChanged;
 	}
 
 	protected void OnDisable()
 	{
+		DayNightManager.StateChanged -= OnDayNightStateChanged;
 	}
 
 	private void Check_AimProjectors()
@@ -26,10 +28,15 @@ public class CarStatus_ActionPhase : CarStatus
 	/// </summary>
 	private void Start()
 	{
+		Initialize();
 	}
 
 	public void Initialize()
 	{
+		InitializeTrickLists();
+		SetLightsOperationMode(carLightsOperationMode);
+		if (GameplayCameras != null && GameplayCameras.Length > 0)
+			ChangeToCameraByIndex(cameraConfiguration);
 	}
 
 	/// <summary>
@@ -38,18 +45,27 @@ public class CarStatus_ActionPhase : CarStatus
 	/// </summary>
 	private void FixedUpdate()
 	{
+		CheckGroundedWheels();
+		CheckFixedUpdateTricks();
 	}
 
 	public void InitializeTrickLists()
 	{
+		carTrick_Distance = new CarTricks_Distance(this);
+		carTricks_FixedUpdate = new List<CarTricks> { carTrick_Distance };
 	}
 
 	public void CheckFixedUpdateTricks()
 	{
+		if (carTricks_FixedUpdate == null)
+			return;
+		foreach (CarTricks trick in carTricks_FixedUpdate)
+			trick.UpdateTrick(Time.fixedDeltaTime);
 	}
 
 	public void CheckGroundedWheels()
 	{
+		allWheelsGrounded = GetGroundedWheels() == wheelCollidersToWatch.Length;
 	}
 
 	/// <summary>
@@ -57,38 +73,63 @@ public class CarStatus_ActionPhase : CarStatus
 	/// </summary>
 	public int GetGroundedWheels()
 	{
-		return default(int);
+		int grounded = 0;
+		foreach (WheelCollider wheel in wheelCollidersToWatch)
+		{
+			if (wheel.GetGroundHit(out WheelHit hit))
+				grounded++;
+		}
+		return grounded;
 	}
 
 	public bool CheckAnyGroundedWheels()
 	{
-		return default(bool);
+		return GetGroundedWheels() > 0;
 	}
 
 	public void ToggleFrontLights()
 	{
+		SetLightsOperationMode(frontLights.activeSelf ? CarLightsMode.lights_off : CarLightsMode.lights_on);
 	}
 
 	private void OnDayNightStateChanged(DayNightManager.DayNightState state)
 	{
+		if (carLightsOperationMode == CarLightsMode.lights_auto)
+			SetFrontLights(state == DayNightManager.DayNightState.DayToNight || state == DayNightManager.DayNightState.Night);
 	}
 
 	public void SetLightsOperationMode(CarLightsMode lightMode)
 	{
+		carLightsOperationMode = lightMode;
+		if (lightMode == CarLightsMode.lights_auto)
+			OnDayNightStateChanged(DayNightManager.GetState());
+		else
+			SetFrontLights(lightMode == CarLightsMode.lights_on);
 	}
 
 	public void SetFrontLights(bool state)
 	{
+		if (frontLights != null)
+			frontLights.SetActive(state);
+		FrontLightsChanged?.Invoke(state);
 	}
 
+	/// <summary>
+	/// Braking: handbrake, or the input pulls against the way the car moves.
+	/// </summary>
 	public bool IsBraking()
 	{
-		return default(bool);
+		return carInput.handbrake || (carInput.accelerate < 0f && ForwardSpeed() > 0f);
 	}
 
 	public bool IsReversing()
 	{
-		return default(bool);
+		return carInput.accelerate < 0f && ForwardSpeed() <= 0f;
+	}
+
+	private float ForwardSpeed()
+	{
+		return Vector3.Dot(carRigidbody.velocity, transform.forward);
 	}
 
 	/// <summary>
@@ -96,18 +137,34 @@ public class CarStatus_ActionPhase : CarStatus
 	/// </summary>
 	public void CicleTroughCameras()
 	{
+		ChangeToCameraByIndex((cameraConfiguration + 1) % GameplayCameras.Length);
 	}
 
 	private void ChangeToCameraByIndex(int index)
 	{
+		cameraConfiguration = index;
+		ChangeCameraMode(GameplayCameras[index]);
 	}
 
 	public void ChangeToCamera(GameplayCameraView cameraView)
 	{
+		int index = Array.FindIndex(GameplayCameras, camera => camera.cameraView == cameraView);
+		if (index >= 0)
+			ChangeToCameraByIndex(index);
 	}
 
 	private void ChangeCameraMode(CamerasConfiguration cameraconf)
 	{
+		if (currentCamera != null && currentCamera.cameraRef != null)
+			currentCamera.cameraRef.SetActive(false);
+		currentCamera = cameraconf;
+		cameraconf.cameraRef.SetActive(true);
+		if (cameraconf.shouldRenterInterior)
+			PrepareInteriorView();
+		else
+			PrepareExteriorView();
+		OnCameraChanged?.Invoke(cameraconf.cameraRef);
+		CameraChangedMetric();
 	}
 
 	private void CameraChangedMetric()
@@ -116,10 +173,14 @@ public class CarStatus_ActionPhase : CarStatus
 
 	public void PrepareInteriorView()
 	{
+		InteriorMesh.SetActive(true);
+		ExteriorMesh.SetActive(false);
 	}
 
 	public void PrepareExteriorView()
 	{
+		InteriorMesh.SetActive(false);
+		ExteriorMesh.SetActive(true);
 	}
 
 	/// <summary>
@@ -128,19 +189,23 @@ public class CarStatus_ActionPhase : CarStatus
 	/// </summary>
 	public override void ExitGameplayCamera()
 	{
+		ToggleCurrentCamera(false);
 	}
 
 	public override void EnterGameplayCamera()
 	{
+		ToggleCurrentCamera(true);
 	}
 
 	public override void ToggleCurrentCamera(bool activate)
 	{
+		if (currentCamera != null)
+			currentCamera.cameraRef.SetActive(activate);
 	}
 
 	public override Camera GetCurrentCamera()
 	{
-		return null;
+		return currentCamera == null ? null : currentCamera.cameraRef.GetComponentInChildren<Camera>();
 	}
 
 	/// <summary>

@@ -2,8 +2,17 @@ using UnityEngine;
 
 public class CarTricks
 {
+	public CarTricks(CarStatus_ActionPhase carStatus)
+	{
+		_carStatus = carStatus;
+	}
+
+	/// <summary>
+	/// Before the game is saved, each trick hands over what it has not yet.
+	/// </summary>
 	private void OnPreSaveStage()
 	{
+		ForceUpdateTrick();
 	}
 
 	/// <summary>
@@ -22,5 +31,5 @@ public class CarTricks
 	/// <summary>
 	/// Save manager used around the pre-save stage.
 	/// </summary>
-	private ManagerSaveGame managerSaveGame;
+	private ManagerDAO managerSaveGame;
 }

@@ -49,48 +49,46 @@ public class ScreenBeacon : MonoBehaviour
 
     private void OnEnable()
     {
-        // Setup waits for GameController to exist, since this object may be enabled before it.
+        // Setup waits for the play scene's ActionPhaseLogic, since this object may be enabled before it.
         StartCoroutine(TrySetup());
     }
 
     private IEnumerator TrySetup()
     {
-        while (GameController.i == null)
+        while (ActionPhaseLogic.activeInstance == null)
         {
             yield return null;
         }
 
         // Without a current level there is nothing to unsubscribe from later, so the beacon turns
         // itself off.
-        if (GameController.i.currentLevel == null)
+        if (ActionPhaseLogic.activeInstance == null)
         {
             Debug.LogError("[Screen Beacon] Should be initialized after Actual Level Initialization");
             DeactivateScreenBeacon();
             yield break;
         }
 
-        GameController.i.currentLevel.onLevelFinished += DeactivateScreenBeacon;
+        ActionPhaseLogic.activeInstance.onLevelFinished += DeactivateScreenBeacon;
     }
 
     private void OnDisable()
     {
-        if (GameController.i == null || GameController.i.currentLevel == null)
+        if (ActionPhaseLogic.activeInstance == null)
             return;
 
-        GameController.i.currentLevel.onLevelFinished -= DeactivateScreenBeacon;
+        ActionPhaseLogic.activeInstance.onLevelFinished -= DeactivateScreenBeacon;
     }
 
     private void Update()
     {
-        // This check assumes GameController and a current level exist; it runs before the ready
-        // check.
-        if (GameController.i.currentLevel.IsPause())
-            return;
-        
         if (!ready)
         {
             return;
         }
+
+        if (ActionPhaseLogic.activeInstance.gameState == ActionPhaseLogic.GameState.Paused)
+            return;
 
         if (camRef == null)
         {
@@ -187,7 +185,7 @@ public class ScreenBeacon : MonoBehaviour
         ready = true;
     }
 
-    private void DeactivateScreenBeacon()
+    public void DeactivateScreenBeacon()
     {
         this.gameObject.SetActive(false);
     }
@@ -241,13 +239,15 @@ public class ScreenBeacon : MonoBehaviour
         }
         else if ((viewPos.x >= 0.0f && viewPos.x <= 1.0f) && (viewPos.y >= 0.0f && viewPos.y <= 1.0f) && relPos.z > 0.0f)
         {
+            float x = viewPos.x;
             viewPos.x = (viewPos.y - yMultiplier) / relDir.y * relDir.x + 0.5f;
-            viewPos.y = (viewPos.x - yMultiplier) / relDir.x * relDir.y + 0.5f;
+            viewPos.y = (x - yMultiplier) / relDir.x * relDir.y + 0.5f;
         }
         else if (relPos.z > 0)
         {
+            float x = viewPos.x;
             viewPos.x = (viewPos.y - yMultiplier) / relDir.y * relDir.x + 0.5f;
-            viewPos.y = (viewPos.x - yMultiplier) / relDir.x * relDir.y + 0.5f;
+            viewPos.y = (x - yMultiplier) / relDir.x * relDir.y + 0.5f;
         }
         else if (relPos.z < 0)
         {
@@ -322,6 +322,7 @@ public class ScreenBeacon : MonoBehaviour
             beaconIconFront.position = new Vector2(screenSize.x / 2f, screenSize.y / 2f) + screenPos;
             beaconIconBehind.position = new Vector2(screenSize.x / 2f, screenSize.y / 2f) + screenPos;
             beaconArrow.position = new Vector2(screenSize.x / 2f, screenSize.y / 2f) + screenPos;
+            beaconArrow.localEulerAngles = new Vector3(0f, 0f, arrowAngle);
         }
     }
 

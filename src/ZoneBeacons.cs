@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using EVP;
 using UnityEngine;
 
 public class ZoneBeacons : MonoBehaviour
@@ -16,4 +18,21 @@ public class ZoneBeacons : MonoBehaviour
     public static Action<Beacon> beaconCallback;
 
     private int savedStatus;
+
+    private void Start()
+    {
+        foreach (Beacon beacon in new[] { offroadToMountain, mountainToOffroad, offroadToDesert, desertToOffroad, desertPOI, mountainPOI })
+        {
+            if (beacon != null)
+                beacon.Setup(reached => beaconCallback?.Invoke(reached));
+        }
+    }
+
+    /// <summary>
+    /// The beacons that the players' cars carry.
+    /// </summary>
+    public GameObject[] PlayerBeacons()
+    {
+        return FindObjectsOfType<Beacon>().Where(beacon => beacon.GetComponentInParent<VehicleController>() != null).Select(beacon => beacon.gameObject).ToArray();
+    }
 }

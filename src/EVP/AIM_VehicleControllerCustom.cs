@@ -10,27 +10,46 @@ namespace EVP
 	{
 		public void EnterLooop()
 		{
+			InsideLoop = true;
 		}
 		public void ExitLoop()
 		{
+			InsideLoop = false;
 		}
 		/// <summary>
 		/// Unity calls Start once, before this component's first FixedUpdate.
 		/// </summary>
 		protected virtual void Start()
 		{
+			carParticles = GetComponentInChildren<CarParticles>();
+			vehicleTireEffects = GetComponent<VehicleTireEffects>();
+			handlingBiasOriginalValue = handlingBias;
+			originalTire = tireFriction;
+			originalTireBalance = frictionBalance;
 		}
 		protected override void FixedUpdate()
 		{
+			base.FixedUpdate();
+			numWheelsGrounded = 0;
+			foreach (WheelData wd in new[] { frontLeftWheel, frontRightWheel, rearLeftWheel, rearRightWheel })
+			{
+				if (wd.isGrounded)
+					numWheelsGrounded++;
+			}
+			pauseWheelForces = false;
 		}
 		protected virtual void AntiPitchCustom()
 		{
 		}
 		protected override void OnCollisionEnter(Collision collision)
 		{
+			if (carParticles != null)
+				carParticles.CollisionEnter(collision);
 		}
 		protected override void OnCollisionStay(Collision collision)
 		{
+			if (carParticles != null)
+				carParticles.CollisionStay(collision);
 		}
 		/// <summary>
 		/// Unity finds this callback by its name, so it runs even though it is neither virtual nor
@@ -38,31 +57,48 @@ namespace EVP
 		/// </summary>
 		protected void OnCollisionExit(Collision collision)
 		{
+			if (carParticles != null)
+				carParticles.CollisionExit(collision);
 		}
 		public GroundMaterial GetLastImpactedGroundMaterial()
 		{
-			return null;
+			return lastGroundMaterial;
 		}
 		protected override void ApplyTireForces(WheelData wd)
 		{
+			if (!pauseWheelForces)
+				base.ApplyTireForces(wd);
 		}
+		/// <summary>
+		/// The tires apply no force on the next physics step.
+		/// </summary>
 		public void PauseWheelForces()
 		{
+			pauseWheelForces = true;
 		}
 		protected virtual void AdjustRollingResistance()
 		{
 		}
+		/// <summary>
+		/// Without traction control the rear slides out more easily: the handling bias moves by
+		/// handlingBiasChange_TC_Off and the tires lose tireFrictionChange_TC_Off of their grip.
+		/// </summary>
 		public void Set_TractionControl(bool activate)
 		{
+			handlingBias = activate ? handlingBiasOriginalValue : handlingBiasOriginalValue + handlingBiasChange_TC_Off;
+			tireFriction = activate ? originalTire : originalTire * (1f - tireFrictionChange_TC_Off);
 		}
 		public void Set_ESP(bool activate)
 		{
+			ESP_state = activate;
 		}
 		public void Set_ABS(bool activate)
 		{
 		}
 		protected override void UpdateGroundMaterialCached(PhysicMaterial colliderMaterial, ref PhysicMaterial cachedMaterial, ref GroundMaterial groundMaterial)
 		{
+			base.UpdateGroundMaterialCached(colliderMaterial, ref cachedMaterial, ref groundMaterial);
+			lastGroundMaterial = groundMaterial;
 		}
 		/// <summary>
 		/// The attribute adds this method to the component's context menu in the inspector, so it
@@ -143,6 +179,7 @@ namespace EVP
 		private float turningCount;
 		private float turningCount_Test;
 		private bool pauseWheelForces;
+		private GroundMaterial lastGroundMaterial;
 		[Header("---- EVP GT Version ----")]
 		[Header("--Recommended values for the sliders")]
 		private VehicleTireEffects vehicleTireEffects;

@@ -429,7 +429,7 @@ namespace UnityEngine
         public void Stop() { }
     }
 
-    // Nothing is simulated: Play and Stop change no particles; the modules write through to the system's values.
+    // Nothing is simulated: Play, Stop and Emit change no particles; the modules write through to the system's values.
     public sealed class ParticleSystem : Component
     {
         MinMaxCurve rateOverTime = new MinMaxCurve { constantMax = 10f };
@@ -440,6 +440,7 @@ namespace UnityEngine
 
         public void Play() { }
         public void Stop() { }
+        public void Emit(EmitParams emitParams, int count) { }
 
         public struct MinMaxCurve
         {
@@ -467,7 +468,14 @@ namespace UnityEngine
             public MinMaxGradient startColor { get { return system.startColor; } set { system.startColor = value; } }
         }
 
-        public struct EmitParams { }
+        public struct EmitParams
+        {
+            public Vector3 position { get; set; }
+            public Vector3 velocity { get; set; }
+            public float startSize { get; set; }
+            public float startLifetime { get; set; }
+            public Color32 startColor { get; set; }
+        }
         public struct Particle { }
     }
 

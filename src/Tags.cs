@@ -1,0 +1,7 @@
+/// <summary>
+/// Tag names the game compares colliders against.
+/// </summary>
+public static class Tags
+{
+	public const string PLAYER = "Player";
+}
