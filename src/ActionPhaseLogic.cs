@@ -39,8 +39,11 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		{
 			Singleton<LevelManager>.Instance.onLoadFinished += this.NewZoneLoaded;
 		}
-		if (Singleton<CarStatus_ActionPhase>.Instance)
+		// A car already in the scene is the player's car. (Singleton<>.Instance would make one.)
+		CarStatus_ActionPhase carStatus = UnityEngine.Object.FindObjectOfType<CarStatus_ActionPhase>();
+		if (carStatus)
 		{
+			this.SetPlayerCar(carStatus.gameObject);
 		}
 	}
 
@@ -50,7 +53,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		{
 			Singleton<LevelManager>.Instance.onLoadFinished -= this.NewZoneLoaded;
 		}
-		if (Singleton<CarStatus_ActionPhase>.Instance)
+		if (UnityEngine.Object.FindObjectOfType<CarStatus_ActionPhase>())
 		{
 		}
 		// All audio is muted whenever this component is disabled, which includes scene unload.
