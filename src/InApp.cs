@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 using UnityEngine.Purchasing;
 
 /// <summary>
@@ -22,12 +23,24 @@ public abstract class InApp
     /// </summary>
     public ProductMetadata internetData;
     public ProductType productType;
+    public bool productMetadataAvailable;
 
-    public string GetPrice() { return null; }
+    public string GetPrice()
+    {
+        if (internetData != null && !string.IsNullOrEmpty(internetData.localizedPriceString))
+            return internetData.localizedPriceString;
+        return priceNoInternet;
+    }
 
-    public void DoPurchase(InAppsManager.Placements_Purchase placement_Purchase) { }
+    public void DoPurchase(InAppsManager.Placements_Purchase placement_Purchase)
+    {
+        InAppsManager.Instance.BuyProduct(placement_Purchase, item);
+    }
 
     public virtual void PurchaseSuccessfullCallback() { }
 
-    public string GetProductId() { return null; }
+    public string GetProductId()
+    {
+        return Application.platform == RuntimePlatform.IPhonePlayer ? productIdiOS : productIdAndroid;
+    }
 }

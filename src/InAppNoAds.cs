@@ -3,5 +3,8 @@
 /// </summary>
 public class InAppNoAds : InApp
 {
-    public override void PurchaseSuccessfullCallback() { }
+    public override void PurchaseSuccessfullCallback()
+    {
+        ManagerAds.Instance.NotifyHasRemovedAds();
+    }
 }

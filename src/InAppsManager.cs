@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using AIMPopups;
-using BrireVio.Billing;
+using Firebase.Crashlytics;
 using WELDALOR;
 using Google.Protobuf;
-using Signals_and_Behaviours.Financial;
-using Some_Crappy_Code;
-using Stores;
 using UnityEngine;
 using UnityEngine.Purchasing;
 
@@ -125,58 +121,8 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 		}
 
 #else
-        SystemManager.GetDimmerScreen().Hide();
+        UINavigationManager.Instance.ForceUnstackPopUp<UILoadingProcess>();
 #endif
-	}
-
-	public void CheckNonConsumablePurchases(PlayerInfo refPlayerInfo)
-	{
-		if (!ApplicationConfig.SHOW_VIP_INAPP)
-			return;
-
-		GenericDataManager playerInfoStory = new GenericDataManager();
-		playerInfoStory.text = refPlayerInfo.CarList;
-		playerInfoStory.Save();
-
-		if (ServiceManager.SimulationCommands != null && ServiceManager.SimulationCommands.UnlockAllVipInApps == true)
-		{
-			foreach (StoreItem item in GetInappByItemID(StoreItem.VIP_CAR1).item.defaultUnlockable.items)
-			{
-				string value = item.ToString();
-				if (!refPlayerInfo.CarList.Contains(value))
-				{
-					refPlayerInfo.CarList += "," + value;
-				}
-			}
-
-			GenericDataManager test = new GenericDataManager();
-			test.text = refPlayerInfo.CarList;
-			test.Save();
-
-			return;
-		}
-
-		foreach (InApp inApp in inApps)
-		{
-			foreach (StoreItem sItem in inApp.item.defaultUnlockable.items)
-			{
-				if (inApp.item.isVip)
-				{
-					bool ownsSubscription = persistentData.ownedInappsList.Contains(Constant.Purchases.PAYMENT_INAPP_NEF_SUBSCRIPTION);
-					string value = ownsSubscription ? Constant.Purchases.PAYMENT_INAPP_NEF_SUBSCRIPTION : sItem.ToString();
-
-					if (persistentData.ownedInappsList.Contains(value))
-					{
-						if (!refPlayerInfo.CarList.Contains(value))
-						{
-							refPlayerInfo.CarList += "," + value;
-						}
-					}
-				}
-			}
-		}
-
-		refPlayerInfo.Save();
 	}
 
 	/// <summary>
@@ -191,7 +137,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 			{
 				IAP_Placement = purchase_Placement;
 				IAP_StoreItem = storeItem;
-				BuyProductID(Constant.PRODUCTS[storeItem]);
+				BuyProductID(GetInappByItemID(storeItem).GetProductId());
 			}
 			catch (Exception e)
 			{
@@ -200,7 +146,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 		}
 		else
 		{
-			LaunchPurchaseFailed(PurchaseFailureReasonCustom.StoreNotReady);
+			LaunchPurchaseFailed(PurchaseFailureReasonCustom.PurchasingNotInitiated);
 			LoadData();
 			InitializePurchasing();
 		}
@@ -230,7 +176,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 
 	public ProductMetadata GetProductMetadata(StoreItem _storeItem)
 	{
-		return null;
+		return m_StoreController.products.WithID(GetInappByItemID(_storeItem).GetProductId()).metadata;
 	}
 
 	//Conversion between the Unity PurchaseFailureReason and our PurchaseFailureReason
@@ -264,36 +210,27 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 		LaunchPurchaseFailed(failureReason);
 		TurnOffPaymentProcess();
 
-		if (!(failureReason == Signals_and_Behaviours.Financial.PurchaseFailureReasonCustom.UserCancelled
-			  || failureReason == Signals_and_Behaviours.Financial.PurchaseFailureReasonCustom.ExistingPurchasePending))
+		if (!(failureReason == PurchaseFailureReasonCustom.UserCancelled
+			  || failureReason == PurchaseFailureReasonCustom.ExistingPurchasePending))
 		{
-			string consoleLog = (
-				  "Stage: "
-				+ GlobalInfo.Actual.Stage
-				+ " - Is Player pro: "
-				+ DataFinder.OwnsInappStoreItem(DataFinder.Store, StoreItem.PRO_CAR))
-					  .ToString()
-				  + " - Failure Reason: "
-				  + failureReason;
-
-			string breadCrumbType = purchasePlacement
-									+ "_" + storeItem
-									+ "_" + failureReason;
-
-			SignalManager.OnPurchaseFailedBreadcrumb.Invoke(consoleLog, breadCrumbType);
+			ManagerAnalytics.Instance.FirePurchaseError(failureReason, purchasePlacement, storeItem);
 		}
 	}
 
 	#region Initialization
 
 	/// <summary>
-	/// recover data from the static parameter of the limits
+	/// recover the saved record and the catalogue (the economy's store rows, Resources/InappsQuery.json)
 	/// </summary>
 	private void LoadData()
 	{
-		persistentData = new Inapps_DAO();
+		persistent = new Inapps_Persistent();
+		if (!persistent.GetDataFromFile())
+			persistent.InappsDAO = new Inapps_DAO();
+		persistentData = persistent.InappsDAO;
 
-		inApps = DataFinder.Store.GetComponent<Store>().InAppsPurchase;
+		inappsQuery = new InappsQuery(JsonUtility.FromJson<EconomyData>(Resources.Load<TextAsset>(nameof(InappsQuery)).text));
+		inApps = inappsQuery.inapps;
 	}
 
 	private void InitializePurchasing()
@@ -313,10 +250,10 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 			for (int i = 0; i < inApps.Length; i++)
 			{
 				InApp inApp = inApps[i];
-				if (!string.IsNullOrEmpty(inApp.item.AppleProductID))
-					builder.AddProduct(Constant.PRODUCTS[inApp.item], inApp.productType, new IDs() { { inApp.item.AppleProductID, AppleAppStore.Name } });
+				if (!string.IsNullOrEmpty(inApp.productIdiOS))
+					builder.AddProduct(inApp.GetProductId(), inApp.productType, new IDs() { { inApp.productIdiOS, AppleAppStore.Name } });
 				else
-					builder.AddProduct(Constant.PRODUCTS[inApp.item], inApp.productType);
+					builder.AddProduct(inApp.GetProductId(), inApp.productType);
 			}
 		}
 		catch (Exception e)
@@ -341,6 +278,8 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 		{
 			// Buy the consumable product using its general identifier. Expect a response either
 			// through ProcessPurchase or OnPurchaseFailed asynchronously.
+			isProcessingPayment = true;
+			paymentCooldownTimer = paymentCooldown;
 			m_StoreController.InitiatePurchase(productId);
 		}
 	}
@@ -385,8 +324,8 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 		{
 			for (int i = 0; i < inApps.Length; i++)
 			{
-				inApps[i].priceAndInfo = GetProductMetadata(inApps[i].item);
-				inApps[i].productMetadataAvailable = CheckIfCanGetProductInfo(m_StoreController.products.WithID(Constant.PRODUCTS[inApps[i].item]));
+				inApps[i].internetData = GetProductMetadata(inApps[i].item);
+				inApps[i].productMetadataAvailable = CheckIfCanGetProductInfo(m_StoreController.products.WithID(inApps[i].GetProductId()));
 			}
 		}
 		catch (Exception e)
@@ -402,6 +341,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 			PurchaseDone(pendingPurchaseDone_StoreItem, pendingPurchaseDone_bool);
 		}
 		initialized = true;
+		InAppsAreReady?.Invoke();
 	}
 
 	public void OnInitializeFailed(InitializationFailureReason error)
@@ -448,6 +388,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 						pendingPurchaseDone = true;
 						pendingPurchaseDone_StoreItem = GetInappByItemID(ItemFromProduct(purchasedProduct)).item;
 						pendingPurchaseDone_bool = isRestoredPurchase;
+						GetInappByItemID(pendingPurchaseDone_StoreItem).PurchaseSuccessfullCallback();
 					}
 					else
 					{
@@ -458,12 +399,8 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 
 						persistentData.OnPurchaseStarted(purchasedInApp.item.ToString(), purchasedProduct.metadata.localizedTitle);
 
-						if (purchasedInApp.productType == ProductType.Consumable && purchasedInApp.item.defaultUnlockable.ammount <= 0 &&
-							persistentData.ownedInappsList.Contains(
-								IAP_Placement != Placements_Purchase.none
-									? persistentData.lastPurchaseStarted_Id
-									: DataFinder.GetIdPurchasedDollarPackWhenBought())
-							)
+						if (purchasedInApp.productType == ProductType.Consumable && (purchasedInApp as InAppCurrency)?.reward <= 0 &&
+							persistentData.ownedInappsList.Contains(persistentData.lastPurchaseStarted_Id))
 						{
 							LaunchPurchaseFailed(PurchaseFailureReasonCustom.ExistingPurchasePending);
 						}
@@ -493,40 +430,21 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 								CrashReportingManager.Log(e);
 							}
 
-							// API Notification
-							RequestTransaction transactionRequest = new RequestTransaction
-							{
-								inAppId = purchasedInApp.item.ToId(),
-								transactionId = purchasedProduct.transactionID,
-								receipt = purchasedProduct.receipt,
-							};
-
-							transactionRequest.purchaseMade = IAP_Placement.ToString();
-
 							if (purchasedProduct.definition.type == ProductType.Subscription)
 							{
 								SendBreadCrumbSubscription(purchasedProduct, subscriptionManager, subscriptionJson);
 							}
 
-							try
-							{
-								// Send info to BrireVio after validation.
-								InAppBillingManager.Instance?.NotifyPaymentReceived(json);
-							}
-							catch (Exception e)
-							{
-								CrashReportingManager.Log(e);
-							}
+							// Revenue notification after validation.
+							ManagerAnalytics.Instance.FireRevenue(purchasedProduct.metadata.isoCurrencyCode, purchasedProduct.definition.id, (double)purchasedProduct.metadata.localizedPrice, json, parsedReceipt.payload);
 
-							APIManager.Instance.TransactionRequest(transactionRequest,
-								result => { },
-								(responseCode, error) => { });
-
+							purchasedInApp.PurchaseSuccessfullCallback();
 							PurchaseDone(storeItem, isRestoredPurchase);
 
-							if (purchasedInApp.item.isVip)
+							if (purchasedInApp.item == StoreItem.vip_subscription)
 							{
-								SignalManager.OnStoreIapPurchased.Invoke(purchasedInApp.item.ToId());
+								persistentData.subscriptionStatus = SubscriptionStatus.subscribed;
+								persistentData.hasSubscribedAnytime = true;
 							}
 						}
 					}
@@ -579,6 +497,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 				pendingPurchaseDone = true;
 				pendingPurchaseDone_StoreItem = GetInappByItemID(ItemFromProduct(purchasedProduct)).item;
 				pendingPurchaseDone_bool = isRestoredPurchase;
+				GetInappByItemID(pendingPurchaseDone_StoreItem).PurchaseSuccessfullCallback();
 			}
 			else if (GetInappByItemID(ItemFromProduct(purchasedProduct)).productType == ProductType.Consumable)
 			{
@@ -589,12 +508,8 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 
 				persistentData.OnPurchaseStarted(purchasedInApp.item.ToString(), purchasedProduct.metadata.localizedTitle);
 
-				if (purchasedInApp.productType == ProductType.Consumable && purchasedInApp.item.defaultUnlockable.ammount <= 0 &&
-					persistentData.ownedInappsList.Contains(
-						IAP_Placement != Placements_Purchase.none
-							? persistentData.lastPurchaseStarted_Id
-							: DataFinder.GetIdPurchasedDollarPackWhenBought())
-					)
+				if (purchasedInApp.productType == ProductType.Consumable && (purchasedInApp as InAppCurrency)?.reward <= 0 &&
+					persistentData.ownedInappsList.Contains(persistentData.lastPurchaseStarted_Id))
 				{
 					LaunchPurchaseFailed(PurchaseFailureReasonCustom.ExistingPurchasePending);
 				}
@@ -616,40 +531,22 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 						CrashReportingManager.Log(e);
 					}
 
-					// API Notification
-					RequestTransaction transactionRequest = new RequestTransaction
-					{
-						inAppId = purchasedInApp.item.ToId(),
-						transactionId = purchasedProduct.transactionID,
-						receipt = purchasedProduct.receipt,
-					};
+					// Revenue notification after validation.
+					ManagerAnalytics.Instance.FireRevenue(purchasedProduct.metadata.isoCurrencyCode, purchasedProduct.definition.id, (double)purchasedProduct.metadata.localizedPrice, json, parsedReceipt.payload);
 
-					transactionRequest.purchaseMade = IAP_Placement.ToString();
-
-					try
-					{
-						// Send info to BrireVio after validation.
-						InAppBillingManager.Instance?.NotifyPaymentReceived(json);
-					}
-					catch (Exception e)
-					{
-						CrashReportingManager.Log(e);
-					}
-
-					APIManager.Instance.TransactionRequest(transactionRequest,
-						result => { },
-						(responseCode, error) => { });
-
+					purchasedInApp.PurchaseSuccessfullCallback();
 					PurchaseDone(storeItem, isRestoredPurchase);
 
-					if (purchasedInApp.item.isVip)
+					if (purchasedInApp.item == StoreItem.vip_subscription)
 					{
-						SignalManager.OnStoreIapPurchased.Invoke(purchasedInApp.item.ToId());
+						persistentData.subscriptionStatus = SubscriptionStatus.subscribed;
+						persistentData.hasSubscribedAnytime = true;
 					}
 				}
 			}
 			else
 			{
+				GetInappByItemID(ItemFromProduct(purchasedProduct)).PurchaseSuccessfullCallback();
 				PurchaseDone(GetInappByItemID(ItemFromProduct(purchasedProduct)).item, isRestoredPurchase);
 			}
 
@@ -676,9 +573,9 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 	{
 		foreach (InApp inApp in inApps)
 		{
-			if (inApp.item == StoreItem.PAYMENT_INAPP_NEF_SUBSCRIPTION)
+			if (inApp.item == StoreItem.vip_subscription)
 			{
-				return m_StoreController.products.WithID(Constant.INFO_FRAGMENT_VIP);
+				return m_StoreController.products.WithID(inApp.GetProductId());
 			}
 		}
 		return null;
@@ -793,10 +690,8 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 	{
 		isProcessingPayment = false;
 
-		SystemManager.GetWarningPopup().Show(Localization.GetTranslation("OPS"), Localization.GetTranslation("PAYMENT_PROCESS_CANCELLED_NO_CONNECTION"), () =>
-		{
-			SystemManager.GetDimmerScreen().Hide();
-		});
+		LaunchPurchaseFailed(PurchaseFailureReasonCustom.ConnectionError);
+		UINavigationManager.Instance.ForceUnstackPopUp<UILoadingProcess>();
 	}
 
 	/// <summary>
@@ -827,20 +722,14 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 									+ "\n" + subscriptionManager.getSubscriptionInfo().isExpired()
 									+ "\n" + subscriptionManager.getSubscriptionInfo().isFreeTrial();
 
-			string consoleLog = (
-									"Stage: "
-									+ GlobalInfo.Actual.Stage
-									+ " - Is Player pro: "
-									+ DataFinder.OwnsInappStoreItem(DataFinder.Store, StoreItem.PRO_CAR))
-								.ToString()
-								+ " - Subscribed before "
+			string consoleLog = "Subscribed before "
 								+ persistentData.ownedInappsList.Count
 								+ "\n  Is Subscription Valid "
 								+ subscriptionManager.getSubscriptionInfo().isSubscribed()
 								+ "\n"
 								+ json;
 
-			SignalManager.OnPurchaseDoneBreadcrumb.Invoke(consoleLog, breadCrumbType);
+			Crashlytics.Log(consoleLog + "\n" + breadCrumbType);
 		}
 		catch (Exception e)
 		{
@@ -858,6 +747,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 		scroll_main_menu,
 		popup_pasive,
 		none,
-		workshop
+		workshop,
+		null_placement
 	}
 }

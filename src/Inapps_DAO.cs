@@ -1,5 +1,5 @@
 using System;
-using AIM;
+using System.Collections.Generic;
 using UnityEngine;
 
 [Serializable]
@@ -21,14 +21,22 @@ public class Inapps_DAO : DAO
 	[SerializeField]
 	private SubscriptionStatus _subscriptionStatus;
 
+	/// <summary>
+	/// Product ids of the in-apps the player owns (non-consumables and subscriptions).
+	/// </summary>
+	public List<string> ownedInappsList = new List<string>();
+
+	public string lastPurchaseStarted_Id;
+
 	public bool hasSubscribedAnytime
 	{
 		get
 		{
-			return false;
+			return _hasSubscribedAnytime;
 		}
 		set
 		{
+			_hasSubscribedAnytime = value;
 		}
 	}
 
@@ -36,10 +44,11 @@ public class Inapps_DAO : DAO
 	{
 		get
 		{
-			return null;
+			return _lastDateTime;
 		}
 		set
 		{
+			_lastDateTime = value;
 		}
 	}
 
@@ -47,10 +56,16 @@ public class Inapps_DAO : DAO
 	{
 		get
 		{
-			return default(SubscriptionStatus);
+			return _subscriptionStatus;
 		}
 		set
 		{
+			_subscriptionStatus = value;
 		}
+	}
+
+	public void OnPurchaseStarted(string itemId, string title)
+	{
+		lastPurchaseStarted_Id = itemId;
 	}
 }

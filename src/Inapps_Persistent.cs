@@ -14,19 +14,25 @@ public class Inapps_Persistent : Data_Persistent
 
 	public override void SetDataToFileAndCloud()
 	{
+		base.SetDataToFileAndCloud();
+		base.SetDataToCloud<Inapps_DAO>(InappsDAO, SAVE_FILE);
 	}
 
 	public override void SetDataToFileFromCloud()
 	{
+		base.SetDataToFileFromCloud();
+		base.SetDataToFile<Inapps_DAO>(InappsDAO, SAVE_FILE);
 	}
 
 	public override void DeleteFile()
 	{
+		base.DeleteFile();
+		base.DeleteCloudFile<Inapps_DAO>(SAVE_FILE);
 	}
 
 	public override bool GetDataFromFile()
 	{
-		return default(bool);
+		return base.GetDataFromFile<Inapps_DAO>(ref InappsDAO, SAVE_FILE);
 	}
 
 	public override void SetPlayerPref()

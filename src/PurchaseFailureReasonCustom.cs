@@ -47,5 +47,10 @@ public enum PurchaseFailureReasonCustom
     /// <summary>
     /// some connection error has occurred
     /// </summary>
-    ConnectionError
+    ConnectionError,
+
+    /// <summary>
+    /// The store was not initialized yet.
+    /// </summary>
+    PurchasingNotInitiated
 }

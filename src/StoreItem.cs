@@ -13,5 +13,6 @@ public enum StoreItem {
 	remove_ads_offer,
 	starter_pack,
 	vip_subscription,
-	starter_no_discount
+	starter_no_discount,
+	NULL
 }

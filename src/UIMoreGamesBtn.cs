@@ -1,4 +1,3 @@
-using Stores;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -11,7 +10,7 @@ public class UIMoreGamesBtn : MonoBehaviour, IPointerClickHandler, IEventSystemH
 			return;
 		}
 		// Ignores clicks while a purchase is in progress, so the menu is not left mid-transaction.
-		if (StoreManager.Instance != null && StoreManager.Instance.IsPurchaseProcessing)
+		if (InAppsManager.Instance != null && InAppsManager.Instance.IsPurchaseProcessing)
 		{
 			return;
 		}

@@ -1,9 +1,6 @@
 using System;
-using FFLib;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
-using OmniaFramework;
-using TeamPower;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,17 +22,17 @@ public class UIStore : NavScreen
             screen.Bars = topBar;
             callback?.Invoke(screen, topBar);
         });
-        // A new handler is added on every ConfigureScreen call, so repeated calls make Init run
-        // several times per menu change.
-        MenuStructureManager.Instance.OnMenuChange += delegate (int menu, int prevMenu)
-        {
-            // Menu index 3 is treated as the store menu: entering it rebuilds the packs, and
-            // leaving it drops the veil.
-            if (menu == 3)
-                this.Init();
-            else
-                this.whiteVeilBehaviour.Deactivate();
-        };
+        UINavigationManager.ScreenShowed -= this.OnScreenShowed;
+        UINavigationManager.ScreenShowed += this.OnScreenShowed;
+    }
+
+    private void OnScreenShowed(NavScreen screen)
+    {
+        // Showing the store rebuilds the packs, and showing another screen drops the veil.
+        if (screen == this)
+            this.Init();
+        else
+            this.whiteVeilBehaviour.Deactivate();
     }
 
     // Token: 0x060013D0 RID: 5072
@@ -59,7 +56,7 @@ public class UIStore : NavScreen
         // The loading popup is closed once the store first starts.
         UINavigationManager.Instance.ForceUnstackPopUp<UILoadingProcess>();
 
-        HelpshiftManager.GetInstance().SetLanguageByBackendKey((LocaleManager.Instance as LocaleManagerBehaviour));
+        HelpshiftManager.GetInstance().SetLanguageByBackendKey(ManagerDAO.Instance.PlayerInfo.currentLanguage.ToString());
 
         base.Start();
     }
@@ -91,7 +88,10 @@ public class UIStore : NavScreen
     // Token: 0x060013D5 RID: 5077
     public void SetPlacement(UIStore.Placement placement)
     {
+        this.placement = placement;
     }
+
+    public UIStore.Placement placement;
 
     // Token: 0x04001052 RID: 4178
     public Transform packsContainer;

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using DG.Tweening;
-using Stores;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,16 +20,16 @@ public class UIStorePack : MonoBehaviour
             {
                 bool subscriptionOwned = false;
                 System.DateTime subscriptionExpireDate = default(System.DateTime);
-                InAppsManager.GetInstance().GetSubscriptionInfo(inApp.ProductId, out subscriptionOwned, out subscriptionExpireDate);
+                InAppsManager.GetInstance().GetSubscriptionInfo(inApp.GetProductId(), out subscriptionOwned, out subscriptionExpireDate);
                 if (!subscriptionOwned)
                 {
                     // With the invariant culture the store's localized price is shown; any other
                     // culture uses the dollar price.
                     if (CultureInfo.CurrentCulture.Name.Equals(CultureInfo.InvariantCulture.Name))
-                        this.packPriceText.text = InAppsManager.GetInstance().GetPriceById(inApp.ProductId);
+                        this.packPriceText.text = InAppsManager.GetInstance().GetPriceById(inApp.GetProductId());
                     else
                     {
-                        this.packPriceText.text = InAppsManager.GetInstance().GetPriceByIdInDolars(inApp.ProductId);
+                        this.packPriceText.text = InAppsManager.GetInstance().GetPriceByIdInDolars(inApp.GetProductId());
                     }
                 }
                 else
@@ -38,13 +37,13 @@ public class UIStorePack : MonoBehaviour
                     DateTime localTime = subscriptionExpireDate.ToLocalTime();
                     // The expiry date is converted to local time and shown in the short date
                     // format of the current culture.
-                    this.packPriceText.text = string.Format("{0} {1}", StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_subscription_active_until"), localTime.ToShortDateString());
+                    this.packPriceText.text = string.Format("{0} {1}", LocalizationManager.Instance.GetLocalizedText("str_iap_subscription_active_until"), localTime.ToShortDateString());
                     // A smaller font fits the longer "active until" text.
                     this.packPriceText.fontSize = 20f;
                 }
             }
             else
-                this.packPriceText.text = InAppsManager.GetInstance().GetPriceById(this.inAppItem.ProductId);
+                this.packPriceText.text = InAppsManager.GetInstance().GetPriceById(this.inAppItem.GetProductId());
         }
     }
 
@@ -54,15 +53,15 @@ public class UIStorePack : MonoBehaviour
     {
         // Handlers are added on enable and removed on disable, so a disabled pack never receives
         // price updates.
-        UnityEngine.Purchasing.UnityPurchasingSingleton.OnPackagesReady += this.UpdatePackPrice;
-        UnityEngine.Purchasing.UnityPurchasingSingleton.OnPackagesReady += this.UpdatePackName;
+        InAppsManager.InAppsAreReady += this.UpdatePackPrice;
+        InAppsManager.InAppsAreReady += this.UpdatePackName;
     }
 
     // Token: 0x060013DA RID: 5082
     private void OnDisable()
     {
-        UnityEngine.Purchasing.UnityPurchasingSingleton.OnPackagesReady -= this.UpdatePackPrice;
-        UnityEngine.Purchasing.UnityPurchasingSingleton.OnPackagesReady -= this.UpdatePackName;
+        InAppsManager.InAppsAreReady -= this.UpdatePackPrice;
+        InAppsManager.InAppsAreReady -= this.UpdatePackName;
     }
 
     // Token: 0x060013DB RID: 5083
@@ -72,7 +71,7 @@ public class UIStorePack : MonoBehaviour
         if (this.packPriceText != null && this.inAppItem != null)
         {
             // This replaces any subscription expiry text set by Init with the plain price.
-            this.packPriceText.text = InAppsManager.GetInstance().GetPriceById(this.inAppItem.ProductId);
+            this.packPriceText.text = InAppsManager.GetInstance().GetPriceById(this.inAppItem.GetProductId());
         }
     }
 
@@ -81,14 +80,14 @@ public class UIStorePack : MonoBehaviour
     {
         if (this.Placement_Purchase == InAppsManager.Placements_Purchase.null_placement)
         {
-            this.packNameText.text = StringsDictionaryModel.GetString("str_iap_shop_pack_zero");
+            this.packNameText.text = LocalizationManager.Instance.GetLocalizedText("str_iap_shop_pack_zero");
         }
         else
         {
             // The key is built from the enum name, so renaming a placement needs a matching
             // localization key.
             string itemStringKey = "str_iap_shop_" + this.Placement_Purchase.ToString();
-            this.packNameText.text = StringsDictionaryModel.GetString(itemStringKey);
+            this.packNameText.text = LocalizationManager.Instance.GetLocalizedText(itemStringKey);
         }
     }
 
@@ -96,7 +95,7 @@ public class UIStorePack : MonoBehaviour
     public void PurchasePack()
     {
         // Needs Init to have run first; inAppItem is null before that.
-        InAppsManager.GetInstance().BuyPack(this.Placement_Purchase, new string[] { this.inAppItem.ProductId });
+        InAppsManager.GetInstance().BuyPack(this.Placement_Purchase, new string[] { this.inAppItem.GetProductId() });
     }
 
     // Token: 0x04001055 RID: 4181

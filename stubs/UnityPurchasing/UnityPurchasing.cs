@@ -51,6 +51,8 @@ namespace UnityEngine.Purchasing
     {
         public string localizedTitle { get; internal set; }
         public string localizedPriceString { get; internal set; } = "";
+        public decimal localizedPrice { get; internal set; }
+        public string isoCurrencyCode { get; internal set; } = "";
     }
 
     public class Product
