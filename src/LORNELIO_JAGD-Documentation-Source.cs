@@ -102,13 +102,21 @@ public class RemoveAdsButton : StoreItemButton {
     public Starterpack_Placement placement;
     [Il2CppDummyDll.TokenAttribute(Token = "0x6001395")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA0D9E8", Offset = "0xA0D9E8", VA = "0xA0D9E8", Slot = "5")]
-    protected override void OnEnable() { }
+    protected override void OnEnable() {
+        base.OnEnable();
+        // Once the ads are removed there is nothing left to sell here.
+        if (ManagerAds.Instance.HasRemoveAds())
+            gameObject.SetActive(false);
+    }
     [Il2CppDummyDll.TokenAttribute(Token = "0x6001396")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA0DAAC", Offset = "0xA0DAAC", VA = "0xA0DAAC", Slot = "7")]
-    public override void OnPurchaseDone(StoreItem item, bool currentPurchase) { }
+    public override void OnPurchaseDone(StoreItem item, bool currentPurchase) {
+        if (item == storeItem)
+            gameObject.SetActive(false);
+    }
     [Il2CppDummyDll.TokenAttribute(Token = "0x6001397")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA0DAE8", Offset = "0xA0DAE8", VA = "0xA0DAE8", Slot = "12")]
-    public override void ClickAction() { }
+    public override void ClickAction() { base.ClickAction(); }
     [Il2CppDummyDll.TokenAttribute(Token = "0x6001398")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA0DAF0", Offset = "0xA0DAF0", VA = "0xA0DAF0")]
     public RemoveAdsButton() { }
@@ -125,7 +133,7 @@ public class StarterPackButton : StoreItemButton {
     public Starterpack_Placement placement;
     [Il2CppDummyDll.TokenAttribute(Token = "0x6001399")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA54BA8", Offset = "0xA54BA8", VA = "0xA54BA8", Slot = "12")]
-    public override void ClickAction() { }
+    public override void ClickAction() { UINavigationManager.Instance.ShowPopUp<UIStarterPackPopUp>().Setup(placementPurchase); }
     [Il2CppDummyDll.TokenAttribute(Token = "0x600139A")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA54BE8", Offset = "0xA54BE8", VA = "0xA54BE8")]
     public StarterPackButton() { }
@@ -156,42 +164,56 @@ public class StoreItemButton : UnityEngine.MonoBehaviour {
     public InAppsManager.Placements_Purchase placementPurchase;
     [Il2CppDummyDll.TokenAttribute(Token = "0x600139B")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA54FD4", Offset = "0xA54FD4", VA = "0xA54FD4", Slot = "4")]
-    protected virtual void Start() { }
+    protected virtual void Start() { SetupElement(); }
     /// <summary>
     /// Also runs each time the object is re-enabled, so any state it sets up here must tolerate
     /// repeated calls.
     /// </summary>
     [Il2CppDummyDll.TokenAttribute(Token = "0x600139C")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA550D0", Offset = "0xA550D0", VA = "0xA550D0", Slot = "5")]
-    protected virtual void OnEnable() { }
+    protected virtual void OnEnable() {
+        InAppsManager.PurchaseDone += OnPurchaseDone;
+        InAppsManager.InAppsAreReady += OnInappReady;
+        if (item != null)
+            UpdateElement();
+    }
     /// <summary>
     /// Runs on every deactivation and on destruction of an active object, so it pairs with each
     /// OnEnable call.
     /// </summary>
     [Il2CppDummyDll.TokenAttribute(Token = "0x600139D")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA551AC", Offset = "0xA551AC", VA = "0xA551AC", Slot = "6")]
-    protected virtual void OnDisable() { }
+    protected virtual void OnDisable() {
+        InAppsManager.PurchaseDone -= OnPurchaseDone;
+        InAppsManager.InAppsAreReady -= OnInappReady;
+    }
     [Il2CppDummyDll.TokenAttribute(Token = "0x600139E")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA5527C", Offset = "0xA5527C", VA = "0xA5527C", Slot = "7")]
-    public virtual void OnPurchaseDone(StoreItem item, bool currentPurchase) { }
+    public virtual void OnPurchaseDone(StoreItem item, bool currentPurchase) { UpdateElement(); }
     [Il2CppDummyDll.TokenAttribute(Token = "0x600139F")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA55280", Offset = "0xA55280", VA = "0xA55280", Slot = "8")]
-    protected virtual void SetupElement() { }
+    protected virtual void SetupElement() {
+        item = InAppsManager.Instance.GetInappByItemID(storeItem);
+        UpdateElement();
+    }
+    /// <summary>
+    /// The store's price once it answers, the price without internet until then.
+    /// </summary>
     [Il2CppDummyDll.TokenAttribute(Token = "0x60013A0")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA5533C", Offset = "0xA5533C", VA = "0xA5533C", Slot = "9")]
-    protected virtual void UpdateIAPPrice() { }
+    protected virtual void UpdateIAPPrice() { lbPrice.text = item.GetPrice(); }
     [Il2CppDummyDll.TokenAttribute(Token = "0x60013A1")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA554BC", Offset = "0xA554BC", VA = "0xA554BC", Slot = "10")]
-    protected virtual void OnInappReady() { }
+    protected virtual void OnInappReady() { UpdateIAPPrice(); }
     [Il2CppDummyDll.TokenAttribute(Token = "0x60013A2")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA555E8", Offset = "0xA555E8", VA = "0xA555E8", Slot = "11")]
-    protected virtual void UpdateElement() { }
+    protected virtual void UpdateElement() { UpdateIAPPrice(); }
     /// <summary>
     /// Subclasses replace this to change what a tap does while keeping the shared setup.
     /// </summary>
     [Il2CppDummyDll.TokenAttribute(Token = "0x60013A3")]
     [Il2CppDummyDll.AddressAttribute(RVA = "0xA54BAC", Offset = "0xA54BAC", VA = "0xA54BAC", Slot = "12")]
-    public virtual void ClickAction() { }
+    public virtual void ClickAction() { item.DoPurchase(placementPurchase); }
 }
 
 [Il2CppDummyDll.TokenAttribute(Token = "0x200027B")]
