@@ -41,6 +41,7 @@ public class PopupBehaviour {
         private set;
     }
     [Il2CppDummyDll.TokenAttribute(Token = "0x170000D6")]
+    [field: UnityEngine.SerializeField]
     public PopupsQuery.PopupType popupType {
         [Il2CppDummyDll.TokenAttribute(Token = "0x6001387")]
         [Il2CppDummyDll.AddressAttribute(RVA = "0xA0A19C", Offset = "0xA0A19C", VA = "0xA0A19C")]
@@ -89,6 +90,19 @@ public class PopupBehaviour {
         [Il2CppDummyDll.AddressAttribute(RVA = "0xA0A1D4", Offset = "0xA0A1D4", VA = "0xA0A1D4")]
         private set;
     }
+    /// <summary>
+    /// Rolled types that are shown in place of this pop-up (ManagerPopups.CheckConditions).
+    /// </summary>
+    public System.Collections.Generic.List<PopupsQuery.PopupType> postponeOptions;
+    public bool dontLogTimerOnPostpone;
+    /// <summary>
+    /// The credits (or high score, for rate-us) that the pop-up's condition compares with.
+    /// </summary>
+    public int creditsToPopup;
+    /// <summary>
+    /// Readies the pop-up for a showing, which it counts.
+    /// </summary>
+    public void Setup() { timesShowed++; }
 }
 
 /// <summary>

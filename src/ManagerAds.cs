@@ -17,7 +17,9 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	{
 		Common = 0,
 
-		Countdown = 1
+		Countdown = 1,
+
+		Unit2 = 2
 	}
 
 	public enum RewardedAdUnit
@@ -183,6 +185,10 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public static Action<InterstitialAdUnit> OnInterstitialRequestFailed;
 
+	public event Action<InterstitialAdUnit> InterstitialRequestFailed { add { OnInterstitialRequestFailed += value; } remove { OnInterstitialRequestFailed -= value; } }
+
+	public event Action<InterstitialAdUnit> actionInterstitialRequestFailed { add { OnInterstitialRequestFailed += value; } remove { OnInterstitialRequestFailed -= value; } }
+
 	public static Action OnInterstitialShowSuccess;
 
 	public static Action OnInterstitialClosed;
@@ -232,6 +238,32 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	/// Actions waiting to run against the ad layer.
 	/// </summary>
 	private CustomQueue<Action> pendingAdQueue;
+
+	/// <summary>
+	/// Ad unit keys whose ad has loaded and has not been shown or failed since.
+	/// </summary>
+	private static HashSet<string> readyAdUnits = new HashSet<string>();
+
+	public bool isShowingInterstitial { get; private set; }
+
+	public void MarkInterstitialAsOpen(bool open)
+	{
+		isShowingInterstitial = open;
+	}
+
+	/// <summary>
+	/// Adds the handler to the static action of that name.
+	/// </summary>
+	public void AddActionToAction(string actionName, Action action)
+	{
+		if (actionName == "InterstitialPhaseCancelled")
+			OnActionPhaseInterstitialCancelled += action;
+	}
+
+	public bool IsInterstitialReady(InterstitialAdUnit adUnitID)
+	{
+		return readyAdUnits.Contains(AdUnitKey(adUnitID));
+	}
 
 	public string Name()
 	{
@@ -374,11 +406,13 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public void NotifyHasRemovedAds()
 	{
+		ManagerDAO.Instance.PlayerInfo.hasRemoveAds = true;
+		ManagerDAO.Instance.SavePlayerInfo();
 	}
 
 	public bool HasRemoveAds()
 	{
-		return false;
+		return ManagerDAO.Instance.PlayerInfo.hasRemoveAds;
 	}
 
 	private void RestoreTimeScale()
@@ -450,11 +484,12 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public bool CanInitialize()
 	{
-		return false;
+		return true;
 	}
 
 	public void Initialize(Action onInitialize)
 	{
+		onInitialize?.Invoke();
 	}
 
 	private void InternetChangeState(bool hasInternet)
@@ -512,6 +547,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private static void InterstitialRequestFailedCallback(AdRequestFailReason error, string adUnitKey)
 	{
+		readyAdUnits.Remove(adUnitKey);
 	}
 
 	private static void InterstitialShowSuccessCallback()
@@ -520,10 +556,12 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private static void InterstitialClosedCallback()
 	{
+		readyAdUnits.RemoveWhere(key => GetAdUnitType(key) == nameof(InterstitialAdUnit));
 	}
 
 	private static void InterstitialReadyCallback(string adUnitKey)
 	{
+		readyAdUnits.Add(adUnitKey);
 	}
 
 	public void ActivateRewarded(RewardedAdUnit adUnitID)
@@ -580,22 +618,22 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public static string AdUnitKey(InterstitialAdUnit adUnit)
 	{
-		return null;
+		return nameof(InterstitialAdUnit) + SEPARATOR + (int)adUnit;
 	}
 
 	public static string AdUnitKey(RewardedAdUnit adUnit)
 	{
-		return null;
+		return nameof(RewardedAdUnit) + SEPARATOR + (int)adUnit;
 	}
 
 	public static string AdUnitKey(BannerAdUnit adUnit)
 	{
-		return null;
+		return nameof(BannerAdUnit) + SEPARATOR + (int)adUnit;
 	}
 
 	public static string GetAdUnitType(string adUnitKey)
 	{
-		return null;
+		return adUnitKey.Split(SEPARATOR)[0];
 	}
 
 	private static void BuildLookUpDictionary()
@@ -624,5 +662,6 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	static ManagerAds()
 	{
+		SEPARATOR = '_';
 	}
 }

@@ -82,8 +82,8 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
             // popUpTime, for example 80 to 120 seconds for a popUpTime of 100.
             onChronoFinished = () =>
             {
-                Debug.Log($"First Pop-up chrono finished!! {!ReferencesManager.Instance.weldalorAds.GetExternalInterstitial().IsAdLoaded()}" + "\nshow = " + ReferencesManager.Instance.weldalorAds.GetExternalInterstitial().IsAdLoaded());
-                ReferencesManager.Instance.weldalorAds.GetExternalInterstitial().RequestAd();
+                Debug.Log($"First Pop-up chrono finished!! {!ManagerAds.Instance.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common)}" + "\nshow = " + ManagerAds.Instance.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
+                ManagerAds.Instance.ActivateInterstitial(ManagerAds.InterstitialAdUnit.Common);
                 popupsRegularTimer = popupTimer;
                 StartChrono(popupTimer);
                 if (ReferencesManager.Instance.forever2Dcustomizations.theme != null && ReferencesManager.Instance.forever2Dcustomizations.theme.overwritePopUpTime)
@@ -142,7 +142,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
     /// </summary>
     public bool ShowPopupIfNeeded(PopupsQuery.Placements screen)
     {
-        if (Store2D.Instance.IsNoTimerTimePassed())
+        if (ManagerAds.Instance.HasRemoveAds())
             return false;
 
         // The previous pick is kept in auxTypeToShow before being reset; both are overwritten by
@@ -196,7 +196,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
 
                 if (randomValue > 40)
                 {
-                    UINavigationManager.Instance.ShowPopUp(this.GetWeldalorNavScreen("BigExtraCreditsPopUp"));
+                    UINavigationManager.Instance.ShowPopUp(UINavigationManager.Instance.PopUps.Find(x => x.name == "BigExtraCreditsPopUp"));
                 }
                 StartChrono(Add2DGame.Instance.settings.secondsBeforePopUpAfterDeath);
             };
@@ -205,7 +205,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         }
 
 
-        if (ReferencesManager.Instance.weldalorAds.Interstitial.IsAdLoaded() && CheckWasPreviousInterstitial(screen))
+        if (ManagerAds.Instance.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common) && CheckWasPreviousInterstitial(screen))
         {
             StartChrono(5f);
             return false;
@@ -228,14 +228,14 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
 
             // The preference order is the starter pack, then the rewarded modal if a rewarded
             // video is ready, then the rolled type.
-            if (Store2D.Instance.GetIfStarterPackIsPossible() && IsTimerOver())
+            if (!ManagerDAO.Instance.PlayerInfo.starterPackConsumed && IsTimerOver())
             {
                 preferedType = PopupsQuery.PopupType.starter_pack;
             }
             else if (ReferencesManager.Instance.forever2Dcustomizations.theme != null 
                      && ReferencesManager.Instance.forever2Dcustomizations.theme.shouldBeAbleToShowRewardedPopUp
                      && ReferencesManager.Instance.forever2Dcustomizations.theme.modalConfigurations.theme.GetPopUp(ReferencesManager.Instance.forever2Dcustomizations.theme.popUpToShow).PopUpType != ThemeManager.PopUpsType.Regular
-                     && WELDALORUtilities.HaveRewardedVideoReady())
+                     && ManagerAds.Instance.IsVideoRewardAvailable())
             {
                 preferedType = PopupsQuery.PopupType.ModalRewarded;
             }
@@ -250,7 +250,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
             }
             else
             {
-                Popups.Record.Log(typeToShow, typeToShow == preferedType);
+                ManagerAnalytics.Instance.FirePopUpTriggered(typeToShow, lastPlacement, lastTriggerType);
                 // Falls back to the rolled type when the preferred pop-up fails its conditions.
                 ShowPopup(CheckConditions(GetPopup(preferedType)) ? preferedType : typeToShow);
             }
@@ -263,10 +263,10 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
     private void ShowPopup(PopupsQuery.PopupType type)
     {
         // FindIndex gives -1 when no screen has this type, and indexing with -1 throws.
-        int index = ReferencesManager.Instance.weldalorNavigation.weldalorNavScreens.FindIndex(x => x.type == type);
+        int index = UINavigationManager.Instance.PopUps.FindIndex(x => x.popupType == type);
 
-        NavPopUp popupAux = ReferencesManager.Instance.weldalorNavigation.weldalorNavScreens[index];
-        PopupBehaviour prefab = popupAux.GetComponent<PopupBehaviour>();
+        NavPopUp popupAux = UINavigationManager.Instance.PopUps[index];
+        PopupBehaviour prefab = GameManager.Instance.Popups.GetPopupBehaviour(type);
 
         NavPopUp popup = popupAux;
 
@@ -280,8 +280,8 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
 
 
         popup.popupType = type;
-        PopupBehaviour instance = popup.GetComponent<PopupBehaviour>();
-        if (instance)
+        PopupBehaviour instance = GameManager.Instance.Popups.GetPopupBehaviour(type);
+        if (instance != null)
         {
             instance.Setup();
 
@@ -296,9 +296,8 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         PopupsQuery.PopupType postponeType = typeToShow == PopupsQuery.PopupType.Modal ? auxTypeToShow : typeToShow;
         
         if(postponeType != PopupsQuery.PopupType.none 
-           && NavigationManager.Instance.LastScreen() != null 
-           && NavigationManager.Instance.LastScreen().ScreenType == ScreenType.game 
-           && WELDALORUtilities.HaveRewardedVideoReady() 
+           && ActionPhaseLogic.Instance != null 
+           && ManagerAds.Instance.IsVideoRewardAvailable() 
            && (!(GameManager.Instance.Progress.PlayingNow || GameManager.Instance.Progress.PlayingNowPowerUp) || popup.popupType == PopupsQuery.PopupType.ModalRewarded || popup.popupType == PopupsQuery.PopupType.StickersRewarded || popup.popupType == PopupsQuery.PopupType.CharacterRewarded || popup.popupType == PopupsQuery.PopupType.HabilityRewarded))
         {
             foreach (var queryItem in GameManager.Instance.Popups.places)
@@ -334,10 +333,10 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         if (popup.postponeOptions.IndexOf(typeToShow) != -1)
         {
             UINavigationManager.Instance.ForceUnstackAllPopups();
-            NavPopUp postponedScreen = ReferencesManager.Instance.weldalorNavigation.weldalorNavScreens[ReferencesManager.Instance.weldalorNavigation.weldalorNavScreens.FindIndex(x => x.type == postponeType)];
+            NavPopUp postponedScreen = UINavigationManager.Instance.PopUps[UINavigationManager.Instance.PopUps.FindIndex(x => x.popupType == postponeType)];
             UINavigationManager.Instance.ShowPopUp(postponedScreen);
 
-            StartChrono(Store2D.Instance.credits > 50 ? 
+            StartChrono(ManagerDAO.Instance.PlayerInfo.totalCurrency > 50 ? 
                 Add2DGame.Instance.settings.secondsBeforePopUpAfterSomeCredits : 
                 Add2DGame.Instance.settings.secondsBeforePopUpAfterNoCredits);
             forceShowPopups = false;
@@ -373,15 +372,15 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         if (aux == PopupsQuery.PopupType.Modal)
             return null;
 
-        NavPopUp popupAux = GameManager.Instance.NavigationManager.weldalorNavScreens[GameManager.Instance.NavigationManager.weldalorNavScreens.FindIndex(x => x.type == aux)];
-        PopupBehaviour prefab = popupAux.GetComponent<PopupBehaviour>();
+        NavPopUp popupAux = UINavigationManager.Instance.PopUps[UINavigationManager.Instance.PopUps.FindIndex(x => x.popupType == aux)];
+        PopupBehaviour prefab = GameManager.Instance.Popups.GetPopupBehaviour(aux);
 
         return prefab;
     }
 
     private bool CheckDailyRewardConditions(PopupBehaviour popup)
     {
-        return Store2D.Instance.credits < popup.creditsToPopup;
+        return ManagerDAO.Instance.PlayerInfo.totalCurrency < popup.creditsToPopup;
     }
 
     private bool CheckStarterPackConditions(PopupBehaviour popup)
@@ -389,8 +388,8 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         if (CoppaDependency)
             return false;
 
-        return Store2D.Instance.credits < popup.creditsToPopup ||
-               WELDALORUtilities.GetHighScore() == 0;
+        return ManagerDAO.Instance.PlayerInfo.totalCurrency < popup.creditsToPopup ||
+               (int)ManagerDAO.Instance.PlayerInfo.totalMetersDriven == 0;
     }
 
     public bool CheckRateUsConditions(PopupBehaviour popup)
@@ -398,7 +397,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         // Shows the rate-us prompt only until RateUsClick stores the flag, and only when the high
         // score is above creditsToPopup.
         bool check = PlayerPrefs.GetInt("RateUsPopup", 0) == 0 &&
-                     WELDALORUtilities.GetHighScore() > popup.creditsToPopup;
+                     (int)ManagerDAO.Instance.PlayerInfo.totalMetersDriven > popup.creditsToPopup;
 
         // A failed check also blocks later pop-ups through dontShowNow until it is set again.
         dontShowNow = !check;
@@ -416,7 +415,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         // Saving right away keeps the flag if the app is closed while the store page is open.
         PlayerPrefs.SetInt("RateUsPopup", 1);
         PlayerPrefs.Save();
-        WELDALORUtilities.RateApp();
+        Application.OpenURL(PlatformTools.RateAppUrl);
     }
 
     public void ApplicationPause()

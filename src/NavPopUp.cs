@@ -23,6 +23,11 @@ public abstract class NavPopUp : global::NavPanel
     public global::System.Action OnCloseCallback;
     
     /// <summary>
+    /// The monetization pop-up this panel is (ManagerPopups finds it by this); none for the others.
+    /// </summary>
+    public global::PopupsQuery.PopupType popupType = global::PopupsQuery.PopupType.none;
+    
+    /// <summary>
     /// Kept for calling once the in sequence has finished.
     /// </summary>
     private global::System.Action<global::NavPopUp> postShowCallback;

@@ -85,4 +85,9 @@ public class PopupsQuery
 	public List<Places> places;
 
 	public PopupBehaviour[] popupBehaviours;
+
+	public PopupBehaviour GetPopupBehaviour(PopupType type)
+	{
+		return popupBehaviours != null ? Array.Find(popupBehaviours, behaviour => behaviour.popupType == type) : null;
+	}
 }

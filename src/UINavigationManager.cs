@@ -164,6 +164,7 @@ public class UINavigationManager : WELDALOR.SceneSingleton<UINavigationManager> 
 	public int ActivePopups {
 		get { return (currentPopUp != null ? 1 : 0) + stackedPopUps.Count + waitingPopUps.Count; }
 	}
+	public List<NavPopUp> PopUps => popUps != null ? popUps.ToList() : new List<NavPopUp>();
 	public T GetScreen<T>() where T : NavScreen => (T)GetScreen(typeof(T));
 	public T GetPopUp<T>() where T : NavPopUp => (T)GetPopUp(typeof(T));
 	public T GetTopBar<T>() where T : NavTopBar => (T)GetTopBar(typeof(T));
