@@ -518,7 +518,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public BannerVeil GetBannerVeil()
 	{
-		return null;
+		return BannerVeil.instance;
 	}
 
 	public void ApplicationPause()

@@ -77,15 +77,14 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
             else
                 readyToGo = true;
             
-            // Each finish restarts the chrono with the current interval, so it counts again right
-            // away; a theme override then picks the next interval at random within 20% of
-            // popUpTime, for example 80 to 120 seconds for a popUpTime of 100.
+            // Each finish leaves the chrono over, so the next placement may show a pop-up, and keeps
+            // the current interval for the next count; a theme override then picks that interval at
+            // random within 20% of popUpTime, for example 80 to 120 seconds for a popUpTime of 100.
             onChronoFinished = () =>
             {
                 Debug.Log($"First Pop-up chrono finished!! {!ManagerAds.Instance.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common)}" + "\nshow = " + ManagerAds.Instance.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
                 ManagerAds.Instance.ActivateInterstitial(ManagerAds.InterstitialAdUnit.Common);
                 popupsRegularTimer = popupTimer;
-                StartChrono(popupTimer);
                 if (ReferencesManager.Instance.forever2Dcustomizations.theme != null && ReferencesManager.Instance.forever2Dcustomizations.theme.overwritePopUpTime)
                 {
                     popupsRegularTimer = Random.Range(ReferencesManager.Instance.forever2Dcustomizations.theme.popUpTime * 0.8f, ReferencesManager.Instance.forever2Dcustomizations.theme.popUpTime * 1.2f);
@@ -286,6 +285,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
             instance.Setup();
 
             UINavigationManager.Instance.ShowPopUp(popup);
+            RestartChrono();
         }
     }
 

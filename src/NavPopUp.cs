@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Pop-up panel with in and out sequences and callbacks before and after it shows and hides.
 /// </summary>
-public abstract class NavPopUp : global::NavPanel
+public abstract partial class NavPopUp : global::NavPanel
 {
     
     public global::AimSequence inSequence;
@@ -21,11 +21,6 @@ public abstract class NavPopUp : global::NavPanel
     /// Public delegate field, so any holder can replace or clear it.
     /// </summary>
     public global::System.Action OnCloseCallback;
-    
-    /// <summary>
-    /// The monetization pop-up this panel is (ManagerPopups finds it by this); none for the others.
-    /// </summary>
-    public global::PopupsQuery.PopupType popupType = global::PopupsQuery.PopupType.none;
     
     /// <summary>
     /// Kept for calling once the in sequence has finished.
