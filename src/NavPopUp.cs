@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Pop-up panel with in and out sequences and callbacks before and after it shows and hides.
 /// </summary>
-public abstract class NavPopUp : global::NavPanel
+public abstract partial class NavPopUp : global::NavPanel
 {
     
     public global::AimSequence inSequence;
