@@ -61,7 +61,7 @@ public class CarInfo
 
     private string thumbsFolder;
 
-    private PlayerInfo currentPlayerInfo;
+    private PlayerInfo_DAO currentPlayerInfo;
 
     public int blueprintCounter { get; private set; }
 
@@ -69,18 +69,20 @@ public class CarInfo
 
     public void GetCarPrice()
     {
-        carPrice = DataManager.Instance.carPricesDatabase.CarPriceList.Where(x => x.car_id == carID).FirstOrDefault();
+        carPrice = ManagerDAO.Instance.carsQuery.carPrices.Where(x => x.car_id == carID).FirstOrDefault();
     }
 
     public void GetSavedGame()
     {
-        currentPlayerInfo = LocalSaveManager.currentPlayerInfo;
+        currentPlayerInfo = ManagerDAO.Instance.PlayerInfo;
+        if (carPersistentData == null)
+            carPersistentData = ManagerDAO.Instance.GetCarInfo_Data(carID);
 
         CarInfo_Persistent data_Persistent = default(CarInfo_Persistent);
 
 #if !UNITY_NEW_SERIALIZATION
         if (carPersistentData == null || carPersistentData == default ||
-            carPersistentData?.carPaintColor == default)
+            carPersistentData?.carBodyColor == default)
             LoadUnity4SavedData(ref data_Persistent);
         else
         {
@@ -125,13 +127,12 @@ public class CarInfo
         {
             Debug.LogError(carID.ToString());
         }
-        Car_Price_Data carPriceData = ManagerDAO.Instance.GetCarPriceData(carID);
-        if (carPriceData.dataList.isActive.List().Exists(x => x == true))
-            defaultCarPaintColor = carPriceData.dataList.purchased.List().Find(x => x == true) ? defaultCarPaintColor : new Color(0, 0, 0, 0);
+        if (carPrice.isActive)
+            defaultCarPaintColor = carPersistentData.owned ? defaultCarPaintColor : new Color(0, 0, 0, 0);
 
         blueprintCounter = 0;
 
-        currentPlayerInfo.totalKMS %= Constants.KM_CONVERSION; // ensuring that our value is under the threshold
+        currentPlayerInfo.totalMetersDriven %= Constants.KM_CONVERSION; // ensuring that our value is under the threshold
 
         managerChallengedata = ManagerChallenges.Instance.GetChallengeData();
     }
@@ -167,29 +168,29 @@ public class CarInfo
         carPersistentData.temporal = false;
 
         if (currentPlayerInfo == null)
-            currentPlayerInfo = ManagerDAO.Instance.GetPlayerInfoToday().Current;
+            currentPlayerInfo = ManagerDAO.Instance.PlayerInfo;
     }
 
     private void SetDirty_LoadFromUnity4()
     {
-        GameManager.Instance.events.PlayerDistanceReady += OnDistanceUpdated;
+        ManagerDAO.Instance.PlayerInfo.TotalDistanceChanged += OnDistanceUpdated;
     }
 
     public void InitializeEvents()
     {
         DeInitializeEvents();
-        GameManager.Instance.events.PlayerDistanceReady += OnDistanceUpdated;
-        GameManager.Instance.events.PlayerBluePrintsUpdated += OnBlueprintsUpdated;
-        GameManager.Instance.events.ChallengeCompleted += OnChallengeUpdated;
-        GameManager.Instance.events.SeriesCompleted += OnSeriesUpdated;
+        ManagerDAO.Instance.PlayerInfo.TotalDistanceChanged += OnDistanceUpdated;
+        ManagerBlueprint.OnNewBlueprint += OnBlueprintsUpdated;
+        ManagerChallenges.ChallengeCompleted += OnChallengeUpdated;
+        ManagerChallenges.SeriesCompleted += OnSeriesUpdated;
     }
 
     public void DeInitializeEvents()
     {
-        GameManager.Instance.events.PlayerDistanceReady -= OnDistanceUpdated;
-        GameManager.Instance.events.PlayerBluePrintsUpdated -= OnBlueprintsUpdated;
-        GameManager.Instance.events.ChallengeCompleted -= OnChallengeUpdated;
-        GameManager.Instance.events.SeriesCompleted -= OnSeriesUpdated;
+        ManagerDAO.Instance.PlayerInfo.TotalDistanceChanged -= OnDistanceUpdated;
+        ManagerBlueprint.OnNewBlueprint -= OnBlueprintsUpdated;
+        ManagerChallenges.ChallengeCompleted -= OnChallengeUpdated;
+        ManagerChallenges.SeriesCompleted -= OnSeriesUpdated;
     }
 
     private void OnDistanceUpdated(float totalDistance)
@@ -197,7 +198,7 @@ public class CarInfo
         CheckUnlockingCondition();
     }
 
-    private void OnBlueprintsUpdated(int totalBlueprints)
+    private void OnBlueprintsUpdated(BlueprintID blueprintID)
     {
         CheckUnlockingCondition();
     }
@@ -214,7 +215,7 @@ public class CarInfo
 
     public bool CheckUnlockingCondition()
     {
-        if (!carPersistentData.purchased)
+        if (!carPersistentData.owned)
         {
             //challenges
             var chllengeList = carPrice.challenge_list?.ToList();
@@ -228,9 +229,9 @@ public class CarInfo
                     {
                         if (!carPersistentData.readyToClaim)
                         {
-                            DataManager.Instance.Save();
+                            carPersistentData.SetReadyToClaim(true);
+                            ManagerDAO.Instance.Save();
                         }
-                        carPersistentData.readyToClaim = true;
                     }
                 }
         }
@@ -238,11 +239,14 @@ public class CarInfo
     }
 
     public bool IsReadyToClaim() => carPersistentData.readyToClaim;
-    public bool IsOwned() => carPersistentData.purchased;
+    public bool IsOwned() => carPersistentData.owned;
 
     public void UnlockCar()
     {
-
+        carPersistentData.owned = true;
+        carPersistentData.SetReadyToClaim(false);
+        ManagerDAO.Instance.Save();
+        CarInfo_DAO.CarOwned?.Invoke(carID);
     }
 
     public void BuySkin(string skinID)
@@ -252,7 +256,7 @@ public class CarInfo
             {
                 skin.Value.Purchased = true;
 
-                LocalSaveManager.PersistentSave();
+                ManagerDAO.Instance.Save();
             }
     }
 

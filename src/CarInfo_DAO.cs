@@ -1,5 +1,5 @@
 using System;
-using AIM;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -106,16 +106,20 @@ public class CarInfo_DAO : DAO
 	/// </summary>
 	public void SetReadyToClaim(bool value, UnlockReason unlockReason = UnlockReason.ConditionsCompleted)
 	{
+		this.readyToClaim = value;
+		this.unlockReason = unlockReason;
+		CarReadyToUnlockChanged?.Invoke(this.carID, unlockReason, value);
 	}
 
 	public Color carBodyColor
 	{
 		get
 		{
-			return Color.black;
+			return carBodyColor_serialized == null ? default(Color) : carBodyColor_serialized.GetColor();
 		}
 		set
 		{
+			(carBodyColor_serialized = carBodyColor_serialized ?? new SerializableColor()).SerializeColor(value);
 		}
 	}
 
@@ -123,10 +127,12 @@ public class CarInfo_DAO : DAO
 	{
 		get
 		{
-			return 0f;
+			return _metersDrivenWithThisCar_high;
 		}
 		set
 		{
+			_metersDrivenWithThisCar_high = value;
+			_metersDrivenWithThisCar_low = value - 1E-06f;
 		}
 	}
 
@@ -134,10 +140,11 @@ public class CarInfo_DAO : DAO
 	{
 		get
 		{
-			return null;
+			return _fullBodyPaintID;
 		}
 		set
 		{
+			_fullBodyPaintID = value;
 		}
 	}
 
@@ -145,10 +152,11 @@ public class CarInfo_DAO : DAO
 	{
 		get
 		{
-			return null;
+			return _wheelID;
 		}
 		set
 		{
+			_wheelID = value;
 		}
 	}
 
@@ -156,10 +164,11 @@ public class CarInfo_DAO : DAO
 	{
 		get
 		{
-			return null;
+			return _wheelPaintID;
 		}
 		set
 		{
+			_wheelPaintID = value;
 		}
 	}
 
@@ -167,10 +176,11 @@ public class CarInfo_DAO : DAO
 	{
 		get
 		{
-			return null;
+			return _skinID;
 		}
 		set
 		{
+			_skinID = value;
 		}
 	}
 
@@ -178,10 +188,65 @@ public class CarInfo_DAO : DAO
 	{
 		get
 		{
-			return null;
+			return _purchasedSkins;
 		}
 		set
 		{
+			_purchasedSkins = value;
 		}
+	}
+
+	/// <summary>
+	/// The file that Unity 4 builds kept this car's record in.
+	/// </summary>
+	public string filename
+	{
+		get
+		{
+			return "CarInfo_Persistent_" + (int)carID;
+		}
+	}
+
+	/// <summary>
+	/// True while the record has not been read from a save.
+	/// </summary>
+	[NonSerialized]
+	public bool temporal = true;
+
+	private CarInfo_Persistent _data = new CarInfo_Persistent { skins = new List<KeyValuePair<string, CarInfo_Persistent.Skin>>() };
+
+	public CarInfo_Persistent Data
+	{
+		get
+		{
+			return _data;
+		}
+	}
+
+	/// <summary>
+	/// Takes the customization read from a Unity 4 save.
+	/// </summary>
+	public void DataUnity4(CarInfo_Persistent data)
+	{
+		_data = data;
+	}
+}
+
+/// <summary>
+/// A car's customization: shop item ids and the car's skins.
+/// </summary>
+[Serializable]
+public struct CarInfo_Persistent
+{
+	public string shop_id;
+	public string wheels;
+	public string paintFinish;
+	public string spoiler;
+	public List<KeyValuePair<string, Skin>> skins;
+
+	[Serializable]
+	public class Skin
+	{
+		public bool Purchased;
 	}
 }

@@ -15,6 +15,12 @@ public class CarStatus : MonoBehaviour
 
     public Color selectedColor { get; private set; }
     public Renderer colorMesh;
+    public GameObject carModel;
+
+    [Header("Garage")]
+    public Vector3 carLocalPosition;
+    public float carLocalRotationInGarage;
+    [NonSerialized] public bool isEquiped;
     public CarReferences references;
 
     [Header("Camera Positions")]
@@ -39,14 +45,22 @@ public class CarStatus : MonoBehaviour
 
     private void ApplyCustomization()
     {
-        carInfo = DataManager.Instance.carInfoList.Where(x => x.carID == carID).FirstOrDefault();
+        carInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(carID);
 
-        SceneManager.sceneLoaded += (scene, mode) => StopRigidbody(scene.name != "Garage");
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        SceneManager.sceneLoaded += OnSceneLoaded;
 
         if (TryGetComponent(out Rigidbody rigidbody))
         {
             carRigidbody = rigidbody;
         }
+    }
+
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode) => StopRigidbody(scene.name != "Garage");
+
+    protected virtual void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoaded;
     }
 
     public void StopRigidbody(bool action)

@@ -168,7 +168,7 @@ public class GarageCamera : SceneSingleton<GarageCamera>
         if (this is LivingRoomCameras)
             return;
 
-        GarageManager.OnCarSelected += OnCarSelected;
+        UIGarage.CarSelected += OnCarSelected;
     }
 
     private void OnEnable()
@@ -193,6 +193,7 @@ public class GarageCamera : SceneSingleton<GarageCamera>
 
     private void OnCarSelected(CarStatus car)
     {
+        SetTransition();
     }
 
     private void Start()
@@ -214,8 +215,8 @@ public class GarageCamera : SceneSingleton<GarageCamera>
             virtualCamerasOriginalFOV[i] = camerasSetup[i].camera.m_Lens.FieldOfView;
         }
 
-        var selectedCar = CarDatabasePersistance.Instance.GetSelectedCarInfo();
-        var car = CarDatabasePersistance.Instance.GetCarStatusByID((CarID) selectedCar.carID);
+        var selectedCar = ManagerDAO.Instance.PlayerInfo.selectedCar;
+        var car = FindObjectOfType<GarageDummiesReferences>().GetCarStatusByID(selectedCar);
         car.isEquiped = true;
     }
 

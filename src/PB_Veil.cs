@@ -1,4 +1,5 @@
 using System;
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -34,13 +35,39 @@ public class PB_Veil : MonoBehaviour
 
     private Renderer _Renderer;
 
-    private static string _Angle;
+    private static string _Angle = "_Angle";
 
-    private static string _OffsetL;
+    private static string _OffsetL = "_OffsetL";
 
-    private static string _OffsetR;
+    private static string _OffsetR = "_OffsetR";
 
-    private static string _ColorF;
+    private static string _ColorF = "_ColorF";
 
-    private static string _ColorB;
+    private static string _ColorB = "_ColorB";
+
+    private void OnEnable()
+    {
+        _Renderer = GetComponent<Renderer>();
+        _Properties = new MaterialPropertyBlock();
+    }
+
+    /// <summary>
+    /// Pushes the values to the renderer; Transparency fades the colours out (1 is invisible).
+    /// </summary>
+    private void Update()
+    {
+        Color visibility = new Color(1f, 1f, 1f, 1f - Transparency);
+        _Renderer.GetPropertyBlock(_Properties);
+        _Properties.SetFloat(_Angle, Angle);
+        _Properties.SetFloat(_OffsetL, OffsetL);
+        _Properties.SetFloat(_OffsetR, OffsetR);
+        _Properties.SetColor(_ColorF, ColorF * visibility);
+        _Properties.SetColor(_ColorB, ColorB * visibility);
+        _Renderer.SetPropertyBlock(_Properties);
+    }
+
+    public void FadeTo(float transparency, float time, Action onCompletion)
+    {
+        DOTween.To(() => Transparency, value => Transparency = value, transparency, time).OnComplete(() => onCompletion?.Invoke());
+    }
 }

@@ -21,10 +21,14 @@ public class SerializableColor
 
 	public void SerializeColor(Color color)
 	{
+		R = color.r;
+		G = color.g;
+		B = color.b;
+		A = color.a;
 	}
 
 	public Color GetColor()
 	{
-		return default(Color);
+		return new Color(R, G, B, A);
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -16,24 +17,34 @@ public class VeilActivation : MonoBehaviour
 		this._frontVeilPosition.SetUpCamera(active);
 	}
 
-	/// <summary>
-	/// The angle, offset, colour and transparency arguments are ignored; only the camera is
-	/// toggled.
-	/// </summary>
 	public void SetBackVeilParams(bool active, float angle, float offsetL, float offsetR, Color colorF, Color colorB, float transparency)
 	{
 		this._backVeilPosition.SetUpCamera(active);
+		SetVeilParams(this.BackVeil, angle, offsetL, offsetR, colorF, colorB, transparency);
 	}
 
 	public void SetFrontVeilParams(bool active, float angle, float offsetL, float offsetR, Color colorF, Color colorB, float transparency)
 	{
 		this._frontVeilPosition.SetUpCamera(active);
+		SetVeilParams(this.FrontVeil, angle, offsetL, offsetR, colorF, colorB, transparency);
 	}
 
-	/// <summary>
-	/// The camera reference is checked for null here but not in SetBackVeilParams, which throws if
-	/// it is unset.
-	/// </summary>
+	private static void SetVeilParams(PB_Veil veil, float angle, float offsetL, float offsetR, Color colorF, Color colorB, float transparency)
+	{
+		veil.Angle = angle;
+		veil.OffsetL = offsetL;
+		veil.OffsetR = offsetR;
+		veil.ColorF = colorF;
+		veil.ColorB = colorB;
+		veil.Transparency = transparency;
+	}
+
+	private void Awake()
+	{
+		this._backVeilPosition = FindObjectOfType<VeilBack_CameraPosition>();
+		this._frontVeilPosition = FindObjectOfType<VeilFront_CameraPosition>();
+	}
+
 	public void SetUpBackVeil()
 	{
 		VeilBack_CameraPosition backVeilPosition = this._backVeilPosition;
@@ -87,6 +98,35 @@ public class VeilActivation : MonoBehaviour
 	{
 		this.FrontVeil.FadeTo(fadeIn ? 0 : 1, this.fadeTime, onCompletion);
 	}
+
+	/// <summary>
+	/// Shows the back veil; DisablerAfterCameraTransition (kept in cDelayedInactiveVeil) fades it
+	/// out once the camera has moved.
+	/// </summary>
+	public void EnableVeil()
+	{
+		SetUpBackVeil();
+		AnimateBackVeilTransparency(true);
+	}
+
+	public IEnumerator DisablerAfterCameraTransition()
+	{
+		yield return new WaitForSeconds(this.cornerMoveTime);
+		AnimateBackVeilTransparency(false, ResetBackVeil);
+	}
+
+	public void Activate(bool active)
+	{
+		base.gameObject.SetActive(active);
+	}
+
+	public void Deactivate()
+	{
+		Activate(false);
+	}
+
+	[NonSerialized]
+	public Coroutine cDelayedInactiveVeil;
 
 	public PB_Veil BackVeil;
 

@@ -113,6 +113,8 @@ namespace UnityEngine
 
         public void Clear() { values.Clear(); }
         public void SetColor(int nameID, Color value) { values[nameID] = value; }
+        public void SetColor(string name, Color value) { values[Shader.PropertyToID(name)] = value; }
+        public void SetFloat(string name, float value) { values[Shader.PropertyToID(name)] = value; }
         public void SetVector(int nameID, Vector4 value) { values[nameID] = value; }
         public void SetTexture(int nameID, Texture value) { values[nameID] = value; }
     }
