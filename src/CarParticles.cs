@@ -34,7 +34,7 @@ public class CarParticles: MonoBehaviour
             }
 
             thresholdParticlesCarVelocity = GameConfig.Instance.thresholdParticlesCarVelocity;
-            GameManager.Instance.events.AIM_NewCarInput += OnNewCarInput;
+            ActionPhaseLogic.Instance.NewCarInput += OnNewCarInput;
         }
         else
         {
@@ -44,7 +44,7 @@ public class CarParticles: MonoBehaviour
 
     public void Deinitialize()
     {
-        GameManager.Instance.events.AIM_NewCarInput -= OnNewCarInput;
+        ActionPhaseLogic.Instance.NewCarInput -= OnNewCarInput;
     }
 
     private void OnNewCarInput(AIM_CarInput carInput)
