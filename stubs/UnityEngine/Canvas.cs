@@ -14,6 +14,7 @@ namespace UnityEngine
 
         public float alpha { get { return groupAlpha; } set { groupAlpha = Mathf.Clamp01(value); } }
         public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
         public bool ignoreParentGroups { get; set; }
     }
 }
