@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -15,14 +16,31 @@ public class UIGarageScroll : MonoBehaviour, IEndDragHandler, IEventSystemHandle
 
 	private void Awake()
 	{
+		btLeft.onClick.AddListener(LeftScrollElement);
+		btRight.onClick.AddListener(RightScrollElement);
 	}
 
+	/// <summary>
+	/// One tile per car of the garage's pool, then the player's car is centred.
+	/// </summary>
 	public void Init()
 	{
+		pnGarage = FindObjectOfType<UIGarage>();
+		items = new UIGarageScrollItem[pnGarage.carsPool.Length];
+		for (int i = 0; i < items.Length; i++)
+		{
+			items[i] = Instantiate(scrollItemPrefab, scroll.content);
+			items[i].Init(pnGarage.carsPool[i].carInfo, this, i);
+		}
+		scrollReposition.rectTransforms = items.Select(item => item.rectTransform).ToArray();
+		scrollReposition.Init();
+		scrollIsReady = true;
+		SelectScrollItem(ManagerDAO.Instance.PlayerInfo.selectedCar, true);
 	}
 
 	public void SelectCar(UIGarageScrollItem item)
 	{
+		SelectScrollItem(item);
 	}
 
 	/// <summary>
@@ -30,30 +48,61 @@ public class UIGarageScroll : MonoBehaviour, IEndDragHandler, IEventSystemHandle
 	/// </summary>
 	public void SelectScrollItem(CarID id, bool immediate = false)
 	{
+		UIGarageScrollItem item = items.FirstOrDefault(x => x.carInfo.carID == id);
+		if (item != null)
+			SelectScrollItem(item, immediate);
 	}
 
 	private void SelectScrollItem(UIGarageScrollItem item, bool immediate = false)
 	{
+		currentElementIndex = item.elementIndex;
+		changingCar = true;
+		scrollReposition.ElementSelected(item.rectTransform, immediate);
+		OnCarSelected?.Invoke(item.carInfo.carID);
 	}
 
+	/// <summary>
+	/// A released drag centres the tile nearest to where the scroll stopped.
+	/// </summary>
 	public void OnEndDrag(PointerEventData eventData)
 	{
+		canCenter = true;
+		SelectScrollItem(items[Mathf.Clamp(Mathf.RoundToInt(scroll.horizontalNormalizedPosition * (items.Length - 1)), 0, items.Length - 1)]);
 	}
 
 	public void OnBeginDrag(PointerEventData eventData)
 	{
+		canCenter = false;
 	}
 
 	public void RightScrollElement()
 	{
+		SelectScrollItem(items[Mathf.Min(currentElementIndex + 1, items.Length - 1)]);
 	}
 
 	public void LeftScrollElement()
 	{
+		SelectScrollItem(items[Mathf.Max(currentElementIndex - 1, 0)]);
 	}
 
 	public void AnimateItems()
 	{
+		for (int i = 0; i < items.Length; i++)
+			items[i].AnimateItem(i * ITEM_ANIMATION_DELAY);
+	}
+
+	/// <summary>
+	/// Centres the selected car again at once.
+	/// </summary>
+	public void ResetScrollPosition()
+	{
+		SelectScrollItem(items[currentElementIndex], true);
+	}
+
+	public void UpdateCarInList()
+	{
+		foreach (UIGarageScrollItem item in items)
+			item.UpdateItemFromId(item.carInfo.carID);
 	}
 
 	static UIGarageScroll()
@@ -83,4 +132,21 @@ public class UIGarageScroll : MonoBehaviour, IEndDragHandler, IEventSystemHandle
 	/// Static, so one value is shared by every garage scroll instance.
 	/// </summary>
 	public static bool canCenter;
+
+	private const float ITEM_ANIMATION_DELAY = 0.05f;
+
+	public bool scrollIsReady { get; private set; }
+
+	/// <summary>
+	/// Set while a car is being selected; the garage clears it when it shows.
+	/// </summary>
+	[global::System.NonSerialized]
+	public bool changingCar;
+
+	[Header("Highlights")]
+	public RectTransform coinsGroup;
+
+	public RectTransform gemsGroup;
+
+	public HorizontalLayoutGroup horizontalLayoutGroup;
 }

@@ -16,6 +16,14 @@ public class UIGarageScrollItem : MonoBehaviour, IPointerClickHandler, IEventSys
 	/// </summary>
 	public void Init(CarInfo carInfo, UIGarageScroll scroll, int index)
 	{
+		this.carInfo = carInfo;
+		this.scroll = scroll;
+		this.elementIndex = index;
+		scrolRect = scroll.scroll;
+		scroll.OnCarSelected += UpdateSelectedStatus;
+		scrolRect.onValueChanged.AddListener(UpdateScroll);
+		spCarIconRaw.texture = carInfo.GetSpriteRenderTexture();
+		UpdateItemFromId(carInfo.carID);
 	}
 
 	/// <summary>
@@ -24,54 +32,82 @@ public class UIGarageScrollItem : MonoBehaviour, IPointerClickHandler, IEventSys
 	/// </summary>
 	private void OnRenderTextureChanged(CarID _carID, RenderTexture renderTexture)
 	{
+		if (carInfo != null && _carID == carInfo.carID)
+			spCarIconRaw.texture = renderTexture;
 	}
 
 	private void OnEnable()
 	{
+		ManagerCarInfo.RenderTextureChanged += OnRenderTextureChanged;
+		CarInfo_DAO.CarClaimed += OnCarClaimed;
+		CarInfo_DAO.CarOwned += OnCarOwned;
+		InAppsManager.PurchaseDone += OnPurchaseDone;
+		ManagerBundlesData.OnBundlePurchased += UpdateItemFromBundle;
 	}
 
 	private void OnDisable()
 	{
+		ManagerCarInfo.RenderTextureChanged -= OnRenderTextureChanged;
+		CarInfo_DAO.CarClaimed -= OnCarClaimed;
+		CarInfo_DAO.CarOwned -= OnCarOwned;
+		InAppsManager.PurchaseDone -= OnPurchaseDone;
+		ManagerBundlesData.OnBundlePurchased -= UpdateItemFromBundle;
 	}
 
 	private void OnCarClaimed(CarID carID)
 	{
+		UpdateItemFromId(carID);
 	}
 
 	private void OnCarOwned(CarID carID)
 	{
+		UpdateItemFromId(carID);
 	}
 
-	private void UpdateItemFromId(CarID carID)
+	public void UpdateItemFromId(CarID carID)
 	{
+		if (carInfo == null || carID != carInfo.carID)
+			return;
+		lockedIcon.SetActive(!carInfo.IsOwned());
+		UpdateAlertState();
+		UpdateFadeBG();
 	}
 
 	private void UpdateItemFromBundle(BundleID bundleId)
 	{
+		if (carInfo != null && carInfo.carPrice.insideBundle && carInfo.carPrice.bundleID == bundleId)
+			UpdateItemFromId(carInfo.carID);
 	}
 
 	private void OnPurchaseDone(StoreItem item, bool success)
 	{
+		if (success && carInfo != null)
+			UpdateItemFromId(carInfo.carID);
 	}
 
 	private void UpdateItemFromDaily(int currency, CarID car)
 	{
+		UpdateItemFromId(car);
 	}
 
 	public void OnPointerClick(PointerEventData eventData)
 	{
+		scroll.SelectCar(this);
 	}
 
 	private void UpdateAlertState()
 	{
+		warningUnlockedParent.SetActive(carInfo.IsReadyToClaim());
 	}
 
 	private void UpdateFadeBG()
 	{
+		fadeBG.SetActive(!carInfo.IsOwned() && !carInfo.IsReadyToClaim());
 	}
 
 	private void UpdateSelectedStatus(CarID id)
 	{
+		selectedBG.SetActive(id == carInfo.carID);
 	}
 
 	/// <summary>
@@ -79,6 +115,15 @@ public class UIGarageScrollItem : MonoBehaviour, IPointerClickHandler, IEventSys
 	/// </summary>
 	private void UpdateScroll(Vector2 valueChanged)
 	{
+		// The tile at the centre of the scroll is shown whole, the others faded.
+		float distance = Mathf.Abs(valueChanged.x * (scroll.scroll.content.childCount - 1) - elementIndex);
+		currentStuffState = distance < 0.5f ? CanvasGroupAlphaState.enabled : CanvasGroupAlphaState.disabled;
+		if (currentStuffState == previousStuffState)
+			return;
+		previousStuffState = currentStuffState;
+		alphaValue = currentStuffState == CanvasGroupAlphaState.enabled ? 1f : FADED_ALPHA;
+		fadeTween?.Kill();
+		fadeTween = canvasGroup.DOFade(alphaValue, FADE_TIME);
 	}
 
 	/// <summary>
@@ -86,6 +131,9 @@ public class UIGarageScrollItem : MonoBehaviour, IPointerClickHandler, IEventSys
 	/// </summary>
 	public void AnimateItem(float delay)
 	{
+		scaleTween?.Kill();
+		rectTransform.localScale = Vector3.zero;
+		scaleTween = rectTransform.DOScale(Vector3.one, FADE_TIME).SetDelay(delay);
 	}
 
 	private UIGarageScroll scroll;
@@ -119,6 +167,10 @@ public class UIGarageScrollItem : MonoBehaviour, IPointerClickHandler, IEventSys
 	private UIGarageScrollItem.CanvasGroupAlphaState previousStuffState;
 
 	private float alphaValue;
+
+	private const float FADED_ALPHA = 0.5f;
+
+	private const float FADE_TIME = 0.2f;
 
 	/// <summary>
 	/// Fade and scale tweens are kept separately, so each can be handled on its own.

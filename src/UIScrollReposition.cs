@@ -5,14 +5,29 @@ public class UIScrollReposition : MonoBehaviour
 {
 	public void Init()
 	{
+		normalizedDistanceBetweenElements = rectTransforms.Length > 1 ? 1f / (rectTransforms.Length - 1) : 0f;
+		scrollbarTarget = null;
 	}
 
+	/// <summary>
+	/// Moves the scroll so the element sits on the centre: at once, or over timeToCenter.
+	/// </summary>
 	public void ElementSelected(RectTransform scrollbarTarget, bool immediate = false)
 	{
+		from = new Vector2(scrollRect.horizontalNormalizedPosition, 0f);
+		to = new Vector2(global::System.Array.IndexOf(rectTransforms, scrollbarTarget) * normalizedDistanceBetweenElements, 0f);
+		this.scrollbarTarget = scrollbarTarget;
+		timer = immediate ? timeToCenter : 0f;
+		if (immediate)
+			scrollRect.horizontalNormalizedPosition = to.x;
 	}
 
 	private void Update()
 	{
+		if (scrollbarTarget == null || timer >= timeToCenter)
+			return;
+		timer += Time.deltaTime;
+		scrollRect.horizontalNormalizedPosition = Mathf.Lerp(from.x, to.x, curveToCenter.Evaluate(Mathf.Clamp01(timer / timeToCenter)));
 	}
 
 	/// <summary>
