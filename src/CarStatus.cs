@@ -21,6 +21,8 @@ public class CarStatus : MonoBehaviour
     public Vector3 carLocalPosition;
     public float carLocalRotationInGarage;
     [NonSerialized] public bool isEquiped;
+    [NonSerialized] public bool locked;
+    [NonSerialized] public bool owned;
     public CarReferences references;
 
     [Header("Camera Positions")]

@@ -13,7 +13,9 @@ public enum BundleID
     bundle_003 = 3,
     bundle_004 = 4,
     bundle_none = -1,
-    bundle_extra = 999
+    bundle_extra = 999,
+    STARTER_PACK,
+    STARTER_PACK_OFFER
 }
 
 [Serializable]

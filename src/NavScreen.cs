@@ -47,6 +47,13 @@ public abstract class NavScreen : NavPanel {
 	protected virtual void Start() {
 	}
 	/// <summary>
+	/// True while the screen is driven with a D-pad; it then selects the button given below.
+	/// </summary>
+	protected bool isNavigatingWithDPad;
+	protected virtual UnityEngine.UI.Selectable GetButtonToSelectWithEventSystem() {
+		return null;
+	}
+	/// <summary>
 	/// Each Configure step hands the screen on through its callback; the navigation waits for it.
 	/// </summary>
 	public virtual void ConfigureScreen(Action<NavScreen, NavTopBar[]> callback) {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Stores;
 using TMPro;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
@@ -99,6 +98,8 @@ public class UIGarage : NavScreen
 		if (scroll == null)
 		{
 			scroll = FindObjectOfType<UIGarageScroll>();
+			scroll.OnCarSelected += _SelectCar;
+			scroll.Init();
 		}
 		
 		isNavigatingWithDPad = MenuManager.instance.EventSystemHasToUpdate > 0;
@@ -145,11 +146,7 @@ public class UIGarage : NavScreen
 
 	public override void ConfigurePostShow(Action<NavScreen> callback)
 	{
-		if (InterstitialAdsBlock.shouldShowInterstitial)
-		{
-			// The interstitial is tagged with the screen the player came from.
-			Managers.Instance.managerAds.ShowInterstitial(Navigation.instance.GetLastScreen().screenID, "BackFromGaragePopUps");
-		}
+		Managers.Instance.managerAds.TriggerGarageInterstitial();
 
 		callback(this);
 	}
@@ -164,6 +161,7 @@ public class UIGarage : NavScreen
 		// returns null and the .gameObject access throws.
 		driveLocked = interactionBtn.gameObject.transform.Find("DriveLocked").gameObject;
 		driveLocked.SetActive(false);
+		garageDummies.carsPool = carsPool;
 	}
 
 	protected override void Start()
@@ -173,7 +171,7 @@ public class UIGarage : NavScreen
 		this.GetExternalReferences();
 		_backVeilPosition = VeilBack_CameraPosition.NONE;
 
-		btnCustomization.onClickTween.AddListener(delegate { PlayFabIntegration.SendUserEvent("customization_version_A1|click_to_customize"); });
+		btnCustomization.button.onClick.AddListener(delegate { PlayFabIntegration.SendUserEvent("customization_version_A1|click_to_customize"); });
 
 		btnSubscription.onClick.AddListener(delegate { PlayFabIntegration.SendUserEvent("subscription_version_A1|click_to_subscription"); });
 
@@ -184,9 +182,9 @@ public class UIGarage : NavScreen
 
 	private void OnEnable()
 	{
-		InAppEvents.BundlePurchased += UpdateRequirementsFromBundle;
+		ManagerBundlesData.OnBundlePurchased += UpdateRequirementsFromBundle;
 		ManagerDailyChallenge.instance.weeklyRewards.OnChosenCarDailyOfferCompleted += UpdateItemFromDaily;
-		InAppEvents.ItemGranted += UpdateCarCollection;
+		CarInfo_DAO.CarOwned += UpdateCarCollection;
 	}
 
 	private void OnDisable()
@@ -198,9 +196,9 @@ public class UIGarage : NavScreen
 			return;
 		}
 
-		InAppEvents.BundlePurchased -= UpdateRequirementsFromBundle;
+		ManagerBundlesData.OnBundlePurchased -= UpdateRequirementsFromBundle;
 		ManagerDailyChallenge.instance.weeklyRewards.OnChosenCarDailyOfferCompleted -= UpdateItemFromDaily;
-		InAppEvents.ItemGranted -= UpdateCarCollection;
+		CarInfo_DAO.CarOwned -= UpdateCarCollection;
 	}
 
 
@@ -210,7 +208,7 @@ public class UIGarage : NavScreen
 		// the selected car.
 		switch (bundleID)
 		{
-			case BundleID.NONE:
+			case BundleID.bundle_none:
 				break;
 
 			case BundleID.STARTER_PACK:
@@ -343,6 +341,8 @@ public class UIGarage : NavScreen
 			ManagerGoogleAutoned.Instance.progressCar.carID = carPack.carID;
 
 			currentSelectedCar = carPack;
+			garageDummies.ShowCarInGarage(carPack);
+			CarSelected?.Invoke(carPack);
 			interactionBtn.SetButton(this, false);
 
 			requirements.FillRequirements(carPack.carID, false);
@@ -416,12 +416,12 @@ public class UIGarage : NavScreen
 
 	public void GoToGameModesCallback()
 	{
-		Managers.Instance.managerAds.ShowInterstitial("Garage", "DriveIt");
+		Managers.Instance.managerAds.TriggerGarageInterstitial();
 		// Requires a MenuVisibility object in a loaded scene, otherwise this throws.
 		FindObjectOfType<MenuVisibility>().gameObject.SetActive(false);
 		
-		// The car passed on is the saved last-used car, not necessarily currentSelectedCar.
-		CarID currentCarIDToPass = SaveGameManager.Instance.dataHolder.Data.lastCarUsed;
+		// The car passed on is the selected one, kept as the player's car.
+		CarID currentCarIDToPass = ManagerDAO.Instance.PlayerInfo.selectedCar = currentSelectedCar.carID;
 		PlayerPrefs.SetInt("CarNumber", (int)currentCarIDToPass);
 
 		SelectionManager.Instance.madeCurrentSelection = true;
@@ -431,7 +431,7 @@ public class UIGarage : NavScreen
 
 	public void CustomizeCar()
 	{
-		Managers.Instance.managerAds.ShowInterstitial("Garage", "Customize");
+		Managers.Instance.managerAds.TriggerGarageInterstitial();
 
 		SelectionManager.Instance.madeCurrentSelection = true;
 		SelectionManager.Instance.isNavigatingWithDpad = isNavigatingWithDPad;
@@ -481,7 +481,7 @@ public class UIGarage : NavScreen
 		SelectionManager.Instance.madeCurrentSelection = true;
 		SelectionManager.Instance.isNavigatingWithDpad = isNavigatingWithDPad;
 		
-		Managers.Instance.managerAds.ShowInterstitial("Garage", "BackToPlay");
+		Managers.Instance.managerAds.TriggerGarageInterstitial();
 		Navigation.instance.navigate.BackToHorizontalPage();
 	}
 

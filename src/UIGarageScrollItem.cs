@@ -43,6 +43,7 @@ public class UIGarageScrollItem : MonoBehaviour, IPointerClickHandler, IEventSys
 		CarInfo_DAO.CarOwned += OnCarOwned;
 		InAppsManager.PurchaseDone += OnPurchaseDone;
 		ManagerBundlesData.OnBundlePurchased += UpdateItemFromBundle;
+		ManagerDailyChallenge.instance.weeklyRewards.OnChosenCarDailyOfferCompleted += UpdateItemFromDaily;
 	}
 
 	private void OnDisable()
@@ -52,6 +53,7 @@ public class UIGarageScrollItem : MonoBehaviour, IPointerClickHandler, IEventSys
 		CarInfo_DAO.CarOwned -= OnCarOwned;
 		InAppsManager.PurchaseDone -= OnPurchaseDone;
 		ManagerBundlesData.OnBundlePurchased -= UpdateItemFromBundle;
+		ManagerDailyChallenge.instance.weeklyRewards.OnChosenCarDailyOfferCompleted -= UpdateItemFromDaily;
 	}
 
 	private void OnCarClaimed(CarID carID)
