@@ -116,7 +116,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 	Action onInitialized;
 
 	public bool CanInitialize() {
-		return DataManager.Instance.initialized && ManagerResourcesRemoteConfig.Instance.initialized && ConsentManager.Instance.finishedConsentProdecure;
+		return ManagerDAO.Instance.initialized && ManagerResourcesRemoteConfig.Instance.initialized && ConsentManager.Instance.finishedConsentProdecure;
 	}
 
 	/// <summary>
@@ -229,7 +229,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 	//Hay algún coche disponible sin gastar.
 	public bool HasCarsToClaim()
 	{
-		if (GetOrderedActivesCarInfoList().Find(x => DataManager.Instance.HasClaim(x.carID)) != null)
+		if (GetOrderedActivesCarInfoList().Find(x => ManagerDAO.Instance.GetCarInfo_Data(x.carID).readyToClaim) != null)
 			return true;
 		return false;
 	}
@@ -280,9 +280,9 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 			// Only Money cars other than the focused car add to the price. Each is halved when the
 			// priced car is the focused one, e.g. base 100 plus others 200 and 300 gives
 			// 100+100+150 = 350 instead of 600.
-			if (activesCarInfoList[i].carID == DataManager.Instance.GetCarOnFocus() || activesCarInfoList[i].buyMethod != BuyMethod.Money)
+			if (activesCarInfoList[i].carID == ManagerDAO.Instance.PlayerInfo.selectedCar || activesCarInfoList[i].buyMethod != BuyMethod.Money)
 				continue;
-			currencyPrice += (int)Mathf.Round((float)(activesCarInfoList[i].buyPrice.parameterValue * (DataManager.Instance.GetCarOnFocus() == carPrice.carTag ? 0.5f : 1)));
+			currencyPrice += (int)Mathf.Round((float)(activesCarInfoList[i].buyPrice.parameterValue * (ManagerDAO.Instance.PlayerInfo.selectedCar == carPrice.carTag ? 0.5f : 1)));
 		}
 		return currencyPrice;
 	}
