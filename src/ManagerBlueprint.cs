@@ -7,8 +7,7 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
 {    
     #region Actions
     /// <summary>
-    /// Raised after the blueprint is added to the sale list in the UI, so listeners see it already
-    /// listed.
+    /// Raised after the blueprint's toast is shown, so listeners see it already shown.
     /// </summary>
     public static Action<BlueprintID> OnNewBlueprint;
     //BLUEPRINT ACTIONS
@@ -30,7 +29,7 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
     {
         // Empty array when no blueprint belongs to the car; throws if blueprints was never
         // assigned.
-        return blueprints.Where(x => x.lockedCar.carID == carID).ToArray();
+        return blueprints.Where(x => x.carID == carID).ToArray();
     }
 
     /// <summary>
@@ -40,7 +39,7 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
     public BlueprintInfo GetBlueprintInfoByID(BlueprintID id)
     {
         // Null when no blueprint has this ID.
-        return blueprints.Where(x => x.blueprintID == id).FirstOrDefault();
+        return blueprints.Where(x => x.blueprint == id).FirstOrDefault();
     }
 
     /// <summary>
@@ -50,7 +49,7 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
     public int GetBlueprintsAmountOwnedByCarID(CarID carID)
     {
         // Counts distinct blueprints held at least once, so duplicates of one piece count as one.
-        return blueprints.Where(x => x.lockedCar.carID == carID && x.AmountOwned >= 1).Count();
+        return blueprints.Where(x => x.carID == carID && x.AmountOwned >= 1).Count();
     }
 
     /// <summary>
@@ -82,7 +81,8 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
     public bool initialized { get; set; }
     public void LaunchNewBlueprintEvent(BlueprintID blueprintID)
     {
-        ManagerUI.Instance.AddBluePrintInSale(blueprintID);
+        SaveGame();
+        UINavigationManager.Instance.ShowToast<UIBlueprintToast>().ConfigureToast(blueprintID);
 
         OnNewBlueprint?.Invoke(blueprintID);
 
@@ -152,14 +152,26 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
     private void LoadSavedGame()
     {
         UserData_BlueprintCollectionsList collections = new UserData_BlueprintCollectionsList();
+        collections.GetDataFromFile();
 
         foreach (BlueprintInfo blueprint in blueprints)
         {
             // Blueprints absent from the saved collection keep the amount set during
             // initialization.
-            if (collections.blueprintID_Single.ContainsKey(blueprint.blueprintID))
-                blueprint.AmountOwned = collections.blueprintID_Single[blueprint.blueprintID]; //get blueprint counter
+            if (collections.blueprintID_Single.ContainsKey(blueprint.blueprint))
+                blueprint.AmountOwned = collections.blueprintID_Single[blueprint.blueprint]; //get blueprint counter
         }
+    }
+
+    /// <summary>
+    /// Writes the owned counts to the saved collection that LoadSavedGame reads.
+    /// </summary>
+    private void SaveGame()
+    {
+        UserData_BlueprintCollectionsList collections = new UserData_BlueprintCollectionsList();
+        foreach (BlueprintInfo blueprint in blueprints)
+            collections.blueprintID_Single[blueprint.blueprint] = blueprint.AmountOwned;
+        collections.SetDataToFileAndCloud();
     }
 
     #region Original Code

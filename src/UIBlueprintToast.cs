@@ -23,8 +23,8 @@ public class UIBlueprintToast : NavToast
 
     public void ConfigureToast(BlueprintID blueprintID)
     {
-        var carZState = UserProfile.i.carData[CarTransitions.BlueprintToCar(blueprintID)];
-        var carBigIcon = CarManager.GetCar(carZState.carID).carBigIcon;
+        var blueprint = ManagerBlueprint.Instance.GetBlueprintInfoByID(blueprintID);
+        var carBigIcon = ManagerCarInfo.Instance.GetCarInfoByCarID(blueprint.carID).thumbnail;
 
         spCar.sprite = carBigIcon;
         // The builder is created once and cleared before each use, so calling ConfigureToast again
@@ -32,9 +32,9 @@ public class UIBlueprintToast : NavToast
         blueprintsValue ??= new StringBuilder();
         blueprintsValue.Length = 0;
         // With 3 of 10 blueprints, the label reads "3/10".
-        blueprintsValue.Append(carZState.blueprints);
+        blueprintsValue.Append(ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(blueprint.carID));
         blueprintsValue.Append("/");
-        blueprintsValue.Append(carZState.blueprintsRequired);
+        blueprintsValue.Append(blueprint.amountToUnlock);
         lbValue.text = blueprintsValue.ToString();
     }
 }
