@@ -15,7 +15,11 @@ public enum BundleID
     bundle_none = -1,
     bundle_extra = 999,
     STARTER_PACK,
-    STARTER_PACK_OFFER
+    STARTER_PACK_OFFER,
+    Bundle_Interactables,
+    Bundle_Interactables_2,
+    Bundle_Interactables_3,
+    Bundle_Premium
 }
 
 [Serializable]
