@@ -13,7 +13,7 @@ public class CarBundle
     public bool GetCarBundleOwned()
     {
         // Ownership is judged by the first car only; throws if cars is empty.
-        bool carManagerAvailable = CarManagersController.Instance.GetManagerByCarID(cars[0]).Available;
+        bool carManagerAvailable = ManagerCarInfo.Instance.GetCarInfoByCarID(cars[0]).IsOwned();
 
         return carManagerAvailable;
     }
@@ -22,7 +22,7 @@ public class CarBundle
     {
         foreach (var item in cars)
         {
-            if (CarManagersController.Instance.GetManagerByCarID(item).Available)
+            if (ManagerCarInfo.Instance.GetCarInfoByCarID(item).IsOwned())
             {
                 return true;
             }
