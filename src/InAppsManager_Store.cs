@@ -112,4 +112,13 @@ public partial class InAppsManager
 		}
 		persistent.SetDataToFileAndCloud();
 	}
+
+	/// <summary>
+	/// An auto-consumable bundle leaves the owned in-apps once granted, so it can be bought again.
+	/// </summary>
+	public void RemoveNonConsumable(BundleID bundleID)
+	{
+		persistentData.ownedInappsList.Remove(bundleID.ToString());
+		persistent.SetDataToFileAndCloud();
+	}
 }

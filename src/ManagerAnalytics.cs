@@ -64,7 +64,8 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
     IDFApopup_showed,
     series_start,
     series_end,
-    series_enter_menu
+    series_enter_menu,
+    bundle_bought
   }
 
   /// <summary>
@@ -170,7 +171,9 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
     beacon_active,
     accepted,
     ab_group,
-    stars
+    stars,
+    subscribed,
+    monetized
   }
 
   public enum LoginSocialPlacement
@@ -561,6 +564,20 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FirePurchaseError(PurchaseFailureReasonCustom failureReason, InAppsManager.Placements_Purchase purchase_Placement, StoreItem storeItem)
   {
+  }
+
+  /// <summary>
+  /// A car bundle granted: its id, whether it came as a subscription, and whether the player was past
+  /// the monetization level.
+  /// </summary>
+  public void FireBundleBought(BundleID bundleID, bool subscribed, bool monetized)
+  {
+    this.FireEvent(EventType.bundle_bought, new Dictionary<string, object>
+    {
+      { DataIds.item.ToString(), bundleID.ToString() },
+      { DataIds.subscribed.ToString(), subscribed },
+      { DataIds.monetized.ToString(), monetized }
+    });
   }
 
   public void FireOpenStore(UIStore.Placement placement)

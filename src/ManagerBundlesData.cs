@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class ManagerBundlesData : WELDALOR.Singleton<ManagerBundlesData>, IManagerable
 {
@@ -37,6 +38,10 @@ public class ManagerBundlesData : WELDALOR.Singleton<ManagerBundlesData>, IManag
 #endif
 
 		if (initialized) return;
+
+		if (bunldesInfoList != null)
+			foreach (BundlesInfo bundle in bunldesInfoList)
+				bundle.GetCarBundle();
 
 		initialized = CoppaDependency;
 
@@ -107,18 +112,18 @@ public class ManagerBundlesData : WELDALOR.Singleton<ManagerBundlesData>, IManag
 			bool subscribed = false;
 			if (bundleInfo.autoConsumable)
 			{
-				InAppPurchases.RemoveNonConsumable(bundleToPurchase);
+				InAppsManager.Instance.RemoveNonConsumable(bundleToPurchase);
 				subscribed = true;
 			}
 
 
 			SaveGame.SaveGlobalData();
-			bool monetized = WELDALOR.GameWorld.Instance.gameplayLevelID > Consts.MONETIZATION_LEVEL;
-			if (WELDALOR.AnalyticsManager.Instance != null) WELDALOR.AnalyticsManager.Instance.OnBundleBought(bundleToPurchase, subscribed, monetized);
+			bool monetized = ManagerCarInfo.Instance.GetNumOfCarsUnlockeds() > Consts.MONETIZATION_LEVEL;
+			if (ManagerAnalytics.Instance != null) ManagerAnalytics.Instance.FireBundleBought(bundleToPurchase, subscribed, monetized);
 
 			if (OnBundlePurchased != null)
 			{
-				if (BackdoorController.Instance.currentScene == "HangarScene")
+				if (SceneManager.GetSceneByName("Garage").isLoaded)
 				{
 					OnBundlePurchased(bundleToPurchase);
 				}
@@ -156,7 +161,7 @@ public class ManagerBundlesData : WELDALOR.Singleton<ManagerBundlesData>, IManag
 		if (paused)
 			return;
 
-		if (pendingOnBundlePurchased && BackdoorController.Instance.currentScene == "HangarScene")
+		if (pendingOnBundlePurchased && SceneManager.GetSceneByName("Garage").isLoaded)
 		{
 			pendingOnBundlePurchased = false;
 			OnBundlePurchased(pendingOnBundlePurchasedArg);
@@ -190,6 +195,7 @@ public class ManagerBundlesData : WELDALOR.Singleton<ManagerBundlesData>, IManag
 	[NonSerialized] private bool paused = false;
 	private bool pendingOnBundlePurchased = false;
 	private BundleID pendingOnBundlePurchasedArg;
+	private BundleQuery bundleQuery;
 	#endregion
 
 	#region Properties
@@ -197,6 +203,19 @@ public class ManagerBundlesData : WELDALOR.Singleton<ManagerBundlesData>, IManag
 	{
 		get;
 		set;
+	}
+
+	/// <summary>
+	/// The car bundles (Resources/BundleQuery.json), read on first use.
+	/// </summary>
+	public CarBundle[] Bundles
+	{
+		get
+		{
+			if (bundleQuery == null)
+				bundleQuery = JsonUtility.FromJson<BundleQuery>(Resources.Load<TextAsset>(nameof(BundleQuery)).text);
+			return bundleQuery.carBundles;
+		}
 	}
 	#endregion
 }
