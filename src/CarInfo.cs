@@ -39,6 +39,25 @@ public class CarInfo
 
     public float topSpeed_MS; //To update in every release
 
+    public enum BuyMethod { Money, Jump, Drift, CollectAirBalloons, DodgeCars, Gsf, Delivery }
+
+    public BuyMethod buyMethod;
+
+    [Serializable]
+    public class DirectionalIdentifier
+    {
+        public string prefabShortName = "";
+        public string surrogatePrefabShortName = "";
+    }
+
+    public DirectionalIdentifier directionalIdentifier = new DirectionalIdentifier();
+
+    /// <summary> Distance that unlocks the car; -1 when a bundle or challenges unlock it instead. </summary>
+    public int meters => carPrice.insideBundle || carPrice.challenge_list.Length > 0 ? -1 : carPrice.GetMetersToUnlock();
+
+    /// <summary> The catalogue holds each car at its CarID's value. </summary>
+    public static CarID GetCarID(int id) => (CarID)id;
+
     public void SetSpriteRenderTexture(RenderTexture renderTexture)
     {
         spriteRenderTexture = renderTexture;
@@ -127,6 +146,8 @@ public class CarInfo
         {
             Debug.LogError(carID.ToString());
         }
+        if (carPrice.setToOwned)
+            carPersistentData.owned = true;
         if (carPrice.isActive)
             defaultCarPaintColor = carPersistentData.owned ? defaultCarPaintColor : new Color(0, 0, 0, 0);
 

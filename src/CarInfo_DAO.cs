@@ -20,7 +20,8 @@ public class CarInfo_DAO : DAO
 		Currency,
 		VIP,
 		StarterPack,
-		DailyReward
+		DailyReward,
+		DistanceMade
 	}
 
 	public CarID carID;

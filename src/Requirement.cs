@@ -16,4 +16,17 @@ public class Requirement
     public virtual bool CheckIfConditionIsFinished(int value) { return false; }
 
     public virtual bool CheckIfConditionIsFinished(float value) { return false; }
+
+    /// <summary>
+    /// Done once the challenge that holds this requirement is completed.
+    /// </summary>
+    public bool IsCompleted()
+    {
+        return ManagerChallenges.Instance.GetChallengeData().challengeStates.Exists(x => x.requirement == this && x.state == ManagerChallengeData.ChallengeState.COMPLETED);
+    }
+
+    /// <summary>
+    /// A challenge is completed or not, so its progress is all or nothing.
+    /// </summary>
+    public float GetProgressPercent() { return IsCompleted() ? 1f : 0f; }
 }

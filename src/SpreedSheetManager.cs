@@ -54,7 +54,12 @@ public enum ChallengeType
     serie_trial = 5,
     serie_transporter = 6,
     Checkpoint = 7,
-    Classic = 8
+    Classic = 8,
+    Jump = 9,
+    Drift = 10,
+    FireFlyMania = 11,
+    TrafficRush = 12,
+    GSF_Challenge = 13
 }
 
 /// <summary>
