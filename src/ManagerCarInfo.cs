@@ -124,14 +124,19 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 	/// filled first.
 	/// </summary>
 	public void Initialize(Action onInitialize) {
+		foreach (CarInfo carInfo in carInfoList) {
+			carInfo.GetCarPrice();
+			carInfo.GetSavedGame();
+			carInfo.InitializeEvents();
+		}
+
 		FillcarInfoListDistance();
 		FillDistanceMilestonesList();
 		SetSurrogateOwnership();
 
         // Removing before adding keeps a repeated Initialize from registering the handler twice.
-        if (MessageDispatcher.HasResponder(GameEvents.CarReadyToUnlock))
-            MessageDispatcher.RemoveListener(GameEvents.CarReadyToUnlock, OnCarReadyToUnlock);
-        MessageDispatcher.AddListener(GameEvents.CarReadyToUnlock, OnCarReadyToUnlock);
+        CarInfo_DAO.CarReadyToUnlockChanged -= OnCarReadyToUnlock;
+        CarInfo_DAO.CarReadyToUnlockChanged += OnCarReadyToUnlock;
 
 		onInitialized = onInitialize;
 
@@ -150,7 +155,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 
 	public void OnDisable()
 	{
-		MessageDispatcher.RemoveListener(GameEvents.CarReadyToUnlock, OnCarReadyToUnlock);
+		CarInfo_DAO.CarReadyToUnlockChanged -= OnCarReadyToUnlock;
 	}
 
 
@@ -177,13 +182,15 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 		CarInfo carToBuy = carInfoList.Find(x => x.carID == carToPurchase);
 
 		// Unknown or already unlocked cars are refused before any currency is checked.
-		if (carToBuy == null || carToBuy.isUnlocked)
+		if (carToBuy == null || carToBuy.IsOwned())
 			return false;
 
 		// CanSpendMmcAnimation decides whether the purchase went through; OnCarPurchased is raised
 		// only when it returns true.
-		bool paid = PAManager.Instance.CanSpendMmcAnimation(carToBuy.buyPrice);
+		bool paid = PAManager.Instance.CanSpendMmcAnimation(carToBuy.carPrice);
 		if (paid){
+
+			carToBuy.UnlockCar();
 
 			if (OnCarPurchased != null)
 				OnCarPurchased(carToPurchase);
@@ -261,8 +268,8 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 
 			// Cars with a price of zero or less are left out, so free cars never count as
 			// purchasable.
-			orderedAciveCarList = carInfoList.FindAll (x => x.active && x.buyPrice.parameterValue > 0);
-			orderedAciveCarList.Sort ((p, q) => p.buyPrice.parameterValue.CompareTo (q.buyPrice.parameterValue));
+			orderedAciveCarList = carInfoList.FindAll (x => x.carPrice.isActive && x.carPrice.GetCurrencyToUnlock() > 0);
+			orderedAciveCarList.Sort ((p, q) => p.carPrice.GetCurrencyToUnlock().CompareTo (q.carPrice.GetCurrencyToUnlock()));
 
 		}
 		return orderedAciveCarList;
@@ -271,7 +278,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 	//Retorna las monedas neecsarias para comprar el coche pasado (CarPrice) teniendo en cuenta sus desbloqueos anteriores.
 	public int GetCarCurrencyPrice(CarPrice carPrice)
 	{
-		int currencyPrice = carPrice.parameterValue;
+		int currencyPrice = carPrice.GetCurrencyToUnlock();
 		List<CarInfo> activesCarInfoList = GetOrderedActivesCarInfoList();
 
 		//Recorremos todos los coches y acumulamos el precio de cada coche comprable hasta llegar al coche.
@@ -282,7 +289,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 			// 100+100+150 = 350 instead of 600.
 			if (activesCarInfoList[i].carID == ManagerDAO.Instance.PlayerInfo.selectedCar || activesCarInfoList[i].buyMethod != BuyMethod.Money)
 				continue;
-			currencyPrice += (int)Mathf.Round((float)(activesCarInfoList[i].buyPrice.parameterValue * (ManagerDAO.Instance.PlayerInfo.selectedCar == carPrice.carTag ? 0.5f : 1)));
+			currencyPrice += (int)Mathf.Round((float)(activesCarInfoList[i].carPrice.GetCurrencyToUnlock() * (ManagerDAO.Instance.PlayerInfo.selectedCar == carPrice.car_id ? 0.5f : 1)));
 		}
 		return currencyPrice;
 	}
@@ -294,18 +301,18 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 		List<CarInfo> carsSorted = carInfoListDistance.FindAll (x => x.meters >= 0);
 		carsSorted.Sort ((p, q) => p.meters.CompareTo (q.meters));
 
-		return carsSorted.Find (x => !x.isUnlocked && x.model != CarInfo.CarModel.CHALLENGE_CAR);
+		return carsSorted.Find (x => !x.IsOwned() && x.carPrice.challenge_list.Length == 0);
 	}
 
 	public CarInfo GetCarUnlockedByChallenge(ChallengeID challengeID)
 	{
-		return carInfoList.Find(x => x.challengeID == challengeID);
+		return carInfoList.Find(x => Array.IndexOf(x.carPrice.challenge_list, challengeID) >= 0);
 	}
 
 	// Return the total number of unlocked cars
 	public int GetNumOfCarsUnlockeds()
 	{
-		return carInfoListDistance.FindAll (x => x.isUnlocked).Count;
+		return carInfoListDistance.FindAll (x => x.IsOwned()).Count;
 	}
 
 	// Return the total number of Free Roam cars
@@ -337,14 +344,14 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 		case ChallengeType.GSF_Challenge:
 			carsToUnlock = carInfoListDistance.FindAll (x => x.buyMethod == CarInfo.BuyMethod.Gsf);
 			break;
-		case ChallengeType.Delivery:
+		case ChallengeType.transporter:
 			carsToUnlock = carInfoListDistance.FindAll (x => x.buyMethod == CarInfo.BuyMethod.Delivery);
 			break;
 		}
 
 		List<Requirement> all_reqList = new List<Requirement> ();
 
-		carsToUnlock.ForEach (x => all_reqList.Add (x.GetRequirement()));
+		carsToUnlock.ForEach (x => all_reqList.Add (x.carPrice.GetChallengeReq(challengeType)));
 
 		// Sorted by progress ascending. A completed but not fully progressed requirement wins
 		// first; otherwise the least advanced unfinished one; null if all reach 100%.
@@ -364,7 +371,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 
 		// A negative meters value marks a car that distance never unlocks.
 		for (int i = 0; i < carInfoList.Count; i++)
-			if (carInfoList[i].meters >= 0 && carInfoList[i].model != CarModel.CHALLENGE_CAR)
+			if (carInfoList[i].meters >= 0 && carInfoList[i].carPrice.challenge_list.Length == 0)
 				carInfoListDistance.Add (carInfoList [i]);
 
 		carInfoListDistance.Sort ((p, q) => p.meters.CompareTo (q.meters));
@@ -380,7 +387,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 		distanceMilestonesList = new List<ManagerCarInfo.DistanceMilestone>();
 
 		for (int i = 0; i < carInfoListDistance.Count; i++) {
-			if (!carInfoListDistance [i].isUnlocked) {
+			if (!carInfoListDistance [i].IsOwned()) {
 				DistanceMilestone auxMilestone = new DistanceMilestone ();
 				auxMilestone.carID = carInfoListDistance[i].carID; 
 				auxMilestone.meters = carInfoListDistance[i].meters;
@@ -397,19 +404,24 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 
     private void UpdateCarUnlockMilestones(CarInfo carInfo, List<DistanceMilestone> _milestonesList)
     {
-		carInfo.SetUnlockedStatus(true);
+		carInfo.UnlockCar();
     }
 
 	//This method must be associated with the OnCarReadyToUnlock event which is triggered when CarStatusUpdated is called.
     private void OnCarReadyToUnlock(CarID carID, CarInfo_DAO.UnlockReason unlockReason, bool newValue)
     {
+        // The record raises its ready-to-claim flag when it clears too (on UnlockCar); only a car
+        // that has become ready is shown.
+        if (!newValue)
+            return;
+
         switch (unlockReason)
         {
-            case CarInfo_DAO.UnlockReason.UnlockReason_AcquiredByChallenge:
+            case CarInfo_DAO.UnlockReason.ConditionsCompleted:
 
 				// Before the onboarding tutorial is done, the unlock is shown through the tutorial
 				// message instead of the win screen.
-				if (!DataManager.Instance.TutDone(WELDALOR.TuorialID.Tuto_1_OnboardingDifficult)) {
+				if (!ManagerDAO.Instance.PlayerInfo.hasDrivenACar) {
 					MessageDispatcher.SendMessage ("ShowUnlockedCarInTutorialFastTest");
 				}
 				else {
@@ -423,7 +435,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 
                 break;
 
-			case CarInfo_DAO.UnlockReason.UnlockReason_DistanceMade:
+			case CarInfo_DAO.UnlockReason.DistanceMade:
 				CarInfo car = ManagerCarInfo.Instance.GetCarInfoByCarID (carID);
 
 				if (car == null)
@@ -433,7 +445,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 
 				break;
 
-			case CarInfo_DAO.UnlockReason.UnlockReason_AcquiredByPremium:
+			case CarInfo_DAO.UnlockReason.VIP:
 				car = ManagerCarInfo.Instance.GetCarInfoByCarID (carID);
 				if (car == null)
 					break;
@@ -444,7 +456,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 
 				break;
 
-            case CarInfo_DAO.UnlockReason.UnlockReason_AcquiredByCurrency:
+            case CarInfo_DAO.UnlockReason.Currency:
                 MessageDispatcher.SendMessage(this, "RefreshCarUISelector_UCSW", carID, 0, 0f);
 
                 break;
@@ -491,7 +503,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 	{
 		if ((Input.GetKeyDown(KeyCode.F1)))
 		{
-			Debug.Log(">> carID			= " + PlayerController.this_object.carInfo.carID);
+			Debug.Log(">> carID			= " + ActionPhaseLogic.activeInstance.currentActionPhaseCarStatus.carInfo.carID);
 		}
 	}
 
@@ -500,7 +512,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 	{
 		for (int i = 0; i < carInfoList.Count; i++)
 		{
-			carInfoList[i].colorB = ColorGenerator.GetComplementaryColor(carInfoList[i].colorA, true);
+			carInfoList[i].defaultCarPaintColorB = ColorGenerator.GetComplementaryColor(carInfoList[i].defaultCarPaintColor, true);
 		}
 
 	}
