@@ -75,6 +75,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 			LoadData();
 			InitializePurchasing();
 		}
+		onInitialize?.Invoke();
 	}
 
 	public void ApplicationPause()

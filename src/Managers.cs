@@ -15,6 +15,16 @@ public class Managers : Singleton<Managers>
     public StateAppManager stateAppManager;
     public AIMSequenceManagerImpl sequenceManager;
     public LocalizationManagerImpl localizationManager;
+    public ManagerDAO managerDAO;
+    public ManagerSocial managerSocial;
+    public ManagerAnalytics managerAnalytics;
+    public InAppsManager inAppsManager;
+    public ManagerAds managerAds;
+    public ManagerPopups managerPopups;
+    public ManagerResourcesRemoteConfig managerResourcesRemoteConfig;
+    public ManagerCarInfo managerCarInfo;
+    public ManagerBlueprint managerBlueprint;
+    public ManagerBundlesData managerBundlesData;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
     bool loadComplete;
 
@@ -45,6 +55,26 @@ public class Managers : Singleton<Managers>
         localizationManager = Hold(localization.AddComponent<LocalizationManagerImpl>());
         localizationManager.localizationTxt = Resources.Load<TextAsset>("Localization");
         localization.SetActive(true);
+        managerDAO = Hold(ManagerDAO.Instance);
+        managerSocial = Hold(ManagerSocial.Instance);
+        managerSocial.Init();
+        managerAnalytics = Hold(ManagerAnalytics.Instance);
+        inAppsManager = Hold(InAppsManager.Instance);
+        managerAds = Hold(ManagerAds.Instance);
+        managerPopups = Hold(ManagerPopups.Instance);
+        managerResourcesRemoteConfig = Hold(ManagerResourcesRemoteConfig.Instance);
+        managerCarInfo = Hold(SceneValues(ManagerCarInfo.Instance));
+        managerBlueprint = Hold(SceneValues(ManagerBlueprint.Instance));
+        managerBundlesData = Hold(SceneValues(ManagerBundlesData.Instance));
+    }
+
+    /// <summary>
+    /// Gives a manager the values its scene holds for it (Resources/&lt;its type&gt;.json).
+    /// </summary>
+    static T SceneValues<T>(T manager) where T : Component
+    {
+        JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>(typeof(T).Name).text, manager);
+        return manager;
     }
 
     T Hold<T>(T manager) where T : Component
