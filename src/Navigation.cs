@@ -28,7 +28,8 @@ public enum ScreenID
 	PhotoMode,
 	PhotoPreview,
 	ViewCar,
-	ReturnHomeWarningPopup
+	ReturnHomeWarningPopup,
+	Settings
 }
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using TMPro;
-using Game.Interfaces;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -28,6 +27,7 @@ public class UITopbar : NavTopBar
 		set
 		{
 			this._TopLeftButtonSprite = value;
+			this.backSwap.ChangeBackButtonSprite(this.cycle, value);
 		}
 	}
 	public bool ShowProgressBar
@@ -57,39 +57,35 @@ public class UITopbar : NavTopBar
 	public override void ConfigurePreShow()
 	{
 		base.ConfigurePreShow();
-		MessageInterfaceUI gameInterface = this.game.UI.gameInterface;
 		// Removing before adding keeps the handler from being registered twice when the bar is
 		// shown again without being hidden in between; removing a delegate that is absent leaves
-		// the list unchanged.
-		gameInterface.OnCurrencyUpdated = (Core_Event<int>)Delegate.Remove(gameInterface.OnCurrencyUpdated, new Core_Event<int>(this.OnCurrencyUpdated));
-		MessageInterfaceUI gameInterface2 = this.game.UI.gameInterface;
-		gameInterface2.OnCurrencyUpdated = (Core_Event<int>)Delegate.Combine(gameInterface2.OnCurrencyUpdated, new Core_Event<int>(this.OnCurrencyUpdated));
+		// the list unchanged. Hiding drops the distance and language handlers too, so they come
+		// back here.
+		this.playerPersistentData.TotalCurrencyChanged -= this.OnCurrencyUpdated;
+		this.playerPersistentData.TotalCurrencyChanged += this.OnCurrencyUpdated;
+		this.playerPersistentData.TotalDistanceChanged -= this.OnDistanceUpdated;
+		this.playerPersistentData.TotalDistanceChanged += this.OnDistanceUpdated;
+		LocalizationManager.OnLocalized -= this.OnLocalized;
+		LocalizationManager.OnLocalized += this.OnLocalized;
 		// Pushes the stored balance into the label right away, since the event only fires on later
 		// changes.
-		this.OnCurrencyUpdated(this.playerPersistentData.Data.Currency);
-		MonoBehaviourExtensions.ExtendEvent(this.TopLeftButton.onClick, delegate()
+		this.OnCurrencyUpdated(this.playerPersistentData.totalCurrency);
+		this.TopLeftButton.onClick.AddListener(delegate()
 		{
 			this.TopLeftButtonAction();
 		});
-		MonoBehaviourExtensions.ExtendEvent(this.StoreButton.onClick, new UnityAction(this.GoToStore));
-		MonoBehaviourExtensions.ExtendEvent(this.btBack.onClick, new UnityAction(this.GoToSettings));
+		this.StoreButton.onClick.AddListener(new UnityAction(this.GoToStore));
+		this.btBack.onClick.AddListener(new UnityAction(this.GoToSettings));
 		this.OnLocalized();
 	}
 	public override void ConfigurePreHide()
 	{
-		MessageInterfaceUI gameInterface = this.game.UI.gameInterface;
-		gameInterface.OnDistanceUpdated = (Core_Event<float>)Delegate.Remove(gameInterface.OnDistanceUpdated, new Core_Event<float>(this.OnDistanceUpdated));
-		MessageInterfaceUI gameInterface2 = this.game.UI.gameInterface;
-		gameInterface2.OnCurrencyUpdated = (Core_Event<int>)Delegate.Remove(gameInterface2.OnCurrencyUpdated, new Core_Event<int>(this.OnCurrencyUpdated));
-		// Guarded because this can run while the app is shutting down, when the localization
-		// service may already be gone.
-		if (App.IsInitialized && App.Localization != null)
-		{
-			App.Localization.OnLocalized = (Core_Event)Delegate.Remove(App.Localization.OnLocalized, new Core_Event(this.OnLocalized));
-		}
-		MonoBehaviourExtensions.UnextendEvent(this.TopLeftButton.onClick);
-		MonoBehaviourExtensions.UnextendEvent(this.StoreButton.onClick);
-		MonoBehaviourExtensions.UnextendEvent(this.btBack.onClick);
+		this.playerPersistentData.TotalDistanceChanged -= this.OnDistanceUpdated;
+		this.playerPersistentData.TotalCurrencyChanged -= this.OnCurrencyUpdated;
+		LocalizationManager.OnLocalized -= this.OnLocalized;
+		this.TopLeftButton.onClick.RemoveAllListeners();
+		this.StoreButton.onClick.RemoveAllListeners();
+		this.btBack.onClick.RemoveAllListeners();
 	}
 	public void GoToStore()
 	{
@@ -97,13 +93,8 @@ public class UITopbar : NavTopBar
 	}
 	public void _GoToStore()
 	{
-		// Each call adds another handler that stays on PreLoadCustomData, so repeated visits stack
-		// handlers that all write the same placement.
-		this.ui.store.PreLoadCustomData += delegate(UIStore s)
-		{
-			s.placement = this.storePlacement;
-		};
-		this.ui.Show<UIStore>();
+		UINavigationManager.Instance.GetScreen<UIStore>().SetPlacement(this.storePlacement);
+		UINavigationManager.Instance.ShowScreen<UIStore>();
 	}
 	private void FireEnterShopFromPauseMetric()
 	{
@@ -122,16 +113,11 @@ public class UITopbar : NavTopBar
 		{
 			injectedUniqueEventId = "1.1.15";
 		}
-		this.analytics.FireEvent(new MetricEventBase
-		{
-			HookID = this.analytics.Injected_HookId,
-			EventId = "ab",
-			injectedUniqueEventId = injectedUniqueEventId
-		});
+		ManagerAnalytics.Instance.FireOpenStore(this.storePlacement);
 	}
 	public void GoToCheats()
 	{
-		this.game.UI.Show(Win_Id.Dev);
+		UINavigationManager.Instance.ShowScreen<UICheats>();
 	}
 	public void OnDistanceUpdated(float distance)
 	{
@@ -148,15 +134,10 @@ public class UITopbar : NavTopBar
 	}
 	public void UpdateTitleName(string localizationStringID)
 	{
-		// Repeating the same key is a no-op, which stops the title swap from restarting its
-		// animation. A null key always passes through, so OnLocalized before any title is set
-		// forwards null.
-		if (this.lastKeyToLocalize != null && string.Compare(this.lastKeyToLocalize, localizationStringID) == 0)
-		{
-			return;
-		}
+		// Written again for the same key too: the slot of the new cycle may still hold an older
+		// title, and a language change rewrites it.
 		this.lastKeyToLocalize = localizationStringID;
-		this.ScreenTitle.OnLocalizationKeyChanged(localizationStringID);
+		this.ScreenTitle.ChangeTitle(this.cycle, LocalizationManager.GetTranslation(localizationStringID));
 		// Only these title keys show the progress bar; every other screen hides it.
 		bool showProgressBar = localizationStringID == "LOC_MENU_START_GAME_TITLE" || localizationStringID == "LOC_MENU_MY_TRACKS_SAVE_TITLE" || localizationStringID == "LOC_MENU_MY_TRACKS_LOAD_TITLE" || localizationStringID == "LOC_MENU_LEVEL_SELECTION_TITLE" || localizationStringID == "LOC_MENU_DIFFICULTIES_TITLE" || localizationStringID == "LOC_MENU_PLAYER_SKINS";
 		this.ShowProgressBar = showProgressBar;
@@ -171,12 +152,15 @@ public class UITopbar : NavTopBar
 		// to the store.
 		if (this.TopLeftButtonSprite == TopLeftButtonState.SETTINGS || this.TopLeftButtonSprite == TopLeftButtonState.HOME)
 		{
-			this.ui.Show(Win_Id.Settings);
+			Navigation.Instance.ConfigureAndNavigateTo(ScreenID.Settings);
 			return;
 		}
 		if (this.TopLeftButtonSprite == TopLeftButtonState.BACK)
 		{
-			this.ui.GoToPreviousOrFallback(Win_Id.Store);
+			if (UINavigationManager.Instance.GetPreviousScreen() != null)
+				UINavigationManager.Instance.Back();
+			else
+				UINavigationManager.Instance.ShowScreen<UIStore>();
 		}
 	}
 	public void ConfigureTopBar(UIStore.Placement placement, TopLeftButtonState topLeftButtonIcon, bool showProgressBar, bool showStoreBar, string localizedTitleID, TopbarSequenceType sequenceType = TopbarSequenceType.None)
@@ -203,31 +187,41 @@ public class UITopbar : NavTopBar
 		// next OnDistanceUpdated replaces it with the bare number.
 		string text = string.Concat(new object[]
 		{
-			App.Localization.Get("LOC_GENERAL_DISTANCE_LEFT"),
+			LocalizationManager.GetTranslation("LOC_GENERAL_DISTANCE_LEFT"),
 			" ",
-			Master.instance.PersistentData.DistanceOver
+			this.DistanceOver
 		});
 		this.strDistance.Remove(0, this.strDistance.Length);
 		this.strDistance.Append(text);
 		this.distanceLabel.text = this.strDistance.ToString();
 		this.UpdateTitleName(this.lastKeyToLocalize);
 	}
+	/// <summary>
+	/// Meters left to the closest car that distance unlocks; none once every such car is owned.
+	/// </summary>
+	private int DistanceOver
+	{
+		get
+		{
+			CarInfo next = ManagerCarInfo.Instance.GetNextCarToUnlockByDistance();
+			return next != null ? next.meters - (int)this.playerPersistentData.totalMetersDriven : 0;
+		}
+	}
 	protected override void Awake()
 	{
 		// Stored before base.Awake so anything the base class runs during Awake can already see
 		// it.
-		this.playerPersistentData = Master.instance.PersistentData;
+		this.playerPersistentData = ManagerDAO.Instance.PlayerInfo;
 		base.Awake();
 		this.strDistance = new StringBuilder(10);
-		App.Localization.OnLocalized = (Core_Event)Delegate.Combine(App.Localization.OnLocalized, new Core_Event(this.OnLocalized));
+		LocalizationManager.OnLocalized += this.OnLocalized;
 	}
 	private void OnEnable()
 	{
 		// Resets to slot A, matching the cycle 0 layout that UITopbarSequences shows for a fresh
 		// bar.
 		this.cycle = 0;
-		MessageInterfaceUI gameInterface = base.game.UI.gameInterface;
-		gameInterface.OnDistanceUpdated = (Core_Event<float>)Delegate.Combine(gameInterface.OnDistanceUpdated, new Core_Event<float>(this.OnDistanceUpdated));
+		this.playerPersistentData.TotalDistanceChanged += this.OnDistanceUpdated;
 		if (this.ScreenTitle.Text == null || this.ScreenTitle.Text == "")
 		{
 			this.UpdateTitleName("LOC_MENU_START_GAME_TITLE");
@@ -240,12 +234,11 @@ public class UITopbar : NavTopBar
 	{
 		this.ShowProgressBar = true;
 		this.ShowStoreBar = true;
-		MessageInterfaceUI gameInterface = base.game.UI.gameInterface;
-		gameInterface.OnDistanceUpdated = (Core_Event<float>)Delegate.Remove(gameInterface.OnDistanceUpdated, new Core_Event<float>(this.OnDistanceUpdated));
+		this.playerPersistentData.TotalDistanceChanged -= this.OnDistanceUpdated;
 	}
 	private void GoToSettings()
 	{
-		this.ui.Show(Win_Id.Settings);
+		Navigation.Instance.ConfigureAndNavigateTo(ScreenID.Settings);
 	}
 	private void UpdateVisibleProgressBar()
 	{
@@ -267,6 +260,8 @@ public class UITopbar : NavTopBar
 	}
 	public AspectRatioFitter aspectRatioFitter;
 	public Button btBack;
+	public Button TopLeftButton;
+	public Button StoreButton;
 	public Audio.ManagerAudio.UI_AudioEvent_Panel backAudioEvent;
 	public Audio.ManagerAudio.UI_AudioEvent_Panel settingsAudioEvent;
 	[Header("Title")]
