@@ -55,6 +55,9 @@ public class CarInfo
     /// <summary> Distance that unlocks the car; -1 when a bundle or challenges unlock it instead. </summary>
     public int meters => carPrice.insideBundle || carPrice.challenge_list.Length > 0 ? -1 : carPrice.GetMetersToUnlock();
 
+    /// <summary> The car's skins in the shop's upgrades catalogue, in its order. </summary>
+    public List<CarUpgradeSkinInfo> CarSkinsInfo => ShopManager.instance.upgradesCatalog.GetUpgradesForCar(carID).OfType<CarUpgradeSkinInfo>().ToList();
+
     /// <summary> The catalogue holds each car at its CarID's value. </summary>
     public static CarID GetCarID(int id) => (CarID)id;
 

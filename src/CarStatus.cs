@@ -70,6 +70,11 @@ public class CarStatus : MonoBehaviour
         carRigidbody.isKinematic = action;
     }
 
+    /// <summary>
+    /// A floating car keeps still where it is put (a preview).
+    /// </summary>
+    public bool shouldFloat { set { StopRigidbody(value); } }
+
     [Obsolete]
     public void ApplyColor(Color _color)
     {

@@ -13,6 +13,8 @@ public class GarageDummiesReferences : MonoBehaviour
 
     public static Action GarageDummiesReferencesReady;
 
+    private CarStatus shownCar;
+
     void Awake()
     {
         Init();
@@ -25,6 +27,7 @@ public class GarageDummiesReferences : MonoBehaviour
 
     public void ShowCarInGarage(CarStatus car)
     {
+        shownCar = car;
         for (var i = 0; i < carsPool.Length; i++)
         {
             var preview = carsPool[i];
@@ -63,6 +66,30 @@ public class GarageDummiesReferences : MonoBehaviour
 #endif
 
         GarageCamera.Instance.TweenTo(GarageCamera.Placement.Main, carPosition.position);
+    }
+
+    /// <summary>
+    /// Hides every car of the pool but the one on show.
+    /// </summary>
+    public void ClearCarRigs()
+    {
+        foreach (var car in carsPool)
+            if (car != shownCar)
+                car.gameObject.SetActive(false);
+    }
+
+    public GameObject GetCurrentVirtualCarPreview()
+    {
+        return shownCar.gameObject;
+    }
+
+    /// <summary>
+    /// The lowest and highest heights a wheel's centre may take: its rest height, give or take the
+    /// given part of the tyre's half height.
+    /// </summary>
+    public Tuple<float, float> CalculateSuspensionLimit(Vector3 wheelPosition, Vector3 tyreHalfSize, float factor)
+    {
+        return Tuple.Create(wheelPosition.y - tyreHalfSize.y * factor, wheelPosition.y + tyreHalfSize.y * factor);
     }
 
     public CarStatus GetCarStatusByID(CarID carID)

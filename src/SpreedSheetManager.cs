@@ -13,7 +13,7 @@ public enum CarID
     car_016, car_017, car_018, car_019, car_020, car_021, car_022, car_023, 
     car_024, car_025, car_026, car_027, car_028, car_029, car_030, car_031, 
     ZeroAir,
-    LOTUS_ELISE_NON_PERFORMANCE, B3, Shilo, R3, Raijin, Zefyr, Skeeta,
+    LOTUS_ELISE_NON_PERFORMANCE, B3, Shilo, R3, Raijin, Zefyr, Skeeta, ZALDENEX,
     /// <summary>
     /// Explicit values outside the 0-31 range keep these markers from colliding with real cars.
     /// </summary>

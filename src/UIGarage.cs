@@ -28,6 +28,12 @@ public class UIGarage : NavScreen
 
 	public CarStatus[] carsPool;
 
+	public ShopManager shopManager => ShopManager.instance;
+	/// <summary>
+	/// The garage's car display, which shows a car to unlock in place of the others.
+	/// </summary>
+	public GarageDummiesReferences createVirtualCarMode => garageDummies;
+
 	private CarStatus _currentSelectedCar;
 
 	[NonSerialized] public GameObject driveLocked;

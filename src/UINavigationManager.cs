@@ -183,6 +183,12 @@ public class UINavigationManager : WELDALOR.SceneSingleton<UINavigationManager> 
 	public NavScreen GetPreviousScreen() {
 		return previousScreen;
 	}
+	/// <summary>
+	/// The panel the scene gives Navigation for the id, or null.
+	/// </summary>
+	public NavPanel FindScreen(ScreenID screenID) {
+		return Navigation.instance.screens.Find(x => x.screenID == screenID)?.panel;
+	}
 	private NavScreen GetScreen(Type _type) {
 		return screens?.FirstOrDefault(_type.IsInstanceOfType);
 	}

@@ -22,7 +22,7 @@ public partial class UIShowVehicleToUnlock : MonoBehaviour
 	{
 		this.carID = carID;
 		this.goToCustomize = goToCustomize;
-		MonoBehaviourSingleton<GameDownloadManager>.instance.tryToUnlockCar = false;
+		Singleton<GameDownloadManager>.instance.tryToUnlockCar = false;
 		NavScreen garageScreen = (NavScreen)UINavigationManager.instance.FindScreen(ScreenID.Garage);
 		UIGarage garage = garageScreen.GetComponent<UIGarage>();
 		CarInfo carByID = garage.shopManager.GetCarByID(carID);
@@ -35,7 +35,7 @@ public partial class UIShowVehicleToUnlock : MonoBehaviour
 		garage.createVirtualCarMode.enabled = true;
 		foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("PrefabPool"))
 		{
-			UnityUtils.DestroyObject(gameObject);
+			Destroy(gameObject);
 		}
 		GameObject currentVirtualCarPreview = garage.createVirtualCarMode.GetCurrentVirtualCarPreview();
 		currentVirtualCarPreview.transform.position = Vector3.zero;
@@ -82,7 +82,7 @@ public partial class UIShowVehicleToUnlock : MonoBehaviour
 		garage.shopManager.ApplyStylesToVisuals();
 		this.ConfigureCarStatus(carByID);
 		garageScreen.GetComponentInChildren<ChangeClippingOnWarning>().ReloadRayShader();
-		iCarTrafficUserAdjustable component = currentVirtualCarPreview.GetComponent<iCarTrafficUserAdjustable>();
+		CarStatus component = currentVirtualCarPreview.GetComponent<CarStatus>();
 		if (component != null)
 		{
 			component.shouldFloat = true;
