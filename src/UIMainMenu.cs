@@ -10,7 +10,6 @@ using TMPro;
 using DG.Tweening;
 using LitJson;
 using Audio;
-using Stores;
 
 public class UIMainMenu : NavScreen {
 	/// <summary>
