@@ -109,6 +109,37 @@ public class CameraOrbiter : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         interactionEnabled = allow;
     }
 
+	/// <summary>
+	/// The garage camera mode the orbiter is in; the customization screen keeps it on FocusPoint.
+	/// </summary>
+	public GarageCamera.CameraMode mode;
+
+	/// <summary>
+	/// New drag limits; with restore the camera glides back to its zoom distance from the target.
+	/// </summary>
+	public void ChangeAngleConstraints(AngleConstraints constraints, bool restore)
+	{
+		currentConstraints = constraints;
+		restoreCameraAutomatically = restore;
+	}
+
+	public void ChangeZoomConstraints(float zoomMin, float zoomMax, bool allowZoom)
+	{
+		currentConstraints.zoomMin = zoomMin;
+		currentConstraints.zoomMax = zoomMax;
+		currentZoom = Mathf.Clamp(currentZoom, zoomMin, zoomMax);
+		this.allowZoom = allowZoom;
+	}
+
+	/// <summary>
+	/// The point orbited; only the centre and restore are used here.
+	/// </summary>
+	public void ChangeDesignCenter(Vector3 center, bool restore, float zoom, float delay, string cameraName, float speed)
+	{
+		currentTarget = center;
+		restoreCameraAutomatically = restore;
+	}
+
 	public virtual void OnPointerDown(PointerEventData pointerEventData)
 	{
         // The first finger down owns the drag. Any further finger turns the gesture into a zoom

@@ -22,7 +22,7 @@ public partial class CustomizationCameraController : MonoBehaviour
 		{
 			this.ConfigureCam();
 			this.cameraOrbiter.ChangeAngleConstraints(constraints, true);
-			this.cameraOrbiter.ChangeZoomConstraints(constraints.m_minDistanceClose, constraints.m_maxDistanceFar, true);
+			this.cameraOrbiter.ChangeZoomConstraints(constraints.zoomMin, constraints.zoomMax, true);
 		}
 	}
 
@@ -65,7 +65,7 @@ public partial class CustomizationCameraController : MonoBehaviour
 	{
 		// With no wheel model set, the target moves a little forward, up and right from the front
 		// wheel node.
-		if (!this.defaultCar.customization.wheelModel.Equals(""))
+		if (!string.IsNullOrEmpty(ManagerDAO.Instance.GetCarInfo_Data(this.defaultCar.carID).wheelID))
 		{
 			return this.defaultCar.transform.Find("avatar/car_body_blender/piezas/piezas_model/ruedas_bloque/ruedadelantera").position;
 		}

@@ -34,7 +34,8 @@ public class GarageCamera : SceneSingleton<GarageCamera>
     {
         None,
         Tween,
-        Inmediate
+        Inmediate,
+        FocusPoint
     }
 
     [Serializable]

@@ -14,6 +14,13 @@ public class UIItemIcon : UIGenericItem
 
 	public Button button;
 
+	public RawImage thumbnail;
+
+	/// <summary>
+	/// The paint, wheel or skin this icon stands for (set by its UIColorButton).
+	/// </summary>
+	public object presetData;
+
 	protected int index;
 
 	protected UIWorkshopTabs tabsController;
@@ -21,10 +28,16 @@ public class UIItemIcon : UIGenericItem
 	public string itemID { get; protected set; }
 
 	/// <summary>
-	/// Without animation the sequence is jumped to its end and then reset back.
+	/// Unselecting resets the sequence back. Without animation the sequence is jumped to its end and
+	/// then reset back.
 	/// </summary>
 	public void SetSelected(bool selected, bool anim = true)
 	{
+		if (!selected)
+		{
+			this.selectionSequence.ResetBack();
+			return;
+		}
 		if (anim)
 		{
 			this.selectionSequence.PlayForward(true, false);
@@ -36,11 +49,12 @@ public class UIItemIcon : UIGenericItem
 
 	public void SetOwned(bool owned)
 	{
+		this.owned.SetActive(owned);
 	}
 
 	public void OnClick()
 	{
-		this.tabsController.SetSelectedIndex(this.index);
+		this.tabsController.OnItemClicked(this.index);
 	}
 
 	/// <summary>

@@ -24,7 +24,7 @@ public class UITabButton : MonoBehaviour
 
 	public void OnClick()
 	{
-		this.tabsController.SetTabSelected(this);
+		this.tabsController.OnTabClicked(this.module);
 	}
 
 	public void SetTabActive()

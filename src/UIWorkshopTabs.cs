@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using Audio.ManagerAudio;
 using Customization;
 using DG.Tweening;
 using UnityEngine;
@@ -36,8 +37,7 @@ public class UIWorkshopTabs : MonoBehaviour
 	public GameObject gradientLeft;
 	public GameObject gradientRight;
 	/// <summary>
-	/// Keyed by module through a custom comparer, so lookups follow that comparer's idea of
-	/// equality, not the default one.
+	/// One button per module.
 	/// </summary>
 	private Dictionary<CustomizationModule, UITabButton> _tabs;
 
@@ -67,6 +67,7 @@ public class UIWorkshopTabs : MonoBehaviour
 	private float threshold = 100f;
 	private RectTransform view;
 	private RectTransform content;
+	private Coroutine layoutChanged;
 
 	
 	public CustomizationModule activeTab { get; private set; }
@@ -91,9 +92,12 @@ public class UIWorkshopTabs : MonoBehaviour
 		if (initialized)
 			return;
 
-		presetDatabase = Storages.Instance.presetDatabase;
-		carInventory = Storages.Instance.GetStorage<CarInventory>(Storages.UnlockedCars);
-		_tabs = new Dictionary<CustomizationModule, UITabButton>(new CustomizationModuleEqualityComparer());
+		presetDatabase = PresetDatabase.presetDatabase;
+		carInventory = CarInventory.carInventory;
+		// Paints (wheel paints have no finish) share the colour icon.
+		pool.prefabs = new Dictionary<PaintFinish, GameObject> { { PaintFinish.Solid, colorIconPrefab }, { PaintFinish.Metallic, colorIconPrefab },
+			{ PaintFinish.Matte, colorIconPrefab }, { PaintFinish.none, colorIconPrefab }, { PaintFinish.Wheel, imageIconPrefab }, { PaintFinish.Skin, skinIconPrefab } };
+		_tabs = new Dictionary<CustomizationModule, UITabButton>();
 		foreach (UITabButton tabButton in moduleButtons)
 		{
 			UITabButton existingButton;
@@ -121,13 +125,20 @@ public class UIWorkshopTabs : MonoBehaviour
 	{
 		foreach (KeyValuePair<CustomizationModule, UITabButton> kvp in _tabs)
 		{
-			kvp.Value.Unfocus();
+			kvp.Value.SetTabInactive();
 		}
 	}
 
+	/// <summary>
+	/// The car's items: its sheet in the inventory names them, the preset database holds them.
+	/// </summary>
 	public void SetCurrentCarID(CarID carID)
 	{
-		currentCarSheet = carInventory.GetItem((int) carID);
+		currentCarSheet = carInventory.GetInventoryItem(carID);
+		bodyPresets = presetDatabase.GetPresetsByPaintFinish(currentCarSheet.bodyModule.GetItemIDs());
+		carWheels = currentCarSheet.wheelModule.GetItemIDs();
+		wheelPresets = presetDatabase.GetWheelColors(currentCarSheet.wheelColorModule.GetItemIDs());
+		skinPresets = presetDatabase.GetSkinPresets(currentCarSheet.skinModule.GetItemIDs());
 	}
 
 
@@ -137,8 +148,6 @@ public class UIWorkshopTabs : MonoBehaviour
 	/// </summary>
 	public void SetActiveTab(CustomizationModule newTab, bool firstTime = false)
 	{
-		var legacyTab = Customization.CustomizationModuleHelper.ConvertToLegacyTab(newTab);
-
 		// None changes nothing: no camera move, no focus change.
 		if (newTab == CustomizationModule.None)
 		{
@@ -151,15 +160,13 @@ public class UIWorkshopTabs : MonoBehaviour
 			return;
 		}
 
-		// The camera angle is set before the tab lookup, so an unknown module still moves the
+		// The camera is framed before the tab lookup, so an unknown module still moves the
 		// camera and becomes activeTab.
-		if (newTab == CustomizationModule.Car)
-		{
-			customizationCameraController.SetViewAngle(CustomizationViewAngle.Side);
-		} else {
-			customizationCameraController.SetViewAngle(CustomizationViewAngle.Front);
-		}
+		customizationCameraController.OnTabChanged(newTab);
 
+		// The tab left can be clicked again.
+		if (activeTab != newTab && _tabs.TryGetValue(activeTab, out var previousTabButton))
+			previousTabButton.SetTabInactive();
 		activeTab = newTab;
 
 		// A module without a button stays active but renders no items.
@@ -168,30 +175,39 @@ public class UIWorkshopTabs : MonoBehaviour
 			return;
 		}
 
-		activeTabButton.Focus();
+		activeTabButton.SetTabActive();
 
-		switch (legacyTab)
+		// The last tab's icons go back to the pool.
+		foreach (GameObject icon in pool.instances)
 		{
-			case TabType.Color:
+			icon.SetActive(false);
+			icon.transform.SetParent(hiddenLayout);
+		}
+		currentItems = new List<UIItemIcon>();
+		selectedItemIndex = 0;
+
+		switch (activeTab)
+		{
+			case CustomizationModule.BODY_COLOR:
 				RenderBodyColorTab(firstTime ? firstTimeDelay : 0f);
 				break;
 
-			case TabType.Wheel:
+			case CustomizationModule.WHEEL:
 				RenderWheelTab(firstTime ? firstTimeDelay : 0f);
 				break;
 
-			case TabType.WheelColor:
+			case CustomizationModule.WHEEL_COLOR:
 				RenderWheelColorTab(firstTime ? firstTimeDelay : 0f);
 				break;
 
-			case TabType.Skin:
+			case CustomizationModule.SKIN:
 				RenderSkinTab(firstTime ? firstTimeDelay : 0f);
 				break;
 		}
 
 		// The layout is rebuilt before selection so the child positions read by the centring step
 		// are current.
-		scrollSizeFitter.ForceRebuildLayoutImmediate();
+		LayoutRebuilder.ForceRebuildLayoutImmediate((RectTransform) scrollSizeFitter.transform);
 		CheckSelectedAndOwned();
 	}
 
@@ -209,26 +225,24 @@ public class UIWorkshopTabs : MonoBehaviour
 		// row.
 		ToggleLayouts(false);
 		// Equip the car part to the appropriate preview car
-		var legacyTab = Customization.CustomizationModuleHelper.ConvertToLegacyTab(activeTab);
-		
-		if (legacyTab == TabType.Color)
+		if (activeTab == CustomizationModule.BODY_COLOR)
 		{
-			AudioManager.PlayOneShot("Customize/customize_tab_select_skinsandbody");
+			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Custom_Paint);
 			workshop.SetColor(currentItems[index].presetData as CarMaterialPreset);
 		}
-		else if (legacyTab == TabType.Wheel)
+		else if (activeTab == CustomizationModule.WHEEL)
 		{
-			AudioManager.PlayOneShot("Customize/customize_tab_select_perfomace");
+			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Custom_Tire);
+			workshop.SetWheels((WheelID) currentItems[index].presetData);
+		}
+		else if (activeTab == CustomizationModule.WHEEL_COLOR)
+		{
+			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Custom_Paint);
 			workshop.SetWheels(currentItems[index].presetData as WheelMaterialPreset);
 		}
-		else if (legacyTab == TabType.WheelColor)
+		else if (activeTab == CustomizationModule.SKIN)
 		{
-			AudioManager.PlayOneShot("Customize/customize_tab_select_skinsandbody");
-			workshop.SetWheels(currentItems[index].presetData as WheelMaterialPreset);
-		}
-		else if (legacyTab == TabType.Skin)
-		{
-			AudioManager.PlayOneShot("Customize/customize_tab_select_skinsandbody");
+			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Custom_Paint);
 			workshop.SetSkin(currentItems[index].presetData as SkinPreset);
 		}
 
@@ -245,12 +259,9 @@ public class UIWorkshopTabs : MonoBehaviour
 	/// </summary>
 	public void CheckSelectedAndOwned(bool anim = false)
 	{
-		var carStorage = Storages.Instance.GetStorage<CarStorage>(Storages.Cars);
+		var carStorage = ManagerDAO.Instance.GetCarInfo_Data(workshop.currentCarID);
 
-		int carID = (int) workshop.currentCarID;
-		var legacyTab = Customization.CustomizationModuleHelper.ConvertToLegacyTab(activeTab);
-
-		if (legacyTab == TabType.Color)
+		if (activeTab == CustomizationModule.BODY_COLOR)
 		{
 			// Each finish group is searched on its own and each match calls OnItemClicked, so a
 			// preset id present in more than one group is selected more than once and the last
@@ -262,7 +273,7 @@ public class UIWorkshopTabs : MonoBehaviour
 				if (((bool) workshop.currentBodyPreset
 					&& (workshop.currentBodyPreset as CarMaterialPreset).id == itemPreset.id)
 					|| (!workshop.currentBodyPreset
-						&& itemPreset.id == carStorage.GetItem(carID).currentBodyPreset))
+						&& itemPreset.id == carStorage.fullBodyPaintID))
 				{
 					OnItemClicked(i);
 					break;
@@ -274,7 +285,7 @@ public class UIWorkshopTabs : MonoBehaviour
 				if (((bool) workshop.currentBodyPreset
 					 && (workshop.currentBodyPreset as CarMaterialPreset).id == itemPreset.id)
 					|| (!workshop.currentBodyPreset
-						&& itemPreset.id == carStorage.GetItem(carID).currentBodyPreset))
+						&& itemPreset.id == carStorage.fullBodyPaintID))
 				{
 					// Offsets follow render order: with 8 Solid presets, Metallic item 2 is row
 					// index 10.
@@ -288,67 +299,43 @@ public class UIWorkshopTabs : MonoBehaviour
 				if (((bool) workshop.currentBodyPreset
 					 && (workshop.currentBodyPreset as CarMaterialPreset).id == itemPreset.id)
 					|| (!workshop.currentBodyPreset
-						&& itemPreset.id == carStorage.GetItem(carID).currentBodyPreset))
+						&& itemPreset.id == carStorage.fullBodyPaintID))
 				{
 					OnItemClicked(bodyPresets[PaintFinish.Solid].Count + bodyPresets[PaintFinish.Metallic].Count + i);
 					break;
 				}
 			}
 		}
-		else if (legacyTab == TabType.Wheel)
+		else if (activeTab == CustomizationModule.WHEEL)
+		{
+			for (int i = 0; i < carWheels.Count; i++)
+			{
+				if ((workshop.currentWheel != null && workshop.currentWheel == carWheels[i])
+					|| (workshop.currentWheel == null && carWheels[i] == carStorage.wheelID))
+				{
+					OnItemClicked(i);
+					break;
+				}
+			}
+		}
+		else if (activeTab == CustomizationModule.WHEEL_COLOR)
 		{
 			for (int i = 0; i < wheelPresets.Count; i++)
 			{
-				if (((bool) workshop.currentWheelPreset
-					 && workshop.currentWheelPreset.id == wheelPresets[i].id)
-					|| (!workshop.currentWheelPreset
-						&& wheelPresets[i].id == carStorage.GetItem(carID).currentWheelPreset))
+				if ((workshop.currentWheelPreset != null && workshop.currentWheelPreset.id == wheelPresets[i].id)
+					|| (workshop.currentWheelPreset == null && wheelPresets[i].id == carStorage.wheelPaintID))
 				{
 					OnItemClicked(i);
 					break;
 				}
 			}
 		}
-		else if (legacyTab == TabType.WheelColor)
+		else if (activeTab == CustomizationModule.SKIN)
 		{
-			for (int i = 0; i < bodyPresets[PaintFinish.Solid].Count; i++)
-			{
-				CarMaterialPreset itemPreset = bodyPresets[PaintFinish.Solid][i] as CarMaterialPreset;
-				// Compares wheel preset ids against body paint presets, matching what
-				// RenderWheelColorTab lays out.
-				if ((workshop.currentWheelPreset != null && workshop.currentWheelPreset.id == itemPreset.id)
-					|| (workshop.currentWheelPreset == null && itemPreset.id == carStorage.GetItem(carID).currentWheelPreset))
-				{
-					OnItemClicked(i);
-					break;
-				}
-			}
-			for (int i = 0; i < bodyPresets[PaintFinish.Metallic].Count; i++)
-			{
-				CarMaterialPreset itemPreset = bodyPresets[PaintFinish.Metallic][i] as CarMaterialPreset;
-				if ((workshop.currentWheelPreset != null && workshop.currentWheelPreset.id == itemPreset.id)
-					|| (workshop.currentWheelPreset == null && itemPreset.id == carStorage.GetItem(carID).currentWheelPreset))
-				{
-					OnItemClicked(bodyPresets[PaintFinish.Solid].Count + i);
-					break;
-				}
-			}
-			for (int i = 0; i < bodyPresets[PaintFinish.Matte].Count; i++)
-			{
-				CarMaterialPreset itemPreset = bodyPresets[PaintFinish.Matte][i] as CarMaterialPreset;
-				if ((workshop.currentWheelPreset != null && workshop.currentWheelPreset.id == itemPreset.id)
-					|| (workshop.currentWheelPreset == null && itemPreset.id == carStorage.GetItem(carID).currentWheelPreset))
-				{
-					OnItemClicked(bodyPresets[PaintFinish.Solid].Count + bodyPresets[PaintFinish.Metallic].Count + i);
-					break;
-				}
-			}
-		}
-		else if (legacyTab == TabType.Skin)
-		{
-			// Assumes currentSkinPreset is set; an unknown skin id gives -1 and leaves the
+			// The skin tried on, or else the saved one; an unknown skin id gives -1 and leaves the
 			// selection unchanged.
-			int skinIndex = skinPresets.FindIndex(preset => preset.skinID == workshop.currentSkinPreset.skinID);
+			string skinID = workshop.currentSkinPreset ? workshop.currentSkinPreset.skinID : carStorage.skinID;
+			int skinIndex = skinPresets.FindIndex(preset => preset.skinID == skinID);
 			if (skinIndex != -1)
 			{
 				OnItemClicked(skinIndex);
@@ -366,8 +353,8 @@ public class UIWorkshopTabs : MonoBehaviour
 		float seperatorDelay = initialAnimDelay;
 		for (int i = 0; i < bodyPresets[PaintFinish.Solid].Count; i++)
 		{
-			AddColorIcon(bodyPresets[PaintFinish.Solid][i] as CarMaterialPreset, PaintFinish.Solid, i,
-				currentCarSheet.Body.Body_Colour_Solid_On + "_" + i, animDelay);
+			currentItems.Add(AddColorIcon(bodyPresets[PaintFinish.Solid][i] as CarMaterialPreset, PaintFinish.Solid, i,
+				bodyPresets[PaintFinish.Solid][i].id, animDelay));
 			animDelay += animationStepDelay;
 		}
 
@@ -375,8 +362,8 @@ public class UIWorkshopTabs : MonoBehaviour
 
 		for (int i = 0; i < bodyPresets[PaintFinish.Metallic].Count; i++)
 		{
-			AddColorIcon(bodyPresets[PaintFinish.Metallic][i] as CarMaterialPreset, PaintFinish.Metallic, i,
-				currentCarSheet.Body.Body_Colour_Metallic_On + "_" + i, animDelay);
+			currentItems.Add(AddColorIcon(bodyPresets[PaintFinish.Metallic][i] as CarMaterialPreset, PaintFinish.Metallic, bodyPresets[PaintFinish.Solid].Count + i,
+				bodyPresets[PaintFinish.Metallic][i].id, animDelay));
 			animDelay += animationStepDelay;
 		}
 
@@ -384,8 +371,9 @@ public class UIWorkshopTabs : MonoBehaviour
 
 		for (int i = 0; i < bodyPresets[PaintFinish.Matte].Count; i++)
 		{
-			AddColorIcon(bodyPresets[PaintFinish.Matte][i] as CarMaterialPreset, PaintFinish.Matte, i,
-				currentCarSheet.Body.Body_Colour_Matte_On + "_" + i, animDelay);
+			currentItems.Add(AddColorIcon(bodyPresets[PaintFinish.Matte][i] as CarMaterialPreset, PaintFinish.Matte,
+				bodyPresets[PaintFinish.Solid].Count + bodyPresets[PaintFinish.Metallic].Count + i,
+				bodyPresets[PaintFinish.Matte][i].id, animDelay));
 			animDelay += animationStepDelay;
 		}
 
@@ -394,26 +382,26 @@ public class UIWorkshopTabs : MonoBehaviour
 		// Moved to the end so the separator follows the newly added icons in the row.
 		separator_Default.gameObject.SetActive(true);
 		separator_Default.transform.SetAsLastSibling();
-		separator_Default.OnShow(seperatorDelay);
+		separator_Default.Show(true, seperatorDelay);
 	}
 
 	private void RenderWheelTab(float initialAnimDelay)
 	{
 		float animDelay      = 0f;
 		float seperatorDelay = initialAnimDelay;
-		for (int i = 0; i < wheelPresets.Count; i++)
+		for (int i = 0; i < carWheels.Count; i++)
 		{
-			// wheelName must parse as a WheelID, and that id must exist in the workshop's icon
+			// The wheel name must parse as a WheelID, and that id must exist in the workshop's icon
 			// position and scale tables.
-			AddWheelIcon((WheelID) EnumUtil.Parse(typeof(WheelID), wheelPresets[i].wheelName), i, animDelay);
+			currentItems.Add(AddWheelIcon(Customizator.ConvertWheelID(carWheels[i]), i, animDelay));
 			animDelay += animationStepDelay;
 		}
 
-		seperatorDelay += wheelPresets.Count * animationStepDelay;
+		seperatorDelay += carWheels.Count * animationStepDelay;
 
 		separator_Default.gameObject.SetActive(true);
 		separator_Default.transform.SetAsLastSibling();
-		separator_Default.OnShow(seperatorDelay);
+		separator_Default.Show(true, seperatorDelay);
 	}
 
 	private void RenderWheelColorTab(float initialAnimDelay)
@@ -422,36 +410,17 @@ public class UIWorkshopTabs : MonoBehaviour
 		float seperatorDelay = initialAnimDelay;
 
 
-		for (int i = 0; i < bodyPresets[PaintFinish.Solid].Count; i++)
+		for (int i = 0; i < wheelPresets.Count; i++)
 		{
-			AddColorIcon(bodyPresets[PaintFinish.Solid][i] as CarMaterialPreset, PaintFinish.Solid, i,
-				currentCarSheet.Body.Body_Colour_Solid_On + "_" + i, animDelay);
+			currentItems.Add(AddColorIcon(wheelPresets[i], PaintFinish.none, i, wheelPresets[i].id, animDelay));
 			animDelay += animationStepDelay;
 		}
 
-		seperatorDelay += bodyPresets[PaintFinish.Solid].Count * animationStepDelay;
-
-		for (int i = 0; i < bodyPresets[PaintFinish.Metallic].Count; i++)
-		{
-			AddColorIcon(bodyPresets[PaintFinish.Metallic][i] as CarMaterialPreset, PaintFinish.Metallic, i,
-				currentCarSheet.Body.Body_Colour_Metallic_On + "_" + i, animDelay);
-			animDelay += animationStepDelay;
-		}
-
-		seperatorDelay += bodyPresets[PaintFinish.Metallic].Count * animationStepDelay;
-
-		for (int i = 0; i < bodyPresets[PaintFinish.Matte].Count; i++)
-		{
-			AddColorIcon(bodyPresets[PaintFinish.Matte][i] as CarMaterialPreset, PaintFinish.Matte, i,
-				currentCarSheet.Body.Body_Colour_Matte_On + "_" + i, animDelay);
-			animDelay += animationStepDelay;
-		}
-
-		seperatorDelay += bodyPresets[PaintFinish.Matte].Count * animationStepDelay;
+		seperatorDelay += wheelPresets.Count * animationStepDelay;
 
 		separator_Default.gameObject.SetActive(true);
 		separator_Default.transform.SetAsLastSibling();
-		separator_Default.OnShow(seperatorDelay);
+		separator_Default.Show(true, seperatorDelay);
 	}
 	
 	private void RenderSkinTab(float initialAnimDelay)
@@ -460,7 +429,7 @@ public class UIWorkshopTabs : MonoBehaviour
 		float seperatorDelay = initialAnimDelay;
 		for (int i = 0; i < skinPresets.Count; i++)
 		{
-			AddSkinIcon(skinPresets[i].skinID, i, animDelay);
+			currentItems.Add(AddSkinIcon(skinPresets[i].skinID, i, animDelay));
 			animDelay += animationStepDelay;
 		}
 
@@ -468,12 +437,12 @@ public class UIWorkshopTabs : MonoBehaviour
 
 		separator_Default.gameObject.SetActive(true);
 		separator_Default.transform.SetAsLastSibling();
-		separator_Default.OnShow(seperatorDelay);
+		separator_Default.Show(true, seperatorDelay);
 	}
 
-	private UIItemIcon AddColorIcon(ThumbnailPreset preset, PaintFinish paintFinish, int i, string itemID, float animDelay)
+	private UIItemIcon AddColorIcon(object preset, PaintFinish paintFinish, int i, string itemID, float animDelay)
 	{
-		UIItemIcon iconTemp = pool.Grab(preset).GetComponent<UIItemIcon>();
+		UIItemIcon iconTemp = pool.Grab(paintFinish).GetComponent<UIItemIcon>();
 		iconTemp.transform.SetParent(itemLayout);
 		iconTemp.transform.localScale = new Vector3(1f, 1f, 1f);
 		iconTemp.transform.SetAsLastSibling();
@@ -481,17 +450,20 @@ public class UIWorkshopTabs : MonoBehaviour
 
 		// A missing preset gets a fresh UIColorButton; otherwise the pooled icon is expected to
 		// already carry one.
-		UIColorButton colorButton = !preset
+		UIColorButton colorButton = preset == null
 			? iconTemp.gameObject.AddComponent<UIColorButton>()
 			: iconTemp.gameObject.GetComponent<UIColorButton>();
-		colorButton.Init(paintFinish, preset as CarMaterialPreset);
+		if (preset is WheelMaterialPreset wheelPreset)
+			colorButton.Init(paintFinish, wheelPreset);
+		else
+			colorButton.Init(paintFinish, preset as CarMaterialPreset);
 
 		// Pooled icons keep old listeners, so they are cleared before binding this index.
 		iconTemp.button.onClick.RemoveAllListeners();
 		iconTemp.button.onClick.AddListener(delegate() { OnItemClicked(i); });
 
 		iconTemp.gameObject.SetActive(true);
-		iconTemp.OnShow(animDelay);
+		iconTemp.Show(true, animDelay);
 		return iconTemp;
 	}
 
@@ -507,19 +479,17 @@ public class UIWorkshopTabs : MonoBehaviour
 		// used by other icon types.
 		iconTemp.transform.position     = workshop.wheelIconPositions[wheelID].position;
 		iconTemp.transform.rotation     = workshop.wheelIconPositions[wheelID].rotation;
-		iconTemp.transform.localScale   = Customization.TransformUtilities.Scale(Vector3.one, workshop.wheelIconScales[wheelID]);
-		iconTemp.highlight.transform.up = workshop.wheelIconScales[wheelID].up;
+		iconTemp.transform.localScale   = Vector3.Scale(Vector3.one, workshop.wheelIconScales[wheelID].localScale);
+		iconTemp.selector.transform.up = workshop.wheelIconScales[wheelID].up;
 
-		UIColorButton colorButton = !wheelPresets[i]
-			? iconTemp.gameObject.AddComponent<UIColorButton>()
-			: iconTemp.gameObject.GetComponent<UIColorButton>();
-		colorButton.Init(paintFinish, wheelPresets[i]);
+		UIColorButton colorButton = iconTemp.gameObject.GetComponent<UIColorButton>();
+		colorButton.Init(paintFinish, wheelID);
 
 		iconTemp.button.onClick.RemoveAllListeners();
 		iconTemp.button.onClick.AddListener(delegate() { OnItemClicked(i); });
 
 		iconTemp.gameObject.SetActive(true);
-		iconTemp.OnShow(animDelay);
+		iconTemp.Show(true, animDelay);
 		return iconTemp;
 	}
 	
@@ -539,16 +509,13 @@ public class UIWorkshopTabs : MonoBehaviour
 		iconTemp.button.onClick.RemoveAllListeners();
 		iconTemp.button.onClick.AddListener(delegate() { OnItemClicked(i); });
 
-		// Only one thumbnail source is asked; the first controller instance found takes priority.
-		if ((bool) SkinthumbnailController.Instance)
-			SkinthumbnailController.Instance.RequestMannequinSkinThumbnail(SkinthumbnailController.Instance.carID,
-				skinID, OnSkinThumbnailReady);
-		else if ((bool) MannequinSkinThumbnailController.Instance)
-			MannequinSkinThumbnailController.Instance.RequestMannequinSkinThumbnail(MannequinSkinThumbnailController.Instance.carID,
-				skinID, OnSkinThumbnailReady);
-
 		iconTemp.gameObject.SetActive(true);
-		iconTemp.OnShow(animDelay);
+		iconTemp.Show(true, animDelay);
+
+		// The skin's picture, once one has been taken, is kept in the preset database.
+		RenderTexture thumbnail = presetDatabase.GetSkinThumbnail(skinID);
+		if (thumbnail != null)
+			OnSkinThumbnailReady(workshop.currentCarID, skinID, thumbnail);
 		
 		return iconTemp;
 	}
@@ -566,7 +533,7 @@ public class UIWorkshopTabs : MonoBehaviour
 			    item.GetComponent<UIColorButton>().skinPreset != null &&
 			    item.GetComponent<UIColorButton>().skinPreset.skinID == itemID)
 			{
-				item.thumbnail.mainTexture = tex;
+				item.thumbnail.texture = tex;
 				break;
 			}
 		}
@@ -575,16 +542,16 @@ public class UIWorkshopTabs : MonoBehaviour
 	private void OnCustomSkinThumbnailReady(RenderTexture tex)
 	{
 		// A custom skin thumbnail is shown only once that car's skin item is purchased.
-		if ((carInventory.GetItem((int) workshop.currentCarID).Skin as CustomizationInventoryItem).Purchased)
+		if (ManagerCarInfo.Instance.GetCarInfoByCarID(workshop.currentCarID).IsSkinPurchased(ManagerCustomization.CUSTOM_SKIN_ID))
 		{
 			for (int i = 0; i < pool.instances.Count; i++)
 			{
 				UIItemIcon item = pool.instances[i].GetComponent<UIItemIcon>();
 				if ((bool) item && item.gameObject.activeInHierarchy &&
 				    item.GetComponent<UIColorButton>().skinPreset != null &&
-				    item.GetComponent<UIColorButton>().skinPreset.skinID == CustomizationConstants.CUSTOM_SKIN_ID)
+				    item.GetComponent<UIColorButton>().skinPreset.skinID == ManagerCustomization.CUSTOM_SKIN_ID)
 				{
-					item.thumbnail.mainTexture = tex;
+					item.thumbnail.texture = tex;
 					break;
 				}
 			}
@@ -593,7 +560,7 @@ public class UIWorkshopTabs : MonoBehaviour
 
 	private void HideSeparators()
 	{
-		separator_Default.OnHide(0f);
+		separator_Default.Hide();
 	}
 
 	void OnScrollChanged(Vector2 pos)
@@ -608,11 +575,9 @@ public class UIWorkshopTabs : MonoBehaviour
 	{
 		if (toggle)
 		{
-			WorkshopCanvasController.instance.Remove(WorkshopCanvasController.instance.layoutChanged);
-			// Any previous centring coroutine registered with the canvas controller is removed
-			// before the new one is added.
-			WorkshopCanvasController.instance.layoutChanged =  StartCoroutine(CenterScrollPosition());
-			WorkshopCanvasController.instance.Add(WorkshopCanvasController.instance.layoutChanged);
+			// Any previous centring coroutine is stopped before the new one starts.
+			StopCoroutine(layoutChanged);
+			layoutChanged = StartCoroutine(CenterScrollPosition());
 
 		}
 

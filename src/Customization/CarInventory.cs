@@ -19,18 +19,20 @@ namespace Customization
         #region Properties
 
         /// <summary>
-        /// This always returns null, and _carInventory is never assigned.
+        /// Loads the asset (Resources/CarInventory) on first access.
         /// </summary>
         public static CarInventory carInventory
         {
             get
             {
-                return null;
+                if (_carInventory == null) Initialize();
+                return _carInventory;
             }
-            private set { }
+            private set { _carInventory = value; }
         }
         private static void Initialize()
         {
+            carInventory = Resources.Load<CarInventory>("CarInventory");
         }
         /// <summary>
         /// This always returns 0, whatever carCustomizationItems holds.
@@ -47,8 +49,7 @@ namespace Customization
 
         #region Methods
         /// <summary>
-        /// GetCarList, GetInventoryItem and CarInventoryItem.AddModule all always return null, so
-        /// callers must handle null.
+        /// GetCarList and CarInventoryItem.AddModule always return null, so callers must handle null.
         /// </summary>
         public List<CarID> GetCarList()
         {
@@ -56,7 +57,7 @@ namespace Customization
         }
         public CarInventoryItem GetInventoryItem(CarID car)
         {
-            return null;
+            return carCustomizationItems.Find(item => item.id == car);
         }
         private void Init()
         {
@@ -110,17 +111,13 @@ namespace Customization
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Reads always return an empty string and writes are dropped, so presetID keeps its
-        /// serialized value.
-        /// </summary>
         public override string PresetID
         {
             get
             {
-                return "";
+                return presetID;
             }
-            set { }
+            set { presetID = value; }
         }
         #endregion
 
@@ -152,16 +149,13 @@ namespace Customization
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Reads always return an empty string and writes are ignored.
-        /// </summary>
         public override string PresetID
         {
             get
             {
-                return "";
+                return presetID;
             }
-            set { }
+            set { presetID = value; }
         }
         #endregion
 

@@ -6,9 +6,9 @@ namespace Customization
     public class CarMaterialPreset
     {
         /// <summary>
-        /// ID defaults to an empty string rather than null.
+        /// id defaults to an empty string rather than null.
         /// </summary>
-        public string ID = "";
+        public string id = "";
 
         public string name;
         public PaintFinish paintFinish;
@@ -64,5 +64,7 @@ namespace Customization
         public float metallicIntensity = 0f;
 
         public ThumbnailPreset thumbnail;
+
+        public static implicit operator bool(CarMaterialPreset preset) => (object)preset != null;
     }
 }

@@ -1,13 +1,15 @@
 namespace Customization
 {
     /// <summary>
-    /// Values follow declaration order, so BODY_COLOR is value 0.
+    /// Values follow declaration order, so BODY_COLOR is value 0. None is no tab; Car views the whole car.
     /// </summary>
     public enum CustomizationModule
     {
         BODY_COLOR,
         WHEEL,
         WHEEL_COLOR,
-        SKIN
+        SKIN,
+        None,
+        Car
     }
 }

@@ -5,20 +5,39 @@ namespace Customization
 {
 	/// <summary>
 	/// Stateless helpers that put colour, wheel and skin presets onto a car's renderers and
-	/// materials.
+	/// materials. Each preset value goes to the material property of its name (colorA to _Color, the
+	/// body colour CarStatus paints).
 	/// </summary>
 	public static class Customizator
 	{
 		public static void ApplyCarPresetToMaterial(CarMaterialPreset preset, CarStatus carStatus)
 		{
+			foreach (Renderer bodyRenderer in carStatus.references.body)
+				ApplyBodyColorMaterial(bodyRenderer.material, preset, bodyRenderer);
 		}
 
 		private static void ApplyBodyColorMaterial(Material mat, CarMaterialPreset preset, Renderer bodyRenderer)
 		{
+			mat.color = preset.colorA;
+			// A generated colour B is colour A's complementary, as the cars' default second paint is.
+			mat.SetColor("_ColorB", preset.generateColorB ? ColorGenerator.GetComplementaryColor(preset.colorA, true) : preset.colorB);
+			mat.SetFloat("_ColorLerp", preset.colorLerp);
+			mat.SetFloat("_OcclusionIntensity", preset.occlusionIntensity);
+			mat.SetFloat("_AmbientIntensity", preset.ambientIntensity);
+			mat.SetFloat("_Shininess", preset.shininess);
+			mat.SetFloat("_SpecIntensity", preset.specIntensity);
+			mat.SetFloat("_FresnelSurface", preset.fresnelSurface);
+			mat.SetFloat("_FresnelIntensity", preset.fresnelIntensity);
+			mat.SetFloat("_MetallicAmount", preset.metallicAmount);
+			mat.SetFloat("_MetallicIntensity", preset.metallicIntensity);
 		}
 
 		private static void ApplyStickersToBodyMaterial(Material mat, SkinPreset preset)
 		{
+			SkinPreset.BodyColor body = preset.bodyColor;
+			mat.SetTexture("_Stickers", body.useStickers ? Resources.Load<Texture2D>(body.stickersTexturePath) : null);
+			mat.SetColor("_StickersColor", body.stickersColor);
+			mat.SetFloat("_StickersCutout", body.stickersCutout);
 		}
 
 		/// <summary>
@@ -47,15 +66,39 @@ namespace Customization
 
 		public static void ApplyWheelPresetToMaterial(WheelMaterialPreset preset, CarStatus carStatus)
 		{
+			foreach (GameObject wheel in carStatus.references.wheels)
+				foreach (Renderer wheelRenderer in wheel.GetComponentsInChildren<Renderer>())
+				{
+					Material mat = wheelRenderer.material;
+					mat.SetColor("_TintR", preset.tintR);
+					mat.SetColor("_TintG", preset.tintG);
+					mat.SetColor("_TintB", preset.tintB);
+					mat.SetFloat("_OcclusionIntensity", preset.occlusionIntensity);
+					mat.SetFloat("_AmbientIntensity", preset.ambientIntensity);
+					mat.SetFloat("_Shininess", preset.shininess);
+					mat.SetFloat("_SpecIntensity", preset.specIntensity);
+					mat.SetFloat("_FresnelSurface", preset.fresnelSurface);
+					mat.SetFloat("_FresnelIntensity", preset.fresnelIntensity);
+					mat.SetFloat("_MetallicAmount", preset.metallicAmount);
+					mat.SetFloat("_MetallicIntensity", preset.metallicIntensity);
+				}
 		}
 
+		/// <summary>
+		/// A skin is a body paint with its stickers, a wheel paint and a wheel.
+		/// </summary>
 		public static void ApplySkinToMaterial(SkinPreset preset, CarStatus carStatus, bool dummyCar)
 		{
+			ApplyCarPresetToMaterial(preset.bodyColor, carStatus);
+			foreach (Renderer bodyRenderer in carStatus.references.body)
+				ApplyStickersToBodyMaterial(bodyRenderer.material, preset);
+			ApplyWheelPresetToMaterial(preset.wheelColor, carStatus);
+			ApplyWheelsOnCar(preset.wheel, carStatus, dummyCar);
 		}
 
 		public static WheelID ConvertWheelID(string id)
 		{
-			return default(WheelID);
+			return (WheelID)Enum.Parse(typeof(WheelID), id);
 		}
 
 		/// <summary>

@@ -1,10 +1,7 @@
 using WELDALOR;
 using Google.Protobuf;
-using Query;
-using Serialization.Proto;
 using System;
 using UnityEngine;
-using UI;
 
 namespace Customization
 {
@@ -92,9 +89,9 @@ namespace Customization
 		/// <summary>
 		/// Price of one item of the given module for that car.
 		/// </summary>
-		public Price GetItemPrice(CarStatus car, CustomizationModule module, string itemID)
+		public Query.Price GetItemPrice(CarStatus car, CustomizationModule module, string itemID)
 		{
-			return default(Price);
+			return default(Query.Price);
 		}
 
 		public void PaintItem(CarStatus car, CustomizationModule module, string itemID, bool dummyCar)

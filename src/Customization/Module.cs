@@ -50,7 +50,7 @@ namespace Customization
 
 		public List<string> GetItemIDs()
 		{
-			return null;
+			return new List<T>(savedItems).ConvertAll(item => item.PresetID);
 		}
 
 		public void RemoveItem(string presetName)

@@ -5,10 +5,12 @@ namespace Customization
     public enum PaintFinish
     {
         /// <summary>
-        /// -1 marks no finish. Solid starts at 0, then metallic 1, matte 2.
+        /// -1 marks no finish. Solid starts at 0, then Metallic 1, Matte 2; Wheel and Skin key the
+        /// workshop's wheel and skin icons.
         /// </summary>
         none = -1,
-        solid,
-        metallic, matte
+        Solid,
+        Metallic, Matte,
+        Wheel, Skin
     }
 }

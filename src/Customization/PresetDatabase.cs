@@ -139,7 +139,7 @@ namespace Customization {
         /// <summary>
         /// ID of the preset
         /// </summary>
-        public string ID;
+        public string skinID;
         /// <summary>
         /// Name displayed on the UI
         /// </summary>
@@ -164,7 +164,7 @@ namespace Customization {
         /// <summary>
         /// Returns the file path of the preview image of this preset
         /// </summary>
-        string skinsPath => Personalization.PersonalizationPath.GetPersonalizationPath() + skinsFolder + "/" + ID + ".jpg";
+        string skinsPath => Personalization.PersonalizationPath.GetPersonalizationPath() + skinsFolder + "/" + skinID + ".jpg";
         RenderTexture _thumb;
         public RenderTexture thumbnail {
             get {
@@ -176,6 +176,8 @@ namespace Customization {
             }
             set => _thumb = value;
         }
+
+        public static implicit operator bool(SkinPreset preset) => (object)preset != null;
 
         [Serializable]
         public class BodyColor : CarMaterialPreset {

@@ -21,10 +21,11 @@ namespace Customization
 		{
 			get
 			{
-				return null;
+				return presetID;
 			}
 			set
 			{
+				presetID = value;
 			}
 		}
 

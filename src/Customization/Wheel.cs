@@ -4,8 +4,7 @@ using UnityEngine;
 namespace Customization
 {
 	/// <summary>
-	/// Customization item that stores a wheel; the wheel id is serialized with the item while its
-	/// setter has no backing write.
+	/// Customization item that stores a wheel; the wheel id is serialized with the item.
 	/// </summary>
 	[Serializable]
 	public class Wheel : Item
@@ -22,10 +21,11 @@ namespace Customization
 		{
 			get
 			{
-				return null;
+				return wheel.ToString();
 			}
 			set
 			{
+				wheel = Customizator.ConvertWheelID(value);
 			}
 		}
 
@@ -33,6 +33,7 @@ namespace Customization
 		{
 			set
 			{
+				wheel = value;
 			}
 		}
 

@@ -6,7 +6,7 @@ namespace Customization
     [System.Serializable]
     public class WheelMaterialPreset
     {
-        public string ID;
+        public string id;
         public string name;
         [Header("Color Settings")]
         public Color tintR;

@@ -186,6 +186,8 @@ namespace UnityEngine
                     if (f.Name == "<gameObject>k__BackingField" || f.Name == "parentTransform" || f.Name == "children") continue;
                     object v = f.GetValue(c);
                     if (v is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(c, mapped);
+                    // Listeners added by code are not copied with the component, as in Unity.
+                    else if (v is UnityEngine.Events.UnityEventBase) f.SetValue(c, Activator.CreateInstance(v.GetType()));
                     else if (v is Array arr && !f.FieldType.GetElementType().IsValueType)
                     {
                         Array copy = (Array)arr.Clone();

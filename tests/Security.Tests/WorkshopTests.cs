@@ -1,0 +1,208 @@
+using System.Collections.Generic;
+using System.Linq;
+using Audio.ManagerAudio;
+using Customization;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class WorkshopTests : EngineTest
+    {
+        readonly CarInfo_DAO record;
+        readonly CarStatus car;
+        readonly UIWorkshopNew workshop;
+        readonly UIWorkshopTabs tabs;
+        readonly Dictionary<CustomizationModule, UITabButton> buttons = new Dictionary<CustomizationModule, UITabButton>();
+
+        // The garage and the workshop canvas as their scenes hold them: the selected car in the garage's
+        // pool (body and wheel renderers, the front wheel node), the audio manager, and the workshop
+        // with its tab buttons, icon prefabs, item row and scroll view.
+        public WorkshopTests()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_001;
+            record = ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001);
+
+            car = new GameObject("car_001").AddComponent<CarStatus>();
+            car.carID = CarID.car_001;
+            Transform wheel = Child(Child(car.transform, "avatar/car_body_blender/piezas/piezas_model/ruedas_bloque"), "ruedadelantera");
+            wheel.position = new Vector3(1f, 0.3f, 1.5f);
+            car.references = new CarStatus.CarReferences
+            {
+                body = new Renderer[] { Painted(car.transform, "body") },
+                wheels = new[] { Painted(wheel, "rim").gameObject }
+            };
+            var garage = new GameObject("Garage").AddComponent<GarageDummiesReferences>();
+            garage.carsPool = new[] { car };
+
+            var audio = new GameObject("ManagerAudio");
+            audio.SetActive(false);
+            audio.AddComponent<ManagerAudio>().ui_AudioControllerManager = audio.AddComponent<UI_AudioController>();
+            audio.SetActive(true);
+
+            workshop = new GameObject("UIWorkshopNew").AddComponent<UIWorkshopNew>();
+            foreach (WheelID id in new[] { WheelID.WHEEL_000, WheelID.WHEEL_002 })
+            {
+                workshop.wheelIconPositions[id] = Child(workshop.transform, "position " + id);
+                workshop.wheelIconPositions[id].position = new Vector3((int)id, 2f, 0f);
+                workshop.wheelIconScales[id] = Child(workshop.transform, "scale " + id);
+                workshop.wheelIconScales[id].localScale = Vector3.one * 0.5f;
+            }
+
+            var go = new GameObject("UIWorkshopTabs", typeof(RectTransform));
+            go.SetActive(false);
+            tabs = go.AddComponent<UIWorkshopTabs>();
+            tabs.workshop = workshop;
+            tabs.customizationCameraController = new GameObject("CustomizationCamera").AddComponent<CustomizationCameraController>();
+            tabs.customizationCameraController.anglesConstraints = new CustomizationCameraController.CustomizationCameraConstraints[0];
+            foreach (CustomizationModule module in new[] { CustomizationModule.BODY_COLOR, CustomizationModule.WHEEL, CustomizationModule.WHEEL_COLOR, CustomizationModule.SKIN })
+            {
+                var tab = new GameObject(module.ToString()).AddComponent<UITabButton>();
+                tab.transform.SetParent(go.transform);
+                tab.module = module;
+                tab.button = tab.gameObject.AddComponent<Button>();
+                tab.onActiveVeil = Child(tab.transform, "veil").gameObject;
+                buttons[module] = tab;
+            }
+            tabs.moduleButtons = buttons.Values.ToArray();
+            tabs.colorIconPrefab = IconPrefab("ColorIcon");
+            tabs.imageIconPrefab = IconPrefab("ImageIcon");
+            tabs.skinIconPrefab = IconPrefab("SkinIcon");
+            tabs.pool = new GameObject("Pool").AddComponent<UIPool>();
+            tabs.hiddenLayout = Child(go.transform, "Hidden");
+            var scroll = new GameObject("Scroll", typeof(RectTransform));
+            tabs.scrollRect = scroll.AddComponent<ScrollRect>();
+            var content = new GameObject("Content", typeof(RectTransform));
+            content.transform.SetParent(scroll.transform);
+            tabs.scrollLayout = content.AddComponent<HorizontalLayoutGroup>();
+            tabs.scrollSizeFitter = content.AddComponent<ContentSizeFitter>();
+            tabs.itemLayout = content.transform;
+            tabs.separator_Default = Item<UIGenericItem>(new GameObject("Separator"));
+            tabs.gradientLeft = new GameObject("GradientLeft");
+            tabs.gradientRight = new GameObject("GradientRight");
+            go.SetActive(true);
+        }
+
+        static Transform Child(Transform parent, string path)
+        {
+            foreach (string name in path.Split('/'))
+            {
+                Transform child = new GameObject(name).transform;
+                child.SetParent(parent);
+                parent = child;
+            }
+            return parent;
+        }
+
+        static Renderer Painted(Transform parent, string name)
+        {
+            var renderer = Child(parent, name).gameObject.AddComponent<MeshRenderer>();
+            renderer.sharedMaterial = new Material((Shader)null);
+            return renderer;
+        }
+
+        static T Item<T>(GameObject go) where T : UIGenericItem
+        {
+            go.SetActive(false);
+            T item = go.AddComponent<T>();
+            item.visualContent = (RectTransform)new GameObject("Visual", typeof(RectTransform)).transform;
+            item.visualContent.SetParent(go.transform);
+            go.SetActive(true);
+            return item;
+        }
+
+        static GameObject IconPrefab(string name)
+        {
+            var icon = Item<UIItemIcon>(new GameObject(name, typeof(RectTransform)));
+            icon.selector = Child(icon.transform, "Selector").gameObject;
+            icon.button = icon.gameObject.AddComponent<Button>();
+            icon.selectionSequence = icon.gameObject.AddComponent<AimSequence>();
+            icon.gameObject.AddComponent<UIColorButton>();
+            icon.gameObject.SetActive(false);
+            return icon.gameObject;
+        }
+
+        List<UIItemIcon> Row()
+        {
+            return Enumerable.Range(0, tabs.itemLayout.childCount).Select(i => tabs.itemLayout.GetChild(i).GetComponent<UIItemIcon>())
+                .Where(icon => icon != null && icon.gameObject.activeSelf).ToList();
+        }
+
+        Material Body { get { return car.references.body[0].material; } }
+
+        Material Rim { get { return car.references.wheels[0].GetComponentInChildren<Renderer>().material; } }
+
+        [Fact]
+        public void ThePaintsOfTheCarAreShownWithTheSavedOneTickedAndAChosenOnePaintsTheCar()
+        {
+            record.fullBodyPaintID = "metallic_blue";
+            tabs.Init();
+            tabs.SetCurrentCarID(CarID.car_001);
+            tabs.SetActiveTab(CustomizationModule.BODY_COLOR, true);
+
+            // Solid paints first, then metallic, then matte, as the car's inventory lists them.
+            Assert.Equal(new[] { "solid_white", "solid_red", "metallic_blue", "matte_black" },
+                Row().Select(icon => ((CarMaterialPreset)icon.presetData).id));
+            Assert.Equal("metallic_blue", workshop.currentBodyPreset.id);
+            Assert.Equal(new Color(0.1f, 0.2f, 0.8f, 1f), Body.color);
+            Assert.Equal(0.8f, Body.GetFloat("_MetallicIntensity"));
+            Assert.False(buttons[CustomizationModule.BODY_COLOR].button.interactable);
+
+            // A click picks its own icon's paint, whatever its finish.
+            Row()[3].button.onClick.Invoke();
+            Assert.Equal("matte_black", workshop.currentBodyPreset.id);
+            Row()[1].button.onClick.Invoke();
+            Assert.Equal("solid_red", workshop.currentBodyPreset.id);
+            Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), Body.color);
+            Assert.Equal(ColorGenerator.GetComplementaryColor(new Color(0.8f, 0.1f, 0.1f, 1f), true), Body.GetColor("_ColorB"));
+            Assert.Equal(CarID.car_001, workshop.currentCarID);
+        }
+
+        [Fact]
+        public void EachTabShowsItsOwnItemsAndTheTabLeftCanBeClickedAgain()
+        {
+            record.wheelID = "WHEEL_002";
+            tabs.Init();
+            tabs.SetCurrentCarID(CarID.car_001);
+            tabs.SetActiveTab(CustomizationModule.BODY_COLOR, true);
+
+            buttons[CustomizationModule.WHEEL_COLOR].button.onClick.Invoke();
+            Engine.Step();
+            Assert.True(buttons[CustomizationModule.BODY_COLOR].button.interactable);
+            Assert.False(buttons[CustomizationModule.WHEEL_COLOR].button.interactable);
+            List<UIItemIcon> row = Row();
+            Assert.Equal(new[] { "wheel_silver", "wheel_black" }, row.Select(icon => ((WheelMaterialPreset)icon.presetData).id));
+            Assert.Null(workshop.currentWheelPreset);
+            row[1].button.onClick.Invoke();
+            Assert.Equal(new Color(0.05f, 0.05f, 0.05f, 1f), Rim.GetColor("_TintR"));
+
+            // The wheels sit at their own places in the row; the saved one is ticked.
+            buttons[CustomizationModule.WHEEL].button.onClick.Invoke();
+            row = Row();
+            Assert.Equal(new object[] { WheelID.WHEEL_000, WheelID.WHEEL_002 }, row.Select(icon => icon.presetData));
+            Assert.Equal(new Vector3(2f, 2f, 0f), row[1].transform.position);
+            Assert.Equal(Vector3.one * 0.5f, row[1].transform.localScale);
+            Assert.Equal("WHEEL_002", workshop.currentWheel);
+
+            // A skin is a body paint with stickers and a wheel paint.
+            buttons[CustomizationModule.SKIN].button.onClick.Invoke();
+            row = Row();
+            Assert.Equal("skin_racing", Assert.Single(row).GetComponent<UIColorButton>().skinPreset.skinID);
+            Assert.Null(workshop.currentSkinPreset);
+            row[0].button.onClick.Invoke();
+            Assert.Equal("skin_racing", workshop.currentSkinPreset.skinID);
+            Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Body.color);
+            Assert.Equal(0.5f, Body.GetFloat("_StickersCutout"));
+            Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Rim.GetColor("_TintG"));
+
+            // Back on the paints, the row is made of the same icons again.
+            Assert.Equal(9, tabs.pool.instances.Count);
+            buttons[CustomizationModule.BODY_COLOR].button.onClick.Invoke();
+            Assert.Equal(4, Row().Count);
+            Assert.Equal(9, tabs.pool.instances.Count);
+        }
+    }
+}
