@@ -576,7 +576,8 @@ public class UIWorkshopTabs : MonoBehaviour
 		if (toggle)
 		{
 			// Any previous centring coroutine is stopped before the new one starts.
-			StopCoroutine(layoutChanged);
+			if (layoutChanged != null)
+				StopCoroutine(layoutChanged);
 			layoutChanged = StartCoroutine(CenterScrollPosition());
 
 		}

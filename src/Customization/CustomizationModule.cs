@@ -1,7 +1,7 @@
 namespace Customization
 {
     /// <summary>
-    /// Values follow declaration order, so BODY_COLOR is value 0. None is no tab; Car views the whole car.
+    /// Values follow declaration order, so BODY_COLOR is value 0. None is no tab.
     /// </summary>
     public enum CustomizationModule
     {
@@ -9,7 +9,6 @@ namespace Customization
         WHEEL,
         WHEEL_COLOR,
         SKIN,
-        None,
-        Car
+        None
     }
 }

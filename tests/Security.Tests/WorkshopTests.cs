@@ -165,6 +165,7 @@ namespace Security.Tests
         public void EachTabShowsItsOwnItemsAndTheTabLeftCanBeClickedAgain()
         {
             record.wheelID = "WHEEL_002";
+            record.skinID = "skin_racing";
             tabs.Init();
             tabs.SetCurrentCarID(CarID.car_001);
             tabs.SetActiveTab(CustomizationModule.BODY_COLOR, true);
@@ -187,12 +188,9 @@ namespace Security.Tests
             Assert.Equal(Vector3.one * 0.5f, row[1].transform.localScale);
             Assert.Equal("WHEEL_002", workshop.currentWheel);
 
-            // A skin is a body paint with stickers and a wheel paint.
+            // The saved skin is put on: a body paint with stickers and a wheel paint.
             buttons[CustomizationModule.SKIN].button.onClick.Invoke();
-            row = Row();
-            Assert.Equal("skin_racing", Assert.Single(row).GetComponent<UIColorButton>().skinPreset.skinID);
-            Assert.Null(workshop.currentSkinPreset);
-            row[0].button.onClick.Invoke();
+            Assert.Equal("skin_racing", Assert.Single(Row()).GetComponent<UIColorButton>().skinPreset.skinID);
             Assert.Equal("skin_racing", workshop.currentSkinPreset.skinID);
             Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Body.color);
             Assert.Equal(0.5f, Body.GetFloat("_StickersCutout"));
@@ -203,6 +201,45 @@ namespace Security.Tests
             buttons[CustomizationModule.BODY_COLOR].button.onClick.Invoke();
             Assert.Equal(4, Row().Count);
             Assert.Equal(9, tabs.pool.instances.Count);
+        }
+
+        [Fact]
+        public void ATabWithItsFramingMountsTheCameraOnTheFrontWheelAndClosingPutsItBack()
+        {
+            record.wheelID = "WHEEL_002";
+            var controller = new GameObject("CustomizationCamera").AddComponent<CustomizationCameraController>();
+            controller.defaultCar = car;
+            controller.targetCameraMount = new GameObject("Mount").transform;
+            controller.targetCameraMount.position = new Vector3(1f, 0.3f, 6.5f);
+            controller.anglesConstraints = new[] { new CustomizationCameraController.CustomizationCameraConstraints
+            {
+                category = CustomizationModule.WHEEL,
+                angleConstraints = new CameraOrbiter.AngleConstraints { xMin = -10, xMax = 10, yMin = 0, yMax = 5, zoomMin = 1f, zoomMax = 2f }
+            } };
+            // The garage's rig: the camera under the orbiter, which orbits the car.
+            var orbiter = new GameObject("Orbiter").AddComponent<CameraOrbiter>();
+            orbiter.transform.SetParent(controller.transform);
+            var camera = new GameObject("Camera").AddComponent<Camera>();
+            camera.transform.SetParent(orbiter.transform);
+            orbiter.Configure(camera, new CameraOrbiter.AngleConstraints { zoomMin = 0f, zoomMax = 10f }, new Vector3(0f, 0f, -3f), Vector3.forward, Vector3.zero, null, null, false);
+            orbiter.mode = GarageCamera.CameraMode.Tween;
+            controller.cameraOrbiter = orbiter;
+            Engine.Step();
+
+            controller.OnTabChanged(CustomizationModule.SKIN);
+            Assert.Same(controller.transform, orbiter.transform.parent);
+
+            controller.OnTabChanged(CustomizationModule.WHEEL);
+            Assert.Same(controller.targetCameraMount, orbiter.transform.parent);
+            Assert.Equal(GarageCamera.CameraMode.FocusPoint, orbiter.mode);
+            Engine.RunFor(3f);
+            Assert.Equal(2f, Vector3.Distance(camera.transform.position, new Vector3(1f, 0.3f, 1.5f)), 2);
+
+            controller.OnTabChanged(CustomizationModule.WHEEL);
+            controller.OnScreenClose();
+            Assert.Same(controller.transform, orbiter.transform.parent);
+            Assert.Equal(Vector3.zero, orbiter.transform.localPosition);
+            Assert.Equal(GarageCamera.CameraMode.Tween, orbiter.mode);
         }
     }
 }
