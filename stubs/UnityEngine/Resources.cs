@@ -71,7 +71,7 @@ namespace UnityEngine
         static bool IsArt(Type type)
         {
             return typeof(Texture).IsAssignableFrom(type) || typeof(Sprite).IsAssignableFrom(type) || typeof(AudioClip).IsAssignableFrom(type)
-                || typeof(Material).IsAssignableFrom(type) || typeof(Mesh).IsAssignableFrom(type);
+                || typeof(Material).IsAssignableFrom(type) || typeof(Mesh).IsAssignableFrom(type) || typeof(UnityEngine.Audio.AudioMixer).IsAssignableFrom(type);
         }
     }
 }
