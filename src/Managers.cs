@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Audio.ManagerAudio;
 using UnityEngine;
+using UnityEngine.Audio;
 
 /// <summary>
 /// The game's bootstrap, created with the first scene: holds the managers (IManagerable) as its children,
@@ -16,6 +18,7 @@ public class Managers : Singleton<Managers>
     public AIMSequenceManagerImpl sequenceManager;
     public LocalizationManagerImpl localizationManager;
     public ManagerDAO managerDAO;
+    public ManagerAudio managerAudio;
     public ManagerSocial managerSocial;
     public ManagerAnalytics managerAnalytics;
     public InAppsManager inAppsManager;
@@ -56,6 +59,7 @@ public class Managers : Singleton<Managers>
         localizationManager.localizationTxt = Resources.Load<TextAsset>("Localization");
         localization.SetActive(true);
         managerDAO = Hold(ManagerDAO.Instance);
+        managerAudio = Hold(AudioScene());
         managerSocial = Hold(ManagerSocial.Instance);
         managerSocial.Init();
         managerAnalytics = Hold(ManagerAnalytics.Instance);
@@ -75,6 +79,59 @@ public class Managers : Singleton<Managers>
     {
         JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>(typeof(T).Name).text, manager);
         return manager;
+    }
+
+    /// <summary>
+    /// The audio manager as its scene holds it: its values and its controllers' rows from Resources/ManagerAudio.json,
+    /// a blank clip per row, a controller per kind of sound as its child and a group per kind in its mixer.
+    /// </summary>
+    static ManagerAudio AudioScene()
+    {
+        ManagerAudio manager = SceneValues(new GameObject(nameof(ManagerAudio)).AddComponent<ManagerAudio>());
+        AudioRows rows = JsonUtility.FromJson<AudioRows>(Resources.Load<TextAsset>(nameof(ManagerAudio)).text);
+        AudioMixer mixer = manager.masterAudioMixer = Resources.Load<AudioMixer>("MasterAudioMixer");
+        manager.audioMixerGroupMusic = mixer.FindMatchingGroups("Master/Music")[0];
+        manager.audioMixerGroupCarFx = mixer.FindMatchingGroups("Master/CarFx")[0];
+        manager.audioMixerGroupUIFx = mixer.FindMatchingGroups("Master/UIFx")[0];
+        manager.audioMixerGroupGameFx = mixer.FindMatchingGroups("Master/GameFx")[0];
+        manager.audioMixerGroupAmbientFx = mixer.FindMatchingGroups("Master/AmbientFx")[0];
+        foreach (Ambient_Data row in rows.ambient) row.soundsArray = BlankClips(row.ambient_Zone);
+        foreach (Music_Data row in rows.music) row.soundsArray = BlankClips(row.music_Zone);
+        foreach (UI_SOUND row in rows.ui) row.soundsArray = BlankClips(row.sound_Type);
+        foreach (GameplayFX_SOUND row in rows.gameplayFX)
+        {
+            row.soundsArray = BlankClips(row.sound_Type);
+            row.mixerGroup = manager.audioMixerGroupGameFx;
+        }
+        foreach (PLAYER_SOUND row in rows.playerFX) row.clip = BlankClips(row.sound_Type)[0];
+        (manager.ambient_AudioControllerManager = Child<Ambient_AudioController>(manager)).ambientZoneArray = rows.ambient;
+        (manager.gameplayFX_AudioControllerManager = Child<GameplayFX_AudioController>(manager)).soundsArray = rows.gameplayFX;
+        (manager.music_AudioControllerManager = Child<Music_AudioController>(manager)).musicZoneArray = rows.music;
+        (manager.playerFX_AudioControllerManager = Child<PlayerFX_AudioController>(manager)).soundsArray = rows.playerFX;
+        (manager.ui_AudioControllerManager = Child<UI_AudioController>(manager)).soundsArray = rows.ui;
+        return manager;
+    }
+
+    [Serializable]
+    class AudioRows
+    {
+        public Ambient_Data[] ambient;
+        public GameplayFX_SOUND[] gameplayFX;
+        public Music_Data[] music;
+        public PLAYER_SOUND[] playerFX;
+        public UI_SOUND[] ui;
+    }
+
+    static AudioClip[] BlankClips(Enum row)
+    {
+        return new[] { Resources.Load<AudioClip>("Audio/" + row) };
+    }
+
+    static T Child<T>(Component parent) where T : Component
+    {
+        T child = new GameObject(typeof(T).Name).AddComponent<T>();
+        child.transform.SetParent(parent.transform);
+        return child;
     }
 
     T Hold<T>(T manager) where T : Component
