@@ -1,0 +1,51 @@
+using Audio.ManagerAudio;
+using UnityEngine;
+using UnityEngine.Audio;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class AudioTests : EngineTest
+    {
+        static float Level(AudioMixerGroup group)
+        {
+            Assert.True(group.audioMixer.GetFloat(group.name, out float db), group.name);
+            return db;
+        }
+
+        [Fact]
+        public void BootPlaysTheMenuMusicAndUISoundsAtThePlayersVolumes()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            boot.managerDAO.PlayerInfo.musicVolume = 0.5f;
+            boot.managerDAO.PlayerInfo.SfxVolume = 0.25f;
+            boot.managerDAO.SavePlayerInfo();
+
+            Engine.Reset();
+            boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            ManagerAudio audio = ManagerAudio.Instance;
+            Assert.Same(boot.managerAudio, audio);
+            Assert.Equal((-40f, -60f, -60f, -60f, 0f), (Level(audio.audioMixerGroupMusic), Level(audio.audioMixerGroupAmbientFx),
+                Level(audio.audioMixerGroupGameFx), Level(audio.audioMixerGroupCarFx), Level(audio.audioMixerGroupUIFx)));
+            boot.managerDAO.PlayerInfo.UiSfxVolume = 0.75f;
+            boot.managerDAO.PlayerInfo.musicVolume = 0f;
+            Assert.Equal((-80f, -20f), (Level(audio.audioMixerGroupMusic), Level(audio.audioMixerGroupUIFx)));
+
+            // The menu scene's music event, and the top bar's back button pressed.
+            var menu = new GameObject("MenuMusic").AddComponent<Music_AudioEvent>();
+            menu.music = MUSIC_ZONE.Menu;
+            menu.PlayMusic();
+            AudioSource music = audio.music_AudioControllerManager.audioSource;
+            Assert.True(music.isPlaying);
+            Assert.Same(audio.music_AudioControllerManager.musicZoneArray[(int)MUSIC_ZONE.Menu].soundsArray[0], music.clip);
+
+            var back = new GameObject("Back").AddComponent<UI_AudioEvent_Panel>();
+            back.uiSoundType = UI_SOUND_TYPE.SFX_Cancel;
+            Assert.False(audio.ui_AudioControllerManager.audioSource.isPlaying);
+            back.OnPointerDown(null);
+            Assert.True(audio.ui_AudioControllerManager.audioSource.isPlaying);
+        }
+    }
+}
