@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Audio.ManagerAudio;
 using Customization;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,7 +16,7 @@ namespace Security.Tests
         readonly Dictionary<CustomizationModule, UITabButton> buttons = new Dictionary<CustomizationModule, UITabButton>();
 
         // The garage and the workshop canvas as their scenes hold them: the selected car in the garage's
-        // pool (body and wheel renderers, the front wheel node), the audio manager, and the workshop
+        // pool (body and wheel renderers, the front wheel node), and the workshop
         // with its tab buttons, icon prefabs, item row and scroll view.
         public WorkshopTests()
         {
@@ -37,11 +36,6 @@ namespace Security.Tests
             };
             var garage = new GameObject("Garage").AddComponent<GarageDummiesReferences>();
             garage.carsPool = new[] { car };
-
-            var audio = new GameObject("ManagerAudio");
-            audio.SetActive(false);
-            audio.AddComponent<ManagerAudio>().ui_AudioControllerManager = audio.AddComponent<UI_AudioController>();
-            audio.SetActive(true);
 
             workshop = new GameObject("UIWorkshopNew").AddComponent<UIWorkshopNew>();
             foreach (WheelID id in new[] { WheelID.WHEEL_000, WheelID.WHEEL_002 })
