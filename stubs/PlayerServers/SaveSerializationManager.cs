@@ -1,3 +1,4 @@
+// Stand-in for the game's player servers, which are not here: a fetch finds no player.
 /// <summary>
 /// Fetches the signed-in player's saved game from the player servers, numbered from 1; a retry asks
 /// the server that answered before (serverRetryAsked). The game runs without a server

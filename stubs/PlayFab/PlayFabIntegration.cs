@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The player events sent to PlayFab; there is no PlayFab here, so each is logged.
-/// </summary>
+// Stand-in for the PlayFab service the game sends its player events to: each event is logged.
 public static class PlayFabIntegration
 {
 	public static void SendUserEvent(string eventName, object data = null)
