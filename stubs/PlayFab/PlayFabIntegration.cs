@@ -1,6 +1,6 @@
+// Stand-in for the PlayFab service the game sends its player events to: each event is logged.
 using UnityEngine;
 
-// Stand-in for the PlayFab service the game sends its player events to: each event is logged.
 public static class PlayFabIntegration
 {
 	public static void SendUserEvent(string eventName, object data = null)
