@@ -87,8 +87,10 @@ public class Managers : Singleton<Managers>
     /// </summary>
     static ManagerAudio AudioScene()
     {
-        ManagerAudio manager = SceneValues(new GameObject(nameof(ManagerAudio)).AddComponent<ManagerAudio>());
-        AudioRows rows = JsonUtility.FromJson<AudioRows>(Resources.Load<TextAsset>(nameof(ManagerAudio)).text);
+        string scene = Resources.Load<TextAsset>(nameof(ManagerAudio)).text;
+        ManagerAudio manager = new GameObject(nameof(ManagerAudio)).AddComponent<ManagerAudio>();
+        JsonUtility.FromJsonOverwrite(scene, manager);
+        AudioRows rows = JsonUtility.FromJson<AudioRows>(scene);
         AudioMixer mixer = manager.masterAudioMixer = Resources.Load<AudioMixer>("MasterAudioMixer");
         manager.audioMixerGroupMusic = mixer.FindMatchingGroups("Master/Music")[0];
         manager.audioMixerGroupCarFx = mixer.FindMatchingGroups("Master/CarFx")[0];
@@ -142,7 +144,8 @@ public class Managers : Singleton<Managers>
 
     void Update()
     {
-        foreach (IManagerable manager in GetComponentsInChildren<IManagerable>(true))
+        IManagerable[] managers = GetComponentsInChildren<IManagerable>(true);
+        foreach (IManagerable manager in managers)
         {
             if (manager.initialized || initializing.Contains(manager) || !manager.CanInitialize())
                 continue;
@@ -154,7 +157,7 @@ public class Managers : Singleton<Managers>
                 Debug.Log("Managers: " + manager.GetType().Name + " initialized");
             });
         }
-        if (!loadComplete && IsInitialized)
+        if (!loadComplete && managers.All(manager => manager.initialized))
         {
             loadComplete = true;
             OnLoadComplete?.Invoke();
