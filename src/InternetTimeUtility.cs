@@ -104,10 +104,9 @@ public class InternetTimeUtility : MonoBehaviour
                     continue;
                 }
                 // Expects the HTTP Date layout, such as a three-letter day, a comma, day, month
-                // name, year, time and a literal GMT. Any other layout makes ParseExact throw.
-                result = DateTime.ParseExact(responseHeader, "ddd, dd MMM yyyy HH:mm:ss 'GMT'", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);
-
-                if (!result.Equals(null))
+                // name, year, time and a literal GMT. Any other layout fails the parse and is handled
+                // as a server without an answer.
+                if (DateTime.TryParseExact(responseHeader, "ddd, dd MMM yyyy HH:mm:ss 'GMT'", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal, out result))
                 {
                     timeFromInternet = result;
                     done = true;
@@ -125,6 +124,7 @@ public class InternetTimeUtility : MonoBehaviour
                         yield return new WaitForSecondsRealtime(TIME_BETWEEN_SERVER);
                         continue;
                     }
+                    break;
                 }
             }
             else

@@ -106,7 +106,7 @@ public abstract class TimeManager : Singleton<TimeManager>
 	}
 
     /// <summary>
-    /// When internet with correct time is available, check if the locally time is updated to the internet time, if not, launch a new day.
+    /// When internet with correct time is available (already set as the current time), check if the local clock it replaced had the same date, if not, launch a new day.
     /// </summary>
     /// <param name="dateTime"></param>
     private void CheckDateToday(DateTime dateTime)
@@ -131,11 +131,9 @@ public abstract class TimeManager : Singleton<TimeManager>
     /// </summary>
     private void OnInternetUtilityReady()
 	{
-		if (currentDateTime.Equals(new DateTime()))
-		{
-			Refresh(internetTimeUtiliy.GetTimeFromInternet());
-			CheckDateToday(internetTimeUtiliy.GetTimeFromInternet());
-		}
+		DateTime clock = currentDateTime;
+		Refresh(internetTimeUtiliy.GetTimeFromInternet());
+		CheckDateToday(clock);
     }
 
     /// <summary>
@@ -143,7 +141,7 @@ public abstract class TimeManager : Singleton<TimeManager>
     /// </summary>
     private void Refresh(DateTime dateTime)
     {
-        currentDateTime = dateTime;
+        currentDateTime = lastDateTime = dateTime;
     }
 
     /// <summary>

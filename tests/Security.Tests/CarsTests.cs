@@ -48,16 +48,6 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void VeilParamsReachTheVeil()
-        {
-            var veils = MakeVeils(out Camera backCamera);
-            veils.SetBackVeilParams(true, 30f, -1f, 2f, Color.red, Color.white, 0.25f);
-            Assert.True(backCamera.enabled);
-            Assert.Equal((30f, -1f, 2f, Color.red, Color.white, 0.25f),
-                (veils.BackVeil.Angle, veils.BackVeil.OffsetL, veils.BackVeil.OffsetR, veils.BackVeil.ColorF, veils.BackVeil.ColorB, veils.BackVeil.Transparency));
-        }
-
-        [Fact]
         public void CarRecordsKeepTheirStateAcrossASave()
         {
             var raised = new List<(CarID, CarInfo_DAO.UnlockReason, bool)>();

@@ -140,6 +140,44 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void TheInternetTimeOfANewDateSetsTheSavedClockAndLaunchesTheNewDayOnce()
+        {
+            int newDays = 0;
+            Action onNewDay = () => newDays++;
+            TimeManager.OnNewDay += onNewDay;
+            try
+            {
+                foreach (var (date, expectedNewDays) in new[] { ("Wed, 02 Jan 2030", 1), ("Thu, 03 Jan 2030", 2), ("Thu, 03 Jan 2030", 2) })
+                {
+                    using var server = new LocalServer("HTTP/1.1 200 OK\r\nDate: " + date + " 10:00:00 GMT");
+                    PointInternetAt(server.port);
+                    Engine.Reset();
+                    TimeManagerImpl clock = NewClock();
+                    RunWhile(() => !clock.internetTimeUtiliy.HasTimeFromInternet(), 5f);
+                    Engine.RunFor(1.1f);
+                    Assert.Equal((expectedNewDays, DateTime.Parse(date).Date), (newDays, clock.currentDateTime.Date));
+                }
+            }
+            finally
+            {
+                TimeManager.OnNewDay -= onNewDay;
+            }
+        }
+
+        [Fact]
+        public void AMalformedDateAnswerLeavesTheNextServerToBeTried()
+        {
+            using var malformed = new LocalServer("HTTP/1.1 200 OK\r\nDate: not a date");
+            using var server = new LocalServer("HTTP/1.1 200 OK\r\nDate: Wed, 02 Jan 2030 03:04:05 GMT");
+            PointInternetAt(malformed.port);
+            TimeManagerImpl clock = NewClock();
+            RunWhile(() => malformed.Requests < 2, 5f);
+            clock.internetTimeUtiliy.SetTimeServers(new[] { "http://127.0.0.1:" + server.port + "/" });
+            RunWhile(() => !clock.internetTimeUtiliy.HasTimeFromInternet(), 5f);
+            Assert.Equal(new DateTime(2030, 1, 2, 3, 4, 5, DateTimeKind.Utc), clock.internetTimeUtiliy.GetTimeFromInternet());
+        }
+
+        [Fact]
         public void WithoutInternetTimeAndNothingSavedTheClockWaits()
         {
             int elapsed = 0;

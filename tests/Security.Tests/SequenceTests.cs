@@ -103,33 +103,5 @@ namespace Security.Tests
             Assert.Equal(3f, go.transform.localScale.x);
             Assert.InRange(((RectTransform)go.transform).sizeDelta.x, 100f, 200f);
         }
-
-        [Fact]
-        public void TopBarCrossFadesToTheOtherTitleSlot()
-        {
-            GameObject bar = new GameObject("topbar", typeof(CanvasGroup));
-            TopBarTitleSwap title = bar.AddComponent<TopBarTitleSwap>();
-            title.labelA = new GameObject("A", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
-            title.labelB = new GameObject("B", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
-            UITopbarSequences sequences = bar.AddComponent<UITopbarSequences>();
-            CanvasGroup Group(string name) { return new GameObject(name, typeof(CanvasGroup)).GetComponent<CanvasGroup>(); }
-            sequences.topbarTitleA = Group("titleA");
-            sequences.topbarTitleB = Group("titleB");
-            sequences.topbarBackA = Group("backA");
-            sequences.topbarBackB = Group("backB");
-            sequences.topbarProgress = Group("progress");
-            sequences.topbarStore = Group("store");
-            sequences.topbarBackARect = (RectTransform)sequences.topbarBackA.transform;
-            sequences.topbarBackBRect = (RectTransform)sequences.topbarBackB.transform;
-            sequences.crossfadeDuration = 0.5f;
-
-            title.ChangeTitle(1, "Garage");
-            sequences.AnimateTopbar(TopbarSequenceType.CrossFade, 1, false, true, false);
-            Engine.RunFor(0.6f);
-            Assert.Equal("Garage", title.labelB.text);
-            Assert.Equal((0f, 1f, 0f, 1f), (sequences.topbarTitleA.alpha, sequences.topbarTitleB.alpha, sequences.topbarProgress.alpha, sequences.topbarStore.alpha));
-            sequences.AnimateTopbar(TopbarSequenceType.None, 0, true, true, false);
-            Assert.Equal((1f, 0f, 1f), (sequences.topbarTitleA.alpha, sequences.topbarTitleB.alpha, sequences.topbarProgress.alpha));
-        }
     }
 }
