@@ -244,8 +244,12 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		yield return null;
 		if (ActionPhaseLogic.activeInstance.PlayerCar)
 		{
+			// The car is put back where the respawn asks, at rest.
+			ActionPhaseLogic.activeInstance.PlayerCar.transform.SetPositionAndRotation(pos, rot);
 			foreach (Rigidbody rigidbody in ActionPhaseLogic.activeInstance.PlayerCar.GetComponentsInChildren<Rigidbody>())
 			{
+				rigidbody.velocity = Vector3.zero;
+				rigidbody.angularVelocity = Vector3.zero;
 				// Every rigidbody in the car is locked, not just the root.
 				rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			}
@@ -408,6 +412,15 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	}
 
 	public static Action<ActionPhaseLogic.GameState> NewGameState;
+
+	/// <summary>
+	/// The same listeners as NewGameState, reached through the scene's instance.
+	/// </summary>
+	public event Action<ActionPhaseLogic.GameState> OnGameStateChange
+	{
+		add { ActionPhaseLogic.NewGameState += value; }
+		remove { ActionPhaseLogic.NewGameState -= value; }
+	}
 
 	public static ActionPhaseLogic activeInstance
 	{

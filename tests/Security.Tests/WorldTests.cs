@@ -1,0 +1,106 @@
+using System;
+using EVP;
+using UnityEngine;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class WorldTests : EngineTest
+    {
+        ActionPhaseLogic logic;
+        GameObject prefabs;
+
+        // The booted game and the play scene as it holds ActionPhaseLogic, its spawn point, the zones' secure areas and
+        // the player car's prefab at the selected car's address (assets live under an inactive holder, out of the scene).
+        void PlayScene()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            prefabs = new GameObject("Assets");
+            prefabs.SetActive(false);
+            GameObject car = new GameObject("car_000_PlayerCar");
+            car.transform.SetParent(prefabs.transform);
+            car.AddComponent<Rigidbody>();
+            car.AddComponent<VehicleController>();
+            car.AddComponent<AIM_CarInput>();
+            car.AddComponent<CarStatus_ActionPhase>();
+            GameObject area = new GameObject("SecureArea");
+            area.transform.SetParent(prefabs.transform);
+            CarID selected = ManagerDAO.Instance.PlayerInfo.selectedCar;
+            LRAssetAccess.Singleton.playerCarsAddress[(int)selected].componentReferencesls[0].componentPrefabReference.Asset = car;
+
+            GameObject scene = new GameObject("ActionPhaseLogic");
+            scene.SetActive(false);
+            new GameObject("NetworkSceneManager").AddComponent<NetworkSceneManager>().zones = new[] { new NetworkSceneManager.ZoneObjects { secureArea = area } };
+            logic = scene.AddComponent<ActionPhaseLogic>();
+            logic.SpawnSelectedCarAtStart = true;
+            logic.CityPositionSpawnPoint = new GameObject("CitySpawnPoint").transform;
+            logic.CityPositionSpawnPoint.SetParent(scene.transform);
+            logic.CityPositionSpawnPoint.position = new Vector3(10f, 0f, 20f);
+            scene.SetActive(true);
+        }
+
+        [Fact]
+        public void TheFirstDriveSpawnsTheSelectedCarAtTheCitySpawnPointAndHandsItsInputOn()
+        {
+            PlayScene();
+            AIM_CarInput handed = null;
+            logic.NewCarInput += input => handed = input;
+            RunUntil(() => logic.PlayerCar != null);
+
+            Assert.Equal(new Vector3(10f, 0f, 20f), logic.PlayerCar.transform.position);
+            Assert.Same(logic.PlayerCar.GetComponent<AIM_CarInput>(), handed);
+            Assert.Same(logic.PlayerCar.GetComponent<CarStatus_ActionPhase>(), logic.currentActionPhaseCarStatus);
+            Assert.Equal("SecureArea(Clone)", GameObject.Find("SecureArea(Clone)").name);
+            Assert.True(ManagerDAO.Instance.PlayerInfo.hasDrivenACar);
+        }
+
+        [Fact]
+        public void RespawnAfterAFlipPutsTheCarBackStillAndRestoresTimeAfterTwoSeconds()
+        {
+            PlayScene();
+            RunUntil(() => logic.PlayerCar != null);
+            GameObject car = logic.PlayerCar;
+            Rigidbody body = car.GetComponent<Rigidbody>();
+            car.transform.rotation = Quaternion.Euler(0f, 0f, 180f);
+            body.velocity = new Vector3(0f, -5f, 3f);
+            logic.currentCarInput.accelerate = 1f;
+            Time.timeScale = 0.5f;
+
+            logic.RespawnCar(new Vector3(1f, 2f, 3f), Quaternion.identity);
+            Engine.RunFrames(2);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal(0f, logic.currentCarInput.accelerate);
+            Assert.Equal(new Vector3(1f, 2f, 3f), car.transform.position);
+            Assert.True(Vector3.Angle(Vector3.up, car.transform.up) < 1f);
+            Assert.Equal(Vector3.zero, body.velocity);
+            Assert.Equal(RigidbodyConstraints.FreezeAll, body.constraints);
+
+            Engine.RunFor(2.1f);
+            Assert.Equal(0.5f, Time.timeScale);
+            Assert.Equal(RigidbodyConstraints.None, body.constraints);
+        }
+
+        [Fact]
+        public void ResumeReturnsToTheStateBeforeThePause()
+        {
+            PlayScene();
+            var told = new System.Collections.Generic.List<ActionPhaseLogic.GameState>();
+            Action<ActionPhaseLogic.GameState> listener = told.Add;
+            logic.OnGameStateChange += listener;
+            try
+            {
+                logic.gameState = ActionPhaseLogic.GameState.ChallengeMode;
+                logic.PauseGame();
+                Assert.Equal(ActionPhaseLogic.GameState.Paused, logic.gameState);
+                logic.ResumePause();
+                Assert.Equal(ActionPhaseLogic.GameState.ChallengeMode, logic.gameState);
+                Assert.Equal(new[] { ActionPhaseLogic.GameState.Paused, ActionPhaseLogic.GameState.ChallengeMode }, told);
+            }
+            finally
+            {
+                logic.OnGameStateChange -= listener;
+            }
+        }
+    }
+}
