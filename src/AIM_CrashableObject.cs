@@ -30,7 +30,7 @@ public class AIM_CrashableObject : MonoBehaviour
 	/// </summary>
 	protected static int layerNum = 1 << 10; // we only included layer 10
 	/// <summary>
-	/// Never assigned here, so it stays 0 and only collisions from layer 0 pass the check in
+	/// The layer named playerColision_layer_name; only collisions from it pass the check in
 	/// CollisionEnterBehaviour.
 	/// </summary>
 	protected static int playerLayer;
@@ -52,6 +52,7 @@ public class AIM_CrashableObject : MonoBehaviour
 	protected AIM_CrashableObject_ConnectedParent crashableParent;
 	protected virtual void Awake()
 	{
+		playerLayer = LayerMask.NameToLayer(playerColision_layer_name);
 		// Without a car reference Awake returns before rb and the start pose are captured, and
 		// Start then also skips, leaving the prop inert.
 		if (carReference == null)
@@ -84,6 +85,7 @@ public class AIM_CrashableObject : MonoBehaviour
 		{
 			crashableParent = transform.root.GetComponent<AIM_CrashableObject_ConnectedParent>();
 		}
+		StartCoroutine(CheckRepositionCondition());
 	}
 	private void OnCollisionEnter(Collision collision)
 	{
@@ -100,9 +102,12 @@ public class AIM_CrashableObject : MonoBehaviour
 		TriggerExitBehaviour(collider);
 	}
 	
+	/// <summary>
+	/// Polls for the prop's life: put back while the car is far, re-armed once it comes near.
+	/// </summary>
 	private IEnumerator CheckRepositionCondition()
 	{
-		while (!conditionFlag_goodAsNew)
+		while (true)
 		{
 			//if enabled, reposition this object by calling the method
 			//that does that job.
@@ -246,6 +251,7 @@ public class AIM_CrashableObject : MonoBehaviour
 			}
 
 			crashableParent.ResetCrashed();
+			conditionFlag_goodAsNew = true;
 		}
 		else
 		{

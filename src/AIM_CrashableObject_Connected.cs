@@ -10,8 +10,9 @@ public class AIM_CrashableObject_Connected : AIM_CrashableObject
 
 	protected override void Awake()
 	{
-		// The rigidbody comes from COM, so COM must be assigned; base Awake is not called, so no
-		// carReference check or start pose is captured here.
+		// The rigidbody comes from COM, so COM must be assigned; base Awake checks carReference and
+		// captures the start pose.
+		base.Awake();
 		rb = COM.GetComponent<Rigidbody>();
 		
 		// The sibling list includes this object, since GetComponentsInChildren searches the
@@ -49,13 +50,13 @@ public class AIM_CrashableObject_Connected : AIM_CrashableObject
 				crash.rb.angularVelocity = Vector3.zero;
 				crash.rb.detectCollisions = false;
 				
-				// Each sibling gets this object's saved drag values, not its own.
-				crash.rb.angularDrag = orginalAngularDrag;
-				crash.rb.drag = originalDrag;
+				crash.rb.angularDrag = crash.orginalAngularDrag;
+				crash.rb.drag = crash.originalDrag;
 					
 				crash.transform.position = crash.originalGlobalPosition;
 				crash.transform.rotation = crash.originalGlobalRotation;
 			}
+			conditionFlag_goodAsNew = true;
 		}
 		else
 		{
@@ -90,7 +91,7 @@ public class AIM_CrashableObject_Connected : AIM_CrashableObject
 			crash.particleEffect.Play();
 
 			WorldCommonMethods.MuteContactsBetweenGameobjects(this.gameObject, collision.transform.root.gameObject);
-			rb.isKinematic = false;
+			crash.rb.isKinematic = false;
 		}
 	}
 

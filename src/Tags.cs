@@ -4,4 +4,6 @@
 public static class Tags
 {
 	public const string PLAYER = "Player";
+
+	public const string concreteRamp = "ConcreteRamp";
 }

@@ -102,5 +102,62 @@ namespace Security.Tests
                 logic.OnGameStateChange -= listener;
             }
         }
+
+        [Fact]
+        public void APropKnockedLooseByThePlayerIsPutBackOnceTheCarIsFarAndReArmedWhenItComesNear()
+        {
+            Action<AIM_CrashableObject_ConnectedParent> listener = parent => triggered = parent;
+            AIM_CrashableObject_ConnectedParent.CrashableTriggered += listener;
+            try
+            {
+                var props = new GameObject("Props").AddComponent<AIM_CrashableObject_ConnectedParent>();
+                GameObject car = new GameObject("Car") { layer = LayerMask.NameToLayer("Player") };
+                car.AddComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 10f);
+                Collider carCollider = car.AddComponent<BoxCollider>();
+                GameObject go = new GameObject("Cone");
+                go.SetActive(false);
+                go.transform.SetParent(props.transform);
+                go.transform.position = new Vector3(0f, 0f, 30f);
+                Rigidbody body = go.AddComponent<Rigidbody>();
+                body.isKinematic = true;
+                Collider coneCollider = go.AddComponent<BoxCollider>();
+                var prop = go.AddComponent<AIM_CrashableObject>();
+                prop.carReference = car;
+                prop.playerColision_layer_name = "Player";
+                prop.reposition = true;
+                prop.particleEffect = go.AddComponent<ParticleSystem>();
+                go.SetActive(true);
+                Engine.RunFrames(1);
+
+                Collider traffic = new GameObject("Traffic").AddComponent<BoxCollider>();
+                go.SendMessage("OnCollisionEnter", new Collision(traffic, Vector3.zero, Vector3.zero, null));
+                Assert.True(body.isKinematic);
+                go.SendMessage("OnCollisionEnter", new Collision(carCollider, Vector3.zero, Vector3.zero, null));
+                Assert.False(body.isKinematic);
+                Assert.True(Physics.GetIgnoreCollision(coneCollider, carCollider));
+                Assert.Same(props, triggered);
+                Engine.RunFor(1.1f);
+                Assert.Equal(new Vector3(0f, 0f, 50f), body.velocity);
+
+                Engine.RunFor(11f);
+                Assert.True(body.detectCollisions);
+
+                go.transform.position = new Vector3(4f, 0f, 45f);
+                car.transform.position = new Vector3(500f, 0f, 0f);
+                Engine.RunFor(5f);
+                Assert.Equal(new Vector3(0f, 0f, 30f), go.transform.position);
+                Assert.False(body.detectCollisions);
+
+                car.transform.position = Vector3.zero;
+                Engine.RunFor(5f);
+                Assert.True(body.detectCollisions);
+            }
+            finally
+            {
+                AIM_CrashableObject_ConnectedParent.CrashableTriggered -= listener;
+            }
+        }
+
+        AIM_CrashableObject_ConnectedParent triggered;
     }
 }
