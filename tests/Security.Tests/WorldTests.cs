@@ -23,7 +23,7 @@ namespace Security.Tests
             car.AddComponent<Rigidbody>();
             car.AddComponent<VehicleController>();
             car.AddComponent<AIM_CarInput>();
-            car.AddComponent<CarStatus_ActionPhase>();
+            car.AddComponent<CarStatus_ActionPhase>().wheelCollidersToWatch = new WheelCollider[0];
             GameObject area = new GameObject("SecureArea");
             area.transform.SetParent(prefabs.transform);
             CarID selected = ManagerDAO.Instance.PlayerInfo.selectedCar;
@@ -156,6 +156,55 @@ namespace Security.Tests
             {
                 AIM_CrashableObject_ConnectedParent.CrashableTriggered -= listener;
             }
+        }
+
+        [Fact]
+        public void ARegisteredBeaconShowsTheDistanceToItsTargetAndReportsThePlayerReachingIt()
+        {
+            PlayScene();
+            GameObject camera = new GameObject("Camera");
+            camera.AddComponent<CameraController>().cam = camera.AddComponent<Camera>();
+            GameObject prefab = new GameObject("Beacon");
+            prefab.transform.SetParent(prefabs.transform);
+            prefab.AddComponent<BoxCollider>();
+            prefab.AddComponent<Beacon>().playerLayer = LayerMask.NameToLayer("Player");
+            var screen = new GameObject("ScreenBeacon", typeof(RectTransform)).AddComponent<ScreenBeacon>();
+            screen.transform.SetParent(prefab.transform);
+            screen.limits = UiChild(screen, "Limits");
+            screen.beaconIconFront = UiChild(screen, "Front");
+            screen.beaconIconBehind = UiChild(screen, "Behind");
+            screen.beaconArrow = UiChild(screen, "Arrow");
+            screen.distanceLabel = UiChild(screen, "Distance").gameObject.AddComponent<TMPro.TextMeshProUGUI>();
+            screen.sprites = new[] { UiChild(screen, "Icon").gameObject.AddComponent<UnityEngine.UI.Image>() };
+            var manager = new GameObject("Beacons").AddComponent<BeaconManager>();
+            typeof(BeaconManager).GetField("beaconPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(manager, prefab);
+
+            Transform target = new GameObject("Garage").transform;
+            target.position = new Vector3(0f, 0f, 100f);
+            Beacon reached = null;
+            Beacon beacon = manager.RegisterNewBeacon(b => reached = b, target, true);
+            beacon.gameObject.SetActive(true);
+            ScreenBeacon shown = beacon.GetComponentInChildren<ScreenBeacon>();
+            Engine.RunFrames(2);
+            Assert.Equal("100m", shown.distanceLabel.text);
+            target.position = new Vector3(0f, 0f, -40f);
+            Engine.RunFrames(1);
+            Assert.Equal("40m", shown.distanceLabel.text);
+
+            beacon.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<BoxCollider>());
+            Assert.Null(reached);
+            Collider player = new GameObject("Car") { layer = LayerMask.NameToLayer("Player") }.AddComponent<BoxCollider>();
+            beacon.SendMessage("OnTriggerEnter", player);
+            Assert.Same(beacon, reached);
+            Engine.RunFrames(1);
+            Assert.True(beacon == null);
+        }
+
+        static RectTransform UiChild(Component parent, string name)
+        {
+            var child = (RectTransform)new GameObject(name, typeof(RectTransform)).transform;
+            child.SetParent(parent.transform);
+            return child;
         }
 
         AIM_CrashableObject_ConnectedParent triggered;
