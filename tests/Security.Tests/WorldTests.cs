@@ -1,0 +1,212 @@
+using System;
+using EVP;
+using UnityEngine;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class WorldTests : EngineTest
+    {
+        ActionPhaseLogic logic;
+        GameObject prefabs;
+
+        // The booted game and the play scene as it holds ActionPhaseLogic, its spawn point, the zones' secure areas and
+        // the player car's prefab at the selected car's address (assets live under an inactive holder, out of the scene).
+        void PlayScene()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            prefabs = new GameObject("Assets");
+            prefabs.SetActive(false);
+            GameObject car = new GameObject("car_000_PlayerCar");
+            car.transform.SetParent(prefabs.transform);
+            car.AddComponent<Rigidbody>();
+            car.AddComponent<VehicleController>();
+            car.AddComponent<AIM_CarInput>();
+            car.AddComponent<CarStatus_ActionPhase>().wheelCollidersToWatch = new WheelCollider[0];
+            GameObject area = new GameObject("SecureArea");
+            area.transform.SetParent(prefabs.transform);
+            CarID selected = ManagerDAO.Instance.PlayerInfo.selectedCar;
+            LRAssetAccess.Singleton.playerCarsAddress[(int)selected].componentReferencesls[0].componentPrefabReference.Asset = car;
+
+            GameObject scene = new GameObject("ActionPhaseLogic");
+            scene.SetActive(false);
+            new GameObject("NetworkSceneManager").AddComponent<NetworkSceneManager>().zones = new[] { new NetworkSceneManager.ZoneObjects { secureArea = area } };
+            logic = scene.AddComponent<ActionPhaseLogic>();
+            logic.SpawnSelectedCarAtStart = true;
+            logic.CityPositionSpawnPoint = new GameObject("CitySpawnPoint").transform;
+            logic.CityPositionSpawnPoint.SetParent(scene.transform);
+            logic.CityPositionSpawnPoint.position = new Vector3(10f, 0f, 20f);
+            scene.SetActive(true);
+        }
+
+        [Fact]
+        public void TheFirstDriveSpawnsTheSelectedCarAtTheCitySpawnPointAndHandsItsInputOn()
+        {
+            PlayScene();
+            AIM_CarInput handed = null;
+            logic.NewCarInput += input => handed = input;
+            RunUntil(() => logic.PlayerCar != null);
+
+            Assert.Equal(new Vector3(10f, 0f, 20f), logic.PlayerCar.transform.position);
+            Assert.Same(logic.PlayerCar.GetComponent<AIM_CarInput>(), handed);
+            Assert.Same(logic.PlayerCar.GetComponent<CarStatus_ActionPhase>(), logic.currentActionPhaseCarStatus);
+            Assert.Equal("SecureArea(Clone)", GameObject.Find("SecureArea(Clone)").name);
+            Assert.True(ManagerDAO.Instance.PlayerInfo.hasDrivenACar);
+        }
+
+        [Fact]
+        public void RespawnAfterAFlipPutsTheCarBackStillAndRestoresTimeAfterTwoSeconds()
+        {
+            PlayScene();
+            RunUntil(() => logic.PlayerCar != null);
+            GameObject car = logic.PlayerCar;
+            Rigidbody body = car.GetComponent<Rigidbody>();
+            car.transform.rotation = Quaternion.Euler(0f, 0f, 180f);
+            body.velocity = new Vector3(0f, -5f, 3f);
+            logic.currentCarInput.accelerate = 1f;
+            Time.timeScale = 0.5f;
+
+            logic.RespawnCar(new Vector3(1f, 2f, 3f), Quaternion.identity);
+            Engine.RunFrames(2);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal(0f, logic.currentCarInput.accelerate);
+            Assert.Equal(new Vector3(1f, 2f, 3f), car.transform.position);
+            Assert.True(Vector3.Angle(Vector3.up, car.transform.up) < 1f);
+            Assert.Equal(Vector3.zero, body.velocity);
+            Assert.Equal(RigidbodyConstraints.FreezeAll, body.constraints);
+
+            Engine.RunFor(2.1f);
+            Assert.Equal(0.5f, Time.timeScale);
+            Assert.Equal(RigidbodyConstraints.None, body.constraints);
+        }
+
+        [Fact]
+        public void ResumeReturnsToTheStateBeforeThePause()
+        {
+            PlayScene();
+            var told = new System.Collections.Generic.List<ActionPhaseLogic.GameState>();
+            Action<ActionPhaseLogic.GameState> listener = told.Add;
+            logic.OnGameStateChange += listener;
+            try
+            {
+                logic.gameState = ActionPhaseLogic.GameState.ChallengeMode;
+                logic.PauseGame();
+                Assert.Equal(ActionPhaseLogic.GameState.Paused, logic.gameState);
+                logic.ResumePause();
+                Assert.Equal(ActionPhaseLogic.GameState.ChallengeMode, logic.gameState);
+                Assert.Equal(new[] { ActionPhaseLogic.GameState.Paused, ActionPhaseLogic.GameState.ChallengeMode }, told);
+            }
+            finally
+            {
+                logic.OnGameStateChange -= listener;
+            }
+        }
+
+        [Fact]
+        public void APropKnockedLooseByThePlayerIsPutBackOnceTheCarIsFarAndReArmedWhenItComesNear()
+        {
+            Action<AIM_CrashableObject_ConnectedParent> listener = parent => triggered = parent;
+            AIM_CrashableObject_ConnectedParent.CrashableTriggered += listener;
+            try
+            {
+                var props = new GameObject("Props").AddComponent<AIM_CrashableObject_ConnectedParent>();
+                GameObject car = new GameObject("Car") { layer = LayerMask.NameToLayer("Player") };
+                car.AddComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 10f);
+                Collider carCollider = car.AddComponent<BoxCollider>();
+                GameObject go = new GameObject("Cone");
+                go.SetActive(false);
+                go.transform.SetParent(props.transform);
+                go.transform.position = new Vector3(0f, 0f, 30f);
+                Rigidbody body = go.AddComponent<Rigidbody>();
+                body.isKinematic = true;
+                Collider coneCollider = go.AddComponent<BoxCollider>();
+                var prop = go.AddComponent<AIM_CrashableObject>();
+                prop.carReference = car;
+                prop.playerColision_layer_name = "Player";
+                prop.reposition = true;
+                prop.particleEffect = go.AddComponent<ParticleSystem>();
+                go.SetActive(true);
+                Engine.RunFrames(1);
+
+                Collider traffic = new GameObject("Traffic").AddComponent<BoxCollider>();
+                go.SendMessage("OnCollisionEnter", new Collision(traffic, Vector3.zero, Vector3.zero, null));
+                Assert.True(body.isKinematic);
+                go.SendMessage("OnCollisionEnter", new Collision(carCollider, Vector3.zero, Vector3.zero, null));
+                Assert.False(body.isKinematic);
+                Assert.True(Physics.GetIgnoreCollision(coneCollider, carCollider));
+                Assert.Same(props, triggered);
+                Engine.RunFor(1.1f);
+                Assert.Equal(new Vector3(0f, 0f, 50f), body.velocity);
+
+                Engine.RunFor(11f);
+                Assert.True(body.detectCollisions);
+
+                go.transform.position = new Vector3(4f, 0f, 45f);
+                car.transform.position = new Vector3(500f, 0f, 0f);
+                Engine.RunFor(5f);
+                Assert.Equal(new Vector3(0f, 0f, 30f), go.transform.position);
+                Assert.False(body.detectCollisions);
+
+                car.transform.position = Vector3.zero;
+                Engine.RunFor(5f);
+                Assert.True(body.detectCollisions);
+            }
+            finally
+            {
+                AIM_CrashableObject_ConnectedParent.CrashableTriggered -= listener;
+            }
+        }
+
+        [Fact]
+        public void ARegisteredBeaconShowsTheDistanceToItsTargetAndReportsThePlayerReachingIt()
+        {
+            PlayScene();
+            GameObject camera = new GameObject("Camera");
+            camera.AddComponent<CameraController>().cam = camera.AddComponent<Camera>();
+            GameObject prefab = new GameObject("Beacon");
+            prefab.transform.SetParent(prefabs.transform);
+            prefab.AddComponent<BoxCollider>();
+            prefab.AddComponent<Beacon>().playerLayer = LayerMask.NameToLayer("Player");
+            var screen = new GameObject("ScreenBeacon", typeof(RectTransform)).AddComponent<ScreenBeacon>();
+            screen.transform.SetParent(prefab.transform);
+            screen.limits = UiChild(screen, "Limits");
+            screen.beaconIconFront = UiChild(screen, "Front");
+            screen.beaconIconBehind = UiChild(screen, "Behind");
+            screen.beaconArrow = UiChild(screen, "Arrow");
+            screen.distanceLabel = UiChild(screen, "Distance").gameObject.AddComponent<TMPro.TextMeshProUGUI>();
+            screen.sprites = new[] { UiChild(screen, "Icon").gameObject.AddComponent<UnityEngine.UI.Image>() };
+            var manager = new GameObject("Beacons").AddComponent<BeaconManager>();
+            typeof(BeaconManager).GetField("beaconPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(manager, prefab);
+
+            Transform target = new GameObject("Garage").transform;
+            target.position = new Vector3(0f, 0f, 100f);
+            Beacon reached = null;
+            Beacon beacon = manager.RegisterNewBeacon(b => reached = b, target, true);
+            beacon.gameObject.SetActive(true);
+            ScreenBeacon shown = beacon.GetComponentInChildren<ScreenBeacon>();
+            Engine.RunFrames(2);
+            Assert.Equal("100m", shown.distanceLabel.text);
+            target.position = new Vector3(0f, 0f, -40f);
+            Engine.RunFrames(1);
+            Assert.Equal("40m", shown.distanceLabel.text);
+
+            beacon.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<BoxCollider>());
+            Assert.Null(reached);
+            Collider player = new GameObject("Car") { layer = LayerMask.NameToLayer("Player") }.AddComponent<BoxCollider>();
+            beacon.SendMessage("OnTriggerEnter", player);
+            Assert.Same(beacon, reached);
+            Engine.RunFrames(1);
+            Assert.True(beacon == null);
+        }
+
+        static RectTransform UiChild(Component parent, string name)
+        {
+            var child = (RectTransform)new GameObject(name, typeof(RectTransform)).transform;
+            child.SetParent(parent.transform);
+            return child;
+        }
+
+        AIM_CrashableObject_ConnectedParent triggered;
+    }
+}
