@@ -46,7 +46,7 @@ public class AdCountdown : Countdown
     /// </summary>
     public override void Restart()
     {
-        startTime = Time.realtimeSinceStartup;
+        base.Restart();
         freezed = false;
     }
 }

@@ -172,7 +172,22 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private bool adsEnabled;
 
+	[SerializeField]
 	private bool useFakeAds;
+
+	/// <summary>
+	/// The remote settings of the ads (timers, placements), the defaults the game ships.
+	/// </summary>
+	public RemoteParamsIF remoteParams = new RemoteParamsIF();
+
+	/// <summary>
+	/// Set by the ad sources: a source has loaded, or too few sources are left.
+	/// </summary>
+	public bool shouldReadjust;
+
+	public bool inCriticalState;
+
+	private bool hasInternet = true;
 
 	/// <summary>
 	/// Static, so it applies to every instance.
@@ -290,6 +305,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private void OnApplicationPause(bool isPaused)
 	{
+		paused = isPaused;
 	}
 
 	public void CancelActionPhaseInterstitial()
@@ -300,46 +316,67 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	{
 	}
 
+	/// <summary>
+	/// The first interstitial waits interstitial_first_time from the start; after each shown one the
+	/// generic timer waits interstitial_generic_timer. A rewarded video's cooldown starts when one is
+	/// earned, so the first one is there at once.
+	/// </summary>
 	private void InitCountdowns()
 	{
+		interstitialFirstTimeCountdown = new AdCountdown();
+		interstitialFirstTimeCountdown.Init(remoteParams.interstitial_first_time, OnInterstitialFirstCountdownOver);
+		interstitialGenericTimerCountdown = new AdCountdown();
+		interstitialStartGameCountdown = new AdCountdown();
+		interstitial321Countdown = new AdCountdown();
+		incentivizedCountdown = new AdCountdown();
+		countdownList = new List<AdCountdown> { interstitialFirstTimeCountdown, interstitialGenericTimerCountdown, interstitialStartGameCountdown, interstitial321Countdown, incentivizedCountdown };
+	}
+
+	private bool IsInterstitialAvailable(bool placementEnabled)
+	{
+		return realInitialized && placementEnabled && !HasRemoveAds() && !isShowingInterstitial
+			&& interstitialFirstTimeCountdown.over && interstitialGenericTimerCountdown.over
+			&& IsInterstitialReady(InterstitialAdUnit.Common);
 	}
 
 	private bool IsChallengeEndInterstitialAvailable()
 	{
-		return false;
+		return IsInterstitialAvailable(remoteParams.weldalor_i_challenge_end);
 	}
 
 	private bool IsChallengeStartInterstitialAvailable()
 	{
-		return false;
+		return IsInterstitialAvailable(remoteParams.weldalor_i_challenge_start);
 	}
 
 	private bool IsGarageInterstitialAvailable()
 	{
-		return false;
+		return !garageInterstitialShowed && IsInterstitialAvailable(remoteParams.weldalor_i_garage);
 	}
 
 	private bool IsPauseInterstitialAvailable()
 	{
-		return false;
+		return pauseTimes >= remoteParams.interstitial_pause_times && IsInterstitialAvailable(remoteParams.weldalor_i_pause);
 	}
 
 	private bool IsRetryTrialInterstitialAvailable()
 	{
-		return false;
+		return failChallengeTimes >= remoteParams.interstitial_fail_number && IsInterstitialAvailable(remoteParams.weldalor_i_challenge_fail_retry);
 	}
 
 	private bool IsStartActionPhaseInterstitialAvailable()
 	{
-		return false;
+		return interstitialStartGameStarted && interstitialStartGameCountdown.over && IsInterstitialAvailable(remoteParams.weldalor_i_in_game_start);
 	}
 
 	private void RestartInterstitialGenericCountdown()
 	{
+		interstitialGenericTimerCountdown.Init(remoteParams.interstitial_generic_timer, OnInterstitialGenericCountdownOver);
 	}
 
 	private void OnInterstitialFirstCountdownOver()
 	{
+		ActivateInterstitial(InterstitialAdUnit.Common);
 	}
 
 	private void OnInterstitialStartGameCountdownOver()
@@ -348,22 +385,47 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private void OnIncentivizedCountdownOver()
 	{
+		CheckRewardedState();
 	}
 
+	/// <summary>
+	/// Raises OnIncentivizedChangedState when the rewarded video's availability changes.
+	/// </summary>
 	private void CheckRewardedState()
 	{
+		bool available = IsVideoRewardAvailable();
+		if (available == lastRewardedReadyState)
+			return;
+		lastRewardedReadyState = available;
+		OnIncentivizedChangedState?.Invoke(available);
 	}
 
 	private void Check321State()
 	{
+		bool available = Is321Available();
+		if (available == last321ReadyState)
+			return;
+		last321ReadyState = available;
+		if (available)
+			OnActionPhaseInterstitialReady?.Invoke();
 	}
 
 	private void InterstitialClosed(Network_Analytic_Placement placement)
 	{
+		lastShowedInstertitial = placement;
+		if (placement == Network_Analytic_Placement.i_garage)
+			garageInterstitialShowed = true;
+		if (placement == Network_Analytic_Placement.i_pause)
+			pauseTimes = 0;
+		if (placement == Network_Analytic_Placement.i_challenge_fail_retry)
+			failChallengeTimes = 0;
+		RestartInterstitialGenericCountdown();
+		RestoreTimeScale();
 	}
 
 	private void On321CountdownOver()
 	{
+		Check321State();
 	}
 
 	private void OnInterstitialGenericCountdownOver()
@@ -408,6 +470,9 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	{
 		ManagerDAO.Instance.PlayerInfo.hasRemoveAds = true;
 		ManagerDAO.Instance.SavePlayerInfo();
+		foreach (BannerAdUnit banner in activeBanners.ToArray())
+			DeactivateBanner(banner);
+		DeactivateInterstitial(InterstitialAdUnit.Common);
 	}
 
 	public bool HasRemoveAds()
@@ -417,6 +482,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private void RestoreTimeScale()
 	{
+		Time.timeScale = savedTimeScale;
 	}
 
 	private void CheckLifeguardAd()
@@ -425,44 +491,63 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public void TriggerPauseInterstitial()
 	{
+		pauseTimes++;
+		if (IsPauseInterstitialAvailable())
+			ShowInterstitial(InterstitialAdUnit.Common, Network_Analytic_Placement.i_pause);
 	}
 
 	public void TriggerRetryTrialInterstitial()
 	{
+		failChallengeTimes++;
+		if (IsRetryTrialInterstitialAvailable())
+			ShowInterstitial(InterstitialAdUnit.Common, Network_Analytic_Placement.i_challenge_fail_retry);
 	}
 
 	public void TriggerStartActionPhaseInterstitial()
 	{
+		if (IsStartActionPhaseInterstitialAvailable())
+			ShowInterstitial(InterstitialAdUnit.Common, Network_Analytic_Placement.i_in_game_start);
 	}
 
 	public void TriggerGarageInterstitial()
 	{
+		if (IsGarageInterstitialAvailable())
+			ShowInterstitial(InterstitialAdUnit.Common, Network_Analytic_Placement.i_garage);
 	}
 
 	public void TriggerChallengeStartInterstitial()
 	{
+		if (IsChallengeStartInterstitialAvailable())
+			ShowInterstitial(InterstitialAdUnit.Common, Network_Analytic_Placement.i_challenge_start);
 	}
 
 	public void TriggerChallengeEndInterstitial()
 	{
+		if (IsChallengeEndInterstitialAvailable())
+			ShowInterstitial(InterstitialAdUnit.Common, Network_Analytic_Placement.i_challenge_end);
 	}
 
 	public void Trigger321Interstitial()
 	{
+		if (Is321Available())
+			ShowInterstitial(InterstitialAdUnit.Common, Network_Analytic_Placement.i_in_game_countdown);
 	}
 
 	public void TriggerRewarded()
 	{
+		if (IsVideoRewardAvailable())
+			ShowRewarded(RewardedAdUnit.Common);
 	}
 
 	public bool IsVideoRewardAvailable()
 	{
-		return false;
+		return realInitialized && incentivizedCountdown.over
+			&& WELDALOR.Ads.LogicAds.GetAdState(AdUnitKey(RewardedAdUnit.Common)) == WELDALOR.Ads.AdLogicState.Ready;
 	}
 
 	public bool Is321Available()
 	{
-		return false;
+		return interstitial321Countdown.over && IsInterstitialAvailable(remoteParams.weldalor_i_in_game_countdown);
 	}
 
 	private void WaitForAd(bool incentivized = false)
@@ -475,7 +560,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public bool DidTimeOut()
 	{
-		return false;
+		return WELDALOR.Ads.LogicAds.DidTimeOut();
 	}
 
 	public void Restart()
@@ -487,17 +572,37 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 		return true;
 	}
 
+	/// <summary>
+	/// Starts the ad layer; the boot goes on once it is ready or has timed out.
+	/// </summary>
 	public void Initialize(Action onInitialize)
 	{
-		onInitialize?.Invoke();
+		InitCountdowns();
+		pendingActionOnInitialize = onInitialize;
+		initializationBusy = true;
+		savedTimeScale = Time.timeScale;
+		WELDALOR.Ads.LogicAds.Init(
+			new WELDALOR.Ads.LogicAds.InterstitialCallbacks { onShowSuccess = InterstitialShowSuccessCallback, onRequestFailed = InterstitialRequestFailedCallback, onAdClosed = InterstitialClosedCallback, onInterstitialReady = InterstitialReadyCallback },
+			new WELDALOR.Ads.LogicAds.RewardedCallbacks { onShowSuccess = RewardedShowSuccessCallback, onRequestFailed = RewardedRequestFailedCallback, onAdClosed = RewardedClosedCallback, onRewardedReady = RewardedReadyCallback, onRewardEarned = RewardEarnedCallback },
+			new WELDALOR.Ads.LogicAds.BannerCallbacks { onShowSuccess = BannerShowSuccessCallback, onRequestFailed = BannerRequestFailedCallback },
+			LogicAdsReadyCallback, Debug.isDebugBuild, useFakeAds, remoteParams.ads_init_time_out);
 	}
 
 	private void InternetChangeState(bool hasInternet)
 	{
+		this.hasInternet = hasInternet;
 	}
 
 	private void LogicAdsReadyCallback(bool initializationSuccess = true)
 	{
+		initializationBusy = false;
+		realInitialized = initializationSuccess;
+		initialized = true;
+		if (realInitialized)
+			ActivateRewarded(RewardedAdUnit.Common);
+		CheckRewardedState();
+		pendingActionOnInitialize?.Invoke();
+		pendingActionOnInitialize = null;
 	}
 
 	private void ActivatePendingAds()
@@ -510,10 +615,12 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private void OnEnable()
 	{
+		TimeManager.OnInternetStateChanged += InternetChangeState;
 	}
 
 	private void OnDisable()
 	{
+		TimeManager.OnInternetStateChanged -= InternetChangeState;
 	}
 
 	public BannerVeil GetBannerVeil()
@@ -521,42 +628,72 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 		return BannerVeil.instance;
 	}
 
+	/// <summary>
+	/// Ad cooldowns do not run while the game is in the background.
+	/// </summary>
 	public void ApplicationPause()
 	{
+		if (countdownList != null)
+			countdownList.ForEach(countdown => countdown.Freeze());
 	}
 
 	public void ApplicationResume()
 	{
+		if (countdownList != null)
+			countdownList.ForEach(countdown => countdown.UnFreeze());
 	}
 
 	private void Update()
 	{
+		if (!initialized && !initializationBusy)
+			return;
+		WELDALOR.Ads.LogicAds.Update(Time.time, Time.deltaTime, hasInternet);
+		updateTimeCountdowns += Time.unscaledDeltaTime;
+		if (updateTimeCountdowns < UPDATE_INTERVAL_COUNTDOWNS)
+			return;
+		updateTimeCountdowns = 0f;
+		foreach (AdCountdown countdown in countdownList)
+			countdown.CheckTime();
+		CheckRewardedState();
 	}
 
 	public void ActivateInterstitial(InterstitialAdUnit adUnitID)
 	{
+		if (!HasRemoveAds())
+			WELDALOR.Ads.LogicAds.ActivateAd(AdUnitKey(adUnitID));
 	}
 
 	public void DeactivateInterstitial(InterstitialAdUnit adUnitID)
 	{
+		WELDALOR.Ads.LogicAds.DeactivateAd(AdUnitKey(adUnitID));
+		readyAdUnits.Remove(AdUnitKey(adUnitID));
 	}
 
 	private void ShowInterstitial(InterstitialAdUnit adUnitID, Network_Analytic_Placement analyticPlacement)
 	{
+		triedInsterstitial = analyticPlacement;
+		savedTimeScale = Time.timeScale;
+		WELDALOR.Ads.LogicAds.Show(AdUnitKey(adUnitID));
 	}
 
 	private static void InterstitialRequestFailedCallback(AdRequestFailReason error, string adUnitKey)
 	{
 		readyAdUnits.Remove(adUnitKey);
+		OnInterstitialRequestFailed?.Invoke((InterstitialAdUnit)int.Parse(adUnitKey.Split(SEPARATOR)[1]));
 	}
 
 	private static void InterstitialShowSuccessCallback()
 	{
+		Instance.MarkInterstitialAsOpen(true);
+		OnInterstitialShowSuccess?.Invoke();
 	}
 
 	private static void InterstitialClosedCallback()
 	{
 		readyAdUnits.RemoveWhere(key => GetAdUnitType(key) == nameof(InterstitialAdUnit));
+		Instance.MarkInterstitialAsOpen(false);
+		Instance.InterstitialClosed(Instance.triedInsterstitial);
+		OnInterstitialClosed?.Invoke();
 	}
 
 	private static void InterstitialReadyCallback(string adUnitKey)
@@ -566,54 +703,86 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public void ActivateRewarded(RewardedAdUnit adUnitID)
 	{
+		WELDALOR.Ads.LogicAds.ActivateAd(AdUnitKey(adUnitID));
 	}
 
 	public void DeactivateRewarded(RewardedAdUnit adUnitID)
 	{
+		WELDALOR.Ads.LogicAds.DeactivateAd(AdUnitKey(adUnitID));
 	}
 
 	private void ShowRewarded(RewardedAdUnit adUnitID)
 	{
+		savedTimeScale = Time.timeScale;
+		WELDALOR.Ads.LogicAds.Show(AdUnitKey(adUnitID));
 	}
 
 	private static void RewardedRequestFailedCallback(AdRequestFailReason error, string adUnitKey)
 	{
+		OnRewardedRequestFailed?.Invoke((RewardedAdUnit)int.Parse(adUnitKey.Split(SEPARATOR)[1]));
+		Instance.CheckRewardedState();
 	}
 
 	private static void RewardedReadyCallback(string adUnitKey)
 	{
+		OnRewardedReady?.Invoke((RewardedAdUnit)int.Parse(adUnitKey.Split(SEPARATOR)[1]));
 	}
 
 	private static void RewardedShowSuccessCallback()
 	{
+		OnRewardedShowSuccess?.Invoke();
 	}
 
 	private static void RewardedClosedCallback()
 	{
+		Instance.RestoreTimeScale();
+		OnRewardedClosed?.Invoke();
+		Instance.CheckRewardedState();
 	}
 
+	/// <summary>
+	/// The reward is paid by the listeners; the next video waits video_reward_cooldown.
+	/// </summary>
 	private static void RewardEarnedCallback()
 	{
+		Instance.incentivizedCountdown.Init(Instance.remoteParams.video_reward_cooldown, Instance.OnIncentivizedCountdownOver);
+		OnRewardedEarned?.Invoke();
 	}
 
 	public void ActivateBanner(BannerAdUnit adUnitID)
 	{
+		if (HasRemoveAds() || activeBanners.Contains(adUnitID))
+			return;
+		activeBanners.Add(adUnitID);
+		WELDALOR.Ads.LogicAds.ActivateAd(AdUnitKey(adUnitID));
 	}
 
 	public void DeactivateBanner(BannerAdUnit adUnitID)
 	{
+		activeBanners.Remove(adUnitID);
+		WELDALOR.Ads.LogicAds.DeactivateAd(AdUnitKey(adUnitID));
+		if (GetBannerVeil())
+			GetBannerVeil().HideBannerVeil();
 	}
 
 	public void ShowBanner(BannerAdUnit adUnitID)
 	{
+		if (HasRemoveAds())
+			return;
+		ActivateBanner(adUnitID);
+		WELDALOR.Ads.LogicAds.Show(AdUnitKey(adUnitID));
 	}
 
 	private static void BannerRequestFailedCallback(AdRequestFailReason error, string adUnitKey)
 	{
+		OnBannerRequestFailed?.Invoke((BannerAdUnit)int.Parse(adUnitKey.Split(SEPARATOR)[1]));
 	}
 
 	private static void BannerShowSuccessCallback()
 	{
+		if (Instance.GetBannerVeil())
+			Instance.GetBannerVeil().SetBannerVeilHeight();
+		OnBannerShowSuccess?.Invoke();
 	}
 
 	public static string AdUnitKey(InterstitialAdUnit adUnit)
@@ -655,13 +824,18 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 		return null;
 	}
 
+	/// <summary>
+	/// The ad network's id of a unit; a unit with none is asked for under its own key.
+	/// </summary>
 	public static string GetAdMobID(string lookUpKey)
 	{
-		return null;
+		return AdMobIDs.TryGetValue(lookUpKey, out string id) ? id : lookUpKey;
 	}
 
 	static ManagerAds()
 	{
 		SEPARATOR = '_';
+		activeBanners = new List<BannerAdUnit>();
+		AdMobIDs = new Dictionary<string, string>();
 	}
 }

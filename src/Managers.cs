@@ -64,7 +64,7 @@ public class Managers : Singleton<Managers>
         managerSocial.Init();
         managerAnalytics = Hold(ManagerAnalytics.Instance);
         inAppsManager = Hold(InAppsManager.Instance);
-        managerAds = Hold(ManagerAds.Instance);
+        managerAds = Hold(SceneValues(ManagerAds.Instance));
         managerPopups = Hold(ManagerPopups.Instance);
         managerResourcesRemoteConfig = Hold(ManagerResourcesRemoteConfig.Instance);
         managerCarInfo = Hold(SceneValues(ManagerCarInfo.Instance));

@@ -4,18 +4,20 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using LitJson;
 
 public abstract class UIRewardButton : MonoBehaviour {
 	public UIRewardButton.CurrencyRewardPlacement rewardedPlacement;
 
 	private void OnEnable() {
+		this.SubscriptionEvents();
 	}
 
 	private void OnDisable() {
+		this.UnsubscriptionEvents();
 	}
 
 	public void ConsumeIncentivized() {
+		ManagerAds.Instance.TriggerRewarded();
 	}
 
 	/// <summary>
@@ -33,25 +35,31 @@ public abstract class UIRewardButton : MonoBehaviour {
 	}
 
 	protected virtual void SubscriptionEvents() {
-		Game.AdsSdk.OnInterstitialAvailabilityUpdated += this.OnScreenShowed;
-		Game.AdsSdk.OnInterstitialRewardedAvailabilityUpdated += this.OnIncentivizedChangedState;
-		Game.AdsSdk.OnInterstitialRewardedCompleted += this.RewardedEarnedCallback;
+		UINavigationManager.ScreenShowed += this.OnScreenShowed;
+		ManagerAds.OnIncentivizedChangedState += this.OnIncentivizedChangedState;
+		ManagerAds.OnRewardedEarned += this.RewardedEarnedCallback;
 	}
 
 	protected virtual void UnsubscriptionEvents() {
-		Game.AdsSdk.OnInterstitialAvailabilityUpdated -= this.OnScreenShowed;
-		Game.AdsSdk.OnInterstitialRewardedAvailabilityUpdated -= this.OnIncentivizedChangedState;
-		Game.AdsSdk.OnInterstitialRewardedCompleted -= this.RewardedEarnedCallback;
+		UINavigationManager.ScreenShowed -= this.OnScreenShowed;
+		ManagerAds.OnIncentivizedChangedState -= this.OnIncentivizedChangedState;
+		ManagerAds.OnRewardedEarned -= this.RewardedEarnedCallback;
 	}
 
 	private void OnIncentivizedChangedState(bool available) {
+		this.IncentivizedChange(available);
 	}
 
 	private void OnScreenShowed(NavScreen screen) {
+		if (this.CheckScreen(screen))
+			this.IncentivizedChange(ManagerAds.Instance.IsVideoRewardAvailable());
 	}
 
+	/// <summary>
+	/// True when the button is on the given screen.
+	/// </summary>
 	protected bool CheckScreen(NavScreen screen) {
-		return false;
+		return screen != null && this.transform.IsChildOf(screen.transform);
 	}
 
 	protected abstract void IncentivizedChange(bool available);
@@ -59,15 +67,18 @@ public abstract class UIRewardButton : MonoBehaviour {
 	protected abstract void SpecificIncentivizedCompleted();
 
 	private void IncentivizedCompleted() {
+		ManagerDAO.Instance.PlayerInfo.totalCurrency += RewardSettings.GetRewardSettings()[this.rewardedPlacement];
+		ManagerDAO.Instance.SavePlayerInfo();
 	}
 
 	private void UpdateVideoRewardState() {
 		// The key is "WATCHED_" plus the enum name, so renaming a placement orphans its saved
 		// flag.
-		PlayerPrefsX.SetBool("WATCHED_" + this.rewardedPlacement.ToString(), true);
+		PlayerPrefs.SetInt("WATCHED_" + this.rewardedPlacement.ToString(), 1);
 	}
 
 	private void SendBreadCrumbReward() {
+		ManagerAnalytics.Instance.FireRewardedVideo(this.rewardedPlacement.ToString());
 	}
 
 	/// <summary>

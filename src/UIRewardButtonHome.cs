@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using LitJson;
 
 public class UIRewardButtonHome : UIRewardButtonRemote {
 	protected override void IncentivizedChange(bool available) {
@@ -17,7 +16,7 @@ public class UIRewardButtonHome : UIRewardButtonRemote {
 	}
 
 	protected override void FurtherConfigOnRemoteConfigReady() {
-		this.lbTittle.text = (Game.AdsSdk.IsInterstitialRewardedAvailable() ? "FREE REWARD" : "NO REWARD");
+		this.lbTittle.text = (ManagerAds.Instance.IsVideoRewardAvailable() ? "FREE REWARD" : "NO REWARD");
 	}
 
 	public UIRewardButtonHome() {

@@ -6,12 +6,12 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using LitJson;
 
 public abstract class UIRewardButtonRemote : UIRewardButton {
 	protected override void SubscriptionEvents() {
 		base.SubscriptionEvents();
-		Game.RemoteSdk.OnConfigReady += this.RemoteConfigReady;
+		// The remote settings are the defaults the game ships, ready from the start.
+		this.RemoteConfigReady();
 	}
 
 	protected override void UnsubscriptionEvents() {
@@ -19,15 +19,9 @@ public abstract class UIRewardButtonRemote : UIRewardButton {
 			return;
 
 		base.UnsubscriptionEvents();
-		Game.RemoteSdk.OnConfigReady -= this.RemoteConfigReady;
 	}
 
-	/// <summary>
-	/// The placement is always forced to currency_home before the lookup, overwriting the inspector
-	/// value.
-	/// </summary>
 	protected void RemoteConfigReady() {
-		base.rewardedPlacement = UIRewardButton.CurrencyRewardPlacement.currency_home;
 		Dictionary<UIRewardButton.CurrencyRewardPlacement, int> rewardSettings = RewardSettings.GetRewardSettings();
 		// When the remote settings lack the placement, neither the label nor the further setup
 		// runs.
@@ -56,14 +50,14 @@ public abstract class UIRewardButtonRemote : UIRewardButton {
 		}
 		// Restarting the same keyed timer means rapid changes apply only the last visibility after
 		// 0.5 s.
-		this.ResetCoroutine("IN_FUNCTION");
-		this.InvokeForControlledTime("IN_FUNCTION", 0.5f, new Action(this.DelayedVisibility));
+		this.CancelInvoke(nameof(this.DelayedVisibility));
+		this.Invoke(nameof(this.DelayedVisibility), 0.5f);
 	}
 
 	private void DelayedVisibility() {
 		foreach (Collider collider in base.GetComponentsInChildren<Collider>()) {
 			// Colliders are enabled only when the ad SDK is connected and the button is visible.
-			collider.enabled = (Game.AdsSdk.IsInterstitialConnected() && this.Visibility);
+			collider.enabled = (!ManagerAds.Instance.DidTimeOut() && this.Visibility);
 		}
 		ScreenUtils.SwitchVisibilityHorizontalSequence(this.Visibility, false, this.Contents, this.InSequence, this.OutSequence);
 	}

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using TMPro;
 using DG.Tweening;
-using LitJson;
 
 public class UIRewardButtonStore : UIRewardButtonRemote {
 	protected override void FurtherConfigOnRemoteConfigReady() {

@@ -3,20 +3,18 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using LitJson;
 
 public class UIRewardButtonWorkshop : UIRewardButton {
 	protected override void IncentivizedChange(bool available) {
 	}
 
 	protected override void SpecificIncentivizedCompleted() {
+		if (this.onVideoRewardFinished != null)
+			this.onVideoRewardFinished();
 	}
 
 	public UIRewardButtonWorkshop() {
 	}
 
-	/// <summary>
-	/// Not invoked by this class.
-	/// </summary>
 	public Action onVideoRewardFinished;
 }

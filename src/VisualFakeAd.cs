@@ -56,7 +56,7 @@ public class VisualFakeAd : MonoBehaviour
         if (_nativeRef.banner == true)
             FakeAdsManager.CreateVisualBanner(_nativeRef.bannerRef);
         else
-            FakeAdsManager.DestroyAd(_nativeRef);
+            _nativeRef.NotifyClosed();
     }
 
     public void Show(bool background = false)

@@ -9,6 +9,10 @@ namespace Galdara.Ads
         Loading,
         Ready,
         Showing,
-        Paused
+        Paused,
+        LOADING,
+        SHOWING,
+        AVALIABLE,
+        ERROR
     }
 }

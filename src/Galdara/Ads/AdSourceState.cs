@@ -11,6 +11,11 @@ namespace Galdara.Ads
         Paused,
         Consumed,
         Cooldown,
-        Suspended
+        Suspended,
+        Start,
+        End,
+        Showed,
+        Closed,
+        Failed
     }
 }

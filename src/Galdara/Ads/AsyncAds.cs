@@ -24,58 +24,58 @@ public static class AsyncAds
 
   /// <summary>
   /// Returns the existing source for a known guid whatever its type, so a guid first used for a
-  /// banner yields that banner here. Returns null while no AdsManager exists.
+  /// banner yields that banner here. Returns null while no ManagerAds exists.
   /// </summary>
   public static IAdSource GetInterstitialSource(Guid guid, string adMobKey)
   {
-    if (AdsManager.instance is null || resources is null)
+    if (ManagerAds.instance is null || resources is null)
       return null;
     IAdSource resource;
     if (resources.TryGetValue(guid, out resource))
     {
-      AdsManager.instance.shouldReadjust = true;
+      ManagerAds.instance.shouldReadjust = true;
       return resource;
     }
 
     var interstitialSource = new InterstitialSource(guid, adMobKey);
     resources.Add(guid, interstitialSource);
-    AdsManager.instance.shouldReadjust = true;
+    ManagerAds.instance.shouldReadjust = true;
     Debug.Log($"[AsyncAds] Asked for {guid}");
     return interstitialSource;
   }
 
   public static IAdSource GetRewardedSource(Guid guid, string adMobKey)
   {
-    if (AdsManager.instance is null || resources is null)
+    if (ManagerAds.instance is null || resources is null)
       return null;
     IAdSource resource;
     if (resources.TryGetValue(guid, out resource))
     {
-      AdsManager.instance.shouldReadjust = true;
+      ManagerAds.instance.shouldReadjust = true;
       return resource;
     }
 
     var rewardedSource = new RewardedSource(guid, adMobKey);
     resources.Add(guid, rewardedSource);
-    AdsManager.instance.shouldReadjust = true;
+    ManagerAds.instance.shouldReadjust = true;
     Debug.Log($"[AsyncAds] Asked for {guid}");
     return rewardedSource;
   }
 
   public static IAdSource GetBannerSource(Guid guid, string adMobKey)
   {
-    if (AdsManager.instance is null || resources is null)
+    if (ManagerAds.instance is null || resources is null)
       return null;
     IAdSource resource;
     if (resources.TryGetValue(guid, out resource))
     {
-      AdsManager.instance.shouldReadjust = true;
+      ManagerAds.instance.shouldReadjust = true;
       return resource;
     }
 
     var bannerSource = new BannerSource(guid, adMobKey);
     resources.Add(guid, bannerSource);
-    AdsManager.instance.shouldReadjust = true;
+    ManagerAds.instance.shouldReadjust = true;
     Debug.Log($"[AsyncAds] Asked for {guid}");
     return bannerSource;
   }
@@ -86,7 +86,7 @@ public static class AsyncAds
   /// </summary>
   public static void FreeSource(Guid guid)
   {
-    if (AdsManager.instance is null || resources is null)
+    if (ManagerAds.instance is null || resources is null)
       return;
     IAdSource resource;
     if (resources.TryGetValue(guid, out resource))
@@ -95,7 +95,7 @@ public static class AsyncAds
       resources.Remove(guid);
       RemoveFromCooldown(resource);
     }
-    AdsManager.instance.shouldReadjust = true;
+    ManagerAds.instance.shouldReadjust = true;
   }
 
   /// <summary>
@@ -115,15 +115,15 @@ public static class AsyncAds
         shouldReadjust = true;
     }
 
-    if (AdsManager.instance is null)
+    if (ManagerAds.instance is null)
       return;
     UpdateCooldowns(deltaTime);
     // Critical when sources plus cooldown entries are at most the minimum guid size plus two.
-    AdsManager.instance.inCriticalState = resources.Count + inCooldown.Count <=
+    ManagerAds.instance.inCriticalState = resources.Count + inCooldown.Count <=
       AdsConstants.MIN_AD_SERVICE_GUID_SIZE + 2;
     // Overwrites any readjust request set earlier this frame; true only if some source has reached
     // End.
-    AdsManager.instance.shouldReadjust = shouldReadjust;
+    ManagerAds.instance.shouldReadjust = shouldReadjust;
   }
 
   /// <summary>

@@ -7,6 +7,8 @@ namespace Galdara.Ads
 		protected override void SetupAndLoad()
 		{
 			// Fixed 320x50 size, anchored to the bottom of the screen.
+			IronSourceEvents.onBannerAdLoadedEvent += this.BannerPresentedCallback;
+			IronSourceEvents.onBannerAdLoadFailedEvent += this.BannerFailed;
 			IronSource.Agent.loadBanner(new IronSourceBannerSize(320, 50), IronSourceBannerPosition.BOTTOM);
 			this.state = AdNativeState.LOADING;
 		}
@@ -19,6 +21,8 @@ namespace Galdara.Ads
 
 		protected override void NativeDestroy()
 		{
+			IronSourceEvents.onBannerAdLoadedEvent -= this.BannerPresentedCallback;
+			IronSourceEvents.onBannerAdLoadFailedEvent -= this.BannerFailed;
 		}
 
 		public override string GetAdapterName()

@@ -1,9 +1,20 @@
+using UnityEngine;
+
 namespace Galdara.Ads;
 
 /// <summary>
-/// Fake banner native whose setup loads nothing, so no ad request is ever made.
+/// Fake banner native: its visual is made at setup, and its load is reported after a delay.
 /// </summary>
 public class BannerNativeFake : IAdNativeFake
 {
-  protected override void SetupAndLoad() { }
+  public bool maskMe;
+  public Transform transform = new GameObject(nameof(BannerNativeFake)).transform;
+
+  protected override void SetupAndLoad()
+  {
+    FakeAdsManager.CreateVisualBanner(this);
+    cachedDelayedLoadedEvent = GenerateDelayedEvent();
+    BridgeAds.AddDelayedFakeEvent(cachedDelayedLoadedEvent);
+    state = AdNativeState.LOADING;
+  }
 }

@@ -3,7 +3,7 @@ using System;
 namespace Galdara.Ads;
 
 /// <summary>
-/// Banner source; each Show creates a new banner native.
+/// Banner source; each Show takes a new banner native from BridgeAds.
 /// </summary>
 public class BannerSource : IAdSource
 {
@@ -13,6 +13,6 @@ public class BannerSource : IAdSource
 
   protected override void SetNative()
   {
-    native = new BannerNative();
+    native = BridgeAds.GetBannerNative(guid, adMobKey);
   }
 }

@@ -34,14 +34,17 @@ namespace Galdara.Ads
 		}
 
 		/// <summary>
-		/// Only stores the callback and the timeout and resets the clock; nothing here starts the
-		/// SDK or sets initializationInProccess.
+		/// Stores the callback and the timeout, resets the clock and starts the SDK.
 		/// </summary>
 		public static void InitPlugin(Action<bool> newNotifyCallback, float newTimeOutLapse)
 		{
 			BridgeAds.notifyInitializedCallback = newNotifyCallback;
 			BridgeAds.timeOutLapse = newTimeOutLapse;
 			BridgeAds.initializationElapsedTime = 0f;
+			BridgeAds.initializationInProccess = true;
+			IronSourceEvents.onSdkInitializationCompletedEvent -= BridgeAds.SdkInitializationCompletedEvent;
+			IronSourceEvents.onSdkInitializationCompletedEvent += BridgeAds.SdkInitializationCompletedEvent;
+			IronSource.Agent.init(BridgeAds.debugMode ? BridgeAds.APP_KEY_DEBUG : BridgeAds.APP_KEY);
 		}
 
 		private static void SdkInitializationCompletedEvent()
@@ -55,17 +58,24 @@ namespace Galdara.Ads
 
 		public static IAdNative GetInterstitialNative(Guid guid, string adMobKey)
 		{
-			return null;
+			return BridgeAds.Register(BridgeAds.fakeMode ? new InterstitialNativeFake() : new InterstitialNative(), guid);
 		}
 
 		public static IAdNative GetRewardedNative(Guid guid, string adMobKey)
 		{
-			return null;
+			return BridgeAds.Register(BridgeAds.fakeMode ? new RewardedNativeFake() : new RewardedNative(), guid);
 		}
 
 		public static IAdNative GetBannerNative(Guid guid, string adMobKey)
 		{
-			return null;
+			return BridgeAds.Register(BridgeAds.fakeMode ? new BannerNativeFake() : new BannerNative(), guid);
+		}
+
+		private static IAdNative Register(IAdNative native, Guid guid)
+		{
+			native.guid = guid;
+			BridgeAds.resources[guid] = native;
+			return native;
 		}
 
 		public static void FreeNative(Guid guid)
@@ -88,19 +98,19 @@ namespace Galdara.Ads
 
 		public static void Update(float deltaTime)
 		{
+			if (BridgeAds.pendingNotifyCallback)
+			{
+				// Cleared before invoking, and the callback is dropped afterwards, so it fires
+				// at most once per InitPlugin.
+				BridgeAds.pendingNotifyCallback = false;
+				if (BridgeAds.notifyInitializedCallback != null)
+				{
+					BridgeAds.notifyInitializedCallback(BridgeAds.initializationSuccess);
+					BridgeAds.notifyInitializedCallback = null;
+				}
+			}
 			if (BridgeAds.initializationSuccess)
 			{
-				if (BridgeAds.pendingNotifyCallback)
-				{
-					// Cleared before invoking, and the callback is dropped afterwards, so it fires
-					// at most once per InitPlugin.
-					BridgeAds.pendingNotifyCallback = false;
-					if (BridgeAds.notifyInitializedCallback != null)
-					{
-						BridgeAds.notifyInitializedCallback(BridgeAds.initializationSuccess);
-						BridgeAds.notifyInitializedCallback = null;
-					}
-				}
 				// Drained only after success; events queued before a timeout keep waiting.
 				if (BridgeAds.queuedEventsList != null)
 				{
@@ -114,8 +124,7 @@ namespace Galdara.Ads
 			if (BridgeAds.initializationInProccess)
 			{
 				BridgeAds.initializationElapsedTime += deltaTime;
-				// When the timeout elapses, only pendingNotifyCallback is raised, and the callback
-				// above runs only while initializationSuccess is true.
+				// When the timeout elapses, the callback above runs with initializationSuccess false.
 				if (!BridgeAds.didTimeOut && BridgeAds.initializationElapsedTime >= BridgeAds.timeOutLapse)
 				{
 					BridgeAds.pendingNotifyCallback = true;

@@ -13,9 +13,25 @@ namespace Galdara.Ads
 
 		public string adMobKey { get; protected set; }
 
-		public Guid guid { get; protected set; }
+		public Guid guid { get; internal set; }
 
 		public bool avaliability { get; protected set; }
+
+		public void Initialize(string adMobKey)
+		{
+			this.adMobKey = adMobKey;
+			this.SetupAndLoad();
+		}
+
+		public void Suspend()
+		{
+			this.state = AdNativeState.Paused;
+		}
+
+		public void Resume()
+		{
+			this.state = this.avaliability ? AdNativeState.AVALIABLE : AdNativeState.LOADING;
+		}
 
 		public void Show()
 		{

@@ -89,22 +89,22 @@ public abstract class IAdSource
 
   private void Subscription()
   {
-    native.LoadAdCallback += LoadCallback;
-    native.LoadAdFailed += LoadFailedCallback;
-    native.ShowAdFailedCallback += ShowFailedCallback;
-    native.AdOpenedCallback += OpenedCallback;
-    native.AdClosedCallback += ClosedCallback;
-    native.AdLeavingApplicationCallback += LeavingApplicationCallback;
+    native.OnAdLoaded += LoadCallback;
+    native.OnAdFailedToLoad += LoadFailedCallback;
+    native.OnAdFailedToShow += ShowFailedCallback;
+    native.OnAdOpened += OpenedCallback;
+    native.OnAdClosed += ClosedCallback;
+    native.OnAdLeavingApplication += LeavingApplicationCallback;
   }
 
   private void Unsubscribe()
   {
-    native.LoadAdCallback -= LoadCallback;
-    native.LoadAdFailed -= LoadFailedCallback;
-    native.ShowAdFailedCallback -= ShowFailedCallback;
-    native.AdOpenedCallback -= OpenedCallback;
-    native.AdClosedCallback -= ClosedCallback;
-    native.AdLeavingApplicationCallback -= LeavingApplicationCallback;
+    native.OnAdLoaded -= LoadCallback;
+    native.OnAdFailedToLoad -= LoadFailedCallback;
+    native.OnAdFailedToShow -= ShowFailedCallback;
+    native.OnAdOpened -= OpenedCallback;
+    native.OnAdClosed -= ClosedCallback;
+    native.OnAdLeavingApplication -= LeavingApplicationCallback;
   }
 
   /// <summary>
@@ -172,12 +172,11 @@ public abstract class IAdSource
   }
 
   /// <summary>
-  /// Without internet a cooling source restarts its cooldown each call, so the wait grows and the
-  /// timer never finishes offline.
+  /// A failed source starts its retry cooldown once there is internet.
   /// </summary>
   public void UpdateCooldown(float time, float deltaTime, bool hasInternet)
   {
-    if (!hasInternet && state == AdSourceState.Cooldown)
+    if (hasInternet && state == AdSourceState.Failed)
       StartCooldown();
     if (state != AdSourceState.Cooldown)
       return;

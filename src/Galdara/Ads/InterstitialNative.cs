@@ -5,6 +5,11 @@ namespace Galdara.Ads
 		protected override void SetupAndLoad()
 		{
 			// The load call takes no key; adMobKey is used only when the ad is shown.
+			IronSourceEvents.onInterstitialAdReadyEvent += this.LoadCallback;
+			IronSourceEvents.onInterstitialAdLoadFailedEvent += this.LoadFailedCallback;
+			IronSourceEvents.onInterstitialAdOpenedEvent += this.OpenedCallback;
+			IronSourceEvents.onInterstitialAdClosedEvent += this.ClosedCallback;
+			IronSourceEvents.onInterstitialAdShowFailedEvent += this.FailedToShowCallback;
 			IronSource.Agent.loadInterstitial();
 			this.state = AdNativeState.LOADING;
 		}
@@ -16,6 +21,11 @@ namespace Galdara.Ads
 
 		protected override void NativeDestroy()
 		{
+			IronSourceEvents.onInterstitialAdReadyEvent -= this.LoadCallback;
+			IronSourceEvents.onInterstitialAdLoadFailedEvent -= this.LoadFailedCallback;
+			IronSourceEvents.onInterstitialAdOpenedEvent -= this.OpenedCallback;
+			IronSourceEvents.onInterstitialAdClosedEvent -= this.ClosedCallback;
+			IronSourceEvents.onInterstitialAdShowFailedEvent -= this.FailedToShowCallback;
 		}
 
 		public override string GetAdapterName()

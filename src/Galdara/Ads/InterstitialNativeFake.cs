@@ -7,6 +7,10 @@ namespace Galdara.Ads
         /// </summary>
         protected override void SetupAndLoad()
         {
+            FakeAdsManager.CreateVisualInterstitial(this);
+            this.cachedDelayedLoadedEvent = this.GenerateDelayedEvent();
+            BridgeAds.AddDelayedFakeEvent(this.cachedDelayedLoadedEvent);
+            this.state = AdNativeState.LOADING;
         }
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace Galdara.Ads;
 
 /// <summary>
-/// Interstitial source; each Show creates a new interstitial native.
+/// Interstitial source; each Show takes a new interstitial native from BridgeAds.
 /// </summary>
 public class InterstitialSource : IAdSource
 {
@@ -13,6 +13,6 @@ public class InterstitialSource : IAdSource
 
   protected override void SetNative()
   {
-    native = new InterstitialNative();
+    native = BridgeAds.GetInterstitialNative(guid, adMobKey);
   }
 }

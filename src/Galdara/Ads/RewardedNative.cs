@@ -5,6 +5,12 @@ namespace Galdara.Ads
 		protected override void SetupAndLoad()
 		{
 			// Loads without a placement; the key is passed only to showRewardedVideo.
+			IronSourceEvents.onRewardedVideoAdReadyEvent += this.LoadCallback;
+			IronSourceEvents.onRewardedVideoAdLoadFailedEvent += this.LoadFailedCallback;
+			IronSourceEvents.onRewardedVideoAdOpenedEvent += this.OpenedCallback;
+			IronSourceEvents.onRewardedVideoAdClosedEvent += this.ClosedCallback;
+			IronSourceEvents.onRewardedVideoAdRewardedEvent += this.UserEarnedRewardCallback;
+			IronSourceEvents.onRewardedVideoAdShowFailedEvent += this.FailedToShowCallback;
 			IronSource.Agent.loadRewardedVideo();
 			this.state = AdNativeState.LOADING;
 		}
@@ -16,6 +22,12 @@ namespace Galdara.Ads
 
 		protected override void NativeDestroy()
 		{
+			IronSourceEvents.onRewardedVideoAdReadyEvent -= this.LoadCallback;
+			IronSourceEvents.onRewardedVideoAdLoadFailedEvent -= this.LoadFailedCallback;
+			IronSourceEvents.onRewardedVideoAdOpenedEvent -= this.OpenedCallback;
+			IronSourceEvents.onRewardedVideoAdClosedEvent -= this.ClosedCallback;
+			IronSourceEvents.onRewardedVideoAdRewardedEvent -= this.UserEarnedRewardCallback;
+			IronSourceEvents.onRewardedVideoAdShowFailedEvent -= this.FailedToShowCallback;
 		}
 
 		public override string GetAdapterName()

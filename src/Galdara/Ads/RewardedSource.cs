@@ -3,7 +3,7 @@ using System;
 namespace Galdara.Ads;
 
 /// <summary>
-/// Rewarded source; each Show creates a new rewarded native.
+/// Rewarded source; each Show takes a new rewarded native from BridgeAds.
 /// </summary>
 public class RewardedSource : IAdSource
 {
@@ -13,6 +13,6 @@ public class RewardedSource : IAdSource
 
   protected override void SetNative()
   {
-    native = new RewardedNative();
+    native = BridgeAds.GetRewardedNative(guid, adMobKey);
   }
 }

@@ -8,15 +8,17 @@ namespace WELDALOR.Ads
 	/// </summary>
 	public class BannerLogic : IAdLogic
 	{
+		public BannerLogic(string adMobKey, string adUnitKey, System.Guid guid) : base(adMobKey, adUnitKey, guid)
+		{
+		}
+
 		/// <summary>
 		/// Determine the ad source
 		/// </summary>
 		/// <returns>The source.</returns>
 		protected override IAdSource GetSource()
 		{
-			// The base class declares GetSource abstract, so each variant must supply its own
-			// banner source here.
-			return null;
+			return AsyncAds.GetBannerSource(guid, adMobKey);
 		}
 
 		/// <summary>

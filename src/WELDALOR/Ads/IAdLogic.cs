@@ -60,11 +60,25 @@ namespace WELDALOR.Ads
 		/// </summary>
 		protected IAdSource source;
 
+		protected IAdLogic(string adMobKey, string adUnitKey, Guid guid)
+		{
+			this.adMobKey = adMobKey;
+			this.adUnitKey = adUnitKey;
+			this.guid = guid;
+		}
+
 		/// <summary>
 		/// Activate this instance
 		/// </summary>
 		public void Activate()
 		{
+			if (source == null)
+			{
+				source = GetSource();
+				Subscription();
+			}
+			if (state == AdLogicState.Inactive)
+				LoadCallback();
 		}
 
 		/// <summary>
@@ -72,6 +86,18 @@ namespace WELDALOR.Ads
 		/// </summary>
 		public void Deactivate()
 		{
+			if (source != null)
+			{
+				source.OnAdLoaded -= LoadCallback;
+				source.OnAdFailed -= LoadFailedCallback;
+				source.OnAdOpened -= OpenedCallback;
+				source.OnAdClosed -= ClosedCallback;
+				source.OnAdLeavingApplication -= LeavingApplicationCallback;
+				source.OnAdBusy -= NotifyBusy;
+				AsyncAds.FreeSource(guid);
+				source = null;
+			}
+			state = AdLogicState.Inactive;
 		}
 
 		/// <summary>
@@ -79,6 +105,22 @@ namespace WELDALOR.Ads
 		/// </summary>
 		public void Show()
 		{
+			if (state != AdLogicState.Ready)
+			{
+				NotifyBusy(state == AdLogicState.Showing ? AdRequestFailReason.PlacementBusy : AdRequestFailReason.NotReady);
+				return;
+			}
+			state = AdLogicState.Showing;
+			source.Show();
+		}
+
+		/// <summary>
+		/// A source that failed is offered again once its retry cooldown has let it start over.
+		/// </summary>
+		public void Update()
+		{
+			if (state == AdLogicState.Loading && source != null && source.state == AdSourceState.Start)
+				LoadCallback();
 		}
 			
 		/// <summary>
@@ -86,6 +128,12 @@ namespace WELDALOR.Ads
 		/// </summary>
 		void Subscription()
 		{
+			source.OnAdLoaded += LoadCallback;
+			source.OnAdFailed += LoadFailedCallback;
+			source.OnAdOpened += OpenedCallback;
+			source.OnAdClosed += ClosedCallback;
+			source.OnAdLeavingApplication += LeavingApplicationCallback;
+			source.OnAdBusy += NotifyBusy;
 		}
 
 		/// <summary>
@@ -93,6 +141,11 @@ namespace WELDALOR.Ads
 		/// </summary>
 		void LoadCallback()
 		{
+			if (state == AdLogicState.Showing)
+				return;
+			state = AdLogicState.Ready;
+			OnAdReadyStuff();
+			Ready?.Invoke(adUnitKey);
 		}
 
 		/// <summary>
@@ -100,6 +153,8 @@ namespace WELDALOR.Ads
 		/// </summary>
 		void LoadFailedCallback()
 		{
+			state = AdLogicState.Loading;
+			RequestFailed?.Invoke(AdRequestFailReason.LoadFailed, adUnitKey);
 		}
 
 		/// <summary>
@@ -107,6 +162,7 @@ namespace WELDALOR.Ads
 		/// </summary>
 		void OpenedCallback() 
 		{
+			ShowSuccess?.Invoke();
 		}
 
 		/// <summary>
@@ -114,6 +170,10 @@ namespace WELDALOR.Ads
 		/// </summary>
 		void ClosedCallback() 
 		{
+			state = AdLogicState.Inactive;
+			Closed?.Invoke();
+			if (source != null)
+				LoadCallback();
 		}
 
 		/// <summary>
@@ -121,6 +181,7 @@ namespace WELDALOR.Ads
 		/// </summary>
 		void LeavingApplicationCallback()
 		{
+			NotifyOnBackground();
 		}
 
 		/// <summary>
@@ -129,7 +190,7 @@ namespace WELDALOR.Ads
 		/// <param name="error"></param>
 		void NotifyBusy(AdRequestFailReason error)
 		{
-			
+			RequestFailed?.Invoke(error, adUnitKey);
 		}
 
 		/// <summary>

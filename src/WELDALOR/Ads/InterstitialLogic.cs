@@ -8,15 +8,17 @@ namespace WELDALOR.Ads
 	/// </summary>
 	public class InterstitialLogic : IAdLogic
 	{
+		public InterstitialLogic(string adMobKey, string adUnitKey, System.Guid guid) : base(adMobKey, adUnitKey, guid)
+		{
+		}
+
 		/// <summary>
 		/// Determine the ad source
 		/// </summary>
 		/// <returns>The source.</returns>
 		protected override IAdSource GetSource()
 		{
-			// The base class declares GetSource abstract, so each variant must supply its own
-			// interstitial source here.
-			return null;
+			return AsyncAds.GetInterstitialSource(guid, adMobKey);
 		}
 
 		/// <summary>

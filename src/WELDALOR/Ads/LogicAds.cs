@@ -19,54 +19,115 @@ namespace WELDALOR.Ads
 		}
 		public static bool DidTimeOut()
 		{
-			// Always returns false as written, so a caller polling this never sees an
-			// initialization timeout from it.
-			return default;
+			return BridgeAds.didTimeOut;
 		}
 		public static void Init(InterstitialCallbacks newInterstitialCallbacks, RewardedCallbacks newRewardedCallbacks, BannerCallbacks newBannerCallbacks,Action<bool> notifyFinishedInitialization, bool debugMode, bool fakeMode, float timeOutLapse)
 		{
+			ClearAll();
+			interstitialCallbacks = newInterstitialCallbacks;
+			rewardedCallbacks = newRewardedCallbacks;
+			bannerCallbacks = newBannerCallbacks;
+			OnFinishedInitialization = notifyFinishedInitialization;
+			BridgeAds.debugMode = debugMode;
+			BridgeAds.fakeMode = fakeMode;
+			BridgeAds.notifyUserEarnedReward = rewardedCallbacks.onRewardEarned;
+			initialized = true;
+			BridgeAds.InitPlugin(CreateAdUnits, timeOutLapse);
 		}
 		private static void CreateAdUnits(bool initializationSuccess = true)
 		{
+			initializationSucceeded = initializationSuccess;
+			foreach (ManagerAds.InterstitialAdUnit adUnit in Enum.GetValues(typeof(ManagerAds.InterstitialAdUnit)))
+				CreateInterstitialLogic(adUnit);
+			foreach (ManagerAds.RewardedAdUnit adUnit in Enum.GetValues(typeof(ManagerAds.RewardedAdUnit)))
+				CreateRewardedLogic(adUnit);
+			foreach (ManagerAds.BannerAdUnit adUnit in Enum.GetValues(typeof(ManagerAds.BannerAdUnit)))
+				CreateBannerLogic(adUnit);
+			pendingOnFinishedInitialization = true;
 		}
 
 		public static void CreateInterstitialLogic(ManagerAds.InterstitialAdUnit adUnit)
 		{
+			string key = ManagerAds.AdUnitKey(adUnit);
+			IAdLogic logic = new InterstitialLogic(ManagerAds.GetAdMobID(key), key, Guid.NewGuid());
+			logic.ShowSuccess = interstitialCallbacks.onShowSuccess;
+			logic.RequestFailed = interstitialCallbacks.onRequestFailed;
+			logic.Closed = interstitialCallbacks.onAdClosed;
+			logic.Ready = interstitialCallbacks.onInterstitialReady;
+			resources[key] = logic;
 		}
 		public static void CreateRewardedLogic(ManagerAds.RewardedAdUnit adUnit)
 		{
+			string key = ManagerAds.AdUnitKey(adUnit);
+			IAdLogic logic = new RewardedLogic(ManagerAds.GetAdMobID(key), key, Guid.NewGuid());
+			logic.ShowSuccess = rewardedCallbacks.onShowSuccess;
+			logic.RequestFailed = rewardedCallbacks.onRequestFailed;
+			logic.Closed = rewardedCallbacks.onAdClosed;
+			logic.Ready = rewardedCallbacks.onRewardedReady;
+			resources[key] = logic;
 		}
 		public static void CreateBannerLogic(ManagerAds.BannerAdUnit adUnit)
 		{
+			string key = ManagerAds.AdUnitKey(adUnit);
+			IAdLogic logic = new BannerLogic(ManagerAds.GetAdMobID(key), key, Guid.NewGuid());
+			logic.ShowSuccess = bannerCallbacks.onShowSuccess;
+			logic.RequestFailed = bannerCallbacks.onRequestFailed;
+			resources[key] = logic;
 		}
 		public static void ActivateAd (string lookUpKey)
 		{
+			if (resources != null && resources.TryGetValue(lookUpKey, out IAdLogic logic))
+				logic.Activate();
 		}
 		public static void DeactivateAd (string lookUpKey)
 		{
+			if (resources != null && resources.TryGetValue(lookUpKey, out IAdLogic logic))
+				logic.Deactivate();
 		}
 		public static void Show (string lookUpKey )
 		{
+			if (resources != null && resources.TryGetValue(lookUpKey, out IAdLogic logic))
+				logic.Show();
 		}
 		public static void ClearAll()
 		{
+			if (resources != null)
+				foreach (IAdLogic logic in resources.Values)
+					logic.Deactivate();
+			resources = new Dictionary<string, IAdLogic>();
+			initializationSucceeded = false;
+			pendingOnFinishedInitialization = false;
+			initialized = false;
 		}
 		public static AdLogicState GetAdState(string lookUpKey)
 		{
-			// Returns the enum's default (zero) member for every key, whether or not an ad was
-			// registered under it.
-			return default;
+			if (resources != null && resources.TryGetValue(lookUpKey, out IAdLogic logic))
+				return logic.state;
+			return AdLogicState.Inactive;
 		}
 		public static void Update(float time, float deltaTime, bool hasInternet)
 		{
+			if (!initialized)
+				return;
+			BridgeAds.Update(deltaTime);
+			AsyncAds.Update(time, deltaTime, hasInternet);
+			foreach (IAdLogic logic in resources.Values)
+				logic.Update();
+			if (pendingOnFinishedInitialization)
+			{
+				pendingOnFinishedInitialization = false;
+				OnFinishedInitialization?.Invoke(initializationSucceeded);
+			}
 		}
 		public static string GetAdapterName(string adUnitKey){
-			// Returns null for every key, so callers must handle a null name.
-			return null;
+			if (resources != null && resources.TryGetValue(adUnitKey, out IAdLogic logic))
+				return BridgeAds.GetAdapterName(logic.guid);
+			return "UNAVALIABLE";
 		}
 		public static string GetResponseID(string adUnitKey){
-			// Returns null for every key, like GetAdapterName.
-			return null;
+			if (resources != null && resources.TryGetValue(adUnitKey, out IAdLogic logic))
+				return BridgeAds.GetResponseID(logic.guid);
+			return "UNAVALIABLE";
 		}
 		public static void NotifyOnBackground()
 		{

@@ -8,15 +8,17 @@ namespace WELDALOR.Ads
 	/// </summary>
 	public class RewardedLogic : IAdLogic
 	{
+		public RewardedLogic(string adMobKey, string adUnitKey, System.Guid guid) : base(adMobKey, adUnitKey, guid)
+		{
+		}
+
 		/// <summary>
 		/// Determine the ad source
 		/// </summary>
 		/// <returns>The source.</returns>
 		protected override IAdSource GetSource()
 		{
-			// The base class declares GetSource abstract, so each variant must supply its own
-			// rewarded source here.
-			return null;
+			return AsyncAds.GetRewardedSource(guid, adMobKey);
 		}
 
 		/// <summary>
