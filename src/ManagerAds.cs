@@ -454,16 +454,17 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public Network_Analytic_Placement GetTriedInsterstitial()
 	{
-		return default(Network_Analytic_Placement);
+		return triedInsterstitial;
 	}
 
 	public void ResetTriedInterstitial()
 	{
+		triedInsterstitial = Network_Analytic_Placement.NONE;
 	}
 
 	public Network_Analytic_Placement GetLastShowedInstertitial()
 	{
-		return default(Network_Analytic_Placement);
+		return lastShowedInstertitial;
 	}
 
 	public void NotifyHasRemovedAds()

@@ -1,0 +1,196 @@
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class AdsTests : EngineTest
+    {
+        class HomeScreen : NavScreen { }
+
+        readonly UINavigationManager nav;
+        readonly HomeScreen home;
+        readonly ManagerAds ads;
+
+        // The scene's camera and fake-ads manager with its three ad prefabs (a countdown label and a
+        // hidden claim button each), then the navigation canvas with the home screen, then the boot.
+        public AdsTests()
+        {
+            new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+            FakeAdsManager fakes = new GameObject("FakeAdsManager").AddComponent<FakeAdsManager>();
+            fakes.rewardedPrefrab = FakeAd("FakeAdRewarded");
+            fakes.interstitialPrefrab = FakeAd("FakeAdInterstitial");
+            fakes.bannerPrefrab = FakeAd("FakeAdBanner");
+            GameObject root = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup));
+            GameObject panel = new GameObject("HomeScreen", typeof(Canvas), typeof(GraphicRaycaster));
+            panel.transform.SetParent(root.transform);
+            home = panel.AddComponent<HomeScreen>();
+            nav = root.AddComponent<UINavigationManager>();
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            ads = boot.managerAds;
+            Engine.RunFor(1f);
+        }
+
+        static GameObject FakeAd(string name)
+        {
+            GameObject ad = new GameObject(name, typeof(Animation));
+            GameObject claim = new GameObject("claimRewardButton");
+            claim.transform.SetParent(ad.transform);
+            claim.SetActive(false);
+            Text countdown = new GameObject("countdownTimer").AddComponent<Text>();
+            countdown.transform.SetParent(ad.transform);
+            VisualFakeAd visual = ad.AddComponent<VisualFakeAd>();
+            visual.claimRewardButton = claim;
+            visual.countdownTimer = countdown;
+            visual.rewardTime = 5f;
+            return ad;
+        }
+
+        // The home screen's reward button with its contents, title and amount labels.
+        UIRewardButtonHome HomeButton()
+        {
+            GameObject go = new GameObject("RewardButton");
+            go.SetActive(false);
+            go.transform.SetParent(home.transform);
+            UIRewardButtonHome button = go.AddComponent<UIRewardButtonHome>();
+            button.rewardedPlacement = UIRewardButton.CurrencyRewardPlacement.currency_home;
+            button.Contents = go.AddComponent<CanvasGroup>();
+            button.lbTittle = new GameObject("title").AddComponent<TextMeshProUGUI>();
+            button.lbAmount = new GameObject("amount").AddComponent<TextMeshProUGUI>();
+            go.SetActive(true);
+            nav.ShowScreen<HomeScreen>();
+            Engine.RunFrames(2);
+            return button;
+        }
+
+        static VisualFakeAd Showing() { return Object.FindObjectsOfType<VisualFakeAd>().SingleOrDefault(v => v.nativeRef != null); }
+
+        static int Currency { get { return ManagerDAO.Instance.PlayerInfo.totalCurrency; } }
+
+        [Fact]
+        public void AWatchedRewardedVideoPaysItsRewardThenCoolsDown()
+        {
+            UIRewardButtonHome button = HomeButton();
+            Assert.Equal("X100", button.lbAmount.text);
+            Assert.Equal("FREE REWARD", button.lbTittle.text);
+            int before = Currency;
+
+            button.ConsumeIncentivized();
+            Engine.Step();
+            VisualFakeAd ad = Showing();
+            Assert.NotNull(ad);
+            Engine.RunFor(6f);
+            Assert.True(ad.claimRewardButton.activeSelf);
+            ad.GotReward();
+            Engine.Step();
+
+            Assert.Equal(before + 100, Currency);
+            Assert.Equal(1, PlayerPrefs.GetInt("WATCHED_currency_home"));
+            Assert.Null(Showing());
+            Assert.False(ads.IsVideoRewardAvailable());
+            button.ConsumeIncentivized();
+            Engine.Step();
+            Assert.Null(Showing());
+
+            Engine.RunFor(31f);
+            Assert.True(ads.IsVideoRewardAvailable());
+            Assert.Equal("FREE REWARD", button.lbTittle.text);
+        }
+
+        [Fact]
+        public void ARewardedVideoClosedEarlyPaysNothing()
+        {
+            UIRewardButtonHome button = HomeButton();
+            int before = Currency;
+            button.ConsumeIncentivized();
+            Engine.RunFor(2f);
+            Showing().CloseAd();
+            Engine.RunFor(2f);
+
+            Assert.Equal(before, Currency);
+            Assert.Null(Showing());
+            Assert.True(ads.IsVideoRewardAvailable());
+        }
+
+        [Fact]
+        public void AnInterstitialWaitsItsCountdownsAndPausesTheGameWhileShown()
+        {
+            int closed = 0;
+            ManagerAds.OnInterstitialClosed += () => closed++;
+            ads.TriggerChallengeEndInterstitial();
+            Engine.Step();
+            Assert.Null(Showing());
+
+            Engine.RunFor(61f);
+            Assert.True(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
+            ads.TriggerChallengeEndInterstitial();
+            Engine.Step();
+            VisualFakeAd ad = Showing();
+            Assert.NotNull(ad);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(ads.isShowingInterstitial);
+            ad.CloseAd();
+            Engine.Step();
+            Assert.Equal(1, closed);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal(Network_Analytic_Placement.i_challenge_end, ads.GetLastShowedInstertitial());
+
+            ads.TriggerChallengeEndInterstitial();
+            Engine.Step();
+            Assert.Null(Showing());
+            Engine.RunFor(91f);
+            ads.TriggerChallengeEndInterstitial();
+            Engine.Step();
+            Assert.NotNull(Showing());
+        }
+
+        [Fact]
+        public void ABannerShowsUnderItsVeilUntilAdsAreRemoved()
+        {
+            GameObject veilObject = new GameObject("BannerVeil", typeof(Canvas));
+            BannerVeil veil = veilObject.AddComponent<BannerVeil>();
+            veil.veil = new GameObject("veil").AddComponent<RectTransform>();
+            veil.veilCanvas = veilObject.GetComponent<Canvas>();
+            veil.veilCanvas.enabled = false;
+
+            ads.ShowBanner(ManagerAds.BannerAdUnit.Common);
+            Engine.Step();
+            Assert.NotNull(Showing());
+            Assert.True(veil.veilCanvas.enabled);
+
+            Engine.RunFor(61f);
+            ads.NotifyHasRemovedAds();
+            Engine.Step();
+            Assert.Null(Showing());
+            Assert.False(veil.veilCanvas.enabled);
+            Assert.False(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
+            ads.ShowBanner(ManagerAds.BannerAdUnit.Common);
+            ads.TriggerChallengeEndInterstitial();
+            Engine.Step();
+            Assert.Null(Showing());
+        }
+
+        [Fact]
+        public void AnInterstitialTheNetworkFailsToLoadIsOfferedAgainAfterItsRetryWait()
+        {
+            Galdara.Ads.BridgeAds.fakeMode = false;
+            int failed = 0;
+            ManagerAds.OnInterstitialRequestFailed += unit => failed++;
+            Engine.RunFor(61f);
+            Assert.True(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
+
+            ads.TriggerGarageInterstitial();
+            Engine.RunFrames(3);
+            Assert.True(failed > 0);
+            Assert.Null(Showing());
+            Assert.False(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
+            Engine.RunFor(110f);
+            Assert.False(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
+            Engine.RunFor(11f);
+            Assert.True(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
+        }
+    }
+}
