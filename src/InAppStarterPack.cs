@@ -11,7 +11,15 @@ public class InAppStarterPack : InApp
     public CarID carID;
     public Starterpack_Placement placement;
 
-    public override void PurchaseSuccessfullCallback() { }
+    /// <summary>
+    /// The pack gives its currency and its car, and is consumed: it is not offered again.
+    /// </summary>
+    public override void PurchaseSuccessfullCallback()
+    {
+        ManagerDAO.Instance.PlayerInfo.totalCurrency += currency;
+        ManagerDAO.Instance.PlayerInfo.starterPackConsumed = true;
+        ManagerCarInfo.Instance.GetCarInfoByCarID(carID).UnlockCar();
+    }
 
     /// <summary>
     /// sendEvent defaults to false.

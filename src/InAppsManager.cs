@@ -123,6 +123,8 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 
 #else
         UINavigationManager.Instance.ForceUnstackPopUp<UILoadingProcess>();
+        // Google Play hands the owned products back through ProcessPurchase when the store initializes.
+        OnRestoreTransactions(true);
 #endif
 	}
 
@@ -667,6 +669,17 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 	private void Update()
 	{
 		CheckPaymentProcess();
+		// A failure or a restore that found no listener goes to the listener that comes later.
+		if (pendingPurchaseFailed && PurchaseFailed != null)
+		{
+			pendingPurchaseFailed = false;
+			PurchaseFailed(pendingPuchaseFailedReason);
+		}
+		if (pendingRestorePurchaseDone && RestorePurchaseDone != null)
+		{
+			pendingRestorePurchaseDone = false;
+			RestorePurchaseDone(pendingRestorePurchaseDone_bool);
+		}
 	}
 
 	private void CheckPaymentProcess()

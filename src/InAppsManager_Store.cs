@@ -31,11 +31,11 @@ public partial class InAppsManager
 
 	/// <summary>
 	/// Every purchase placement sells the currency packs; the subscription is offered at the
-	/// Subscription_Placement places.
+	/// Subscription_Placement places (IAP_shop at IAP_shop_interstitial, pause at pause_button ...).
 	/// </summary>
 	public PurchaseCategory GetIAPCategoryByPlacement(Placements_Purchase placement)
 	{
-		return PurchaseCategory.Consumable;
+		return Enum.GetNames(typeof(Subscription_Placement)).Any(name => name.StartsWith(placement + "_")) ? PurchaseCategory.Subscription : PurchaseCategory.Consumable;
 	}
 
 	public InApp GetInappByProductId(string productId)

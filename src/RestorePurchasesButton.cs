@@ -1,8 +1,5 @@
-using Common;
 using WELDALOR;
 using Firebase.Crashlytics;
-using I2.Loc;
-using Stores;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,9 +16,24 @@ public class RestorePurchasesButton : MonoBehaviour
     private bool isLoading;
         
     /// <summary>
-    /// Does nothing in this class.
+    /// Asks the store to restore the purchases; the button shows the checking label until the store answers.
     /// </summary>
     public void ToggleRestorePurchaseButton()
     {
+        if (isLoading)
+            return;
+        isLoading = true;
+        restorePurchaseText.text = LocalizationManager.GetTranslation(restoreLoadingKey);
+        restorePurchaseButton.interactable = false;
+        InAppsManager.RestorePurchaseDone += OnRestorePurchaseDone;
+        InAppsManager.Instance.RestorePurchases();
+    }
+
+    private void OnRestorePurchaseDone(bool result)
+    {
+        InAppsManager.RestorePurchaseDone -= OnRestorePurchaseDone;
+        isLoading = false;
+        restorePurchaseText.text = LocalizationManager.GetTranslation(restorePurchaseKey);
+        restorePurchaseButton.interactable = true;
     }
 }

@@ -1,67 +1,68 @@
 using TMPro;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using Components.Localization;
-using Distribution;
 
 // Token: 0x02000281 RID: 641
 public class UIPurchaseFailed : NavPopUp
 {
+    // A failed purchase shows this pop-up with its reason, wherever the purchase started.
+    protected override void Awake()
+    {
+        base.Awake();
+        InAppsManager.PurchaseFailed += this.OnPurchaseFailed;
+    }
+
+    private void OnDestroy()
+    {
+        InAppsManager.PurchaseFailed -= this.OnPurchaseFailed;
+    }
+
+    private void OnPurchaseFailed(PurchaseFailureReasonCustom failureReason)
+    {
+        this.Setup(failureReason);
+        UINavigationManager.Instance.ShowPopUp(this);
+    }
+
     // Token: 0x060013CB RID: 5067
     public void Setup(PurchaseFailureReasonCustom failureReason)
     {
-        // Any reason not listed in the switch leaves the message empty.
         string text = string.Empty;
         switch (failureReason)
         {
             // Unavailable and not-initiated both show the same unavailable message.
             case PurchaseFailureReasonCustom.PurchasingUnavailable:
             case PurchaseFailureReasonCustom.PurchasingNotInitiated:
-                text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_store_error_text_PurchasingUnavailable");
+                text = LocalizationManager.GetTranslation("str_iap_store_error_text_PurchasingUnavailable");
                 break;
             case PurchaseFailureReasonCustom.ExistingPurchasePending:
-                text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_store_error_text_ExistingPurchasePending");
+                text = LocalizationManager.GetTranslation("str_iap_store_error_text_ExistingPurchasePending");
                 break;
             case PurchaseFailureReasonCustom.ProductUnavailable:
-                text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_store_error_text_ProductUnavailable");
+                text = LocalizationManager.GetTranslation("str_iap_store_error_text_ProductUnavailable");
                 break;
             case PurchaseFailureReasonCustom.SignatureInvalid:
-                text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_store_error_text_SignatureInvalid");
+                text = LocalizationManager.GetTranslation("str_iap_store_error_text_SignatureInvalid");
                 break;
             // A user cancellation still goes through this popup with its own message.
             case PurchaseFailureReasonCustom.UserCancelled:
-                text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_store_error_text_UserCancelled");
+                text = LocalizationManager.GetTranslation("str_iap_store_error_text_UserCancelled");
                 break;
             case PurchaseFailureReasonCustom.PaymentDeclined:
-                text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_store_error_text_PaymentDeclined");
+                text = LocalizationManager.GetTranslation("str_iap_store_error_text_PaymentDeclined");
                 break;
             case PurchaseFailureReasonCustom.DuplicateTransaction:
-                text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_store_error_text_DuplicateTransaction");
+                text = LocalizationManager.GetTranslation("str_iap_store_error_text_DuplicateTransaction");
                 break;
-            case PurchaseFailureReasonCustom.Default:
-                text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_store_error_text_PurchaseFailed");
+            case PurchaseFailureReasonCustom.Unknown:
+                text = LocalizationManager.GetTranslation("str_iap_store_error_text_PurchaseFailed");
                 break;
-            case PurchaseFailureReasonCustom.ConnectionFailed:
-                text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_iap_store_error_text_connectionFailed");
+            case PurchaseFailureReasonCustom.ConnectionError:
+                text = LocalizationManager.GetTranslation("str_iap_store_error_text_connectionFailed");
                 break;
         }
         this.lbFailReasonText.text = text;
         // The title is always the generic error string whatever the reason is.
-        this.lbTitle.text = StringsDictionaryModel.GetString(StringsDictionaryModel.Table.UI, "str_general_error");
-        NavTopBar navTopBar = NavManager.Instance.GetTopBar(TopBarID.TOP_BAR_MODES);
-        // If the modes top bar is active, the other bars are left as they are.
-        if (navTopBar.Active)
-            return;
-        NavTopBar[] activeBars = NavManager.Instance.GetActiveBars();
-        for (int i = 0; i < activeBars.Length; i++)
-        {
-            // The currency origin is read from the modes bar even though it is inactive, and that
-            // bar needs a WidgetScreenModeTopBar2 component.
-            WidgetScreenModeTopBar2.CURRENCY_ENUM originCurrency = navTopBar.GetComponent<WidgetScreenModeTopBar2>().originCurrency;
-            // Bars without the widget are skipped; every other one gets the same origin currency.
-            if (activeBars[i].GetComponent<WidgetScreenModeTopBar2>())
-                activeBars[i].GetComponent<WidgetScreenModeTopBar2>().origin(originCurrency);
-        }
+        this.lbTitle.text = LocalizationManager.GetTranslation("str_general_error");
     }
 
     // Token: 0x04001047 RID: 4167

@@ -1,14 +1,32 @@
 using Cinemachine;
-using EventUtils;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
-using pconfig;
 using UnityEngine;
 using UnityEngine.UI;
 
 // Token: 0x02000284 RID: 644
 public class UIStoreSuccess : NavPopUp
 {
+    // A bought currency pack shows this pop-up with the credits it gave, wherever it was bought.
+    protected override void Awake()
+    {
+        base.Awake();
+        InAppsManager.PurchaseDone += this.OnPurchaseDone;
+    }
+
+    private void OnDestroy()
+    {
+        InAppsManager.PurchaseDone -= this.OnPurchaseDone;
+    }
+
+    private void OnPurchaseDone(StoreItem item, bool restored)
+    {
+        if (InAppsManager.Instance.GetInappByItemID(item) is InAppCurrency)
+        {
+            this.Setup(item);
+            UINavigationManager.Instance.ShowPopUp(this);
+        }
+    }
 
     // Token: 0x060013DF RID: 5087
     public void Setup(StoreItem item)
@@ -19,34 +37,7 @@ public class UIStoreSuccess : NavPopUp
         {
             this.moneySprite.SetActive(false);
         }
-        if (Distinct.IsPeltador())
-        {
-            // Credit purchases show a bare number with the money sprite; other purchases show the
-            // opportunity line plus the amount.
-            if (item.Currency.IsCredits)
-            {
-                this.lbAmount.text = item.Currency.Amount.ToString();
-                if (this.moneySprite)
-                {
-                    this.moneySprite.SetActive(true);
-                }
-                else
-                {
-                    UnityEngine.Debug.LogError("money sprite unassigned");
-                }
-            }
-            else
-            {
-                LineBreaker lineBreaker = new LineBreaker(BaseCurrency.CURRENCY.CASH);
-                this.lbAmount.text = lineBreaker.SetLine(item.Opportunity) + "\n+" + item.Currency.Amount.ToString();
-            }
-        }
-        else
-        {
-            // The int overload also plays the sound, so in this branch the sound plays twice.
-            this.Setup(item.Currency.Amount);
-        }
-        this.audioFX.ReproduceUISoundEffect();
+        this.Setup(((InAppCurrency)InAppsManager.Instance.GetInappByItemID(item)).reward);
     }
 
     // Token: 0x060013E0 RID: 5088
@@ -55,7 +46,7 @@ public class UIStoreSuccess : NavPopUp
         this.lbAmount.text = amount.ToString();
         if (this.moneySprite)
         {
-            // A missing money sprite is skipped silently here; the other overload logs an error.
+            // A missing money sprite is skipped.
             this.moneySprite.SetActive(true);
         }
         this.audioFX.ReproduceUISoundEffect();

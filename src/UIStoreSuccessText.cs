@@ -1,8 +1,6 @@
 using Cinemachine;
-using EventUtils;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
-using pconfig;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,16 +12,7 @@ public class UIStoreSuccessText : NavPopUp
 	{
 		// Cleared first so a previous amount never stays on screen.
 		this.lbAmount.text = "";
-		if (Distinct.IsPeltador())
-		{
-			LineBreaker lineBreaker = new LineBreaker(BaseCurrency.CURRENCY.CASH);
-			// The opportunity line goes first, then the amount prefixed with "+" on a new line.
-			this.lbAmount.text = lineBreaker.SetLine(item.Opportunity) + "\n+" + item.Currency.Amount.ToString();
-		}
-		else
-		{
-			this.Setup(item.Currency.Amount);
-		}
+		this.Setup(((InAppCurrency)InAppsManager.Instance.GetInappByItemID(item)).reward);
 	}
 
 	// Token: 0x060013E5 RID: 5093

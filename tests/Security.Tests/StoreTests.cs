@@ -1,0 +1,188 @@
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class StoreTests : EngineTest
+    {
+        readonly GameObject root;
+        readonly UINavigationManager nav;
+        readonly UIStore store;
+        readonly InAppsManager inApps;
+        readonly UIPurchaseFailed failed;
+        readonly UIStoreSuccess success;
+        readonly UIStoreSuccessStarterPack starterSuccess;
+        readonly PlayerInfo_DAO player;
+
+        // The navigation canvas as the store's scene holds it: the store screen with a pack per
+        // currency pack (name, price and reward labels) and its veil.
+        public StoreTests()
+        {
+            CarInfo_DAO.CarOwned = null; // a garage of an earlier test listens still
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            inApps = boot.inAppsManager;
+            root = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup));
+            store = Panel<UIStore>();
+            store.packsContainer = new GameObject("packs").transform;
+            store.packsContainer.SetParent(store.transform);
+            for (int i = 0; i < 3; i++)
+            {
+                UIStorePack pack = Child<UIStorePack>(store.packsContainer.gameObject, "pack" + i);
+                pack.packNameText = Child<TextMeshProUGUI>(pack.gameObject, "name");
+                pack.packPriceText = Child<TextMeshProUGUI>(pack.gameObject, "price");
+                pack.packRewardText = Child<TextMeshProUGUI>(pack.gameObject, "reward");
+                pack.Placement_Purchase = InAppsManager.Placements_Purchase.IAP_shop;
+            }
+            store.whiteVeilBehaviour = Child<VeilActivation>(store.gameObject, "veil");
+            failed = Panel<UIPurchaseFailed>();
+            failed.lbTitle = Child<TextMeshProUGUI>(failed.gameObject, "title");
+            failed.lbFailReasonText = Child<TextMeshProUGUI>(failed.gameObject, "reason");
+            success = Panel<UIStoreSuccess>();
+            success.lbAmount = Child<Text>(success.gameObject, "amount");
+            success.moneySprite = new GameObject("money");
+            success.audioFX = success.gameObject.AddComponent<Audio.ManagerAudio.UI_AudioEvent>();
+            starterSuccess = Panel<UIStoreSuccessStarterPack>();
+            starterSuccess.lbAmount = Child<Text>(starterSuccess.gameObject, "amount");
+            starterSuccess.audioFX = starterSuccess.gameObject.AddComponent<Audio.ManagerAudio.UI_AudioEvent>();
+            player = ManagerDAO.Instance.PlayerInfo;
+            nav = root.AddComponent<UINavigationManager>();
+            Engine.Step();
+        }
+
+        // The purchase events are static: the next test starts with none of this test's listeners.
+        public override void Dispose()
+        {
+            InAppsManager.PurchaseDone = null;
+            InAppsManager.PurchaseFailed = null;
+            InAppsManager.RestorePurchaseDone = null;
+            base.Dispose();
+        }
+
+        T Panel<T>() where T : NavPanel
+        {
+            GameObject go = new GameObject(typeof(T).Name, typeof(Canvas), typeof(GraphicRaycaster));
+            go.transform.SetParent(root.transform);
+            return go.AddComponent<T>();
+        }
+
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            GameObject go = new GameObject(name, typeof(T));
+            go.transform.SetParent(parent.transform);
+            return go.GetComponent<T>();
+        }
+
+        [Fact]
+        public void TheStoreShowsThePacksWithTheirPrices()
+        {
+            nav.ShowScreen<UIStore>();
+            Engine.RunFrames(5);
+            string[] prices = store.packsContainer.GetComponentsInChildren<UIStorePack>().Select(p => p.packPriceText.text).ToArray();
+            Assert.Equal(new[] { "$0.99", "$4.99", "$9.99" }, prices);
+        }
+
+        UIStorePack Pack(int i) { return store.packsContainer.GetChild(i).GetComponent<UIStorePack>(); }
+
+        static PlayerInfo_DAO SavedPlayer()
+        {
+            Engine.Reset();
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            return ManagerDAO.Instance.PlayerInfo;
+        }
+
+        [Fact]
+        public void ABoughtPackGivesItsCreditsOnceSavesThemAndShowsTheSuccessPopUp()
+        {
+            nav.ShowScreen<UIStore>();
+            Engine.RunFrames(5);
+            UnityPurchasing.ApproveNextPurchase();
+            Pack(1).PurchasePack();
+            Engine.RunFrames(5);
+            Assert.Equal(6000, player.totalCurrency);
+            Assert.True(success.IsShowed());
+            Assert.Equal("6000", success.lbAmount.text);
+            Assert.False(failed.IsShowed());
+
+            Assert.Equal(6000, SavedPlayer().totalCurrency);
+        }
+
+        [Fact]
+        public void AnUnpaidPurchaseGivesNothingAndShowsWhyItFailed()
+        {
+            nav.ShowScreen<UIStore>();
+            Engine.RunFrames(5);
+            Pack(0).PurchasePack();
+            Engine.RunFrames(5);
+            Assert.Equal(0, player.totalCurrency);
+            Assert.True(failed.IsShowed());
+            Assert.False(success.IsShowed());
+            Assert.Equal(LocalizationManager.GetTranslation("str_iap_store_error_text_PurchasingUnavailable"), failed.lbFailReasonText.text);
+            Assert.NotEqual("", failed.lbFailReasonText.text);
+        }
+
+        [Fact]
+        public void AFailureWithNoListenerYetGoesToTheListenerThatComesLater()
+        {
+            Object.Destroy(failed.gameObject);
+            Engine.RunFrames(1);
+            inApps.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.minipack);
+            Engine.RunFrames(5);
+            PurchaseFailureReasonCustom? reason = null;
+            InAppsManager.PurchaseFailed += r => reason = r;
+            Engine.RunFrames(2);
+            Assert.Equal(PurchaseFailureReasonCustom.PurchasingUnavailable, reason);
+        }
+
+        [Fact]
+        public void TheStarterPackGivesItsCreditsAndCarAndIsConsumed()
+        {
+            UnityPurchasing.ApproveNextPurchase();
+            inApps.BuyProduct(InAppsManager.Placements_Purchase.popup_pasive, StoreItem.starter_pack);
+            Engine.RunFrames(5);
+            Assert.True(starterSuccess.IsShowed());
+            Assert.Equal("5000", starterSuccess.lbAmount.text);
+            Assert.False(success.IsShowed());
+            PlayerInfo_DAO saved = SavedPlayer();
+            Assert.Equal((5000, true), (saved.totalCurrency, saved.starterPackConsumed));
+            Assert.True(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001).IsOwned());
+        }
+
+        [Fact]
+        public void RemoveAdsOnceBoughtIsOwnedAndSaved()
+        {
+            UnityPurchasing.ApproveNextPurchase();
+            inApps.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.remove_ads);
+            Engine.RunFrames(5);
+            Assert.True(ManagerAds.Instance.HasRemoveAds());
+            Assert.False(success.IsShowed());
+            Assert.True(SavedPlayer().hasRemoveAds);
+        }
+
+        [Fact]
+        public void TheRestoreButtonChecksUntilTheStoreAnswers()
+        {
+            GameObject go = new GameObject("restore");
+            go.SetActive(false);
+            RestorePurchasesButton button = go.AddComponent<RestorePurchasesButton>();
+            TextMeshProUGUI label = Child<TextMeshProUGUI>(go, "label");
+            Button uiButton = Child<Button>(go, "button");
+            typeof(RestorePurchasesButton).GetField("restorePurchaseText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(button, label);
+            typeof(RestorePurchasesButton).GetField("restorePurchaseButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(button, uiButton);
+            go.SetActive(true);
+            uiButton.onClick.AddListener(button.ToggleRestorePurchaseButton);
+            bool? restored = null;
+            InAppsManager.RestorePurchaseDone += r => restored = r;
+            uiButton.onClick.Invoke();
+            Engine.RunFrames(3);
+            Assert.True(restored);
+            Assert.True(uiButton.interactable);
+            Assert.Equal(LocalizationManager.GetTranslation("PENDING_PURCHASE"), label.text);
+        }
+    }
+}
