@@ -110,6 +110,9 @@ namespace UnityEngine.Purchasing
     {
         static bool approveNext;
 
+        // How long an approved subscription lasts from its purchase date.
+        public static TimeSpan SubscriptionTerm = TimeSpan.FromDays(30);
+
         // Test-only: the next purchase started is paid. Nothing in the game calls this.
         public static void ApproveNextPurchase() { approveNext = true; }
 
@@ -172,20 +175,23 @@ namespace UnityEngine.Purchasing
         public SubscriptionInfo getSubscriptionInfo() { return new SubscriptionInfo(product); }
     }
 
-    // A subscription is held while its product has a receipt; the stand-in store has no trial, intro price or end.
+    // A subscription is held while its product has a receipt, for a term from its purchase date (a test may shorten
+    // UnityPurchasing.SubscriptionTerm); the stand-in store has no trial, intro price or renewal.
     public class SubscriptionInfo
     {
         readonly Product product;
         internal SubscriptionInfo(Product product) { this.product = product; }
-        Result Held { get { return product != null && product.hasReceipt ? Result.True : Result.False; } }
+        bool Bought { get { return product != null && product.hasReceipt; } }
+        bool Over { get { return DateTime.UtcNow >= getExpireDate(); } }
+        Result Held { get { return Bought && !Over ? Result.True : Result.False; } }
         public Result isSubscribed() { return Held; }
         public Result isAutoRenewing() { return Held; }
-        public Result isExpired() { return Result.False; }
+        public Result isExpired() { return Bought && Over ? Result.True : Result.False; }
         public Result isCancelled() { return Result.False; }
         public Result isFreeTrial() { return Result.False; }
         public Result isIntroductoryPricePeriod() { return Result.False; }
-        public DateTime getPurchaseDate() { return Held == Result.True ? product.purchaseDate : DateTime.MinValue; }
-        public DateTime getExpireDate() { return Held == Result.True ? DateTime.MaxValue : DateTime.MinValue; }
+        public DateTime getPurchaseDate() { return Bought ? product.purchaseDate : DateTime.MinValue; }
+        public DateTime getExpireDate() { return Bought ? product.purchaseDate + UnityPurchasing.SubscriptionTerm : DateTime.MinValue; }
         public TimeSpan getFreeTrialPeriod() { return TimeSpan.Zero; }
         public string getIntroductoryPrice() { return ""; }
         public TimeSpan getIntroductoryPricePeriod() { return TimeSpan.Zero; }

@@ -60,6 +60,7 @@ namespace Security.Tests
             InAppsManager.PurchaseDone = null;
             InAppsManager.PurchaseFailed = null;
             InAppsManager.RestorePurchaseDone = null;
+            UnityPurchasing.SubscriptionTerm = System.TimeSpan.FromDays(30);
             base.Dispose();
         }
 
@@ -183,6 +184,29 @@ namespace Security.Tests
             Assert.True(restored);
             Assert.True(uiButton.interactable);
             Assert.Equal(LocalizationManager.GetTranslation("PENDING_PURCHASE"), label.text);
+        }
+
+        // The subscription is offered at the store's subscription placement: its price until it is
+        // bought, then the date it runs until; once its term is over it is offered again.
+        [Fact]
+        public void TheSubscriptionShowsItsPriceUntilBoughtThenItsEndUntilItExpires()
+        {
+            UIStorePack pack = Pack(0);
+            InAppCurrency vip = (InAppCurrency)inApps.GetInappByItemID(StoreItem.vip_subscription);
+            pack.Init(vip);
+            Assert.Equal("$6.99", pack.packPriceText.text);
+
+            UnityPurchasing.ApproveNextPurchase();
+            pack.Init(vip);
+            pack.PurchasePack();
+            Engine.RunFrames(5);
+            Assert.Equal(SubscriptionStatus.subscribed, inApps.persistentData.subscriptionStatus);
+            pack.Init(vip);
+            Assert.EndsWith(System.DateTime.UtcNow.AddDays(30).ToLocalTime().ToShortDateString(), pack.packPriceText.text);
+
+            UnityPurchasing.SubscriptionTerm = System.TimeSpan.Zero;
+            pack.Init(vip);
+            Assert.Equal("$6.99", pack.packPriceText.text);
         }
     }
 }
