@@ -31,6 +31,11 @@ namespace AmplitudeNS.MiniJSON
             private const string WHITE_SPACE = " \t\n\r";
             private StringReader json;
 
+            private Parser(string jsonString)
+            {
+                this.json = new StringReader(jsonString);
+            }
+
             /// <summary>
             /// Only the first complete value is read before the reader is disposed, so any trailing
             /// text is ignored.
@@ -352,7 +357,7 @@ namespace AmplitudeNS.MiniJSON
 
         private sealed partial class Serializer
         {
-            private StringBuilder builder;
+            private StringBuilder builder = new StringBuilder();
 
             public static string Serialize(object obj)
             {
