@@ -1,11 +1,21 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// The remote config that the managers wait for. It serves the defaults shipped with the game, so
-/// it is ready once the bootstrap initializes it.
+/// The remote config that the managers wait for: it hands the game's own values (its scene's) to
+/// FirebaseRemoteConfig as defaults and is ready once they have been read back, fetched or not.
 /// </summary>
 public class ManagerResourcesRemoteConfig : Singleton<ManagerResourcesRemoteConfig>, IManagerable
 {
+	public RemoteData remoteData;
+	public FirebaseRemoteConfig firebaseRemoteConfig;
+	private Action onInitializeCallback;
+
+	/// <summary>
+	/// Raised each time the remote values have been read into remoteData.
+	/// </summary>
+	public static Action OnRemoteConfigReaded;
+
 	public bool CoppaDependency { get; set; }
 	public bool initialized { get; set; }
 
@@ -13,8 +23,18 @@ public class ManagerResourcesRemoteConfig : Singleton<ManagerResourcesRemoteConf
 
 	public void Initialize(Action onInitialize = null)
 	{
-		initialized = true;
-		onInitialize?.Invoke();
+		onInitializeCallback = onInitialize;
+		FirebaseRemoteConfig.StatusChanged += OnStatusChanged;
+		firebaseRemoteConfig.Init(remoteData);
+	}
+
+	private void OnStatusChanged(FirebaseRemoteConfig.InnerState old, FirebaseRemoteConfig.InnerState current)
+	{
+		if (current != FirebaseRemoteConfig.InnerState.HandledFetched && current != FirebaseRemoteConfig.InnerState.FetchCooldown)
+			return;
+		OnRemoteConfigReaded?.Invoke();
+		onInitializeCallback?.Invoke();
+		onInitializeCallback = null;
 	}
 
 	public void Restart() { }

@@ -66,7 +66,8 @@ public class Managers : Singleton<Managers>
         inAppsManager = Hold(InAppsManager.Instance);
         managerAds = Hold(ManagerAds.Instance);
         managerPopups = Hold(ManagerPopups.Instance);
-        managerResourcesRemoteConfig = Hold(ManagerResourcesRemoteConfig.Instance);
+        managerResourcesRemoteConfig = Hold(SceneValues(ManagerResourcesRemoteConfig.Instance));
+        managerResourcesRemoteConfig.firebaseRemoteConfig = SceneValues(managerResourcesRemoteConfig.gameObject.AddComponent<FirebaseRemoteConfig>());
         managerCarInfo = Hold(SceneValues(ManagerCarInfo.Instance));
         managerBlueprint = Hold(SceneValues(ManagerBlueprint.Instance));
         managerBundlesData = Hold(SceneValues(ManagerBundlesData.Instance));

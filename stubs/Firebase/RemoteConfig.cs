@@ -1,5 +1,6 @@
 // Stand-in for Firebase Remote Config (Firebase.RemoteConfig). There is no server: a fetch completes with nothing
-// new, and every value is the default that the game set.
+// new, and every value is the default that the game set, unless a test's own call puts a value on the server
+// (SetServerValue): the next fetch brings it and activating it makes it override the default.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,9 +10,16 @@ namespace Firebase.RemoteConfig
 {
     public sealed class FirebaseRemoteConfig
     {
-        public static FirebaseRemoteConfig DefaultInstance { get; } = new FirebaseRemoteConfig();
+        static FirebaseRemoteConfig instance;
+
+        public static FirebaseRemoteConfig DefaultInstance { get { return instance ?? (instance = new FirebaseRemoteConfig()); } }
 
         readonly Dictionary<string, object> defaults = new Dictionary<string, object>();
+        readonly Dictionary<string, object> server = new Dictionary<string, object>();
+        readonly Dictionary<string, object> fetched = new Dictionary<string, object>();
+        readonly Dictionary<string, object> activated = new Dictionary<string, object>();
+
+        public void SetServerValue(string key, object value) { server[key] = value; }
 
         public IEnumerable<string> Keys { get { return defaults.Keys; } }
 
@@ -21,14 +29,24 @@ namespace Firebase.RemoteConfig
             return Task.CompletedTask;
         }
 
-        public Task FetchAsync(TimeSpan cacheExpiration) { return Task.CompletedTask; }
+        public Task FetchAsync(TimeSpan cacheExpiration)
+        {
+            foreach (KeyValuePair<string, object> pair in server) fetched[pair.Key] = pair.Value;
+            return Task.CompletedTask;
+        }
 
-        // True when fetched values were activated: nothing is ever fetched here.
-        public Task<bool> ActivateAsync() { return Task.FromResult(false); }
+        // True when fetched values were activated.
+        public Task<bool> ActivateAsync()
+        {
+            bool any = fetched.Count > 0;
+            foreach (KeyValuePair<string, object> pair in fetched) activated[pair.Key] = pair.Value;
+            fetched.Clear();
+            return Task.FromResult(any);
+        }
 
         public ConfigValue GetValue(string key)
         {
-            defaults.TryGetValue(key, out object value);
+            if (!activated.TryGetValue(key, out object value)) defaults.TryGetValue(key, out value);
             return new ConfigValue(Convert.ToString(value, CultureInfo.InvariantCulture) ?? "");
         }
     }

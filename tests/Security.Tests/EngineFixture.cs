@@ -14,7 +14,7 @@ namespace Security.Tests
         protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "security-tests-" + Guid.NewGuid().ToString("N"));
 
         // Classes whose statics the game sets once per process: each test starts them anew.
-        static readonly Type[] processStatics = { typeof(CrashlyticsInit) };
+        static readonly Type[] processStatics = { typeof(CrashlyticsInit), typeof(FirebaseRemoteConfig), typeof(Firebase.RemoteConfig.FirebaseRemoteConfig), typeof(ManagerResourcesRemoteConfig) };
 
         protected EngineTest()
         {
@@ -22,7 +22,7 @@ namespace Security.Tests
             Engine.Reset();
             foreach (Type type in processStatics)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                    if (!field.IsLiteral) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
         }
 
         // Runs frames until done, giving work on other threads (such as a dependency check) real time.
