@@ -10,14 +10,17 @@ public class AmplitudeAnalitycsController : IAnalitycsEvents
 
 	public void SetOnceUserProperty(string eventId, object value)
 	{
+		this.amplitude.setOnceUserProperty(eventId, value);
 	}
 
 	public void SetUserProperty(string eventId, object value)
 	{
+		this.amplitude.setUserProperty(eventId, value);
 	}
 
 	public void SetUserProperties(Dictionary<string, object> userProperties)
 	{
+		this.amplitude.setUserProperties(userProperties);
 	}
 
 	/// <summary>
@@ -26,6 +29,7 @@ public class AmplitudeAnalitycsController : IAnalitycsEvents
 	/// </summary>
 	public void LogRevenue(string productId, double price, string receipt, string receiptSignature, Dictionary<string, object> paramsEvents)
 	{
+		this.amplitude.logRevenue(productId, 1, price, receipt, receiptSignature, null, paramsEvents);
 	}
 
 	public void LogEvent(string eventId, Dictionary<string, object> paramsEvents)

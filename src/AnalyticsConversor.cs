@@ -31,46 +31,101 @@ public static class AnalyticsConversor
 	/// </summary>
 	public static int ConvertMetersToWELDALORMilestones(float meters)
 	{
-		return default(int);
+		return (int)(meters / 1000f);
 	}
 
 	public static CarUnlockedBy_Original ConvertChallengeCarUnlockedFromChallengeRMKtoOriginal(ChallengeID challengeID)
 	{
-		return default(CarUnlockedBy_Original);
+		string id = challengeID.ToString();
+		if (id.StartsWith("trial"))
+			return CarUnlockedBy_Original.challenges_Trial;
+		if (id.StartsWith("destruction"))
+			return CarUnlockedBy_Original.challenges_Crashable;
+		return CarUnlockedBy_Original.challenges_DEFAULT;
 	}
 
 	public static string BlueprintIDToOriginalBlueprint(BlueprintID blueprintID)
 	{
-		return null;
+		return blueprintID.ToString();
 	}
 
 	public static ChallengeType_Original ChallengeTypeToOriginal(ChallengeType challengeType)
 	{
-		return default(ChallengeType_Original);
+		switch (challengeType)
+		{
+			case ChallengeType.radar:
+				return ChallengeType_Original.Radar;
+			case ChallengeType.destruction:
+				return ChallengeType_Original.Crashable;
+			default:
+				return ChallengeType_Original.Trial;
+		}
 	}
 
 	public static string ChallengeIDToOriginalChallengeID(ChallengeID challengeID)
 	{
-		return null;
+		return challengeID.ToString();
 	}
 
+	/// <summary>
+	/// The reference price of a product id (its store item's name, after any dotted prefix), 0 for none.
+	/// </summary>
 	public static double GetPriceReferenceFromProductID(string productID)
 	{
-		return default(double);
+		StoreItem item;
+		if (!System.Enum.TryParse(productID.Substring(productID.LastIndexOf('.') + 1), out item))
+			return 0;
+		switch (item)
+		{
+			case StoreItem.remove_ads_offer: return REMOVE_ADS_OFFER_PRICE;
+			case StoreItem.minipack: return INITIAL_PACK_PRICE;
+			case StoreItem.remove_ads: return REMOVE_ADS_PRICE;
+			case StoreItem.starter_pack: return STARTER_PACK_PRICE;
+			case StoreItem.smallpack: return CASUAL_PACK_PRICE;
+			case StoreItem.mediumpack: return PROFESSIONAL_PACK_PRICE;
+			case StoreItem.bigpack: return EXTREME_PACK_PRICE;
+			case StoreItem.megapack: return ULTIMATE_PACK_PRICE;
+			case StoreItem.supermegapack: return EXCLUSIVE_PACK_PRICE;
+			default: return 0;
+		}
 	}
 
 	public static ManagerAnalytics.Camera_Use GetCameraUseFromCameraView(GameplayCameraView cameraView)
 	{
-		return default(ManagerAnalytics.Camera_Use);
+		switch (cameraView)
+		{
+			case GameplayCameraView.LeftFrontWheelCamera:
+				return ManagerAnalytics.Camera_Use.wheel;
+			case GameplayCameraView.HoodCamera:
+				return ManagerAnalytics.Camera_Use.hood;
+			case GameplayCameraView.InteriorCamera:
+				return ManagerAnalytics.Camera_Use.interior;
+			default:
+				return ManagerAnalytics.Camera_Use.exterior;
+		}
 	}
 
 	public static Rewards_Original GetRewardsOriginal(RewardType rewardType)
 	{
-		return default(Rewards_Original);
+		switch (rewardType)
+		{
+			case RewardType.time:
+				return Rewards_Original.hourly;
+			case RewardType.distance:
+				return Rewards_Original.km;
+			default:
+				return Rewards_Original.daily;
+		}
 	}
 
+	/// <summary>
+	/// A bundle's pop-up is the one of the same name; the starter packs show the starter pack's.
+	/// </summary>
 	public static PopupsQuery.PopupType BundleId_To_PopUpID(BundleID bundleID)
 	{
-		return default(PopupsQuery.PopupType);
+		if (bundleID == BundleID.STARTER_PACK || bundleID == BundleID.STARTER_PACK_OFFER)
+			return PopupsQuery.PopupType.starter_pack;
+		PopupsQuery.PopupType popupType;
+		return System.Enum.TryParse(bundleID.ToString(), out popupType) ? popupType : PopupsQuery.PopupType.none;
 	}
 }

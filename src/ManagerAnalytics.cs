@@ -552,18 +552,43 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FirePopUpTriggered(PopupsQuery.PopupType popupId, PopupsQuery.Placements placement, ManagerPopups.TriggerType triggerType)
   {
+    this.FireEvent(EventType.pop_up_triggered, new Dictionary<string, object>
+    {
+      { DataIds.pop_up_id.ToString(), popupId.ToString() },
+      { DataIds.placement.ToString(), placement.ToString() },
+      { DataIds.trigger_type.ToString(), triggerType.ToString() }
+    });
   }
 
   public void FirePopUpClicked(PopupsQuery.PopupType popupId)
   {
   }
 
+  /// <summary>
+  /// Revenue goes to each service's own revenue report, with the price of reference of the product.
+  /// </summary>
   public void FireRevenue(string currency, string productID, double realPrice, string receipt, string receiptSignature)
   {
+    if (this.amplitudeController == null || !this.isLegit)
+    {
+      return;
+    }
+    this.amplitudeController.LogRevenue(productID, realPrice, receipt, receiptSignature, new Dictionary<string, object>
+    {
+      { DataIds.currency_type.ToString(), currency },
+      { DataIds.price_value.ToString(), AnalyticsConversor.GetPriceReferenceFromProductID(productID) }
+    });
+    new GameAnalitycsController().LogRevenue(currency, productID, realPrice, receipt, receiptSignature);
   }
 
   public void FirePurchaseError(PurchaseFailureReasonCustom failureReason, InAppsManager.Placements_Purchase purchase_Placement, StoreItem storeItem)
   {
+    this.FireEvent(EventType.iap_error, new Dictionary<string, object>
+    {
+      { DataIds.iap_error_type.ToString(), failureReason.ToString() },
+      { DataIds.placement.ToString(), purchase_Placement.ToString() },
+      { DataIds.item.ToString(), storeItem.ToString() }
+    });
   }
 
   /// <summary>
@@ -582,6 +607,7 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FireOpenStore(UIStore.Placement placement)
   {
+    this.FireEvent(EventType.iap_shop_access, new Dictionary<string, object> { { DataIds.placement.ToString(), placement.ToString() } });
   }
 
   public void FireLogInSocial(LoginSocialPlacement placement)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AmplitudeNS.MiniJSON;
 using UnityEngine;
 using Xunit;
@@ -7,6 +8,51 @@ namespace Security.Tests
 {
     public class ServicesTests : EngineTest
     {
+        readonly List<string> log = new List<string>();
+
+        public ServicesTests()
+        {
+            Application.logMessageReceived += Log;
+        }
+
+        void Log(string message, string stackTrace, LogType type) { log.Add(message); }
+
+        public override void Dispose()
+        {
+            Application.logMessageReceived -= Log;
+            base.Dispose();
+        }
+
+        [Fact]
+        public void AnalyticsReportsTheStartWithItsInstallOriginAndHoldsBackTheGamesEventsOffTheStore()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Assert.Contains("Amplitude: event start_app {is_legit=False}", log);
+
+            InAppsManager.Instance.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.minipack);
+            RunUntil(() => log.Any(line => line.Contains("minipack")));
+            Engine.RunFrames(5);
+
+            Assert.Contains(log, line => line.Contains("minipack"));
+            Assert.DoesNotContain(log, line => line.StartsWith("Amplitude: event iap_error"));
+        }
+
+        [Fact]
+        public void AnalyticsConversorMapsEachIdToItsReportValue()
+        {
+            Assert.Equal(9.99, AnalyticsConversor.GetPriceReferenceFromProductID("com.game.mediumpack"));
+            Assert.Equal(0.99, AnalyticsConversor.GetPriceReferenceFromProductID("remove_ads_offer"));
+            Assert.Equal(0, AnalyticsConversor.GetPriceReferenceFromProductID("unknown"));
+            Assert.Equal(ChallengeType_Original.Crashable, AnalyticsConversor.ChallengeTypeToOriginal(ChallengeType.destruction));
+            Assert.Equal(CarUnlockedBy_Original.challenges_Trial, AnalyticsConversor.ConvertChallengeCarUnlockedFromChallengeRMKtoOriginal(ChallengeID.trial_2));
+            Assert.Equal(ManagerAnalytics.Camera_Use.hood, AnalyticsConversor.GetCameraUseFromCameraView(GameplayCameraView.HoodCamera));
+            Assert.Equal(Rewards_Original.km, AnalyticsConversor.GetRewardsOriginal(RewardType.distance));
+            Assert.Equal(PopupsQuery.PopupType.bundle_002, AnalyticsConversor.BundleId_To_PopUpID(BundleID.bundle_002));
+            Assert.Equal(PopupsQuery.PopupType.none, AnalyticsConversor.BundleId_To_PopUpID(BundleID.bundle_004));
+            Assert.Equal(12, AnalyticsConversor.ConvertMetersToWELDALORMilestones(12500f));
+        }
+
         static ManagerResourcesRemoteConfig BootRemoteConfig()
         {
             ManagerResourcesRemoteConfig config = Managers.Instance.managerResourcesRemoteConfig;
