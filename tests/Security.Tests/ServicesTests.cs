@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using System.Linq;
+using AmplitudeNS.MiniJSON;
+using UnityEngine;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class ServicesTests : EngineTest
+    {
+        readonly List<string> log = new List<string>();
+
+        public ServicesTests()
+        {
+            Application.logMessageReceived += Log;
+        }
+
+        void Log(string message, string stackTrace, LogType type) { log.Add(message); }
+
+        public override void Dispose()
+        {
+            Application.logMessageReceived -= Log;
+            base.Dispose();
+        }
+
+        [Fact]
+        public void AnalyticsReportsTheStartWithItsInstallOriginAndHoldsBackTheGamesEventsOffTheStore()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Assert.Contains("Amplitude: event start_app {is_legit=False}", log);
+
+            InAppsManager.Instance.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.minipack);
+            RunUntil(() => log.Any(line => line.Contains("minipack")));
+            Engine.RunFrames(5);
+
+            Assert.Contains(log, line => line.Contains("minipack"));
+            Assert.DoesNotContain(log, line => line.StartsWith("Amplitude: event iap_error"));
+        }
+
+        [Fact]
+        public void AnalyticsConversorMapsEachIdToItsReportValue()
+        {
+            Assert.Equal(9.99, AnalyticsConversor.GetPriceReferenceFromProductID("com.game.mediumpack"));
+            Assert.Equal(0.99, AnalyticsConversor.GetPriceReferenceFromProductID("remove_ads_offer"));
+            Assert.Equal(0, AnalyticsConversor.GetPriceReferenceFromProductID("unknown"));
+            Assert.Equal(ChallengeType_Original.Crashable, AnalyticsConversor.ChallengeTypeToOriginal(ChallengeType.destruction));
+            Assert.Equal(CarUnlockedBy_Original.challenges_Trial, AnalyticsConversor.ConvertChallengeCarUnlockedFromChallengeRMKtoOriginal(ChallengeID.trial_2));
+            Assert.Equal(ManagerAnalytics.Camera_Use.hood, AnalyticsConversor.GetCameraUseFromCameraView(GameplayCameraView.HoodCamera));
+            Assert.Equal(Rewards_Original.km, AnalyticsConversor.GetRewardsOriginal(RewardType.distance));
+            Assert.Equal(PopupsQuery.PopupType.bundle_002, AnalyticsConversor.BundleId_To_PopUpID(BundleID.bundle_002));
+            Assert.Equal(PopupsQuery.PopupType.none, AnalyticsConversor.BundleId_To_PopUpID(BundleID.bundle_004));
+            Assert.Equal(12, AnalyticsConversor.ConvertMetersToWELDALORMilestones(12500f));
+        }
+
+        static ManagerResourcesRemoteConfig BootRemoteConfig()
+        {
+            ManagerResourcesRemoteConfig config = Managers.Instance.managerResourcesRemoteConfig;
+            RunUntil(() => config.initialized);
+            Assert.True(config.initialized);
+            return config;
+        }
+
+        [Fact]
+        public void RemoteConfigServesTheGamesDefaultsWhenTheFetchBringsNothingNew()
+        {
+            var states = new List<FirebaseRemoteConfig.InnerState>();
+            FirebaseRemoteConfig.StatusChanged += (old, current) => states.Add(current);
+            int reads = 0;
+            ManagerResourcesRemoteConfig.OnRemoteConfigReaded += () => reads++;
+
+            RemoteData data = BootRemoteConfig().remoteData;
+
+            Assert.Equal(FirebaseRemoteConfig.InnerState.HandledFetched, states[states.Count - 1]);
+            Assert.Contains(FirebaseRemoteConfig.InnerState.Fetching, states);
+            Assert.Equal(1, reads);
+            Assert.Equal(180f, data.remoteParams.interstitial_first_time);
+            Assert.False(data.remoteParams.weldalor_i_challenge_start);
+            Assert.Equal(new[] { "US", "GB", "ES", "DE", "FR" }, data.remoteParams.amplitude_countries);
+            Assert.Equal(MainmenuScrollElementItem.vip.ToString(), data.mainmenu_scroll[1].item);
+        }
+
+        [Fact]
+        public void AFetchedRemoteValueOverridesItsDefaultAndLeavesTheOthers()
+        {
+            Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.SetServerValue("interstitial_first_time", "30");
+            Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.SetServerValue("cloud_enabled", "false");
+
+            RemoteParamsIF remote = BootRemoteConfig().remoteData.remoteParams;
+
+            Assert.Equal(30f, remote.interstitial_first_time);
+            Assert.False(remote.cloud_enabled);
+            Assert.Equal(120f, remote.interstitial_generic_timer);
+            Assert.Equal(1, remote.version);
+        }
+
+        [Fact]
+        public void MiniJsonParsesWhatItSerializes()
+        {
+            var parsed = (Dictionary<string, object>)Json.Deserialize(Json.Serialize(new Dictionary<string, object> { { "car", "c01" }, { "laps", new List<object> { 1, 2 } } }));
+            Assert.Equal("c01", parsed["car"]);
+            Assert.Equal(new List<object> { 1, 2 }, parsed["laps"]);
+        }
+    }
+}
