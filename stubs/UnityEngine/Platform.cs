@@ -20,6 +20,37 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className) : base(className) { }
     }
+
+    // This machine's hardware, in Unity's units (Mb, MHz); there is no graphics card here, so no video memory.
+    // The values can be set, so that a test runs as another device.
+    public static class SystemInfo
+    {
+        public static int systemMemorySize { get; set; } = (int)(System.GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
+        public static int graphicsMemorySize { get; set; }
+        public static int processorFrequency { get; set; } = ProcessorMHz();
+
+        static int ProcessorMHz()
+        {
+            try
+            {
+                foreach (string line in System.IO.File.ReadLines("/proc/cpuinfo"))
+                    if (line.StartsWith("cpu MHz"))
+                        return (int)double.Parse(line.Substring(line.IndexOf(':') + 1), System.Globalization.CultureInfo.InvariantCulture);
+            }
+            catch (System.IO.IOException) { }
+            return 0;
+        }
+    }
+}
+
+namespace UnityEngine.Profiling
+{
+    // The memory counters of this process: reserved is what the runtime holds from the system, allocated what is in use.
+    public static class Profiler
+    {
+        public static long GetTotalReservedMemoryLong() { return System.Environment.WorkingSet; }
+        public static long GetTotalAllocatedMemoryLong() { return System.GC.GetTotalMemory(false); }
+    }
 }
 
 namespace UnityEngine.Device

@@ -7,9 +7,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ShadowQuality { HardOnly = 1 }
-    public enum ShadowResolution { Low = 0 }
-    public enum ShadowmaskMode { Shadowmask = 0 }
+    public enum ShadowQuality { Disable = 0, HardOnly = 1, All = 2 }
+    public enum ShadowResolution { Low = 0, Medium = 1, High = 2, VeryHigh = 3 }
+    public enum ShadowmaskMode { Shadowmask = 0, DistanceShadowmask = 1 }
     public enum AnisotropicFiltering { Disable = 0, Enable = 1 }
     public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
     public enum LightmapsMode { CombinedDirectional = 1 }
@@ -368,6 +368,11 @@ namespace UnityEngine
     public static class RenderSettings
     {
         public static Color ambientLight { get; set; } = new Color(0.212f, 0.227f, 0.259f, 1f);
+        public static bool fog { get; set; }
+        public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
+        public static float fogStartDistance { get; set; }
+        public static float fogEndDistance { get; set; } = 300f;
+        public static float fogDensity { get; set; } = 0.01f;
     }
 
     public static class LightmapSettings
@@ -381,6 +386,12 @@ namespace UnityEngine
 
         public static int masterTextureLimit { get; set; }
         public static AnisotropicFiltering anisotropicFiltering { get; set; } = AnisotropicFiltering.Enable;
+        public static int antiAliasing { get; set; }
+        public static float lodBias { get; set; } = 1f;
+        public static ShadowQuality shadows { get; set; } = ShadowQuality.All;
+        public static ShadowmaskMode shadowmaskMode { get; set; } = ShadowmaskMode.Shadowmask;
+        public static ShadowResolution shadowResolution { get; set; } = ShadowResolution.Medium;
+        public static float shadowDistance { get; set; } = 150f;
         // The game's quality levels use a Universal Render Pipeline asset.
         public static Rendering.RenderPipelineAsset renderPipeline
         {
@@ -405,6 +416,7 @@ namespace UnityEngine
     {
         public static int width { get; internal set; } = 1920;
         public static int height { get; internal set; } = 1080;
+        public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
         public static Rect safeArea { get { return new Rect(0f, 0f, width, height); } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
