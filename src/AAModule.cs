@@ -12,6 +12,7 @@ public class AAModule : ProfileModule
 
     public override void Apply()
     {
+        QualitySettings.antiAliasing = antialiasingEnabled ? (int)aaFilter : 0;
     }
 
     /// <summary>

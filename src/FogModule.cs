@@ -20,5 +20,10 @@ public class FogModule : ProfileModule
 
     public override void Apply()
     {
+        RenderSettings.fog = fogEnabled;
+        RenderSettings.fogMode = fogMode;
+        RenderSettings.fogStartDistance = fogStartDistance;
+        RenderSettings.fogEndDistance = fogEndDistance;
+        RenderSettings.fogDensity = fogDensity;
     }
 }

@@ -9,5 +9,6 @@ public class GeometryModule : ProfileModule
 
     public override void Apply()
     {
+        QualitySettings.lodBias = lodBias;
     }
 }

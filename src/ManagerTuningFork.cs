@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Google.Android.PerformanceTuner;
 
 /// <summary>Common support for tuner annotations. Call UpdateAnnotation on load screen start, on entering scene and entering screen.</summary>
@@ -62,9 +63,19 @@ public class ManagerTuningFork : MonoBehaviour, IManagerable {
         }
     }
 
+    // A scene or screen is annotated under its name (LV_02Game is Lv02Game, UIGarage is Uigarage).
+    static void OnSceneLoaded(UnityEngine.SceneManagement.Scene scene, LoadSceneMode mode) {
+        if (Enum.TryParse(scene.name.Replace("_", ""), true, out GameScene gameScene))
+            UpdateAnnotation(gameScene);
+    }
+
+    static void OnScreenShowed(NavScreen screen) {
+        if (Enum.TryParse(screen.GetType().Name, true, out GameScreen gameScreen))
+            UpdateAnnotation(gameScreen);
+    }
+
     public bool CanInitialize() {
-        // Returns true only while the app is paused.
-        return paused;
+        return !paused;
     }
 
     public void Initialize(Action onInitialize = null) {
@@ -84,8 +95,12 @@ public class ManagerTuningFork : MonoBehaviour, IManagerable {
         // Sends whatever annotation was stored before the tuner existed.
         SetAnnotation();
         tuner.onReceiveUploadLog += (request) => {
-            Galdara.Logger.Log(request.name);
+            Debug.Log(request.name);
         };
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        SceneManager.sceneLoaded += OnSceneLoaded;
+        UINavigationManager.ScreenShowed -= OnScreenShowed;
+        UINavigationManager.ScreenShowed += OnScreenShowed;
         FinishInitialize();
     }
 

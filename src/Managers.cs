@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using Audio.ManagerAudio;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -28,6 +29,8 @@ public class Managers : Singleton<Managers>
     public ManagerCarInfo managerCarInfo;
     public ManagerBlueprint managerBlueprint;
     public ManagerBundlesData managerBundlesData;
+    public PerformanceManager performanceManager;
+    public ManagerTuningFork managerTuningFork;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
     bool loadComplete;
 
@@ -70,6 +73,14 @@ public class Managers : Singleton<Managers>
         managerCarInfo = Hold(SceneValues(ManagerCarInfo.Instance));
         managerBlueprint = Hold(SceneValues(ManagerBlueprint.Instance));
         managerBundlesData = Hold(SceneValues(ManagerBundlesData.Instance));
+        // The performance manager's scene values and table are given before its Awake; its object also measures the frame rate.
+        var performance = new GameObject(nameof(PerformanceManager));
+        performance.SetActive(false);
+        performanceManager = Hold(SceneValues(performance.AddComponent<PerformanceManager>()));
+        performanceManager.performanceTable = PerformanceTableAsset();
+        performance.AddComponent<FPSMeasurement>();
+        performance.SetActive(true);
+        managerTuningFork = Hold(new GameObject(nameof(ManagerTuningFork)).AddComponent<ManagerTuningFork>());
     }
 
     /// <summary>
@@ -112,6 +123,27 @@ public class Managers : Singleton<Managers>
         (manager.playerFX_AudioControllerManager = Child<PlayerFX_AudioController>(manager)).soundsArray = rows.playerFX;
         (manager.ui_AudioControllerManager = Child<UI_AudioController>(manager)).soundsArray = rows.ui;
         return manager;
+    }
+
+    /// <summary>
+    /// The performance table asset (Resources/PerformanceTable.json): each profile's modules are module assets of
+    /// the type each entry names, with the values it gives.
+    /// </summary>
+    static PerformanceTable PerformanceTableAsset()
+    {
+        PerformanceTable table = Resources.Load<PerformanceTable>(nameof(PerformanceTable));
+        using (JsonDocument asset = JsonDocument.Parse(Resources.Load<TextAsset>(nameof(PerformanceTable)).text))
+        {
+            int i = 0;
+            foreach (JsonElement profile in asset.RootElement.GetProperty("profiles").EnumerateArray())
+                table.profiles[i++].modules = profile.GetProperty("modules").EnumerateArray().Select(entry =>
+                {
+                    var module = (ProfileModule)ScriptableObject.CreateInstance(Type.GetType(entry.GetProperty("type").GetString()));
+                    JsonUtility.FromJsonOverwrite(entry.GetRawText(), module);
+                    return module;
+                }).ToList();
+        }
+        return table;
     }
 
     [Serializable]

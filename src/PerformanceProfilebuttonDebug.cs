@@ -10,7 +10,7 @@ public class PerformanceProfileButtonDebug : MonoBehaviour
     {
         this.profile = profile;
         this.background.color = profile.profileColor;
-        this.profileName.text = profile.profileName;
+        this.profileName.text = profile.nameId;
         this.profileButton.onClick.AddListener(delegate ()
         {
             this.SetProfileDebug();

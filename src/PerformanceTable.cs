@@ -89,7 +89,7 @@ public class PerformanceTable : ScriptableObject
     /// <returns></returns>
     public Profile ApplyProfileByHardware(ProfileHardwareParams hardwareParams)
     {
-        // A profile qualifies when its search params cover the device's. A later qualifier
+        // A profile qualifies when the device's params cover its minimums. A later qualifier
         // replaces the pick only if it also covers the current pick.
         int profileIndex = -1;
         ProfileHardwareParams topHardware = null;
@@ -98,14 +98,14 @@ public class PerformanceTable : ScriptableObject
         {
             Profile currentProfile = profiles[i];
 
-            int result = currentProfile.hardwareSearchParams.CompareTo(hardwareParams);
+            int result = hardwareParams.CompareTo(currentProfile.hardwareParams);
             if(result >= 0)
             {
-                if (topHardware == null || (topHardware != null && currentProfile.hardwareSearchParams.CompareTo(topHardware) > 0))
+                if (topHardware == null || (topHardware != null && currentProfile.hardwareParams.CompareTo(topHardware) > 0))
                 {
                     profileIndex = i;
 
-                    topHardware = currentProfile.hardwareSearchParams;
+                    topHardware = currentProfile.hardwareParams;
                 }
             }
 

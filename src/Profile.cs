@@ -5,6 +5,7 @@ using System.Collections.Generic;
 public class Profile
 {
     public string nameId;
+    public Color profileColor;
     public List<ProfileModule> modules;
     public ProfileHardwareParams hardwareParams;
 

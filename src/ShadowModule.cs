@@ -14,5 +14,9 @@ public class ShadowModule : ProfileModule
 
     public override void Apply()
     {
+        QualitySettings.shadows = shadows;
+        QualitySettings.shadowmaskMode = shadowmaskMode;
+        QualitySettings.shadowResolution = shadowResolution;
+        QualitySettings.shadowDistance = shadowDistance;
     }
 }

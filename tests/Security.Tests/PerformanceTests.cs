@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using Google.Android.PerformanceTuner;
+using Google.Protobuf;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class PerformanceTests : EngineTest
+    {
+        readonly (int, int, int) machine = (SystemInfo.systemMemorySize, SystemInfo.graphicsMemorySize, SystemInfo.processorFrequency);
+
+        // Boots the game on a device of this memory (Mb) and processor (MHz), until the player record is read.
+        static PerformanceManager Boot(int ram, int cpu)
+        {
+            SystemInfo.systemMemorySize = ram;
+            SystemInfo.processorFrequency = cpu;
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.managerDAO.initialized);
+            Engine.Step();
+            return boot.performanceManager;
+        }
+
+        public override void Dispose()
+        {
+            (SystemInfo.systemMemorySize, SystemInfo.graphicsMemorySize, SystemInfo.processorFrequency) = machine;
+            base.Dispose();
+        }
+
+        [Fact]
+        public void TheStartAppliesTheProfileTheDeviceReaches()
+        {
+            PerformanceManager manager = Boot(8000, 2800);
+            Assert.Equal(("High", 2), (manager.GetActualProfile().nameId, manager.GetActualProfileIndex()));
+            Assert.Equal((4, 1.5f, ShadowQuality.All, 80f), (QualitySettings.antiAliasing, QualitySettings.lodBias, QualitySettings.shadows, QualitySettings.shadowDistance));
+            Assert.Equal((false, 600, 0), (RenderSettings.fog, Shader.globalMaximumLOD, QualitySettings.masterTextureLimit));
+            Assert.True(manager.GetModule<AimSequencerModule>().sequencesEnabled);
+
+            Engine.Reset();
+            PerformanceManager medium = Boot(4000, 2000);
+            Assert.Equal("Medium", medium.GetActualProfile().nameId);
+            Assert.Equal((2, true, 40f), (QualitySettings.antiAliasing, RenderSettings.fog, QualitySettings.shadowDistance));
+        }
+
+        [Fact]
+        public void AnUnknownDeviceGetsTheWeakestProfile()
+        {
+            PerformanceManager manager = Boot(0, 0);
+            Assert.Equal("Low", manager.GetActualProfile().nameId);
+            Assert.Equal((0, ShadowQuality.Disable, 300), (QualitySettings.antiAliasing, QualitySettings.shadows, Shader.globalMaximumLOD));
+            Assert.False(manager.GetModule<AimSequencerModule>().sequencesEnabled);
+        }
+
+        [Fact]
+        public void AChosenProfileSurvivesARestart()
+        {
+            PerformanceManager manager = Boot(8000, 2800);
+            manager.SetManualProfile(0);
+            Engine.Reset();
+            manager = Boot(8000, 2800);
+            Assert.Equal(("Low", PerfomanceMode.Manual), (manager.GetActualProfile().nameId, manager.GetState()));
+            Assert.Equal(0, QualitySettings.antiAliasing);
+        }
+
+        [Fact]
+        public void TheTunerAnnotatesTheSceneThatLoadsAndTheMessageReadsBack()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.managerTuningFork.initialized);
+            var log = new List<string>();
+            Application.logMessageReceived += (message, stack, type) => log.Add(message);
+            SceneManager.LoadScene(nameof(Scenes.LV_02Game));
+            Engine.Step();
+            Assert.Contains(log, line => line.StartsWith("PerformanceTuner: annotation") && line.Contains("GameScene_Lv02Game"));
+
+            var annotation = new Annotation { LoadingState = LoadingState.Loading, GameScene = GameScene.La02Scenecity, GameScreen = GameScreen.Uigarage };
+            Assert.Equal(annotation, Annotation.Parser.ParseFrom(annotation.ToByteArray()));
+            var fidelity = new FidelityParams { Level = 3 };
+            Assert.Equal(fidelity, FidelityParams.Parser.ParseFrom(fidelity.Clone().ToByteArray()));
+        }
+    }
+}
