@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -6,7 +7,22 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class DailyRewardsBehaviour : MonoBehaviour
 {
-    private void Start() { }
+    private DateTime checkedDay;
 
-    private void Update() { }
+    private void Start()
+    {
+        checkedDay = TimeManager.Instance.currentDateTime.Date;
+        ManagerRewards.Instance.CheckDailyRewards();
+    }
+
+    /// <summary>
+    /// The statuses are worked out again when the game clock reaches another day.
+    /// </summary>
+    private void Update()
+    {
+        if (TimeManager.Instance.currentDateTime.Date == checkedDay)
+            return;
+        checkedDay = TimeManager.Instance.currentDateTime.Date;
+        ManagerRewards.Instance.CheckDailyRewards();
+    }
 }

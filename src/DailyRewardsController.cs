@@ -29,7 +29,9 @@ public enum DailyRewardStatus
     Blocked = 0,
     MustReset = 1,
     ReadyToClaim = 3,
-    AlreadyClaimed = 4
+    AlreadyClaimed = 4,
+    READY_TO_GET_REWARD = ReadyToClaim,
+    CLAIMED = AlreadyClaimed
 }
 
 [Serializable]

@@ -20,6 +20,7 @@ public class DailyRewardsInfo_Persistent : Data_Persistent
 
 	public DailyRewardsInfo_Persistent(int id)
 	{
+		this.Init(id);
 	}
 
 	public override void SetDataToFileAndCloud()
@@ -28,9 +29,7 @@ public class DailyRewardsInfo_Persistent : Data_Persistent
 		{
 			Directory.CreateDirectory(this.path);
 		}
-		// The file is read back and then saved, so what gets pushed is the on-disk content, not
-		// the DAO in memory.
-		this.SaveFile(this.ReadFile());
+		this.SaveFile(DataUtils.JsonOfObject(this.DAO));
 	}
 
 	public override void DeleteFile()
@@ -44,7 +43,7 @@ public class DailyRewardsInfo_Persistent : Data_Persistent
 		}
 		catch (Exception arg)
 		{
-			BaseGame.LogError("Exception deleting file: " + arg);
+			Debug.LogError("Exception deleting file: " + arg);
 		}
 	}
 
@@ -82,8 +81,60 @@ public class DailyRewardsInfo_Persistent : Data_Persistent
 	public override void SetPlayerPref()
 	{
 		this.json = DataUtils.JsonOfObject(this.DAO);
-		TsPlayerPrefs.SetString(this.FileName, this.json);
+		PlayerPrefs.SetString(this.FileName, this.json);
 	}
 
 	public DailyRewardInfo_DAO DAO;
+
+	public static string pathWithSlash = "/DailyRewards/";
+
+	protected string path;
+
+	protected string fileNameWithPath;
+
+	protected string json;
+
+	/// <summary>
+	/// The record of the signed-in player's cloud save; without a signed-in player there is none.
+	/// </summary>
+	protected string ledatacloud;
+
+	protected bool loadedCloud;
+
+	protected bool loadedLocal;
+
+	private bool ShouldCreateFile()
+	{
+		return !Directory.Exists(this.path);
+	}
+
+	private bool HasFile()
+	{
+		return File.Exists(this.fileNameWithPath);
+	}
+
+	private void SaveFile(string content)
+	{
+		File.WriteAllText(this.fileNameWithPath, content);
+	}
+
+	private string ReadFile()
+	{
+		return File.ReadAllText(this.fileNameWithPath);
+	}
+
+	private void LoadFile()
+	{
+		this.json = this.ReadFile();
+		this.DAO = DataUtils.ObjectOfJson<DailyRewardInfo_DAO>(this.json);
+		this.loadedLocal = true;
+	}
+
+	/// <summary>
+	/// A new record: the day not started, blocked.
+	/// </summary>
+	private void LoadDefaultFile()
+	{
+		this.DAO = new DailyRewardInfo_DAO();
+	}
 }

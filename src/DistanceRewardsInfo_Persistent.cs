@@ -1,4 +1,3 @@
-using SerializableSystem;
 using System.Runtime.Serialization.Formatters.Binary;
 
 public class DistanceRewardsInfo_Persistent : Data_Persistent

@@ -28,6 +28,7 @@ public class Managers : Singleton<Managers>
     public ManagerCarInfo managerCarInfo;
     public ManagerBlueprint managerBlueprint;
     public ManagerBundlesData managerBundlesData;
+    public ManagerRewards managerRewards;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
     bool loadComplete;
 
@@ -70,6 +71,7 @@ public class Managers : Singleton<Managers>
         managerCarInfo = Hold(SceneValues(ManagerCarInfo.Instance));
         managerBlueprint = Hold(SceneValues(ManagerBlueprint.Instance));
         managerBundlesData = Hold(SceneValues(ManagerBundlesData.Instance));
+        managerRewards = Hold(ManagerRewards.Instance);
     }
 
     /// <summary>

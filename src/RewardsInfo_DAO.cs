@@ -26,6 +26,8 @@ public class RewardsInfo_DAO:DAO
         set{
             if(_readyToClaim != value){
                 _readyToClaim = value;
+                if (value && RewardReadyToClaim != null)
+                    RewardReadyToClaim(rewardType);
             }
         }
     }

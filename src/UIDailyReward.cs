@@ -1,8 +1,10 @@
 using System;
+using Audio.ManagerAudio;
 using Cinemachine;
 using Google.Protobuf.Collections;
 using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 
 // Token: 0x0200027C RID: 636
 public class UIDailyReward : NavPopUp
@@ -49,13 +51,14 @@ public class UIDailyReward : NavPopUp
         // Re-initializing while hiding refreshes each element's state after a claim; elements with
         // isInited still set only report their stored status.
         this.InitializeDailyRewardItems();
+        base.ConfigurePreHide(callback);
     }
 
     // Token: 0x060013B4 RID: 5044
     public void Setup()
     {
-        DailyRewardsBackend dailyRewardsBackend = new DailyRewardsBackend();
-        dailyRewardsBackend.Init();
+        ManagerRewards dailyRewardsBackend = ManagerRewards.Instance;
+        dailyRewardsBackend.CheckDailyRewards();
         // When every reward is claimed the elements are not initialized here, so
         // currentDailyReward stays unset.
         if (!dailyRewardsBackend.AreEverythingClaimed())
@@ -69,18 +72,12 @@ public class UIDailyReward : NavPopUp
         {
             // An element counts as current only if both the init result and its stored state are
             // READY_TO_GET_REWARD; if several match, the last one wins.
-            bool flag = this.dailyRewardItems[i].InitializeDailyRewardItem(new DailyRewardInfo(i)) == DailyRewardStatus.READY_TO_GET_REWARD;
+            bool flag = this.dailyRewardItems[i].InitializeDailyRewardItem(ManagerRewards.Instance.dailyRewards[i]) == DailyRewardStatus.READY_TO_GET_REWARD;
             DailyRewardStatus currentRewardState = this.dailyRewardItems[i].GetCurrentRewardState();
             if (flag && currentRewardState == DailyRewardStatus.READY_TO_GET_REWARD)
             {
                 // Assigning through the property also refreshes the claim buttons.
                 this.currentDailyReward = this.dailyRewardItems[i];
-                ScreenMain component = NavManager.Instance.GetScreen(ScreenID.SCREEN_MAIN).GetComponent<ScreenMain>();
-                component.ManageGoToGarageArrow();
-                // The garage arrow is refreshed only for car rewards that have a resolved Car
-                // object.
-                if (this.currentDailyReward.dailyRewardInfo.rewardInfo.IsCar && this.currentDailyReward.dailyRewardInfo.rewardInfo.Car != null)
-                    component.RefreshGoToGarageArrow(this.currentDailyReward.dailyRewardInfo.rewardInfo.Car, null);
             }
         }
         // Called even when no element matched, so a stale set of buttons is hidden.
@@ -98,12 +95,24 @@ public class UIDailyReward : NavPopUp
         this.claimButton.gameObject.SetActive(false);
         this.claimButtonX2.gameObject.SetActive(false);
         this.claimCarButton.gameObject.SetActive(false);
-        UIInventoryPopUp.DailyRewardsFX(new Action(this.OnBonificationPopUpClosed));
+        DaylyReward_Option price = this.currentDailyReward.dailyRewardInfo.currentRewardPrice;
+        UIDailyRewardComplete_PopUp popUp = base.GetComponentInChildren<UIDailyRewardComplete_PopUp>(true);
+        popUp.InitPopUP(doubleReward ? price.currency * 2 : price.currency, this.currentDailyReward.dailyRewardInfo.IsCar ? price.carID : CarID.none);
+        popUp.OnClosed = new Action(this.OnBonificationPopUpClosed);
+        popUp.ShowPopUP();
         // daysRemaining of zero marks the final reward, which is when the completion analytics
         // event may fire.
-        if (this.currentDailyReward.dailyRewardInfo.daysRemaining == 0)
+        if (this.currentDailyReward.dailyRewardInfo.day == ManagerRewards.Instance.dailyRewards.Length - 1)
             this.CheckDailyRewards();
-        AudioManager.PlayEvent(9U);
+        ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Bonification_Collect);
+    }
+
+    /// <summary>
+    /// The doubled claim, once the rewarded ad is watched.
+    /// </summary>
+    public void Refresh()
+    {
+        this.ClaimReward(true);
     }
 
     // Token: 0x060013B7 RID: 5047
@@ -131,10 +140,10 @@ public class UIDailyReward : NavPopUp
     // Token: 0x060013BA RID: 5050
     private void CheckDailyRewards()
     {
-        DailyRewardsBackend dailyRewardsBackend = new DailyRewardsBackend();
-        dailyRewardsBackend.Init();
+        ManagerRewards dailyRewardsBackend = ManagerRewards.Instance;
+        dailyRewardsBackend.CheckDailyRewards();
         if (dailyRewardsBackend.AreEverythingClaimed())
-            AnalyticsManager.LogDailyReward("NewcomerRewardComplete", false);
+            ManagerAnalytics.Instance.FireRetentionClaim("NewcomerRewardComplete");
     }
 
     // Token: 0x060013BB RID: 5051
@@ -150,12 +159,12 @@ public class UIDailyReward : NavPopUp
         }
         // Car rewards use only the car button; the x2 button is hidden, so a car reward is never
         // doubled from here.
-        if (this.currentDailyReward.dailyRewardInfo.rewardInfo.IsCar)
+        if (this.currentDailyReward.dailyRewardInfo.IsCar)
         {
             this.claimButton.gameObject.SetActive(false);
             this.claimButtonX2.gameObject.SetActive(false);
             this.claimCarButton.gameObject.SetActive(true);
-            this.claimCarButton.GetComponentInChildren<CarIllustration>().SetCar(this.currentDailyReward.dailyRewardInfo.rewardInfo.Car, true);
+            this.claimCarButton.GetComponentInChildren<Image>().sprite = ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentDailyReward.dailyRewardInfo.currentRewardPrice.carID).thumbnail;
             return;
         }
         this.claimButton.gameObject.SetActive(true);
@@ -181,8 +190,14 @@ public class UIDailyReward : NavPopUp
     private GameObject claimCarButton;
 
     // Token: 0x04001030 RID: 4144
+    [SerializeField]
     private UIDailyRewardElement[] dailyRewardItems;
 
     // Token: 0x04001031 RID: 4145
     private UIDailyRewardElement _currentDailyReward;
+
+    /// <summary>
+    /// Set from the start of the hide until it finishes.
+    /// </summary>
+    private bool isHiding;
 }

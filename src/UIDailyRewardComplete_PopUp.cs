@@ -1,7 +1,6 @@
 using Cinemachine;
 using DG.Tweening;
 using TMPro;
-using UI.CarZone;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,11 +10,10 @@ public class UIDailyRewardComplete_PopUp : MonoBehaviour
     // Token: 0x060013BD RID: 5053
     public void InitPopUP(int currency, CarID carID)
     {
-        // rewardsIsCar is always set to true here, so ShowPopUP takes the car path after InitPopUP
-        // even when only currency is given.
+        // A currency reward comes with CarID.none.
         this.currencyReward = currency;
         this.carIDReward = carID;
-        this.rewardsIsCar = true;
+        this.rewardsIsCar = carID != CarID.none;
     }
 
     // Token: 0x060013BE RID: 5054
@@ -42,7 +40,7 @@ public class UIDailyRewardComplete_PopUp : MonoBehaviour
             sequence.InsertCallback(3f, new TweenCallback(this.HidePopUP));
             // The illustration is set right away, before the 1.1s callback shows it.
             if (this.carIDReward != null)
-                this.sp_car.GetComponent<UICarIllustration>().UpdateCarIllustration(this.carIDReward, 0);
+                this.sp_car.sprite = ManagerCarInfo.Instance.GetCarInfoByCarID(this.carIDReward).thumbnail;
         }
         else
         {
@@ -57,7 +55,11 @@ public class UIDailyRewardComplete_PopUp : MonoBehaviour
     // Token: 0x060013BF RID: 5055
     public void HidePopUP()
     {
-        DailyRewardsFX_PopUp.OkAction();
+        base.gameObject.SetActive(false);
+        this.sp_car.gameObject.SetActive(false);
+        this.sp_currency.gameObject.SetActive(false);
+        if (this.OnClosed != null)
+            this.OnClosed();
     }
 
     // Token: 0x060013C0 RID: 5056
@@ -67,13 +69,7 @@ public class UIDailyRewardComplete_PopUp : MonoBehaviour
         // skips equipping the car.
         if (this.sp_car.gameObject.activeSelf)
         {
-            CarCustomizationManager carCustomizationManager = CarCustomizationUtils.FindManager("AppearanceCustomizationManager");
-            carCustomizationManager.CurrentCar = this.carIDReward;
-            carCustomizationManager.MirrorCar = this.carIDReward;
-            ScreenMain component = NavManager.Instance.GetScreen(ScreenID.SCREEN_MAIN).GetComponent<ScreenMain>();
-            component.FreeCarInGarage = this.carIDReward.getCarId();
-            // Refresh is delayed 0.2s, after the customization manager already holds the new car.
-            component.Invoke("RefreshPlayerCar", 0.2f);
+            ManagerDAO.Instance.PlayerInfo.selectedCar = this.carIDReward;
         }
         this.HidePopUP();
     }
@@ -89,6 +85,11 @@ public class UIDailyRewardComplete_PopUp : MonoBehaviour
 
     // Token: 0x04001035 RID: 4149
     public Audio.ManagerAudio.UI_AudioEvent ui_sound;
+
+    /// <summary>
+    /// Called once the popup is closed.
+    /// </summary>
+    public System.Action OnClosed;
 
     // Token: 0x04001036 RID: 4150
     private int currencyReward;

@@ -24,39 +24,40 @@ public class UIDailyRewardElement : MonoBehaviour
             return this.GetCurrentRewardState();
         }
         this.dailyRewardInfo = dailyInfo;
-        string text = dailyInfo.rewardInfo.Drf.IconKey;
+        this.rewardStatus = dailyInfo.CheckDailyReward();
+        string text = dailyInfo.IsCar ? "DailyRewardBonus" : "DailyRewardCash";
         // The day label is 1-based: initialDay 0 is shown as day 1.
-        string text2 = string.Format(StringsDictionaryModel.GetString(StringsDictionaryModel.Table.GENERAL, "str_day"), dailyInfo.initialDay + 1);
+        string text2 = string.Format(LocalizationManager.GetTranslation("str_day"), dailyInfo.day + 1);
         this.lbDay.text = text2;
         this.lbDayReadyToClaim.text = text2;
         // Car names are shown only for the bonus icon key; other car rewards fall through to the
         // amount text.
-        if (string.Compare(text, "DailyRewardBonus") == 0 && dailyInfo.rewardInfo.IsCar)
+        if (string.Compare(text, "DailyRewardBonus") == 0 && dailyInfo.IsCar)
         {
-            this.lbReward.text = dailyInfo.rewardInfo.Car.Name;
+            this.lbReward.text = dailyInfo.currentRewardPrice.carID.ToString();
         }
         else
         {
             // Unknown icon keys show the bare amount and leave the image layout as it is.
-            string text3 = dailyInfo.rewardInfo.Drf.Amount.ToString();
+            string text3 = dailyInfo.currentRewardPrice.currency.ToString();
             if (string.Compare(text, "DailyRewardWildcard") == 0)
-                text3 = text3 + "\n" + StringsDictionaryModel.GetString(StringsDictionaryModel.Table.GENERAL, "str_wildcards").Replace("{number}", "").ToLower().Trim();
+                text3 = text3 + "\n" + LocalizationManager.GetTranslation("str_wildcards").Replace("{number}", "").ToLower().Trim();
             else if (string.Compare(text, "DailyRewardCash") == 0)
             {
-                text3 = text3 + "\n" + StringsDictionaryModel.GetString(StringsDictionaryModel.Table.GENERAL, "str_credits").Replace("{number}", "").ToLower().Trim();
+                text3 = text3 + "\n" + LocalizationManager.GetTranslation("str_credits").Replace("{number}", "").ToLower().Trim();
                 // Each currency gets its own fixed image size and offset to fit its icon art.
                 this.rewardMoneyImage.sizeDelta = new Vector2(0.883f, 1.411f);
                 this.rewardMoneyImage.anchoredPosition = new Vector2(0f, 0.2f);
             }
             else if (string.Compare(text, "DailyRewardPearl") == 0)
             {
-                text3 = text3 + "\n" + StringsDictionaryModel.GetString(StringsDictionaryModel.Table.GENERAL, "str_pearls");
+                text3 = text3 + "\n" + LocalizationManager.GetTranslation("str_pearls");
                 this.rewardMoneyImage.sizeDelta = new Vector2(0.925f, 0.573f);
                 this.rewardMoneyImage.anchoredPosition = new Vector2(0f, 0.48f);
             }
             else if (string.Compare(text, "DailyRewardOpportunityTokens") == 0)
             {
-                text3 = text3 + "\n" + StringsDictionaryModel.GetString(StringsDictionaryModel.Table.GENERAL, "str_opportunitytokens");
+                text3 = text3 + "\n" + LocalizationManager.GetTranslation("str_opportunitytokens");
                 this.rewardMoneyImage.sizeDelta = new Vector2(1.041f, 0.683f);
                 this.rewardMoneyImage.anchoredPosition = new Vector2(-0.003f, 0.5f);
             }
@@ -85,13 +86,9 @@ public class UIDailyRewardElement : MonoBehaviour
         // The status becomes CLAIMED before the manager call, so a repeated call is rejected even
         // if the manager call fails.
         this.rewardStatus = DailyRewardStatus.CLAIMED;
-        this._managerRewards.claimDailyReward((uint)this.dailyRewardInfo.initialDay, doubleReward);
+        this._managerRewards.claimDailyReward((uint)this.dailyRewardInfo.day, doubleReward);
         // Clearing isInited lets the next initialization rebuild the labels with the new info.
         this.isInited = false;
-        DailyRewardsPopUpScreen component = NavManager.Instance.GetScreen(ScreenID.SCREEN_DAILY_REWARD).GetComponent<DailyRewardsPopUpScreen>();
-        // Cached rewards are cleared unless the reward is a car that does not exist yet.
-        if (!this.dailyRewardInfo.rewardInfo.IsCar || ManagerRewards.Instance.carExists(this.dailyRewardInfo.rewardInfo.Op.ContentId))
-            component.Rewards = null;
     }
 
     // Token: 0x04001039 RID: 4153
