@@ -31,6 +31,7 @@ public class Managers : Singleton<Managers>
     public ManagerBundlesData managerBundlesData;
     public PerformanceManager performanceManager;
     public ManagerTuningFork managerTuningFork;
+    public ManagerRewards managerRewards;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
     bool loadComplete;
 
@@ -82,6 +83,7 @@ public class Managers : Singleton<Managers>
         performance.AddComponent<FPSMeasurement>();
         performance.SetActive(true);
         managerTuningFork = Hold(new GameObject(nameof(ManagerTuningFork)).AddComponent<ManagerTuningFork>());
+        managerRewards = Hold(ManagerRewards.Instance);
     }
 
     /// <summary>
