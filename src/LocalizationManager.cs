@@ -103,6 +103,13 @@ public abstract class LocalizationManager : WELDALOR.Singleton<LocalizationManag
 
         currentLanguageDictionary = localizationData.GetDictionaryByLanguage(language);
 
+        // Once the player record is loaded, the choice is kept in it and saved for the next start.
+        if (ManagerDAO.Instance.initialized)
+        {
+            ManagerDAO.Instance.PlayerInfo.currentLanguage = language;
+            ManagerDAO.Instance.SavePlayerInfo();
+        }
+
         // Set before raising the event so that listeners see the manager as initialized.
         initialized = true;
 

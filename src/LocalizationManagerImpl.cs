@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The localization manager that the bootstrap holds: the table is loaded in Awake, so it is ready to initialize at once.
+/// The localization manager that the bootstrap holds: the table is loaded in Awake, so it is ready to initialize at once;
+/// the player's saved language is applied once the game has loaded.
 /// </summary>
 public class LocalizationManagerImpl : LocalizationManager, IManagerable
 {
@@ -21,6 +22,26 @@ public class LocalizationManagerImpl : LocalizationManager, IManagerable
 			case SystemLanguage.French: return Language.FR;
 			default: return Language.EN;
 		}
+	}
+
+	void OnEnable()
+	{
+		Managers.OnLoadComplete += ReadSavedLanguage;
+	}
+
+	void OnDisable()
+	{
+		Managers.OnLoadComplete -= ReadSavedLanguage;
+	}
+
+	/// <summary>
+	/// Once the game has loaded, the language saved in the player record replaces the device language; a player who
+	/// never chose one keeps the device language, which is then saved.
+	/// </summary>
+	void ReadSavedLanguage()
+	{
+		Language saved = ManagerDAO.Instance.PlayerInfo.currentLanguage;
+		SetLanguage(saved == Language.NONE ? GetSystemLanguage() : saved);
 	}
 
 	public bool CanInitialize()

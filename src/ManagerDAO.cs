@@ -22,7 +22,7 @@ public class ManagerDAO : Singleton<ManagerDAO>, IManagerable
 	public void Initialize(Action onInitialize = null)
 	{
 		if (!playerInfoPersistent.GetDataFromFile())
-			playerInfoPersistent.playerInfoDAO = new PlayerInfo_DAO { firstSession = true, musicVolume = 1f, SfxVolume = 1f, UiSfxVolume = 1f };
+			playerInfoPersistent.playerInfoDAO = new PlayerInfo_DAO { firstSession = true, musicVolume = 1f, SfxVolume = 1f, UiSfxVolume = 1f, currentLanguage = LocalizationManager.Language.NONE };
 		PlayerInfo = playerInfoPersistent.playerInfoDAO;
 
 		if (!carsInfoPersistent.GetDataFromFile())

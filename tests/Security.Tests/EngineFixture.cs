@@ -19,6 +19,12 @@ namespace Security.Tests
         protected EngineTest()
         {
             Application.persistentDataPath = dataPath;
+            NextStart();
+        }
+
+        // A new start of the game: a fresh engine and fresh process statics, the saved data kept.
+        protected static void NextStart()
+        {
             Engine.Reset();
             foreach (Type type in processStatics)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))

@@ -42,6 +42,38 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void AnUnknownDeviceLanguageFallsBackToEnglish()
+        {
+            Application.systemLanguage = SystemLanguage.Japanese;
+            Managers.Instance.ToString();
+            Assert.Equal("Main menu", LocalizationManager.GetTranslation("UI_MAIN_MENU"));
+        }
+
+        [Fact]
+        public void TheChosenLanguageIsSavedAndReadBackAtTheNextStart()
+        {
+            Application.systemLanguage = SystemLanguage.Italian;
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Engine.Step();
+            Assert.Equal("Menu principale", LocalizationManager.GetTranslation("UI_MAIN_MENU"));
+            var german = new UILanguage { language = LocalizationManager.Language.DE };
+            boot.localizationManager.SetLanguage(german.language);
+
+            NextStart();
+            boot = Managers.Instance;
+            var label = new GameObject("label").AddComponent<Text>().gameObject;
+            label.SetActive(false);
+            LocalizationItem item = label.AddComponent<LocalizationItem>();
+            item.text = label.GetComponent<Text>();
+            item.key = "UI_MAIN_MENU";
+            label.SetActive(true);
+            RunUntil(() => boot.IsInitialized);
+            Engine.Step();
+            Assert.Equal("Hauptmenü", item.text.text);
+        }
+
+        [Fact]
         public void AMissingKeyGivesNoTextAndIsReported()
         {
             Managers boot = Managers.Instance;
