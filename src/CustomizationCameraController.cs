@@ -20,7 +20,7 @@ public partial class CustomizationCameraController : MonoBehaviour
 		CameraOrbiter.AngleConstraints constraints = this.GetCategoryConstraints(module);
 		if (constraints != null)
 		{
-			this.ConfigureCam();
+			this.ConfigureCam(constraints);
 			this.cameraOrbiter.ChangeAngleConstraints(constraints, true);
 			this.cameraOrbiter.ChangeZoomConstraints(constraints.zoomMin, constraints.zoomMax, true);
 		}
@@ -35,7 +35,7 @@ public partial class CustomizationCameraController : MonoBehaviour
 	/// savedMode is kept only when the mode is not FocusPoint, so switching tabs repeatedly keeps
 	/// the mode from before the first switch.
 	/// </summary>
-	private void ConfigureCam()
+	private void ConfigureCam(CameraOrbiter.AngleConstraints constraints)
 	{
 		if (this.cameraOrbiter.mode != GarageCamera.CameraMode.FocusPoint)
 		{
@@ -46,6 +46,8 @@ public partial class CustomizationCameraController : MonoBehaviour
 		this.cameraOrbiter.transform.SetParent(this.targetCameraMount, false);
 		this.cameraOrbiter.transform.localRotation = Quaternion.identity;
 		this.cameraOrbiter.transform.localPosition = Vector3.zero;
+		Camera cam = this.cameraOrbiter.GetComponentInChildren<Camera>();
+		this.cameraOrbiter.Configure(cam, constraints, this.GetWheelCameraTarget(), cam.transform.forward, cam.transform.position, null, null);
 		this.cameraOrbiter.ChangeDesignCenter(this.GetWheelCameraTarget(), true, -1f, 0f, "", 1f);
 		this.cameraOrbiter.mode = GarageCamera.CameraMode.FocusPoint;
 	}

@@ -174,11 +174,32 @@ public class GarageCamera : SceneSingleton<GarageCamera>
 
     private void OnEnable()
     {
+        if (!(this is LivingRoomCameras))
+            CameraController.EventFired += OnCameraEvent;
     }
 
     private void OnDisable()
     {
+        CameraController.EventFired -= OnCameraEvent;
         StopAllCoroutines();
+    }
+
+    /// <summary>
+    /// The camera moves that the menus ask for through CameraController.FireEvent.
+    /// </summary>
+    private void OnCameraEvent(string eventName, object[] args)
+    {
+        Placement placement;
+        switch (eventName)
+        {
+            case CameraController.CAMERA_GARAGE: placement = Placement.Garage; break;
+            case CameraController.CAMERA_CAR_PURCHASED: placement = Placement.Garage_purchase; break;
+            case CameraController.CAMERA_MODE_CHECK_BOX:
+            case CameraController.CAMERA_INIT_HIGHLIGHT_RECTRANSFORMS: placement = Placement.Main; break;
+            default: return;
+        }
+        SetTransition();
+        TweenTo(placement, FindObjectOfType<GarageDummiesReferences>().carPosition.position);
     }
 
     private CameraSetup[] GetCurrentCameras()

@@ -40,6 +40,7 @@ public class GarageDummiesReferences : MonoBehaviour
             preview.gameObject.SetActive(false);
         }
 
+        car.gameObject.SetActive(true);
         car.transform.localPosition = Vector3.zero;
         car.transform.localRotation = Quaternion.Euler(0, 0, 0);
 

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Security.Tests
@@ -24,6 +26,160 @@ namespace Security.Tests
                 if (back) veils.BackVeil = veil.AddComponent<PB_Veil>(); else veils.FrontVeil = veil.AddComponent<PB_Veil>();
             }
             return veils;
+        }
+
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.GetComponent<T>() ?? go.AddComponent<T>();
+        }
+
+        static Cinemachine.CinemachineVirtualCamera VirtualCamera(GameObject parent, string name) => Child<Cinemachine.CinemachineVirtualCamera>(parent, name);
+
+        GarageDummiesReferences display;
+        GarageCamera garageCamera;
+        UIGarageScroll scroll;
+
+        // The booted game and the garage scene: the car display with one car of the pool per
+        // catalogue car (the first with a camera of its own), the garage cameras, and the garage
+        // screen with its buttons, requirements and carousel, shown through Navigation.
+        static void Boot()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+        }
+
+        UIGarage OpenGarage()
+        {
+            Boot();
+            new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
+            new GameObject("MenuVisibility", typeof(MenuVisibility));
+            new GameObject("CameraController", typeof(CameraController));
+
+            GameObject stage = new GameObject("Stage");
+            display = Child<BoxCollider>(stage, "GarageDummies").gameObject.AddComponent<GarageDummiesReferences>();
+            display.ground = display.GetComponent<BoxCollider>();
+            display.carPosition = Child<Transform>(stage, "CarPosition");
+            display.carPosition.position = new Vector3(0f, 0f, 4f);
+            var pool = new List<CarStatus>();
+            foreach (CarID carID in new[] { CarID.car_000, CarID.car_001, CarID.car_002 })
+            {
+                GameObject go = new GameObject(carID.ToString(), typeof(Rigidbody));
+                go.SetActive(false);
+                go.transform.SetParent(stage.transform);
+                CarStatus car = go.AddComponent<CarStatus>();
+                car.carID = carID;
+                car.carModel = Child<Transform>(go, "Model").gameObject;
+                if (pool.Count == 0) VirtualCamera(go, "CarCamera");
+                go.SetActive(true);
+                pool.Add(car);
+            }
+
+            GameObject cameras = new GameObject("GarageCamera");
+            cameras.SetActive(false);
+            garageCamera = cameras.AddComponent<GarageCamera>();
+            garageCamera.camerasSetup = new[] { GarageCamera.Placement.Main, GarageCamera.Placement.Garage, GarageCamera.Placement.Garage_purchase }
+                .Select(placement => new GarageCamera.CameraSetup { placement = placement, camera = VirtualCamera(cameras, placement.ToString()), timeTransition = 1f }).ToArray();
+            foreach (var setup in garageCamera.camerasSetup) setup.camera.m_Priority = 0;
+            cameras.SetActive(true);
+
+            GameObject root = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup));
+            GameObject screen = new GameObject("UIGarage", typeof(Canvas));
+            screen.SetActive(false);
+            screen.transform.SetParent(root.transform);
+            UIGarage garage = screen.AddComponent<UIGarage>();
+            foreach (string name in new[] { "Interaction", "Play" })
+            {
+                var button = Child<UIGarageInteractionBtn>(screen, name);
+                button.driveItButton = Child<Button>(button.gameObject, "DriveIt");
+                button.claimButton = Child<Button>(button.gameObject, "Claim");
+                if (name == "Interaction") garage.interactionBtn = button; else garage.playBtn = button;
+            }
+            Child<Transform>(garage.interactionBtn.gameObject, "DriveLocked");
+            garage.requirements = Child<UIGarageRequirements>(screen, "Requirements");
+            garage.requirements.lbDistance = Child<TMPro.TextMeshProUGUI>(garage.requirements.gameObject, "Distance");
+            garage.requirements.lbChallenges = Child<TMPro.TextMeshProUGUI>(garage.requirements.gameObject, "Challenges");
+            garage.btnCustomization = Child<AnimatedButton>(screen, "Customize");
+            garage.btnCustomization.button = garage.btnCustomization.gameObject.AddComponent<Button>();
+            garage.btnSubscription = Child<Button>(screen, "Subscription");
+            garage.btnDailyReward = Child<Button>(screen, "Daily");
+            garage.carsPool = pool.ToArray();
+
+            GameObject carousel = new GameObject("Carousel");
+            carousel.SetActive(false);
+            carousel.transform.SetParent(screen.transform);
+            scroll = carousel.AddComponent<UIGarageScroll>();
+            scroll.scroll = Child<RectTransform>(carousel, "Scroll").gameObject.AddComponent<ScrollRect>();
+            scroll.scroll.content = Child<RectTransform>(scroll.scroll.gameObject, "Content");
+            scroll.scroll.content.sizeDelta = new Vector2(300f, 100f);
+            scroll.scrollReposition = Child<UIScrollReposition>(carousel, "Reposition");
+            scroll.scrollReposition.scrollRect = scroll.scroll;
+            scroll.scrollReposition.curveToCenter = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
+            scroll.scrollReposition.timeToCenter = 0.2f;
+            scroll.btLeft = Child<Button>(carousel, "Left");
+            scroll.btRight = Child<Button>(carousel, "Right");
+            GameObject tile = new GameObject("Tile");
+            tile.SetActive(false);
+            var item = tile.AddComponent<UIGarageScrollItem>();
+            item.rectTransform = tile.AddComponent<RectTransform>();
+            item.spCarIconRaw = Child<RawImage>(tile, "Icon");
+            item.canvasGroup = tile.AddComponent<CanvasGroup>();
+            item.warningUnlockedParent = Child<Transform>(tile, "Warning").gameObject;
+            item.selectedBG = Child<Transform>(tile, "Selected").gameObject;
+            item.lockedIcon = Child<Transform>(tile, "Locked").gameObject;
+            item.fadeBG = Child<Transform>(tile, "Fade").gameObject;
+            scroll.scrollItemPrefab = item;
+            tile.SetActive(true);
+            carousel.SetActive(true);
+            screen.SetActive(true);
+
+            root.AddComponent<UINavigationManager>();
+            Navigation.instance.screens.Add(new Navigation.ScreenEntry { screenID = ScreenID.Garage, panel = garage });
+            Engine.Step();
+            Navigation.instance.navigate.ConfigureAndNavigateTo(ScreenID.Garage);
+            Engine.RunFor(0.5f);
+            return garage;
+        }
+
+        [Fact]
+        public void BrowsingTheGarageShowsEachCarAloneMovesTheCameraAndDrivingItKeepsTheChoice()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_001;
+            ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002).owned = true;
+            UIGarage garage = OpenGarage();
+            CarStatus[] pool = garage.carsPool;
+
+            // Shown, the garage frames the garage camera and shows the saved car alone.
+            Assert.Equal(CarID.car_001, garage.currentSelectedCar.carID);
+            Assert.Equal(new[] { false, true, false }, pool.Select(car => car.gameObject.activeSelf));
+            Assert.Equal(10, garageCamera.camerasSetup[1].camera.m_Priority);
+            Assert.False(garage.interactionBtn.driveItButton.gameObject.activeSelf);
+            Assert.True(garage.driveLocked.activeSelf);
+            Assert.True(garage.requirements.gameObject.activeSelf);
+
+            scroll.btLeft.onClick.Invoke();
+            Engine.RunFor(0.5f);
+            Assert.Equal(new[] { true, false, false }, pool.Select(car => car.gameObject.activeSelf));
+            Assert.Equal(display.carPosition.position, garageCamera.GetTarget() - garageCamera.offset);
+            Assert.True(garage.interactionBtn.driveItButton.gameObject.activeSelf);
+            Assert.False(garage.requirements.gameObject.activeSelf);
+            scroll.btRight.onClick.Invoke();
+            scroll.btRight.onClick.Invoke();
+            Engine.RunFor(0.5f);
+            Assert.Equal(new[] { false, false, true }, pool.Select(car => car.gameObject.activeSelf));
+            Assert.Equal(1f, scroll.scroll.horizontalNormalizedPosition, 3);
+
+            // A purchase moves the camera to the purchase view.
+            CameraController.instance.FireEvent(CameraController.CAMERA_CAR_PURCHASED, 1.5f);
+            Assert.Equal(101, garageCamera.camerasSetup[2].camera.m_Priority);
+            Assert.Equal(99, garageCamera.camerasSetup[0].camera.m_Priority);
+
+            garage.DriveIt();
+            Assert.Equal(CarID.car_002, ManagerDAO.Instance.PlayerInfo.selectedCar);
+            scroll.Init();
+            Assert.Equal(CarID.car_002, garage.currentSelectedCar.carID);
         }
 
         [Fact]

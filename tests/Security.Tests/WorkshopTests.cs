@@ -215,7 +215,6 @@ namespace Security.Tests
             orbiter.transform.SetParent(controller.transform);
             var camera = new GameObject("Camera").AddComponent<Camera>();
             camera.transform.SetParent(orbiter.transform);
-            orbiter.Configure(camera, new CameraOrbiter.AngleConstraints { zoomMin = 0f, zoomMax = 10f }, new Vector3(0f, 0f, -3f), Vector3.forward, Vector3.zero, null, null, false);
             orbiter.mode = GarageCamera.CameraMode.Tween;
             controller.cameraOrbiter = orbiter;
             Engine.Step();
