@@ -7,7 +7,9 @@ namespace UnityEngine
 
     public sealed class AudioClip : Object
     {
-        public float length { get; internal set; }
+        // Seconds; a blank placeholder takes it from its Resources file (Resources/<path>.json), if it has one.
+        [SerializeField] float length_seconds;
+        public float length { get { return length_seconds; } internal set { length_seconds = value; } }
     }
 
     public sealed class AudioSource : Behaviour

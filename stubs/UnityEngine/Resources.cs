@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Resources, ScriptableObject and TextAsset. Resources.Load reads
-// Resources/<path>.json beside the program into a ScriptableObject or a TextAsset; missing art is a blank placeholder.
+// Resources/<path>.json beside the program into a ScriptableObject or a TextAsset; missing art is a blank placeholder,
+// which takes the values its file holds (a blank clip's length).
 using System;
 using System.IO;
 
@@ -60,7 +61,13 @@ namespace UnityEngine
                 GameObject.All.Remove(prefab);
                 return prefab;
             }
-            if (IsArt(type)) { var art = (Object)Activator.CreateInstance(type, true); art.name = Path.GetFileName(path); return art; }
+            if (IsArt(type))
+            {
+                var art = (Object)Activator.CreateInstance(type, true);
+                art.name = Path.GetFileName(path);
+                if (File.Exists(file)) JsonUtility.FromJsonOverwrite(File.ReadAllText(file), art);
+                return art;
+            }
             return null;
         }
         public static T[] LoadAll<T>(string path) where T : Object { T one = Load<T>(path); return one == null ? new T[0] : new[] { one }; }

@@ -47,5 +47,35 @@ namespace Security.Tests
             back.OnPointerDown(null);
             Assert.True(audio.ui_AudioControllerManager.audioSource.isPlaying);
         }
+
+        [Fact]
+        public void ZoneMusicAndAmbiencePlayOutTheirTracksAndPauseWithTheGame()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            AudioSource music = boot.managerAudio.music_AudioControllerManager.audioSource;
+            AudioSource ambient = boot.managerAudio.ambient_AudioControllerManager.audioSource;
+            var menuMusic = new GameObject("MenuMusic").AddComponent<Music_AudioEvent>();
+            menuMusic.music = MUSIC_ZONE.Menu;
+            menuMusic.PlayMusic();
+            var zone = new GameObject("Zone");
+            var gameMusic = zone.AddComponent<Music_AudioEvent>();
+            gameMusic.music = MUSIC_ZONE.Gameplay;
+            var gameAmbient = zone.AddComponent<Ambient_AudioEvent>();
+            gameAmbient.ambient = AMBIENT_ZONE.Gameplay;
+            gameMusic.PlayMusic();
+            gameAmbient.PlayAmbient();
+            Assert.Equal(("Gameplay", "Gameplay"), (music.clip.name, ambient.clip.name));
+
+            // The pause screen's events: nothing plays while paused, however long the pause; both resume after.
+            gameMusic.PauseMusic();
+            gameAmbient.PauseAmbient();
+            Engine.RunFor(5f);
+            Assert.False(music.isPlaying || ambient.isPlaying);
+            gameMusic.UnPauseMusic();
+            gameAmbient.UnPauseAmbient();
+            Assert.True(music.isPlaying && ambient.isPlaying);
+            Assert.Equal(("Gameplay", "Gameplay"), (music.clip.name, ambient.clip.name));
+        }
     }
 }
