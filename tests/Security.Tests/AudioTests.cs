@@ -1,3 +1,4 @@
+using System.Reflection;
 using Audio.ManagerAudio;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -76,6 +77,32 @@ namespace Security.Tests
             gameAmbient.UnPauseAmbient();
             Assert.True(music.isPlaying && ambient.isPlaying);
             Assert.Equal(("Gameplay", "Gameplay"), (music.clip.name, ambient.clip.name));
+        }
+
+        [Fact]
+        public void GameplayEffectsPlayWhereTheyHappenAtTheEffectsLevelAndCarEffectsOnTheCarsSource()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            boot.managerDAO.PlayerInfo.SfxVolume = 0.5f;
+
+            // A demo element of the scene, its sound event given as its scene gives it, is enabled where it stands.
+            var element = new GameObject("Element");
+            element.SetActive(false);
+            element.transform.position = new Vector3(3f, 0f, 7f);
+            var flash = element.AddComponent<GameplayFX_AudioEvent>();
+            flash.gameplayFXSoundType = GAMEPLAY_FX_SOUND_TYPE.GameplayFX_Flash;
+            typeof(GamePlayElementDemo).GetField("FX_AudioEvent", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(element.AddComponent<GamePlayElementDemo>(), flash);
+            element.SetActive(true);
+            AudioSource shot = GameObject.Find("One shot audio").GetComponent<AudioSource>();
+            Assert.Equal("GameplayFX_Flash", shot.clip.name);
+            Assert.Equal(new Vector3(3f, 0f, 7f), shot.transform.position);
+            Assert.Equal(0.01f, shot.volume, 4);
+
+            var car = new GameObject("Car").AddComponent<PlayerFX_AudioEvent>();
+            car.ReproducePlayerFXSoundEffect();
+            Assert.True(boot.managerAudio.playerFX_AudioControllerManager.audioSource.isPlaying);
         }
     }
 }
