@@ -104,5 +104,44 @@ namespace Security.Tests
             car.ReproducePlayerFXSoundEffect();
             Assert.True(boot.managerAudio.playerFX_AudioControllerManager.audioSource.isPlaying);
         }
+
+        // The audio proxy, a scene object beside the audio manager.
+        static AIMAudioProxy SceneProxy(Managers boot)
+        {
+            RunUntil(() => boot.IsInitialized);
+            AIMAudioProxy proxy = boot.managerAudio.gameObject.AddComponent<AIMAudioProxy>();
+            proxy.autoRun = true;
+            Engine.Step();
+            return proxy;
+        }
+
+        [Fact]
+        public void VolumesAndMuteSetThroughTheProxyAreSavedAndComeBackAtTheNextStart()
+        {
+            AIMAudioProxy proxy = SceneProxy(Managers.Instance);
+            ManagerAudio audio = ManagerAudio.Instance;
+            proxy.MusicVolumeChanged(0.5f);
+            proxy.SfxVolumeChanged(0.25f);
+            Assert.Equal((-40f, -60f), (Level(audio.audioMixerGroupMusic), Level(audio.audioMixerGroupGameFx)));
+            proxy.MuteAllAudio();
+            Engine.Pause(true);
+
+            NextStart();
+            proxy = SceneProxy(Managers.Instance);
+            audio = ManagerAudio.Instance;
+            Assert.Equal((0.5f, 0.25f, false), (proxy.volume.Music, proxy.volume.Sfx, proxy.volume.MusicOn));
+            Assert.Equal((-80f, -80f, -80f), (Level(audio.audioMixerGroupMusic), Level(audio.audioMixerGroupUIFx), Level(audio.audioMixerGroupGameFx)));
+            proxy.UnMuteAllAudio();
+            Assert.Equal((-40f, 0f, -60f), (Level(audio.audioMixerGroupMusic), Level(audio.audioMixerGroupUIFx), Level(audio.audioMixerGroupGameFx)));
+
+            // An ad lowers every group, a pause all but the UI; each ends back at the player's volumes.
+            proxy.SetAudioForAds();
+            Assert.Equal((-60f, -40f, -70f), (Level(audio.audioMixerGroupMusic), Level(audio.audioMixerGroupUIFx), Level(audio.audioMixerGroupGameFx)));
+            proxy.UnSetAudioForAds();
+            proxy.SetAudioForPause();
+            Assert.Equal((-60f, 0f, -70f), (Level(audio.audioMixerGroupMusic), Level(audio.audioMixerGroupUIFx), Level(audio.audioMixerGroupGameFx)));
+            proxy.UnSetAudioForPause();
+            Assert.Equal((-40f, 0f, -60f), (Level(audio.audioMixerGroupMusic), Level(audio.audioMixerGroupUIFx), Level(audio.audioMixerGroupGameFx)));
+        }
     }
 }

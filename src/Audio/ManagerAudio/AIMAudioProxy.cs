@@ -3,8 +3,8 @@ using UnityEngine;
 namespace Audio.ManagerAudio
 {
     /// <summary>
-    /// Holds the volume settings loaded from PlayerPrefs and forwards play, stop, pause and volume
-    /// requests to managerAudioInstance. Music calls are gated on MusicOn and ambient calls on
+    /// Holds the volume settings (volumes from the player record, on flags from PlayerPrefs) and
+    /// forwards play, stop, pause and volume requests to managerAudioInstance. Music calls are gated on MusicOn and ambient calls on
     /// SfxOn.
     /// </summary>
     public class AIMAudioProxy : WELDALOR.Singleton<AIMAudioProxy>
@@ -29,6 +29,9 @@ namespace Audio.ManagerAudio
                 this.Initialize(this.volume);
                 this.managerAudioInstance.SetAudioVolume(this.volume);
                 this.managerAudioInstance.BootMusicStart(new VolumeConfiguration(AIMAudioProxy.Instance.volume.Music), true);
+                // Music muted when last saved stays muted.
+                if (!this.volume.MusicOn)
+                    this.MuteAllAudio();
                 this.SetVolumeDebug();
             }
             // autoRun_Music works independently of autoRun, so with autoRun off
@@ -82,30 +85,31 @@ namespace Audio.ManagerAudio
             // Vibrate is stored as a string. bool.Parse throws FormatException for text other than
             // true or false in any letter case.
             bool boolean = bool.Parse(PlayerPrefs.GetString("Vibrate", "True"));
-            // Volumes default to 1 and each on flag defaults to on. A flag counts as on only when
-            // its stored int is exactly 1.
-            this.volume = new VolumeConfiguration() { Music = PlayerPrefs.GetFloat("VolumeMusic", 1f), Sfx = PlayerPrefs.GetFloat("VolumeSfx", 1f), UiSfx = PlayerPrefs.GetFloat("VolumeUi", 1f), Vibrations = boolean, MusicOn = PlayerPrefs.GetInt("MusicIconOn", 1) == 1, SfxOn = PlayerPrefs.GetInt("SfxIconOn", 1) == 1, UiSfxOn = PlayerPrefs.GetInt("UiSfxIconOn", 1) == 1 };
+            // Volumes are the player's, kept in the player record, and each on flag defaults to on.
+            // A flag counts as on only when its stored int is exactly 1.
+            PlayerInfo_DAO playerInfo = ManagerDAO.Instance.PlayerInfo;
+            this.volume = new VolumeConfiguration() { Music = playerInfo.musicVolume, Sfx = playerInfo.SfxVolume, UiSfx = playerInfo.UiSfxVolume, Vibrations = boolean, MusicOn = PlayerPrefs.GetInt("MusicIconOn", 1) == 1, SfxOn = PlayerPrefs.GetInt("SfxIconOn", 1) == 1, UiSfxOn = PlayerPrefs.GetInt("UiSfxIconOn", 1) == 1 };
         }
 
         public void Initialize(VolumeConfiguration volumeConfiguration) => this.SetVolumeValues(volumeConfiguration);
 
         public void MusicVolumeChanged(float musicVolume)
         {
-            this.volume.Music = musicVolume;
+            this.volume.Music = ManagerDAO.Instance.PlayerInfo.musicVolume = musicVolume;
             this.managerAudioInstance.SetAudioVolume(this.volume);
             this.SetVolumeDebug();
         }
 
         public void SfxVolumeChanged(float SfxVolume)
         {
-            this.volume.Sfx = SfxVolume;
+            this.volume.Sfx = ManagerDAO.Instance.PlayerInfo.SfxVolume = SfxVolume;
             this.managerAudioInstance.SetAudioVolume(this.volume);
             this.SetVolumeDebug();
         }
 
         public void UiSfxVolumeChanged(float UiSfxVolume)
         {
-            this.volume.UiSfx = UiSfxVolume;
+            this.volume.UiSfx = ManagerDAO.Instance.PlayerInfo.UiSfxVolume = UiSfxVolume;
             this.managerAudioInstance.SetAudioVolume(this.volume);
             this.SetVolumeDebug();
         }
@@ -197,6 +201,7 @@ namespace Audio.ManagerAudio
             if ((Object)this.managerAudioInstance != (Object)null)
                 this.managerAudioInstance.MuteAll();
             this.volume.MusicOn = false;
+            PlayerPrefs.SetInt("MusicIconOn", 0);
         }
 
         public void UnMuteAllAudio()
@@ -204,6 +209,7 @@ namespace Audio.ManagerAudio
             if ((Object)this.managerAudioInstance != (Object)null)
                 this.managerAudioInstance.UnMuteAll();
             this.volume.MusicOn = true;
+            PlayerPrefs.SetInt("MusicIconOn", 1);
         }
 
         public void SetAudioForPause()
