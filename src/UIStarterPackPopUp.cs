@@ -35,49 +35,69 @@ public class UIStarterPackPopUp : NavPopUp {
     private StringBuilder currencyStr;
 
     private void OnEnable() {
-
+        TimeManager.OnElapsedTime += OnElapsedTime;
+        InAppsManager.InAppsAreReady += UpdatePrice;
     }
 
     private void OnDisable() {
-
+        TimeManager.OnElapsedTime -= OnElapsedTime;
+        InAppsManager.InAppsAreReady -= UpdatePrice;
     }
 
     protected override void Start() {
-
+        base.Start();
+        counterFormatted = new StringBuilder();
+        currencyStr = new StringBuilder();
+        currencyFormat = "N0";
     }
 
     public override void ConfigurePreShow(Action<NavPopUp> callback) {
-
+        starter = InAppsManager.Instance.inappsQuery.GetStarterPack();
+        UpdatePrice();
+        UpdateRewardLabel();
+        OnElapsedTime(0f);
+        base.ConfigurePreShow(callback);
     }
 
     public override void ConfigurePostShow(Action<NavPopUp> callback) {
-
+        base.ConfigurePostShow(callback);
     }
 
     public override void ConfigurePreHide(Action<NavPopUp> callback) {
-
+        base.ConfigurePreHide(callback);
     }
 
     public void Setup(InAppsManager.Placements_Purchase placement) {
-
+        this.placement = placement;
     }
 
+    /// <summary>
+    /// The pack's price, and the price of the same pack without its discount.
+    /// </summary>
     private void UpdatePrice() {
-
+        if (starter == null)
+            return;
+        lbPrice.text = starter.GetPrice();
+        lbPriceOld.text = InAppsManager.Instance.GetInappByItemID(StoreItem.starter_no_discount)?.GetPrice();
     }
 
     private void UpdateRewardLabel() {
-
+        currencyStr = (currencyStr ?? new StringBuilder()).Clear().Append(starter.currency.ToString(currencyFormat ?? "N0"));
+        lbCurrency.text = currencyStr.ToString();
     }
 
     /// <summary>
     /// The float parameter lets this method be used as a per-tick time handler.
     /// </summary>
     private void OnElapsedTime(float elapsedTime) {
-
+        timeSpan = TimeManagerImpl.instance.timeDataInfo.RemainingStarterPackTime();
+        if (timeSpan < TimeSpan.Zero)
+            timeSpan = TimeSpan.Zero;
+        counterFormatted = (counterFormatted ?? new StringBuilder()).Clear().AppendFormat("{0:00}:{1:00}:{2:00}", (int)timeSpan.TotalHours, timeSpan.Minutes, timeSpan.Seconds);
+        lbTimer.text = counterFormatted.ToString();
     }
 
     public void PurchasePack() {
-
+        starter.DoPurchase(placement);
     }
 }

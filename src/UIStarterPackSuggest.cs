@@ -12,21 +12,28 @@ public class UIStarterPackSuggest : MonoBehaviour
 
 	private void OnEnable()
 	{
-
+		UINavigationManager.ScreenShowed += OnScreenShowed;
+		InAppsManager.InAppsAreReady += SetupPrice;
+		SetupPrice();
 	}
 
 	private void OnDisable()
 	{
-
+		UINavigationManager.ScreenShowed -= OnScreenShowed;
+		InAppsManager.InAppsAreReady -= SetupPrice;
 	}
 
+	/// <summary>
+	/// The starter pack's price, and the price of the same pack without its discount.
+	/// </summary>
 	private void SetupPrice()
 	{
-
+		lbPrice.text = InAppsManager.Instance.GetInappByItemID(StoreItem.starter_pack).GetPrice();
+		lbOldPrice.text = InAppsManager.Instance.GetInappByItemID(StoreItem.starter_no_discount)?.GetPrice();
 	}
 
 	private void OnScreenShowed(NavScreen screen)
 	{
-
+		SetupPrice();
 	}
 }

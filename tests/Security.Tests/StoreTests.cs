@@ -17,6 +17,8 @@ namespace Security.Tests
         readonly UIStoreSuccess success;
         readonly UIStoreSuccessStarterPack starterSuccess;
         readonly PlayerInfo_DAO player;
+        readonly UIStarterPackPopUp starterPopUp;
+        readonly NeedMoreCredits needMore;
 
         // The navigation canvas as the store's scene holds it: the store screen with a pack per
         // currency pack (name, price and reward labels) and its veil.
@@ -31,13 +33,7 @@ namespace Security.Tests
             store.packsContainer = new GameObject("packs").transform;
             store.packsContainer.SetParent(store.transform);
             for (int i = 0; i < 3; i++)
-            {
-                UIStorePack pack = Child<UIStorePack>(store.packsContainer.gameObject, "pack" + i);
-                pack.packNameText = Child<TextMeshProUGUI>(pack.gameObject, "name");
-                pack.packPriceText = Child<TextMeshProUGUI>(pack.gameObject, "price");
-                pack.packRewardText = Child<TextMeshProUGUI>(pack.gameObject, "reward");
-                pack.Placement_Purchase = InAppsManager.Placements_Purchase.IAP_shop;
-            }
+                StorePack(store.packsContainer.gameObject, "pack" + i);
             store.whiteVeilBehaviour = Child<VeilActivation>(store.gameObject, "veil");
             failed = Panel<UIPurchaseFailed>();
             failed.lbTitle = Child<TextMeshProUGUI>(failed.gameObject, "title");
@@ -49,6 +45,15 @@ namespace Security.Tests
             starterSuccess = Panel<UIStoreSuccessStarterPack>();
             starterSuccess.lbAmount = Child<Text>(starterSuccess.gameObject, "amount");
             starterSuccess.audioFX = starterSuccess.gameObject.AddComponent<Audio.ManagerAudio.UI_AudioEvent>();
+            starterPopUp = Panel<UIStarterPackPopUp>();
+            starterPopUp.lbTimer = Child<TextMeshProUGUI>(starterPopUp.gameObject, "timer");
+            starterPopUp.lbCurrency = Child<TextMeshProUGUI>(starterPopUp.gameObject, "currency");
+            starterPopUp.lbPrice = Child<TextMeshProUGUI>(starterPopUp.gameObject, "price");
+            starterPopUp.lbPriceOld = Child<TextMeshProUGUI>(starterPopUp.gameObject, "priceOld");
+            needMore = Panel<NeedMoreCredits>();
+            needMore.lbRecommendationText = Child<TextMeshProUGUI>(needMore.gameObject, "text");
+            needMore.firstRecommendedPack = StorePack(needMore.gameObject, "first");
+            needMore.secondRecommendedPack = StorePack(needMore.gameObject, "second");
             player = ManagerDAO.Instance.PlayerInfo;
             nav = root.AddComponent<UINavigationManager>();
             Engine.Step();
@@ -69,6 +74,16 @@ namespace Security.Tests
             GameObject go = new GameObject(typeof(T).Name, typeof(Canvas), typeof(GraphicRaycaster));
             go.transform.SetParent(root.transform);
             return go.AddComponent<T>();
+        }
+
+        static UIStorePack StorePack(GameObject parent, string name)
+        {
+            UIStorePack pack = Child<UIStorePack>(parent, name);
+            pack.packNameText = Child<TextMeshProUGUI>(pack.gameObject, "name");
+            pack.packPriceText = Child<TextMeshProUGUI>(pack.gameObject, "price");
+            pack.packRewardText = Child<TextMeshProUGUI>(pack.gameObject, "reward");
+            pack.Placement_Purchase = InAppsManager.Placements_Purchase.IAP_shop;
+            return pack;
         }
 
         static T Child<T>(GameObject parent, string name) where T : Component
@@ -140,11 +155,23 @@ namespace Security.Tests
             Assert.Equal(PurchaseFailureReasonCustom.PurchasingUnavailable, reason);
         }
 
+        // The starter pack button opens its offer with the price, the price without discount and
+        // the credits; buying it gives its credits and car and consumes it.
         [Fact]
         public void TheStarterPackGivesItsCreditsAndCarAndIsConsumed()
         {
+            StarterPackButton button = Child<StarterPackButton>(root, "starterButton");
+            button.storeItem = StoreItem.starter_pack;
+            button.lbPrice = Child<Text>(button.gameObject, "price");
+            Engine.RunFrames(2);
+            Assert.Equal("$1.99", button.lbPrice.text);
+            button.ClickAction();
+            Engine.RunFrames(5);
+            Assert.True(starterPopUp.IsShowed());
+            Assert.Equal(("$1.99", "$3.99", 5000.ToString("N0"), "00:00:00"), (starterPopUp.lbPrice.text, starterPopUp.lbPriceOld.text, starterPopUp.lbCurrency.text, starterPopUp.lbTimer.text));
+
             UnityPurchasing.ApproveNextPurchase();
-            inApps.BuyProduct(InAppsManager.Placements_Purchase.popup_pasive, StoreItem.starter_pack);
+            starterPopUp.PurchasePack();
             Engine.RunFrames(5);
             Assert.True(starterSuccess.IsShowed());
             Assert.Equal("5000", starterSuccess.lbAmount.text);
@@ -207,6 +234,24 @@ namespace Security.Tests
             UnityPurchasing.SubscriptionTerm = System.TimeSpan.Zero;
             pack.Init(vip);
             Assert.Equal("$6.99", pack.packPriceText.text);
+        }
+
+        // Short of credits, the pop-up recommends the packs that cover the amount; buying one closes it.
+        [Fact]
+        public void NeedMoreCreditsRecommendsPacksAndClosesOnceOneIsBought()
+        {
+            nav.ShowPopUp(needMore);
+            needMore.Setup(3000);
+            Engine.RunFrames(5);
+            Assert.Equal("You need 3000 more credits", needMore.lbRecommendationText.text);
+            Assert.Equal(("$4.99", "$9.99"), (needMore.firstRecommendedPack.packPriceText.text, needMore.secondRecommendedPack.packPriceText.text));
+
+            UnityPurchasing.ApproveNextPurchase();
+            needMore.secondRecommendedPack.PurchasePack();
+            Engine.RunFrames(5);
+            Assert.Equal(15000, player.totalCurrency);
+            Assert.False(needMore.IsShowed());
+            Assert.True(success.IsShowed());
         }
     }
 }
