@@ -18,6 +18,11 @@ public class CarBundle
         return carManagerAvailable;
     }
 
+    /// <summary>
+    /// A bundle is offered while none of its cars is owned.
+    /// </summary>
+    public bool isAvailable { get { return !IsAnyCarOwnedInBundle(); } }
+
     public bool IsAnyCarOwnedInBundle()
     {
         foreach (var item in cars)

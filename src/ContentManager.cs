@@ -19,12 +19,20 @@ public enum BundleID
     Bundle_Interactables,
     Bundle_Interactables_2,
     Bundle_Interactables_3,
-    Bundle_Premium
+    Bundle_Premium,
+    p1,
+    p2,
+    p3,
+    p4,
+    p5,
+    p6,
+    p7
 }
 
 [Serializable]
 public class BundleSprite
 {
     public BundleID bundleId;
-    public UnityEngine.Sprite sprite;
+    public UnityEngine.UI.Image sprite;
+    public UnityEngine.Sprite packImg;
 }

@@ -210,11 +210,16 @@ public class ManagerBundlesData : WELDALOR.Singleton<ManagerBundlesData>, IManag
 	/// </summary>
 	public CarBundle[] Bundles
 	{
+		get { return BundleTable.carBundles; }
+	}
+
+	public BundleQuery BundleTable
+	{
 		get
 		{
 			if (bundleQuery == null)
 				bundleQuery = JsonUtility.FromJson<BundleQuery>(Resources.Load<TextAsset>(nameof(BundleQuery)).text);
-			return bundleQuery.carBundles;
+			return bundleQuery;
 		}
 	}
 	#endregion

@@ -3,6 +3,7 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using Audio.ManagerAudio;
 
 public class UIBundleScreen : NavPopUp
 {
@@ -17,6 +18,8 @@ public class UIBundleScreen : NavPopUp
     public Button btnLeft;
     public Button btnRight;
     public BundleSprite[] bundleSprites;
+
+    private static BundleQuery CarBundles { get { return ManagerBundlesData.Instance.BundleTable; } }
 
     private const string PACK_NAME_FORMAT = "str_car_packs_pack_name_{0}_hd";
     private const string PACK_VALUE = "str_garage_pop_up_pack_real_value";
@@ -67,12 +70,6 @@ public class UIBundleScreen : NavPopUp
                 break;
         }
 
-        // Range(1, 100) on ints gives 1..99, so the seller line plays with a chance of 49 in 99.
-        if (UnityEngine.Random.Range(1, 100) % 2 == 0)
-        {
-            SoundManager.Instance.PlayAudio(AudioName.seller_whatyouneed_normal_3_n4);
-        }
-
         btnBuy.UpdateInfo(currentCarBundle);
         // All is used only to walk every entry, and the lambda always returns true. This hides
         // every bundle sprite before the chosen one is shown.
@@ -81,10 +78,9 @@ public class UIBundleScreen : NavPopUp
             x.sprite.gameObject.SetActive(false);
             return true;
         });
-        // bundleSprites is indexed by the enum's numeric value, so its order must match BundleID
-        // and it needs an entry for every value passed in.
-        bundleSprites[(int)_bundleID].sprite.gameObject.SetActive(true);
-        carPackImage.sprite = bundleSprites[(int)_bundleID].packImg;
+        // bundleSprites follows the bundles p1..p7.
+        bundleSprites[currentBundleIndex].sprite.gameObject.SetActive(true);
+        carPackImage.sprite = bundleSprites[currentBundleIndex].packImg;
         lbPackTitle.text = LocalizationManager.GetTranslation($"str_car_packs_pack_name_{currentBundleID.ToString()}_hd");
         lbPackValue.text = LocalizationManager.GetTranslation(PACK_VALUE);
     }
@@ -94,28 +90,28 @@ public class UIBundleScreen : NavPopUp
     /// </summary>
     public static bool IsAnyCarOwnedInBundle(BundleID bundle)
     {
-        return IsAnyCarOwnedInBundle(CarBundles.GetBundleInfoByBundleID(bundle));
+        return IsAnyCarOwnedInBundle(CarBundles.GetCarBundle(bundle));
     }
 
     private static bool IsAnyCarOwnedInBundle(CarBundle bundle)
     {
-        foreach (var carID in bundle.carIDs)
+        foreach (var carID in bundle.cars)
         {
-            if (User.Instance.cars.IsOwned(carID)) return true;
+            if (ManagerCarInfo.Instance.GetCarInfoByCarID(carID).IsOwned()) return true;
         }
 
         return false;
     }
 
     /// <summary>
-    /// Counts bundles the backend reports as eligible, whatever their local availability.
+    /// Counts the bundles on offer.
     /// </summary>
     private int GetEligibleBundles()
     {
         int total = 0;
-        foreach (var bundle in CarBundles.AllBundles())
+        foreach (var bundle in CarBundles.carBundles)
         {
-            if (BackendBundles.Instance.IsBundleEligible(bundle.bundleID))
+            if (bundle.isAvailable)
                 total++;
         }
 
@@ -124,7 +120,7 @@ public class UIBundleScreen : NavPopUp
 
     public void SelectNextBundle()
     {
-        SoundManager.Instance.PlayAudio(AudioName.ui_select_2);
+        ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Tab);
 
         CarBundle nextBundle = GetNextBundle();
         // Unavailable bundles are skipped by moving currentBundleID forward and asking again. The
@@ -159,7 +155,7 @@ public class UIBundleScreen : NavPopUp
 
     public void SelectPreviousBundle()
     {
-        SoundManager.Instance.PlayAudio(AudioName.ui_select_2);
+        ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Tab);
 
         CarBundle previousBundle = GetPreviousBundle();
         // This is the same skip as SelectNextBundle, stepping backward and capped at 10 tries.

@@ -253,5 +253,69 @@ namespace Security.Tests
             Assert.False(needMore.IsShowed());
             Assert.True(success.IsShowed());
         }
+
+        // The bundle pop-up as its scene holds it: title, value, buy button with its price, the
+        // pack image, the arrows and a sprite per bundle p1..p7.
+        UIBundleScreen BundleScreen()
+        {
+            UIBundleScreen screen = Panel<UIBundleScreen>();
+            screen.lbPackTitle = Child<TextMeshProUGUI>(screen.gameObject, "title");
+            screen.lbPackValue = Child<TextMeshProUGUI>(screen.gameObject, "value");
+            screen.btnBuy = Child<UIBundleBuyButton>(screen.gameObject, "buy");
+            screen.btnBuy.priceLabel = Child<TextMeshProUGUI>(screen.btnBuy.gameObject, "price");
+            screen.carPackImage = Child<Image>(screen.gameObject, "pack");
+            screen.btnLeft = Child<Button>(screen.gameObject, "left");
+            screen.btnRight = Child<Button>(screen.gameObject, "right");
+            screen.bundleSprites = Enumerable.Range(1, 7).Select(i => new BundleSprite { bundleId = (BundleID)System.Enum.Parse(typeof(BundleID), "p" + i), sprite = Child<Image>(screen.gameObject, "p" + i) }).ToArray();
+            nav.AddPopUp(screen);
+            return screen;
+        }
+
+        static string Price(int credits) { return "<sprite=\"SpriteAtlas\" index=3> " + credits.ToString("N0"); }
+
+        [Fact]
+        public void ABundleBoughtWithCreditsGivesItsCarsAndTooFewCreditsOpenTheStore()
+        {
+            UIBundleScreen screen = BundleScreen();
+            nav.ShowPopUp(screen);
+            Engine.RunFrames(5);
+            Assert.Equal(Price(15000), screen.btnBuy.priceLabel.text);
+            Assert.True(screen.bundleSprites[0].sprite.gameObject.activeSelf);
+
+            player.totalCurrency = 14999;
+            screen.btnBuy.ClickBuyBundle();
+            Engine.RunFrames(5);
+            Assert.False(screen.IsShowed());
+            Assert.Equal(store, nav.GetCurrentScreen());
+            Assert.False(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001).IsOwned());
+
+            player.totalCurrency = 20000;
+            nav.ShowPopUp(screen);
+            Engine.RunFrames(5);
+            screen.btnBuy.ClickBuyBundle();
+            Engine.RunFrames(5);
+            Assert.False(screen.IsShowed());
+            Assert.Equal(5000, SavedPlayer().totalCurrency);
+            Assert.True(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001).IsOwned());
+            Assert.True(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_002).IsOwned());
+        }
+
+        // A bundle with a car the player owns is not offered: the arrows pass over it.
+        [Fact]
+        public void TheBundleArrowsPassOverBundlesWithAnOwnedCar()
+        {
+            ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_003).UnlockCar();
+            UIBundleScreen screen = BundleScreen();
+            nav.ShowPopUp(screen);
+            Engine.RunFrames(5);
+            screen.SelectNextBundle();
+            Assert.Equal(Price(6400), screen.btnBuy.priceLabel.text);
+            Assert.True(screen.bundleSprites[2].sprite.gameObject.activeSelf);
+            Assert.False(screen.bundleSprites[0].sprite.gameObject.activeSelf);
+            screen.SelectPreviousBundle();
+            Assert.Equal(Price(15000), screen.btnBuy.priceLabel.text);
+            screen.SelectPreviousBundle();
+            Assert.Equal(Price(9000 * 85 / 100), screen.btnBuy.priceLabel.text);
+        }
     }
 }
