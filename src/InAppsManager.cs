@@ -11,6 +11,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 	public static Action InAppsAreReady;
 	public static Action SubscriptionOver;
 
+	// The item, and true for a purchase made now (false for one restored).
 	public static Action<StoreItem, bool> PurchaseDone;
 	private bool pendingPurchaseDone;
 	private StoreItem pendingPurchaseDone_StoreItem;
@@ -390,7 +391,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 					{
 						pendingPurchaseDone = true;
 						pendingPurchaseDone_StoreItem = GetInappByItemID(ItemFromProduct(purchasedProduct)).item;
-						pendingPurchaseDone_bool = isRestoredPurchase;
+						pendingPurchaseDone_bool = !isRestoredPurchase;
 						GetInappByItemID(pendingPurchaseDone_StoreItem).PurchaseSuccessfullCallback();
 					}
 					else
@@ -442,7 +443,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 							ManagerAnalytics.Instance.FireRevenue(purchasedProduct.metadata.isoCurrencyCode, purchasedProduct.definition.id, (double)purchasedProduct.metadata.localizedPrice, json, parsedReceipt.payload);
 
 							purchasedInApp.PurchaseSuccessfullCallback();
-							PurchaseDone(storeItem, isRestoredPurchase);
+							PurchaseDone(storeItem, !isRestoredPurchase);
 
 							if (purchasedInApp.item == StoreItem.vip_subscription)
 							{
@@ -460,11 +461,11 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 						Debug.LogError("No process purchase");
 						pendingPurchaseDone = true;
 						pendingPurchaseDone_StoreItem = StoreItem.NULL;
-						pendingPurchaseDone_bool = isRestoredPurchase;
+						pendingPurchaseDone_bool = !isRestoredPurchase;
 					}
 					else
 					{
-						PurchaseDone(GetInappByItemID(ItemFromProduct(purchasedProduct)).item, isRestoredPurchase);
+						PurchaseDone(GetInappByItemID(ItemFromProduct(purchasedProduct)).item, !isRestoredPurchase);
 					}
 				}
 
@@ -499,7 +500,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 			{
 				pendingPurchaseDone = true;
 				pendingPurchaseDone_StoreItem = GetInappByItemID(ItemFromProduct(purchasedProduct)).item;
-				pendingPurchaseDone_bool = isRestoredPurchase;
+				pendingPurchaseDone_bool = !isRestoredPurchase;
 				GetInappByItemID(pendingPurchaseDone_StoreItem).PurchaseSuccessfullCallback();
 			}
 			else if (GetInappByItemID(ItemFromProduct(purchasedProduct)).productType == ProductType.Consumable)
@@ -538,7 +539,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 					ManagerAnalytics.Instance.FireRevenue(purchasedProduct.metadata.isoCurrencyCode, purchasedProduct.definition.id, (double)purchasedProduct.metadata.localizedPrice, json, parsedReceipt.payload);
 
 					purchasedInApp.PurchaseSuccessfullCallback();
-					PurchaseDone(storeItem, isRestoredPurchase);
+					PurchaseDone(storeItem, !isRestoredPurchase);
 
 					if (purchasedInApp.item == StoreItem.vip_subscription)
 					{
@@ -550,7 +551,7 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 			else
 			{
 				GetInappByItemID(ItemFromProduct(purchasedProduct)).PurchaseSuccessfullCallback();
-				PurchaseDone(GetInappByItemID(ItemFromProduct(purchasedProduct)).item, isRestoredPurchase);
+				PurchaseDone(GetInappByItemID(ItemFromProduct(purchasedProduct)).item, !isRestoredPurchase);
 			}
 
 			UpdateOwnedInappsByRecover();

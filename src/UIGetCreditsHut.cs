@@ -5,11 +5,13 @@ public class UIGetCreditsHut : MonoBehaviour
 {
 	public void OnEnable()
 	{
+		InAppsManager.PurchaseDone += this.OnPurchaseDone;
 		// Shown as 0 when no starter pack offer exists.
 		string text = "0";
-		if (GameDatabase.Instance.Market.StarterpackCreditsOffer != null)
+		InAppStarterPack starterpackCreditsOffer = InAppsManager.Instance.inappsQuery.GetStarterPack();
+		if (starterpackCreditsOffer != null)
 		{
-			text = GameDatabase.Instance.Market.StarterpackCreditsOffer.Count.ToString();
+			text = starterpackCreditsOffer.currency.ToString();
 		}
 		else
 		{
@@ -29,16 +31,7 @@ public class UIGetCreditsHut : MonoBehaviour
 
 	private void OnDisable()
 	{
-		// Ambient animations resume only when the main menu is in legacy ambient mode 1.
-		if (FrontendSequence.Instance != null)
-		{
-			UIFrontEndMainMenu ambMenuMM = FrontendSequence.Instance.AmbMenuMM;
-			bool? flag = (ambMenuMM != null) ? new bool?(ambMenuMM.LegacyAmbientMenu(1)) : null;
-			if (flag != null && flag.Value)
-			{
-				FrontendSequence.Instance.AmbControlSimon.UnpauseAnims(5);
-			}
-		}
+		InAppsManager.PurchaseDone -= this.OnPurchaseDone;
 	}
 
 	public void OnPurchaseDone(StoreItem item, bool currentPurchase)

@@ -19,7 +19,7 @@ public class UIStoreSuccess : NavPopUp
         InAppsManager.PurchaseDone -= this.OnPurchaseDone;
     }
 
-    private void OnPurchaseDone(StoreItem item, bool restored)
+    private void OnPurchaseDone(StoreItem item, bool currentPurchase)
     {
         if (InAppsManager.Instance.GetInappByItemID(item) is InAppCurrency)
         {

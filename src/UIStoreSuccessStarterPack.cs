@@ -20,7 +20,7 @@ public class UIStoreSuccessStarterPack : NavPopUp
         InAppsManager.PurchaseDone -= this.OnPurchaseDone;
     }
 
-    private void OnPurchaseDone(StoreItem item, bool restored)
+    private void OnPurchaseDone(StoreItem item, bool currentPurchase)
     {
         InAppStarterPack pack = InAppsManager.Instance.GetInappByItemID(item) as InAppStarterPack;
         if (pack != null)

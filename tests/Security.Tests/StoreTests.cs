@@ -317,5 +317,24 @@ namespace Security.Tests
             screen.SelectPreviousBundle();
             Assert.Equal(Price(9000 * 85 / 100), screen.btnBuy.priceLabel.text);
         }
+
+        // The hut offers the starter pack's credits and hides the offer once a purchase is made.
+        [Fact]
+        public void TheCreditsHutOffersTheStarterCreditsUntilAPurchaseIsMade()
+        {
+            GameObject go = new GameObject("hut");
+            go.SetActive(false);
+            UIGetCreditsHut hut = go.AddComponent<UIGetCreditsHut>();
+            hut.starterpackParent = new GameObject("starterpack");
+            Child<TextMeshProUGUI>(hut.starterpackParent, "label");
+            hut.lbGetCredits = new GameObject("getCredits");
+            go.SetActive(true);
+            Assert.Contains("5000", hut.starterpackParent.GetComponentInChildren<TextMeshProUGUI>(true).text);
+
+            UnityPurchasing.ApproveNextPurchase();
+            inApps.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.minipack);
+            Engine.RunFrames(5);
+            Assert.False(hut.lbGetCredits.activeSelf);
+        }
     }
 }
