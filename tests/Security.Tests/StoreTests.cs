@@ -336,5 +336,29 @@ namespace Security.Tests
             Engine.RunFrames(5);
             Assert.False(hut.lbGetCredits.activeSelf);
         }
+
+        // The carousel card offers the starter pack with its prices and opens its offer until it is bought.
+        [Fact]
+        public void TheCarPackCardOffersTheStarterPackUntilItIsBought()
+        {
+            GameObject go = new GameObject("card");
+            go.SetActive(false);
+            UIPackCarOfferCard card = go.AddComponent<UIPackCarOfferCard>();
+            card.lbTimer = Child<TextMeshProUGUI>(go, "timer");
+            card.lbPrice = Child<TextMeshProUGUI>(go, "price");
+            card.lbPriceOld = Child<TextMeshProUGUI>(go, "priceOld");
+            card.lbCurrency = Child<TextMeshProUGUI>(go, "currency");
+            go.SetActive(true);
+            Assert.True(card.IsActive());
+            Assert.Equal(("$1.99", "$3.99", 5000.ToString("N0")), (card.lbPrice.text, card.lbPriceOld.text, card.lbCurrency.text));
+
+            card.ClickAction();
+            Engine.RunFrames(5);
+            Assert.True(starterPopUp.IsShowed());
+            UnityPurchasing.ApproveNextPurchase();
+            starterPopUp.PurchasePack();
+            Engine.RunFrames(5);
+            Assert.False(card.IsActive());
+        }
     }
 }
