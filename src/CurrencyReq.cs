@@ -7,9 +7,14 @@ using System;
 [Serializable]
 public class CurrencyReq : Requirement
 {
-    public CurrencyReq() { }
+    public CurrencyReq() { requirementType = RequirementType.currency; }
 
-    public CurrencyReq(int currency, string m_car_id) { }
+    public CurrencyReq(int currency, string m_car_id)
+    {
+        requirementType = RequirementType.currency;
+        valueToFinish = currency;
+        carID = (CarID)Enum.Parse(typeof(CarID), m_car_id);
+    }
 
-    public override bool CheckIfConditionIsFinished(int value) { return false; }
+    public override bool CheckIfConditionIsFinished(int value) { return value >= valueToFinish; }
 }
