@@ -77,6 +77,7 @@ public class UIStore : NavScreen
             if (component)
             {
                 component.Init(InAppCurrency.GetPacks()[i]);
+                component.packImage.sprite = this.packImages[i];
 
                 // The veil is lifted after any pack initializes; with no pack components it stays
                 // up.

@@ -34,6 +34,7 @@ namespace Security.Tests
             store.packsContainer.SetParent(store.transform);
             for (int i = 0; i < 3; i++)
                 StorePack(store.packsContainer.gameObject, "pack" + i);
+            store.packImages = new[] { Sprite.Create(null, default, default, 100f), Sprite.Create(null, default, default, 100f), Sprite.Create(null, default, default, 100f) };
             store.whiteVeilBehaviour = Child<VeilActivation>(store.gameObject, "veil");
             failed = Panel<UIPurchaseFailed>();
             failed.lbTitle = Child<TextMeshProUGUI>(failed.gameObject, "title");
@@ -82,6 +83,7 @@ namespace Security.Tests
             pack.packNameText = Child<TextMeshProUGUI>(pack.gameObject, "name");
             pack.packPriceText = Child<TextMeshProUGUI>(pack.gameObject, "price");
             pack.packRewardText = Child<TextMeshProUGUI>(pack.gameObject, "reward");
+            pack.packImage = Child<Image>(pack.gameObject, "image");
             pack.Placement_Purchase = InAppsManager.Placements_Purchase.IAP_shop;
             return pack;
         }
@@ -100,6 +102,7 @@ namespace Security.Tests
             Engine.RunFrames(5);
             string[] prices = store.packsContainer.GetComponentsInChildren<UIStorePack>().Select(p => p.packPriceText.text).ToArray();
             Assert.Equal(new[] { "$0.99", "$4.99", "$9.99" }, prices);
+            Assert.Equal(store.packImages, store.packsContainer.GetComponentsInChildren<UIStorePack>().Select(p => p.packImage.sprite).ToArray());
         }
 
         UIStorePack Pack(int i) { return store.packsContainer.GetChild(i).GetComponent<UIStorePack>(); }
