@@ -193,6 +193,7 @@ namespace Security.Tests
             Assert.True(ManagerAds.Instance.HasRemoveAds());
             Assert.False(success.IsShowed());
             Assert.True(SavedPlayer().hasRemoveAds);
+            Assert.Contains("remove_ads", Managers.Instance.inAppsManager.persistentData.ownedInappsList);
         }
 
         [Fact]
