@@ -70,7 +70,7 @@ public class UIPackCarOfferCard : UIEconomyScrollElement
 	}
 
 	/// <summary>
-	/// The time left of the offer, never below zero.
+	/// The time left of the offer.
 	/// </summary>
 	private void OnElapsedTime(float elapsedTime)
 	{

@@ -46,13 +46,11 @@ public class UIStarterPackPopUp : NavPopUp {
 
     protected override void Start() {
         base.Start();
-        counterFormatted = new StringBuilder();
-        currencyStr = new StringBuilder();
-        currencyFormat = "N0";
     }
 
     public override void ConfigurePreShow(Action<NavPopUp> callback) {
         starter = InAppsManager.Instance.inappsQuery.GetStarterPack();
+        currencyFormat = "N0";
         UpdatePrice();
         UpdateRewardLabel();
         OnElapsedTime(0f);
@@ -82,7 +80,7 @@ public class UIStarterPackPopUp : NavPopUp {
     }
 
     private void UpdateRewardLabel() {
-        currencyStr = (currencyStr ?? new StringBuilder()).Clear().Append(starter.currency.ToString(currencyFormat ?? "N0"));
+        currencyStr = new StringBuilder(starter.currency.ToString(currencyFormat));
         lbCurrency.text = currencyStr.ToString();
     }
 
