@@ -17,6 +17,8 @@ namespace Security.Tests
         readonly UIStoreSuccess success;
         readonly UIStoreSuccessStarterPack starterSuccess;
         readonly PlayerInfo_DAO player;
+        readonly UIStarterPackPopUp starterPopUp;
+        readonly NeedMoreCredits needMore;
 
         // The navigation canvas as the store's scene holds it: the store screen with a pack per
         // currency pack (name, price and reward labels) and its veil.
@@ -31,13 +33,8 @@ namespace Security.Tests
             store.packsContainer = new GameObject("packs").transform;
             store.packsContainer.SetParent(store.transform);
             for (int i = 0; i < 3; i++)
-            {
-                UIStorePack pack = Child<UIStorePack>(store.packsContainer.gameObject, "pack" + i);
-                pack.packNameText = Child<TextMeshProUGUI>(pack.gameObject, "name");
-                pack.packPriceText = Child<TextMeshProUGUI>(pack.gameObject, "price");
-                pack.packRewardText = Child<TextMeshProUGUI>(pack.gameObject, "reward");
-                pack.Placement_Purchase = InAppsManager.Placements_Purchase.IAP_shop;
-            }
+                StorePack(store.packsContainer.gameObject, "pack" + i);
+            store.packImages = new[] { Sprite.Create(null, default, default, 100f), Sprite.Create(null, default, default, 100f), Sprite.Create(null, default, default, 100f) };
             store.whiteVeilBehaviour = Child<VeilActivation>(store.gameObject, "veil");
             failed = Panel<UIPurchaseFailed>();
             failed.lbTitle = Child<TextMeshProUGUI>(failed.gameObject, "title");
@@ -49,6 +46,15 @@ namespace Security.Tests
             starterSuccess = Panel<UIStoreSuccessStarterPack>();
             starterSuccess.lbAmount = Child<Text>(starterSuccess.gameObject, "amount");
             starterSuccess.audioFX = starterSuccess.gameObject.AddComponent<Audio.ManagerAudio.UI_AudioEvent>();
+            starterPopUp = Panel<UIStarterPackPopUp>();
+            starterPopUp.lbTimer = Child<TextMeshProUGUI>(starterPopUp.gameObject, "timer");
+            starterPopUp.lbCurrency = Child<TextMeshProUGUI>(starterPopUp.gameObject, "currency");
+            starterPopUp.lbPrice = Child<TextMeshProUGUI>(starterPopUp.gameObject, "price");
+            starterPopUp.lbPriceOld = Child<TextMeshProUGUI>(starterPopUp.gameObject, "priceOld");
+            needMore = Panel<NeedMoreCredits>();
+            needMore.lbRecommendationText = Child<TextMeshProUGUI>(needMore.gameObject, "text");
+            needMore.firstRecommendedPack = StorePack(needMore.gameObject, "first");
+            needMore.secondRecommendedPack = StorePack(needMore.gameObject, "second");
             player = ManagerDAO.Instance.PlayerInfo;
             nav = root.AddComponent<UINavigationManager>();
             Engine.Step();
@@ -71,6 +77,17 @@ namespace Security.Tests
             return go.AddComponent<T>();
         }
 
+        static UIStorePack StorePack(GameObject parent, string name)
+        {
+            UIStorePack pack = Child<UIStorePack>(parent, name);
+            pack.packNameText = Child<TextMeshProUGUI>(pack.gameObject, "name");
+            pack.packPriceText = Child<TextMeshProUGUI>(pack.gameObject, "price");
+            pack.packRewardText = Child<TextMeshProUGUI>(pack.gameObject, "reward");
+            pack.packImage = Child<Image>(pack.gameObject, "image");
+            pack.Placement_Purchase = InAppsManager.Placements_Purchase.IAP_shop;
+            return pack;
+        }
+
         static T Child<T>(GameObject parent, string name) where T : Component
         {
             GameObject go = new GameObject(name, typeof(T));
@@ -85,6 +102,7 @@ namespace Security.Tests
             Engine.RunFrames(5);
             string[] prices = store.packsContainer.GetComponentsInChildren<UIStorePack>().Select(p => p.packPriceText.text).ToArray();
             Assert.Equal(new[] { "$0.99", "$4.99", "$9.99" }, prices);
+            Assert.Equal(store.packImages, store.packsContainer.GetComponentsInChildren<UIStorePack>().Select(p => p.packImage.sprite).ToArray());
         }
 
         UIStorePack Pack(int i) { return store.packsContainer.GetChild(i).GetComponent<UIStorePack>(); }
@@ -140,11 +158,23 @@ namespace Security.Tests
             Assert.Equal(PurchaseFailureReasonCustom.PurchasingUnavailable, reason);
         }
 
+        // The starter pack button opens its offer with the price, the price without discount and
+        // the credits; buying it gives its credits and car and consumes it.
         [Fact]
         public void TheStarterPackGivesItsCreditsAndCarAndIsConsumed()
         {
+            StarterPackButton button = Child<StarterPackButton>(root, "starterButton");
+            button.storeItem = StoreItem.starter_pack;
+            button.lbPrice = Child<Text>(button.gameObject, "price");
+            Engine.RunFrames(2);
+            Assert.Equal("$1.99", button.lbPrice.text);
+            button.ClickAction();
+            Engine.RunFrames(5);
+            Assert.True(starterPopUp.IsShowed());
+            Assert.Equal(("$1.99", "$3.99", 5000.ToString("N0"), "00:00:00"), (starterPopUp.lbPrice.text, starterPopUp.lbPriceOld.text, starterPopUp.lbCurrency.text, starterPopUp.lbTimer.text));
+
             UnityPurchasing.ApproveNextPurchase();
-            inApps.BuyProduct(InAppsManager.Placements_Purchase.popup_pasive, StoreItem.starter_pack);
+            starterPopUp.PurchasePack();
             Engine.RunFrames(5);
             Assert.True(starterSuccess.IsShowed());
             Assert.Equal("5000", starterSuccess.lbAmount.text);
@@ -163,6 +193,7 @@ namespace Security.Tests
             Assert.True(ManagerAds.Instance.HasRemoveAds());
             Assert.False(success.IsShowed());
             Assert.True(SavedPlayer().hasRemoveAds);
+            Assert.Contains("remove_ads", Managers.Instance.inAppsManager.persistentData.ownedInappsList);
         }
 
         [Fact]
@@ -207,6 +238,131 @@ namespace Security.Tests
             UnityPurchasing.SubscriptionTerm = System.TimeSpan.Zero;
             pack.Init(vip);
             Assert.Equal("$6.99", pack.packPriceText.text);
+        }
+
+        // Short of credits, the pop-up recommends the packs that cover the amount; buying one closes it.
+        [Fact]
+        public void NeedMoreCreditsRecommendsPacksAndClosesOnceOneIsBought()
+        {
+            nav.ShowPopUp(needMore);
+            needMore.Setup(3000);
+            Engine.RunFrames(5);
+            Assert.Equal("You need 3000 more credits", needMore.lbRecommendationText.text);
+            Assert.Equal(("$4.99", "$9.99"), (needMore.firstRecommendedPack.packPriceText.text, needMore.secondRecommendedPack.packPriceText.text));
+
+            UnityPurchasing.ApproveNextPurchase();
+            needMore.secondRecommendedPack.PurchasePack();
+            Engine.RunFrames(5);
+            Assert.Equal(15000, player.totalCurrency);
+            Assert.False(needMore.IsShowed());
+            Assert.True(success.IsShowed());
+        }
+
+        // The bundle pop-up as its scene holds it: title, value, buy button with its price, the
+        // pack image, the arrows and a sprite per bundle p1..p7.
+        UIBundleScreen BundleScreen()
+        {
+            UIBundleScreen screen = Panel<UIBundleScreen>();
+            screen.lbPackTitle = Child<TextMeshProUGUI>(screen.gameObject, "title");
+            screen.lbPackValue = Child<TextMeshProUGUI>(screen.gameObject, "value");
+            screen.btnBuy = Child<UIBundleBuyButton>(screen.gameObject, "buy");
+            screen.btnBuy.priceLabel = Child<TextMeshProUGUI>(screen.btnBuy.gameObject, "price");
+            screen.carPackImage = Child<Image>(screen.gameObject, "pack");
+            screen.btnLeft = Child<Button>(screen.gameObject, "left");
+            screen.btnRight = Child<Button>(screen.gameObject, "right");
+            screen.bundleSprites = Enumerable.Range(1, 7).Select(i => new BundleSprite { bundleId = (BundleID)System.Enum.Parse(typeof(BundleID), "p" + i), sprite = Child<Image>(screen.gameObject, "p" + i) }).ToArray();
+            nav.AddPopUp(screen);
+            return screen;
+        }
+
+        static string Price(int credits) { return "<sprite=\"SpriteAtlas\" index=3> " + credits.ToString("N0"); }
+
+        [Fact]
+        public void ABundleBoughtWithCreditsGivesItsCarsAndTooFewCreditsOpenTheStore()
+        {
+            UIBundleScreen screen = BundleScreen();
+            nav.ShowPopUp(screen);
+            Engine.RunFrames(5);
+            Assert.Equal(Price(15000), screen.btnBuy.priceLabel.text);
+            Assert.True(screen.bundleSprites[0].sprite.gameObject.activeSelf);
+
+            player.totalCurrency = 14999;
+            screen.btnBuy.ClickBuyBundle();
+            Engine.RunFrames(5);
+            Assert.False(screen.IsShowed());
+            Assert.Equal(store, nav.GetCurrentScreen());
+            Assert.False(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001).IsOwned());
+
+            player.totalCurrency = 20000;
+            nav.ShowPopUp(screen);
+            Engine.RunFrames(5);
+            screen.btnBuy.ClickBuyBundle();
+            Engine.RunFrames(5);
+            Assert.False(screen.IsShowed());
+            Assert.Equal(5000, SavedPlayer().totalCurrency);
+            Assert.True(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001).IsOwned());
+            Assert.True(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_002).IsOwned());
+        }
+
+        // A bundle with a car the player owns is not offered: the arrows pass over it.
+        [Fact]
+        public void TheBundleArrowsPassOverBundlesWithAnOwnedCar()
+        {
+            ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_003).UnlockCar();
+            UIBundleScreen screen = BundleScreen();
+            nav.ShowPopUp(screen);
+            Engine.RunFrames(5);
+            screen.SelectNextBundle();
+            Assert.Equal(Price(6400), screen.btnBuy.priceLabel.text);
+            Assert.True(screen.bundleSprites[2].sprite.gameObject.activeSelf);
+            Assert.False(screen.bundleSprites[0].sprite.gameObject.activeSelf);
+            screen.SelectPreviousBundle();
+            Assert.Equal(Price(15000), screen.btnBuy.priceLabel.text);
+            screen.SelectPreviousBundle();
+            Assert.Equal(Price(9000 * 85 / 100), screen.btnBuy.priceLabel.text);
+        }
+
+        // The hut offers the starter pack's credits and hides the offer once a purchase is made.
+        [Fact]
+        public void TheCreditsHutOffersTheStarterCreditsUntilAPurchaseIsMade()
+        {
+            GameObject go = new GameObject("hut");
+            go.SetActive(false);
+            UIGetCreditsHut hut = go.AddComponent<UIGetCreditsHut>();
+            hut.starterpackParent = new GameObject("starterpack");
+            Child<TextMeshProUGUI>(hut.starterpackParent, "label");
+            hut.lbGetCredits = new GameObject("getCredits");
+            go.SetActive(true);
+            Assert.Contains("5000", hut.starterpackParent.GetComponentInChildren<TextMeshProUGUI>(true).text);
+
+            UnityPurchasing.ApproveNextPurchase();
+            inApps.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.minipack);
+            Engine.RunFrames(5);
+            Assert.False(hut.lbGetCredits.activeSelf);
+        }
+
+        // The carousel card offers the starter pack with its prices and opens its offer until it is bought.
+        [Fact]
+        public void TheCarPackCardOffersTheStarterPackUntilItIsBought()
+        {
+            GameObject go = new GameObject("card");
+            go.SetActive(false);
+            UIPackCarOfferCard card = go.AddComponent<UIPackCarOfferCard>();
+            card.lbTimer = Child<TextMeshProUGUI>(go, "timer");
+            card.lbPrice = Child<TextMeshProUGUI>(go, "price");
+            card.lbPriceOld = Child<TextMeshProUGUI>(go, "priceOld");
+            card.lbCurrency = Child<TextMeshProUGUI>(go, "currency");
+            go.SetActive(true);
+            Assert.True(card.IsActive());
+            Assert.Equal(("$1.99", "$3.99", 5000.ToString("N0")), (card.lbPrice.text, card.lbPriceOld.text, card.lbCurrency.text));
+
+            card.ClickAction();
+            Engine.RunFrames(5);
+            Assert.True(starterPopUp.IsShowed());
+            UnityPurchasing.ApproveNextPurchase();
+            starterPopUp.PurchasePack();
+            Engine.RunFrames(5);
+            Assert.False(card.IsActive());
         }
     }
 }
