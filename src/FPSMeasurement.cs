@@ -29,14 +29,57 @@ public class FPSMeasurement : MonoBehaviour
 	private int frameCount_fast;
 	private void Awake()
 	{
+		instance = this;
+		frameBuffer = new float[bufferSize];
+		frameBuffer_fast = new float[bufferSize_fast];
 	}
+	/// <summary>
+	/// Records this frame's rate; each window raises its average when it is full, and the measured average
+	/// goes with the fast one.
+	/// </summary>
 	private void Update()
 	{
+		float fps = 1f / Time.unscaledDeltaTime;
+		totalFrameCount++;
+		if (measuringFPS)
+		{
+			fpsSUM += fps;
+			fpsCount++;
+		}
+		frameBuffer[frameCount] = fps;
+		frameCount = (frameCount + 1) % bufferSize;
+		if (frameCount == 0)
+		{
+			OnFPSSample?.Invoke(Average(frameBuffer));
+		}
+		frameBuffer_fast[frameCount_fast] = fps;
+		frameCount_fast = (frameCount_fast + 1) % bufferSize_fast;
+		if (frameCount_fast == 0)
+		{
+			OnFPSSample_fast?.Invoke(Average(frameBuffer_fast));
+			if (measuringFPS)
+			{
+				OnFPSMeasuredSample?.Invoke(fpsSUM / fpsCount);
+			}
+		}
+	}
+	private static float Average(float[] buffer)
+	{
+		float sum = 0f;
+		foreach (float fps in buffer)
+		{
+			sum += fps;
+		}
+		return sum / buffer.Length;
 	}
 	public void ResetStats()
 	{
+		fpsSUM = 0f;
+		fpsCount = 0f;
 	}
 	public void AverageClick()
 	{
+		measuringFPS = !measuringFPS;
+		ResetStats();
 	}
 }

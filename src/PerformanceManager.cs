@@ -58,10 +58,17 @@ public class PerformanceManager : Singleton<PerformanceManager>
     {
         state = PerfomanceMode.Manual;
         SetProfile(profile);
-        // The player's choice is kept in the player record, for the next start.
+        SaveProfileChoice(actualProfileIndex);
+    }
+
+    /// <summary>
+    /// The profile the player chose is kept in the player record for the next start; -1 is none (automatic).
+    /// </summary>
+    private void SaveProfileChoice(int profileIndex)
+    {
         if (ManagerDAO.Instance.initialized)
         {
-            ManagerDAO.Instance.PlayerInfo.GraphicQualitySetting = actualProfileIndex;
+            ManagerDAO.Instance.PlayerInfo.GraphicQualitySetting = profileIndex;
             ManagerDAO.Instance.SavePlayerInfo();
         }
     }
@@ -75,6 +82,7 @@ public class PerformanceManager : Singleton<PerformanceManager>
     public void StartMeasurement()
     {
         state = PerfomanceMode.Automatic;
+        SaveProfileChoice(-1);
         adjustProfileWithFPS = true;
         FPSMeasurement.OnFPSSample -= CheckFPSRange;
         FPSMeasurement.OnFPSSample += CheckFPSRange;

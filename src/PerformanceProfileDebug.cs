@@ -8,8 +8,13 @@ using UnityEngine.UI;
 /// </summary>
 public class PerformanceProfileDebug : MonoBehaviour
 {
+    /// <summary>
+    /// The buttons go in the panel's layout group.
+    /// </summary>
     private void Start()
     {
+        this.buttonContainer = base.GetComponentInChildren<LayoutGroup>(true).transform;
+        this.InitializeProfileHUD();
     }
 
     private void InitializeProfileHUD()
@@ -40,6 +45,7 @@ public class PerformanceProfileDebug : MonoBehaviour
             return;
         }
         this.SetProfileName();
+        FPSMeasurement.OnFPSSample += this.CheckFPSRange;
         PerformanceManager.OnPerformanceProfileChanged += this.SetProfileName;
         // The list is rebuilt on every profile change, not only once.
         PerformanceManager.OnPerformanceProfileChanged += this.InitializeProfileHUD;
@@ -51,16 +57,24 @@ public class PerformanceProfileDebug : MonoBehaviour
         {
             return;
         }
+        FPSMeasurement.OnFPSSample -= this.CheckFPSRange;
         PerformanceManager.OnPerformanceProfileChanged -= this.SetProfileName;
         PerformanceManager.OnPerformanceProfileChanged -= this.InitializeProfileHUD;
     }
 
     public void SetProfileName()
     {
+        Profile profile = PerformanceManager.Instance.GetActualProfile();
+        this.currentProfile.text = profile != null ? profile.nameId : string.Empty;
     }
 
+    /// <summary>
+    /// Shows this frame's rate and the average the manager checks against the profile's range.
+    /// </summary>
     private void CheckFPSRange(float average)
     {
+        this.currentFPS.text = PerformanceProfileDebug.stringsFrom00To99[Mathf.Clamp(Mathf.RoundToInt(1f / Time.unscaledDeltaTime), 0, 99)];
+        this.currentTotalFPS.text = PerformanceProfileDebug.stringsFrom00To99[Mathf.Clamp(Mathf.RoundToInt(average), 0, 99)];
     }
 
     /// <summary>

@@ -4,12 +4,13 @@ using UnityEngine;
 public class PerformanceProfileDebugChecker : MonoBehaviour
 {
     /// <summary>
-    /// Exposes a default profile index for the inspector; Start does nothing.
+    /// The profile this debug scene is checked on: it is forced at start, as the debug panel forces one.
     /// </summary>
     public int defaultProfileIndex;
 
     void Start()
     {
-        
+        PerformanceManager.Instance.SetManualProfile(defaultProfileIndex);
+        PerformanceManager.Instance.StopMeasurement();
     }
 }

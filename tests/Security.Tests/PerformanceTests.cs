@@ -3,6 +3,7 @@ using Google.Android.PerformanceTuner;
 using Google.Protobuf;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Security.Tests
@@ -78,6 +79,47 @@ namespace Security.Tests
             Assert.Equal(annotation, Annotation.Parser.ParseFrom(annotation.ToByteArray()));
             var fidelity = new FidelityParams { Level = 3 };
             Assert.Equal(fidelity, FidelityParams.Parser.ParseFrom(fidelity.Clone().ToByteArray()));
+        }
+    
+
+        static T Child<T>(Transform parent) where T : Component
+        {
+            var child = new GameObject(typeof(T).Name).AddComponent<T>();
+            child.transform.SetParent(parent);
+            return child;
+        }
+
+        [Fact]
+        public void TheDebugPanelForcesAProfileAndGoesBackToAutomatic()
+        {
+            PerformanceManager manager = Boot(8000, 2800);
+            var prefab = new GameObject("ProfileButton").AddComponent<PerformanceProfileButtonDebug>();
+            prefab.profileButton = prefab.gameObject.AddComponent<Button>();
+            prefab.background = prefab.gameObject.AddComponent<Image>();
+            prefab.profileName = Child<Text>(prefab.transform);
+            var panel = new GameObject("PerformanceProfileDebug");
+            panel.SetActive(false);
+            var hud = panel.AddComponent<PerformanceProfileDebug>();
+            hud.profileButtonPrefab = prefab;
+            (hud.currentProfile, hud.currentFPS, hud.currentTotalFPS) = (Child<Text>(panel.transform), Child<Text>(panel.transform), Child<Text>(panel.transform));
+            Transform container = Child<VerticalLayoutGroup>(panel.transform).transform;
+            panel.SetActive(true);
+            Engine.Step();
+            PerformanceProfileButtonDebug[] buttons = container.GetComponentsInChildren<PerformanceProfileButtonDebug>();
+            Assert.Equal(new[] { "Low", "Medium", "High", "Auto" }, System.Array.ConvertAll(buttons, b => b.profileName.text));
+            Assert.Equal("High", hud.currentProfile.text);
+
+            buttons[0].profileButton.onClick.Invoke();
+            Engine.Step();
+            Assert.Equal(("Low", PerfomanceMode.Manual, 0, "Low"), (manager.GetActualProfile().nameId, manager.GetState(), QualitySettings.antiAliasing, hud.currentProfile.text));
+            buttons = container.GetComponentsInChildren<PerformanceProfileButtonDebug>();
+            Assert.Equal(4, buttons.Length);
+
+            buttons[3].profileButton.onClick.Invoke();
+            Assert.Equal((PerfomanceMode.Automatic, -1f), (manager.GetState(), Managers.Instance.managerDAO.PlayerInfo.GraphicQualitySetting));
+            for (int frame = 0; frame < 100; frame++)
+                Engine.Step();
+            Assert.Equal("60", hud.currentTotalFPS.text);
         }
     }
 }
