@@ -121,5 +121,50 @@ namespace Security.Tests
                 Engine.Step();
             Assert.Equal("60", hud.currentTotalFPS.text);
         }
+    
+
+        [Fact]
+        public void BelowItsFrameRateTheProfileIsLoweredAndTheLongestHeldIsFinal()
+        {
+            PerformanceManager manager = Boot(8000, 2800);
+            for (int frame = 0; frame < 26 * 70 && manager.GetState() != PerfomanceMode.Automatic_Final; frame++)
+                Engine.Step(1f / 26f);
+            Assert.Equal(("Medium", PerfomanceMode.Automatic_Final), (manager.GetActualProfile().nameId, manager.GetState()));
+            Assert.Equal(2, QualitySettings.antiAliasing);
+        }
+
+        [Fact]
+        public void TheCountersShowTheFrameRateAndTheMemory()
+        {
+            Boot(8000, 2800);
+            var drawer = new GameObject("FPS").AddComponent<FPSDrawer>();
+            (drawer.lbCurrentFPS, drawer.lbAverageFPS, drawer.lbAverageButton) = (Child<Text>(drawer.transform), Child<Text>(drawer.transform), Child<Text>(drawer.transform));
+            for (int frame = 0; frame < 30; frame++)
+                Engine.Step(1f / 40f);
+            Assert.Equal("40", drawer.lbCurrentFPS.text);
+            drawer.AverageClick();
+            for (int frame = 0; frame < 30; frame++)
+                Engine.Step(1f / 25f);
+            Assert.Equal(("25", "Stop"), (drawer.lbAverageFPS.text, drawer.lbAverageButton.text));
+
+            var debug = new GameObject("DebugMemory");
+            debug.SetActive(false);
+            var memory = debug.AddComponent<DebugMemory>();
+            memory.mainButton = new GameObject("MemoryButton");
+            var ui = memory.ui = Child<UI_DebugMemory>(debug.transform);
+            ui.mainPanel = ui.gameObject.AddComponent<RectTransform>();
+            ui.aditionalPanel = new GameObject("Additional");
+            (ui.txtAvailableMem, ui.txtReservedMem, ui.txtAllocatedMem, ui.txtDeviceMem, ui.txtLowMemoryThreshold) = (Child<TMPro.TextMeshProUGUI>(ui.transform),
+                Child<TMPro.TextMeshProUGUI>(ui.transform), Child<TMPro.TextMeshProUGUI>(ui.transform), Child<TMPro.TextMeshProUGUI>(ui.transform), Child<TMPro.TextMeshProUGUI>(ui.transform));
+            debug.SetActive(true);
+            Engine.Step();
+            Managers.Instance.performanceManager.ShowDebugMemory();
+            Assert.Equal((true, false), (ui.gameObject.activeSelf, memory.mainButton.activeSelf));
+            Assert.Equal("<b>Device</b> 8000 Mb", ui.txtDeviceMem.text);
+            Assert.StartsWith("<b>Reserved</b> " + PerformanceManager.GetReservedMemory() + " Mb", ui.txtReservedMem.text);
+            Assert.True(PerformanceManager.GetReservedMemory() > 0 && PerformanceManager.GetAllocatedMemory() > 0);
+            ui.Pressed_Close();
+            Assert.Equal((false, true), (ui.gameObject.activeSelf, memory.mainButton.activeSelf));
+        }
     }
 }
