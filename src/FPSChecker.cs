@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds a forceFPS flag for the inspector; Start does nothing.
+/// Keeps the frame rate counter it sits on shown only where forceFPS is set.
 /// </summary>
 public class FPSChecker : MonoBehaviour
 {
@@ -9,5 +9,6 @@ public class FPSChecker : MonoBehaviour
 
     void Start()
     {
+        gameObject.SetActive(forceFPS);
     }
 }

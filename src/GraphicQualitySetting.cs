@@ -40,11 +40,32 @@ public class GraphicQualitySetting : MonoBehaviour
 	}
 	public void Init()
 	{
+		screenWidth = Screen.width;
+		screenHeight = Screen.height;
+		systemMemorySize = SystemInfo.systemMemorySize;
+		graphicsMemoriSize = SystemInfo.graphicsMemorySize;
+		processorFrecuency = SystemInfo.processorFrequency;
+		DetecDeviceTier();
 	}
+	/// <summary>
+	/// The device's tier is the highest one whose minimums it reaches.
+	/// </summary>
 	public void DetecDeviceTier()
 	{
+		currentGraphicSettings = null;
+		foreach (QualitySettingsTier tier in Settings)
+		{
+			if (systemMemorySize >= tier.minimumSystemMemory && graphicsMemoriSize >= tier.minimumgraphicsMemoriSize && processorFrecuency >= tier.minimumprocessorFrecuency
+				&& (currentGraphicSettings == null || tier.qualityTier > currentGraphicSettings.qualityTier))
+			{
+				currentGraphicSettings = tier;
+			}
+		}
+		SetTierForAnalytics(currentGraphicSettings != null ? currentGraphicSettings.qualityTier : 0);
 	}
 	private void SetTierForAnalytics(int i)
 	{
+		graphicsQuality = (GraphicsQuality)i;
+		Debug.Log("Graphics quality tier: " + graphicsQuality);
 	}
 }

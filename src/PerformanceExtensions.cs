@@ -5,16 +5,13 @@ using UnityEngine.SceneManagement;
 
 public static class PerformanceExtensions
 {
-    /// <summary>
-    /// Both overloads always return false.
-    /// </summary>
     public static bool Contains(this List<SerializableType> serializableTypes, Type type)
     {
-        return default(bool);
+        return serializableTypes.Exists(x => x.type == type);
     }
 
     public static bool Contains(this List<ModuleSetup.ModuleConf> moduleConfs, Type type)
     {
-        return default(bool);
+        return moduleConfs.Exists(x => x.moduleType.type == type);
     }
 }
