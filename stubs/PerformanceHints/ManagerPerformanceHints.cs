@@ -1,3 +1,5 @@
+// Stand-in for the device performance hint service (the game asks the device for more performance before driving):
+// there is no device to hint here, so each hint is logged.
 using UnityEngine;
 
 /// <summary>
