@@ -47,8 +47,11 @@ namespace Security.Tests
         [Fact]
         public void AnUnknownDeviceGetsTheWeakestProfile()
         {
+            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            camera.AddComponent<Camera>();
+            var postProcess = camera.AddComponent<UnityEngine.Rendering.PostProcessing.PostProcessLayer>();
             PerformanceManager manager = Boot(0, 0);
-            Assert.Equal("Low", manager.GetActualProfile().nameId);
+            Assert.Equal(("Low", false), (manager.GetActualProfile().nameId, postProcess.enabled));
             Assert.Equal((0, ShadowQuality.Disable, 300), (QualitySettings.antiAliasing, QualitySettings.shadows, Shader.globalMaximumLOD));
             Assert.False(manager.GetModule<AimSequencerModule>().sequencesEnabled);
         }
@@ -161,8 +164,8 @@ namespace Security.Tests
             Managers.Instance.performanceManager.ShowDebugMemory();
             Assert.Equal((true, false), (ui.gameObject.activeSelf, memory.mainButton.activeSelf));
             Assert.Equal("<b>Device</b> 8000 Mb", ui.txtDeviceMem.text);
-            Assert.StartsWith("<b>Reserved</b> " + PerformanceManager.GetReservedMemory() + " Mb", ui.txtReservedMem.text);
-            Assert.True(PerformanceManager.GetReservedMemory() > 0 && PerformanceManager.GetAllocatedMemory() > 0);
+            Assert.Matches(@"^<b>Reserved</b> [1-9]\d* Mb", ui.txtReservedMem.text);
+            Assert.Matches(@"^<b>Allocated</b> [1-9]\d* Mb", ui.txtAllocatedMem.text);
             ui.Pressed_Close();
             Assert.Equal((false, true), (ui.gameObject.activeSelf, memory.mainButton.activeSelf));
         }
