@@ -38,23 +38,46 @@ public class DebugAds : MonoBehaviour
 
     public void ShowHidePanel()
     {
+        content.enabled = !content.enabled;
     }
 
+    /// <summary>
+    /// Shows the ads' remote settings and the pop-ups' interval.
+    /// </summary>
     void Awake()
     {
+        RemoteParamsIF settings = ManagerAds.Instance.remoteParams;
+        lb_intersitial_amplitude.text = "interstitial_amplitude: " + settings.interstitial_amplitude;
+        lb_intersitial_first_timer.text = "interstitial_first_time: " + settings.interstitial_first_time;
+        lb_intersitial_generic_timer.text = "interstitial_generic_timer: " + settings.interstitial_generic_timer;
+        lb_intersitial_pause_times.text = "interstitial_pause_times: " + settings.interstitial_pause_times;
+        lb_intersitial_ingame_start_timer.text = "interstitial_in_game_start_timer: " + settings.interstitial_in_game_start_timer;
+        lb_intersitial_ingame_countdown_timer.text = "interstitial_in_game_countdown_timer: " + settings.interstitial_in_game_countdown_timer;
+        lb_intersitial_fail_number.text = "interstitial_fail_number: " + settings.interstitial_fail_number;
+        lb_intersitial_in_game_start.text = "weldalor_i_in_game_start: " + settings.weldalor_i_in_game_start;
+        lb_intersitial_in_garage.text = "weldalor_i_garage: " + settings.weldalor_i_garage;
+        lb_intersitial_challenge_fail_retry.text = "weldalor_i_challenge_fail_retry: " + settings.weldalor_i_challenge_fail_retry;
+        lb_intersitial_challenge_start.text = "weldalor_i_challenge_start: " + settings.weldalor_i_challenge_start;
+        lb_intersitial_challenge_end.text = "weldalor_i_challenge_end: " + settings.weldalor_i_challenge_end;
+        lb_intersitial_pause.text = "weldalor_i_pause: " + settings.weldalor_i_pause;
+        lb_intersitial_in_gameCountdown.text = "weldalor_i_in_game_countdown: " + settings.weldalor_i_in_game_countdown;
+        lb_max_videos_per_hour.text = "max_videos_per_hour: " + settings.max_videos_per_hour;
+        lb_video_reward_cooldown.text = "video_reward_cooldown: " + settings.video_reward_cooldown;
+        lb_curency_reward.text = "currency_reward: " + settings.currency_reward;
+        lb_popups_timer.text = "popups timer: " + ManagerPopups.Instance.popupTimer;
     }
 
     void OnDisable()
     {
         // Unsubscribing here keeps the static event from calling back into a disabled panel; note
         // that re-enabling does not subscribe again because that happens only in Start.
-        AdmanagerServices.servicesInitialized -= OnServicesInitialized;
+        Managers.OnLoadComplete -= OnServicesInitialized;
         ResetLayouts();
     }
 
     void Start()
     {
-        AdmanagerServices.servicesInitialized += OnServicesInitialized;
+        Managers.OnLoadComplete += OnServicesInitialized;
         lb_version.text = "VERSION: " + Application.version;
     }
 
@@ -67,21 +90,21 @@ public class DebugAds : MonoBehaviour
     {
         //TIMESERVICE DEBUG INFO
         lb_time_servers.text = "TIME SERVERS"
-                        + "\nNow " + TimeService.Now().Hour + ":" + TimeService.Now().Minute + " " + TimeService.Now().Day + " " + TimeService.Now().DayOfWeek + " " + TimeService.Now().Month;
-        // The remote settings label is only refreshed once that service instance exists.
-        if (RemoteSettingsServices.instance != null)
+                        + "\nNow " + TimeManager.Instance.currentDateTime.Hour + ":" + TimeManager.Instance.currentDateTime.Minute + " " + TimeManager.Instance.currentDateTime.Day + " " + TimeManager.Instance.currentDateTime.DayOfWeek + " " + TimeManager.Instance.currentDateTime.Month;
+        // The remote settings label is only refreshed once the pop-ups' timer exists.
+        if (ManagerPopups.Instance.chrono != null)
         {
             lb_r_home.text = "REMOTE SETTINGS"
-                + "\nfailed games counter for Remote Settings: " + RemoteSettingsServices.instance.globalFailedGamesCounter
-                + "\nPopups reset timer " + RemoteSettingsServices.instance.GetPopupsResetTime()
-                + "\nCurrent tag " + RemoteSettingsServices.instance.GetRemoteSettings().tag;
+                + "\nfailed games counter for Remote Settings: " + ManagerAds.Instance.failChallengeTimes
+                + "\nPopups reset timer " + ManagerPopups.Instance.chrono.GetDebugTimer()
+                + "\nCurrent tag " + ManagerAds.Instance.remoteParams.version;
         }
 
         // Rebuilds the layout once, the first time server time arrives, because label text lengths
         // change then.
         if (!initted)
         {
-            if (TimeService.serverTimeUDNS > 0)
+            if (TimeManager.Instance.internetTimeUtiliy.HasTimeFromInternet())
             {
                 initted = true;
                 ResetLayouts();

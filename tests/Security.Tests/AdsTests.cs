@@ -192,5 +192,26 @@ namespace Security.Tests
             Engine.RunFor(11f);
             Assert.True(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
         }
+
+        [Fact]
+        public void TheDebugPanelShowsTheAdSettingsAndTogglesOpen()
+        {
+            GameObject go = new GameObject("DebugAds");
+            go.SetActive(false);
+            DebugAds debug = go.AddComponent<DebugAds>();
+            debug.content = new GameObject("content", typeof(Canvas), typeof(RectTransform)).GetComponent<Canvas>();
+            foreach (var field in typeof(DebugAds).GetFields().Where(f => f.FieldType == typeof(Text)))
+                field.SetValue(debug, new GameObject(field.Name).AddComponent<Text>());
+            go.SetActive(true);
+            Engine.RunFrames(2);
+
+            Assert.Equal("video_reward_cooldown: 30", debug.lb_video_reward_cooldown.text);
+            Assert.Equal("currency_reward: 100", debug.lb_curency_reward.text);
+            Assert.StartsWith("TIME SERVERS", debug.lb_time_servers.text);
+            Assert.Contains("Popups reset timer", debug.lb_r_home.text);
+            bool open = debug.content.enabled;
+            debug.ShowHidePanel();
+            Assert.Equal(!open, debug.content.enabled);
+        }
     }
 }
