@@ -310,10 +310,12 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public void CancelActionPhaseInterstitial()
 	{
+		OnActionPhaseInterstitialCancelled?.Invoke();
 	}
 
 	public void ResetChallengeCounter()
 	{
+		failChallengeTimes = 0;
 	}
 
 	/// <summary>

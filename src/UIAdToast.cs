@@ -25,7 +25,7 @@ public class UIAdToast : NavToast
 
     private void Start()
     {
-        managerAds = GameController.i.managerAds;
+        managerAds = ManagerAds.Instance;
     }
     
     protected override void ConfigurePreShow()
@@ -36,8 +36,8 @@ public class UIAdToast : NavToast
 
         // Falls back to 240 when the config has no actionPhaseDuration value; the number replaces
         // "%s" in the localized text.
-        var countDown = GameController.i.managerConfig.GetInt(ManagerConfig.KeyConfig.actionPhaseDuration, 240);
-        var countdownString = Loc.Get(KEY_AD_COUNTDOWN);
+        var countDown = ManagerConfig.GetInt(ManagerConfig.KeyConfig.actionPhaseDuration, 240);
+        var countdownString = LocalizationManager.GetTranslation(KEY_AD_COUNTDOWN);
         lbCountdown.text = countdownString.Replace("%s", countDown.ToString());
     }
 
@@ -96,7 +96,7 @@ public class UIAdToast : NavToast
 
             yield return wait;
 
-            var countdownString = Loc.Get(KEY_AD_COUNTDOWN);
+            var countdownString = LocalizationManager.GetTranslation(KEY_AD_COUNTDOWN);
             var nextNumberString = (previousNumber - 1).ToString();
             lbCountdown.text = countdownString.Replace("%s", nextNumberString);
         }

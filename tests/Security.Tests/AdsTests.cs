@@ -12,6 +12,7 @@ namespace Security.Tests
 
         readonly UINavigationManager nav;
         readonly HomeScreen home;
+        readonly UIAdToast toast;
         readonly ManagerAds ads;
 
         // The scene's camera and fake-ads manager with its three ad prefabs (a countdown label and a
@@ -27,6 +28,11 @@ namespace Security.Tests
             GameObject panel = new GameObject("HomeScreen", typeof(Canvas), typeof(GraphicRaycaster));
             panel.transform.SetParent(root.transform);
             home = panel.AddComponent<HomeScreen>();
+            GameObject toastPanel = new GameObject("UIAdToast", typeof(Canvas), typeof(GraphicRaycaster));
+            toastPanel.transform.SetParent(root.transform);
+            toast = toastPanel.AddComponent<UIAdToast>();
+            toast.lbCountdown = new GameObject("lbCountdown").AddComponent<TextMeshProUGUI>();
+            toast.lbCountdown.transform.SetParent(toastPanel.transform);
             nav = root.AddComponent<UINavigationManager>();
             Managers boot = Managers.Instance;
             RunUntil(() => boot.IsInitialized);
@@ -212,6 +218,24 @@ namespace Security.Tests
             bool open = debug.content.enabled;
             debug.ShowHidePanel();
             Assert.Equal(!open, debug.content.enabled);
+        }
+
+        [Fact]
+        public void TheAdToastCountsDownTheActionPhaseAndMarksTheInterstitialOpenWhenTakenAway()
+        {
+            ActionPhaseHUD hud = new GameObject("ActionPhaseHUD").AddComponent<ActionPhaseHUD>();
+            hud.lbCountdown = new GameObject("lbCountdown").AddComponent<TextMeshProUGUI>();
+            nav.ShowToast(toast);
+            Engine.RunFrames(3);
+            Assert.Equal("240s", toast.lbCountdown.text);
+            Engine.RunFor(3.5f);
+            Assert.Equal("237s", toast.lbCountdown.text);
+
+            ads.CancelActionPhaseInterstitial();
+            Assert.False(hud.lbCountdown.gameObject.activeSelf);
+            Assert.False(ads.isShowingInterstitial);
+            toast.gameObject.SetActive(false);
+            Assert.True(ads.isShowingInterstitial);
         }
     }
 }
