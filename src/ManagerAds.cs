@@ -450,8 +450,21 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	{
 	}
 
+	/// <summary>
+	/// The first play starts the in-game start timer; a game pause freezes it.
+	/// </summary>
 	private void OnGameStateChanged(ActionPhaseLogic.GameState gameState)
 	{
+		if (gameState == ActionPhaseLogic.GameState.Paused)
+		{
+			interstitialStartGameCountdown.Freeze();
+			return;
+		}
+		interstitialStartGameCountdown.UnFreeze();
+		if (interstitialStartGameStarted)
+			return;
+		interstitialStartGameStarted = true;
+		interstitialStartGameCountdown.Init(remoteParams.interstitial_in_game_start_timer, OnInterstitialStartGameCountdownOver);
 	}
 
 	public Network_Analytic_Placement GetTriedInsterstitial()
@@ -619,11 +632,13 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	private void OnEnable()
 	{
 		TimeManager.OnInternetStateChanged += InternetChangeState;
+		ActionPhaseLogic.NewGameState += OnGameStateChanged;
 	}
 
 	private void OnDisable()
 	{
 		TimeManager.OnInternetStateChanged -= InternetChangeState;
+		ActionPhaseLogic.NewGameState -= OnGameStateChanged;
 	}
 
 	public BannerVeil GetBannerVeil()

@@ -237,5 +237,27 @@ namespace Security.Tests
             toast.gameObject.SetActive(false);
             Assert.True(ads.isShowingInterstitial);
         }
+
+        [Fact]
+        public void TheInGameStartInterstitialWaitsItsTimerFromTheFirstPlayAndNotWhilePaused()
+        {
+            Engine.RunFor(61f);
+            ads.TriggerStartActionPhaseInterstitial();
+            Engine.Step();
+            Assert.Null(Showing());
+
+            ActionPhaseLogic phase = new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            Engine.RunFor(20f);
+            phase.PauseGame();
+            Engine.RunFor(20f);
+            phase.ResumePause();
+            ads.TriggerStartActionPhaseInterstitial();
+            Engine.Step();
+            Assert.Null(Showing());
+            Engine.RunFor(11f);
+            ads.TriggerStartActionPhaseInterstitial();
+            Engine.Step();
+            Assert.NotNull(Showing());
+        }
     }
 }
