@@ -305,7 +305,6 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private void OnApplicationPause(bool isPaused)
 	{
-		paused = isPaused;
 	}
 
 	public void CancelActionPhaseInterstitial()
@@ -455,6 +454,8 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	/// </summary>
 	private void OnGameStateChanged(ActionPhaseLogic.GameState gameState)
 	{
+		if (interstitialStartGameCountdown == null)
+			return;
 		if (gameState == ActionPhaseLogic.GameState.Paused)
 		{
 			interstitialStartGameCountdown.Freeze();
@@ -563,7 +564,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public bool Is321Available()
 	{
-		return interstitial321Countdown.over && IsInterstitialAvailable(remoteParams.weldalor_i_in_game_countdown);
+		return IsInterstitialAvailable(remoteParams.weldalor_i_in_game_countdown) && interstitial321Countdown.over;
 	}
 
 	private void WaitForAd(bool incentivized = false)
