@@ -154,7 +154,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void ABannerShowsUnderItsVeilUntilAdsAreRemoved()
+        public void ABannerShowsUnderItsVeilUntilRemoveAdsIsBought()
         {
             GameObject veilObject = new GameObject("BannerVeil", typeof(Canvas));
             BannerVeil veil = veilObject.AddComponent<BannerVeil>();
@@ -168,8 +168,10 @@ namespace Security.Tests
             Assert.True(veil.veilCanvas.enabled);
 
             Engine.RunFor(61f);
-            ads.NotifyHasRemovedAds();
-            Engine.Step();
+            UnityEngine.Purchasing.UnityPurchasing.ApproveNextPurchase();
+            InAppsManager.Instance.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.remove_ads);
+            Engine.RunFrames(3);
+            Assert.True(ads.HasRemoveAds());
             Assert.Null(Showing());
             Assert.False(veil.veilCanvas.enabled);
             Assert.False(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
