@@ -17,4 +17,10 @@ public class BannerNativeFake : IAdNativeFake
     BridgeAds.AddDelayedFakeEvent(cachedDelayedLoadedEvent);
     state = AdNativeState.LOADING;
   }
+
+  protected override void NativeDestroy()
+  {
+    base.NativeDestroy();
+    Object.Destroy(transform.gameObject);
+  }
 }
