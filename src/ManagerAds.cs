@@ -305,15 +305,16 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private void OnApplicationPause(bool isPaused)
 	{
-		paused = isPaused;
 	}
 
 	public void CancelActionPhaseInterstitial()
 	{
+		OnActionPhaseInterstitialCancelled?.Invoke();
 	}
 
 	public void ResetChallengeCounter()
 	{
+		failChallengeTimes = 0;
 	}
 
 	/// <summary>
@@ -448,8 +449,23 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	{
 	}
 
+	/// <summary>
+	/// The first play starts the in-game start timer; a game pause freezes it.
+	/// </summary>
 	private void OnGameStateChanged(ActionPhaseLogic.GameState gameState)
 	{
+		if (interstitialStartGameCountdown == null)
+			return;
+		if (gameState == ActionPhaseLogic.GameState.Paused)
+		{
+			interstitialStartGameCountdown.Freeze();
+			return;
+		}
+		interstitialStartGameCountdown.UnFreeze();
+		if (interstitialStartGameStarted)
+			return;
+		interstitialStartGameStarted = true;
+		interstitialStartGameCountdown.Init(remoteParams.interstitial_in_game_start_timer, OnInterstitialStartGameCountdownOver);
 	}
 
 	public Network_Analytic_Placement GetTriedInsterstitial()
@@ -548,7 +564,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	public bool Is321Available()
 	{
-		return interstitial321Countdown.over && IsInterstitialAvailable(remoteParams.weldalor_i_in_game_countdown);
+		return IsInterstitialAvailable(remoteParams.weldalor_i_in_game_countdown) && interstitial321Countdown.over;
 	}
 
 	private void WaitForAd(bool incentivized = false)
@@ -617,11 +633,13 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	private void OnEnable()
 	{
 		TimeManager.OnInternetStateChanged += InternetChangeState;
+		ActionPhaseLogic.NewGameState += OnGameStateChanged;
 	}
 
 	private void OnDisable()
 	{
 		TimeManager.OnInternetStateChanged -= InternetChangeState;
+		ActionPhaseLogic.NewGameState -= OnGameStateChanged;
 	}
 
 	public BannerVeil GetBannerVeil()

@@ -12,6 +12,7 @@ namespace Security.Tests
 
         readonly UINavigationManager nav;
         readonly HomeScreen home;
+        readonly UIAdToast toast;
         readonly ManagerAds ads;
 
         // The scene's camera and fake-ads manager with its three ad prefabs (a countdown label and a
@@ -27,6 +28,11 @@ namespace Security.Tests
             GameObject panel = new GameObject("HomeScreen", typeof(Canvas), typeof(GraphicRaycaster));
             panel.transform.SetParent(root.transform);
             home = panel.AddComponent<HomeScreen>();
+            GameObject toastPanel = new GameObject("UIAdToast", typeof(Canvas), typeof(GraphicRaycaster));
+            toastPanel.transform.SetParent(root.transform);
+            toast = toastPanel.AddComponent<UIAdToast>();
+            toast.lbCountdown = new GameObject("lbCountdown").AddComponent<TextMeshProUGUI>();
+            toast.lbCountdown.transform.SetParent(toastPanel.transform);
             nav = root.AddComponent<UINavigationManager>();
             Managers boot = Managers.Instance;
             RunUntil(() => boot.IsInitialized);
@@ -148,7 +154,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void ABannerShowsUnderItsVeilUntilAdsAreRemoved()
+        public void ABannerShowsUnderItsVeilUntilRemoveAdsIsBought()
         {
             GameObject veilObject = new GameObject("BannerVeil", typeof(Canvas));
             BannerVeil veil = veilObject.AddComponent<BannerVeil>();
@@ -162,8 +168,10 @@ namespace Security.Tests
             Assert.True(veil.veilCanvas.enabled);
 
             Engine.RunFor(61f);
-            ads.NotifyHasRemovedAds();
-            Engine.Step();
+            UnityEngine.Purchasing.UnityPurchasing.ApproveNextPurchase();
+            InAppsManager.Instance.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.remove_ads);
+            Engine.RunFrames(3);
+            Assert.True(ads.HasRemoveAds());
             Assert.Null(Showing());
             Assert.False(veil.veilCanvas.enabled);
             Assert.False(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
@@ -191,6 +199,67 @@ namespace Security.Tests
             Assert.False(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
             Engine.RunFor(11f);
             Assert.True(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
+        }
+
+        [Fact]
+        public void TheDebugPanelShowsTheAdSettingsAndTogglesOpen()
+        {
+            GameObject go = new GameObject("DebugAds");
+            go.SetActive(false);
+            DebugAds debug = go.AddComponent<DebugAds>();
+            debug.content = new GameObject("content", typeof(Canvas), typeof(RectTransform)).GetComponent<Canvas>();
+            foreach (var field in typeof(DebugAds).GetFields().Where(f => f.FieldType == typeof(Text)))
+                field.SetValue(debug, new GameObject(field.Name).AddComponent<Text>());
+            go.SetActive(true);
+            Engine.RunFrames(2);
+
+            Assert.Equal("video_reward_cooldown: 30", debug.lb_video_reward_cooldown.text);
+            Assert.Equal("currency_reward: 100", debug.lb_curency_reward.text);
+            Assert.StartsWith("TIME SERVERS", debug.lb_time_servers.text);
+            Assert.Contains("Popups reset timer", debug.lb_r_home.text);
+            bool open = debug.content.enabled;
+            debug.ShowHidePanel();
+            Assert.Equal(!open, debug.content.enabled);
+        }
+
+        [Fact]
+        public void TheAdToastCountsDownTheActionPhaseAndMarksTheInterstitialOpenWhenTakenAway()
+        {
+            ActionPhaseHUD hud = new GameObject("ActionPhaseHUD").AddComponent<ActionPhaseHUD>();
+            hud.lbCountdown = new GameObject("lbCountdown").AddComponent<TextMeshProUGUI>();
+            nav.ShowToast(toast);
+            Engine.RunFrames(3);
+            Assert.Equal("240s", toast.lbCountdown.text);
+            Engine.RunFor(3.5f);
+            Assert.Equal("237s", toast.lbCountdown.text);
+
+            ads.CancelActionPhaseInterstitial();
+            Assert.False(hud.lbCountdown.gameObject.activeSelf);
+            Assert.False(ads.isShowingInterstitial);
+            toast.gameObject.SetActive(false);
+            Assert.True(ads.isShowingInterstitial);
+        }
+
+        [Fact]
+        public void TheInGameStartInterstitialWaitsItsTimerFromTheFirstPlayAndNotWhilePaused()
+        {
+            Engine.RunFor(61f);
+            ads.TriggerStartActionPhaseInterstitial();
+            Engine.Step();
+            Assert.Null(Showing());
+
+            ActionPhaseLogic phase = new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            Engine.RunFor(20f);
+            phase.PauseGame();
+            Engine.RunFor(20f);
+            phase.ResumePause();
+            ads.TriggerStartActionPhaseInterstitial();
+            Engine.Step();
+            Assert.Null(Showing());
+            Engine.RunFor(11f);
+            ads.TriggerStartActionPhaseInterstitial();
+            Engine.Step();
+            Assert.NotNull(Showing());
         }
     }
 }
