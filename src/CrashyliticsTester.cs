@@ -12,6 +12,7 @@ public class CrashyliticsTester : MonoBehaviour
 
     void Update()
     {
+        throwExceptionEvery60Updates();
     }
 
     /// <summary>

@@ -24,7 +24,8 @@ namespace UnityEngine
             }
             set { dataPath = value; PlayerPrefs.Reload(); }
         }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        // The host is a Linux player; a test may say it runs on another platform (Engine.Reset puts it back).
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
         public static bool isMobilePlatform { get { return false; } }

@@ -137,6 +137,7 @@ namespace UnityEngine
             Time.frameCount = 0;
             Time.timeScale = 1f;
             quitRequested = false;
+            Application.platform = RuntimePlatform.LinuxPlayer;
             PlayerPrefs.Reload();
             SceneManagement.SceneManager.Reset();
         }

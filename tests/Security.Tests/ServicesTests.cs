@@ -53,6 +53,34 @@ namespace Security.Tests
             Assert.Equal(12, AnalyticsConversor.ConvertMetersToWELDALORMilestones(12500f));
         }
 
+        [Fact]
+        public void OnGooglePlayTheSignInFailsAfterTheGameLoadsAndThePlayerRecordKeepsLoggedOut()
+        {
+            Application.platform = RuntimePlatform.Android;
+            int failed = 0;
+            ManagerSocial.OnUserAuthenticationFailed += () => failed++;
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Assert.Equal(0, failed);
+
+            Engine.RunFor(6f);
+
+            Assert.Equal(1, failed);
+            Assert.False(ManagerSocial.Instance.IsUserAuthenticated());
+            Assert.Null(ManagerSocial.Instance.GetUserID());
+            Assert.Equal(ManagerSocial.LoginSocialStatus.logged_out, ManagerDAO.Instance.PlayerInfo.logStatus);
+        }
+
+        [Fact]
+        public void TheCrashlyticsSampleReportsANonFatalEverySixtyFrames()
+        {
+            new GameObject("tester").AddComponent<CrashyliticsTester>();
+            Engine.RunFrames(119);
+            Assert.Single(log, line => line.StartsWith("Crashlytics non-fatal: System.Exception: aaa"));
+            Engine.RunFrames(1);
+            Assert.Equal(2, log.Count(line => line == "Crashlytics: Every 60 updates"));
+        }
+
         static ManagerResourcesRemoteConfig BootRemoteConfig()
         {
             ManagerResourcesRemoteConfig config = Managers.Instance.managerResourcesRemoteConfig;
