@@ -20,6 +20,7 @@ public abstract class AbstractLeaderboardController
 		this.locked = true;
 		// Key "1" is the generic id that platform controllers map to their own leaderboard id.
 		this.ShowLeaderboad("1");
+		this.CloudChecked();
 	}
 
 	public abstract void ShowLeaderboad(string key);

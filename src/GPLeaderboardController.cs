@@ -1,4 +1,5 @@
 using System;
+using GooglePlayGames;
 using UnityEngine;
 
 [Serializable]
@@ -15,11 +16,15 @@ public class GPLeaderboardController : AbstractLeaderboardController
 		{
 			key = "YOUR_GOOGLE_PLAY_WEEKLY_LEADERBOARD_ID";
 		}
+		this.leaderboardID = key;
 	}
 
 	public override void PlatformSpecificShowLeaderboards()
 	{
+		PlayGamesPlatform.Instance.ShowLeaderboardUI(this.leaderboardID);
 	}
+
+	private string leaderboardID;
 
 	public override void UploadScore(float score, string key)
 	{
@@ -28,9 +33,11 @@ public class GPLeaderboardController : AbstractLeaderboardController
 		{
 			key = "YOUR_GOOGLE_PLAY_WEEKLY_LEADERBOARD_ID";
 		}
+		PlayGamesPlatform.Instance.ReportScore((long)score, key, this.UploadScoreSuccessfully);
 	}
 
 	public void UploadScoreSuccessfully(bool success)
 	{
+		Debug.Log("GPLeaderboardController - score uploaded: " + success);
 	}
 }

@@ -81,6 +81,19 @@ namespace Security.Tests
             Assert.Equal(2, log.Count(line => line == "Crashlytics: Every 60 updates"));
         }
 
+        [Fact]
+        public void ALeaderboardShownTwiceWaitsForTheSignInEachTime()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            var leaderboard = new GPLeaderboardController();
+
+            leaderboard.ShowLeaderboards(Leaderboard.LeaderboardPlacement.MENUS);
+            leaderboard.ShowLeaderboards(Leaderboard.LeaderboardPlacement.PODIUM);
+
+            Assert.Equal(2, ManagerSocial.OnUserAuthenticated.GetInvocationList().Length);
+        }
+
         static ManagerResourcesRemoteConfig BootRemoteConfig()
         {
             ManagerResourcesRemoteConfig config = Managers.Instance.managerResourcesRemoteConfig;
