@@ -1,4 +1,7 @@
 using System;
+using System.Text;
+using MelraVia;
+using MelraVia.Cloud;
 using UnityEngine;
 
 public abstract class AbstractCloudController : MonoBehaviour
@@ -10,6 +13,22 @@ public abstract class AbstractCloudController : MonoBehaviour
     private bool pendingActionAfterSave;
     private bool paused;
     private bool _hasStarted;
+    private bool _isSaveData;
+    public bool isReadData;
+    public bool resolveConflictCallbackCalled;
+
+    /// <summary>
+    /// Set true when a save has finished (or was skipped): the action after save is then due.
+    /// </summary>
+    public bool isSaveData
+    {
+        get { return this._isSaveData; }
+        set
+        {
+            this._isSaveData = value;
+            this.pendingActionAfterSave |= value;
+        }
+    }
 
     public abstract void SaveGame(byte[] strCloudData, TimeSpan playedTime);
 
@@ -20,6 +39,37 @@ public abstract class AbstractCloudController : MonoBehaviour
     public virtual void Init(CloudManager cloudManager)
     {
         this.cloudManager = cloudManager;
+    }
+
+    /// <summary>
+    /// The saved game the cloud's bytes hold, or null when they hold none.
+    /// </summary>
+    public CloudGameModel ParseAsModel(byte[] data)
+    {
+        if (data == null || data.Length == 0)
+            return null;
+        try
+        {
+            return JsonUtility.FromJson<CloudGameModel>(Encoding.UTF8.GetString(data));
+        }
+        catch (ArgumentException)
+        {
+            return null;
+        }
+    }
+
+    public CloudDataSection ConvertToCloudSection()
+    {
+        return this.cloudManager.ConvertToCloudSection();
+    }
+
+    /// <summary>
+    /// The cloud copy replaces the local game; the read is then done.
+    /// </summary>
+    public void UpdateGameData(CloudGameModel model)
+    {
+        this.cloudManager.UpdateGameData(model);
+        this.isReadData = true;
     }
 
     public void SetActionAfterSave(System.Action actionAfterSave)

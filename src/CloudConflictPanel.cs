@@ -23,7 +23,7 @@ public class CloudConflictPanel : NavPopUp
         // A changed user takes priority; otherwise the text warns that a more advanced saved game
         // exists.
         var textLocalized = userChangedDetected ? USERCHANGED_TEXT_LOCALIZATION : CONFLICT_TEXT_LOCALIZATION;
-        lbInfo.text = LocalizationText.GetText(textLocalized);
+        lbInfo.text = LocalizationManager.GetTranslation(textLocalized);
     }
 
     public void DoButtonAction()

@@ -15,7 +15,7 @@ public class CloudTest : MonoBehaviour
 {
 	public void SaveButton ()
 	{
-		MelraViaSignIn.Instance.StartSaveGame();
+		CloudManager.Instance.StartSaveGame();
 	}
 
 	public void LoadButton ()

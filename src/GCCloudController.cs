@@ -27,7 +27,7 @@ public class GCCloudController : AbstractCloudController
 		{
 			if (ISN_GKLocalPlayer.LocalPlayer.Authenticated) {
 				isSaveData = false;
-				ISN_GKLocalPlayer.SavedGame (MelraViaSettings.SavedGameName, dataToSave, result => {
+				ISN_GKLocalPlayer.SavedGame (savedFileName, dataToSave, result => {
 					// Marked done whether or not the save succeeded.
 					isSaveData = true;
 				});
@@ -62,7 +62,7 @@ public class GCCloudController : AbstractCloudController
 			if (result.IsSucceeded) {
 				foreach (ISN_GKSavedGame game in result.SavedGames) {
 					// The first save with the configured name is used.
-					if (game.Name == MelraViaSettings.SavedGameName) {
+					if (game.Name == savedFileName) {
 						savedGame = game;
 						break;
 					}

@@ -21,7 +21,7 @@ public class GPCloudController : AbstractCloudController
 
 	public override void ReadData ()
 	{
-		if (MelraViaSettings.CloudEnabled && GoogleSignAuth.LocalUser.IsAuthenticated) {
+		if (ManagerResourcesRemoteConfig.Instance.remoteData.remoteParams.cloud_enabled && PlayGamesPlatform.Instance.IsAuthenticated ()) {
 			isReadData = false;
 			OpenSavedGame ();
 		} else {
@@ -34,8 +34,11 @@ public class GPCloudController : AbstractCloudController
 	{
 		dataToSave = strCloudData;
 		this.playedTime = playedTime;
-		if (MelraViaSettings.CloudEnabled && GoogleSignAuth.LocalUser.IsAuthenticated) {
+		if (ManagerResourcesRemoteConfig.Instance.remoteData.remoteParams.cloud_enabled && PlayGamesPlatform.Instance.IsAuthenticated ()) {
 			_SaveGame ();
+		} else {
+			// As with reading, a skipped save counts as done at once.
+			isSaveData = true;
 		}
 	}
 
@@ -49,7 +52,7 @@ public class GPCloudController : AbstractCloudController
 	{
 		// On conflicting cloud copies, the plugin keeps the one with the longest played time, so
 		// the played time written on save decides future conflicts.
-		PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution (MelraViaSettings.SavedGameName, DataSource.ReadCacheOrNetwork,
+		PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution (savedFileName, DataSource.ReadCacheOrNetwork,
 			ConflictResolutionStrategy.UseLongestPlaytime,
 			OnSavedGameOpened);
 	}

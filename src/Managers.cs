@@ -20,6 +20,7 @@ public class Managers : Singleton<Managers>
     public ManagerDAO managerDAO;
     public ManagerAudio managerAudio;
     public ManagerSocial managerSocial;
+    public CloudManager cloudManager;
     public ManagerAnalytics managerAnalytics;
     public InAppsManager inAppsManager;
     public ManagerAds managerAds;
@@ -62,6 +63,8 @@ public class Managers : Singleton<Managers>
         managerAudio = Hold(AudioScene());
         managerSocial = Hold(ManagerSocial.Instance);
         managerSocial.Init();
+        cloudManager = Hold(CloudManager.Instance);
+        cloudManager.Init();
         managerAnalytics = Hold(ManagerAnalytics.Instance);
         inAppsManager = Hold(InAppsManager.Instance);
         managerAds = Hold(ManagerAds.Instance);

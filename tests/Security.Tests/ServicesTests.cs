@@ -87,11 +87,31 @@ namespace Security.Tests
             Managers boot = Managers.Instance;
             RunUntil(() => boot.IsInitialized);
             var leaderboard = new GPLeaderboardController();
+            int waiting = ManagerSocial.OnUserAuthenticated.GetInvocationList().Length;
 
             leaderboard.ShowLeaderboards(Leaderboard.LeaderboardPlacement.MENUS);
             leaderboard.ShowLeaderboards(Leaderboard.LeaderboardPlacement.PODIUM);
 
-            Assert.Equal(2, ManagerSocial.OnUserAuthenticated.GetInvocationList().Length);
+            Assert.Equal(waiting + 2, ManagerSocial.OnUserAuthenticated.GetInvocationList().Length);
+        }
+
+        [Fact]
+        public void WithoutSignInTheCloudIsSkippedAndTheActionAfterASaveRunsOnceOnTheNextFrame()
+        {
+            Application.platform = RuntimePlatform.Android;
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            CloudManager cloud = boot.cloudManager;
+            Assert.NotNull(cloud.GetComponent<GPCloudController>());
+            int saved = 0;
+
+            cloud.ReadData();
+            cloud.StartSaveGame(() => saved++);
+
+            Assert.True(cloud.IsReadData);
+            Assert.Equal(0, saved);
+            Engine.RunFrames(3);
+            Assert.Equal(1, saved);
         }
 
         static ManagerResourcesRemoteConfig BootRemoteConfig()
