@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds a forceCheats flag for the inspector; Start does nothing.
+/// Keeps its object (the cheats) shown only where the inspector's forceCheats flag says so.
 /// </summary>
 public class CheatsChecker : MonoBehaviour
 {
@@ -9,5 +9,6 @@ public class CheatsChecker : MonoBehaviour
 
     void Start()
     {
+        gameObject.SetActive(forceCheats);
     }
 }

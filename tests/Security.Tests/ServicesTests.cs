@@ -69,6 +69,7 @@ namespace Security.Tests
             Assert.False(ManagerSocial.Instance.IsUserAuthenticated());
             Assert.Null(ManagerSocial.Instance.GetUserID());
             Assert.Equal(ManagerSocial.LoginSocialStatus.logged_out, ManagerDAO.Instance.PlayerInfo.logStatus);
+            Assert.False(ManagerAnalytics.Instance.isLegit);
         }
 
         [Fact]
@@ -138,7 +139,8 @@ namespace Security.Tests
             Assert.Equal(180f, data.remoteParams.interstitial_first_time);
             Assert.False(data.remoteParams.weldalor_i_challenge_start);
             Assert.Equal(new[] { "US", "GB", "ES", "DE", "FR" }, data.remoteParams.amplitude_countries);
-            Assert.Equal(MainmenuScrollElementItem.vip.ToString(), data.mainmenu_scroll[1].item);
+            Assert.False(new RemoteQuery().GetMainmenuScrollItemById(MainmenuScrollElementItem.vip).visible);
+            Assert.Equal(2, new RemoteQuery().GetMainmenuScrollItemById(MainmenuScrollElementItem.daily_reward).position);
         }
 
         [Fact]
