@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using AmplitudeNS.MiniJSON;
+using UnityEngine.EventSystems;
 using UnityEngine;
 using Xunit;
 
@@ -113,6 +114,26 @@ namespace Security.Tests
             Assert.Equal(0, saved);
             Engine.RunFrames(3);
             Assert.Equal(1, saved);
+        }
+
+        [Fact]
+        public void MoreGamesLeavesTheMenuOnALeftClickButNotWhileAPurchaseIsProcessing()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            var button = new GameObject("MoreGames").AddComponent<UIMoreGamesBtn>();
+            int requests = 0;
+            UIMainMenuEvents.GoToMoreGames += () => requests++;
+            var left = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
+
+            button.OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
+            InAppsManager.Instance.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.minipack);
+            button.OnPointerClick(left);
+            Assert.Equal(0, requests);
+
+            RunUntil(() => !InAppsManager.Instance.IsPurchaseProcessing);
+            button.OnPointerClick(left);
+            Assert.Equal(1, requests);
         }
 
         static ManagerResourcesRemoteConfig BootRemoteConfig()
