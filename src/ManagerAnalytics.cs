@@ -562,6 +562,7 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FirePopUpClicked(PopupsQuery.PopupType popupId)
   {
+    this.FireEvent(EventType.pop_up_clicked, new Dictionary<string, object> { { DataIds.pop_up_id.ToString(), popupId.ToString() } });
   }
 
   /// <summary>

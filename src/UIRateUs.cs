@@ -31,17 +31,17 @@ public partial class UIRateUs : NavPopUp {
 				// With no connection, the in-app review API is used in place of the store page.
 				case BaseRateInformer.ConnectionType.CONNECTION_FAILED: {
 					new InAppReviewRating().RequestReview();
-					ManagerBilogger.ReportAppRateActions("Review Request");
+					ManagerAnalytics.Instance.FirePopUpClicked(PopupsQuery.PopupType.rate_us);
 					break;
 				}
 				case BaseRateInformer.ConnectionType.NOT_AUTHORIZED: {
 					informer.OpenPage();
-					ManagerBilogger.ReportAppRateActions("Go to Store");
+					ManagerAnalytics.Instance.FirePopUpClicked(PopupsQuery.PopupType.rate_us);
 					break;
 				}
 				case BaseRateInformer.ConnectionType.REACHABLE: {
 					informer.OpenPage();
-					ManagerBilogger.ReportAppRateActions("Go to Store");
+					ManagerAnalytics.Instance.FirePopUpClicked(PopupsQuery.PopupType.rate_us);
 					break;
 				}
 			}
@@ -50,7 +50,7 @@ public partial class UIRateUs : NavPopUp {
 		// always opens.
 		if (this.starsNum >= 4) {
 			if (Application.internetReachability == NetworkReachability.NotReachable) {
-				openRating(new BaseRateInformer(Game.StoreLinkUrl, BaseRateInformer.ConnectionType.CONNECTION_FAILED));
+				openRating(new BaseRateInformer(PlatformTools.RateAppUrl, BaseRateInformer.ConnectionType.CONNECTION_FAILED));
 			} else {
 				BaseStore myStore = this.GetMyStore();
 				if (myStore != null) {
@@ -60,7 +60,7 @@ public partial class UIRateUs : NavPopUp {
 			}
 		} else {
 			string[] myReceipients = this.GetMyReceipients();
-			ManagerBilogger.ReportAppRateActions("Email");
+			ManagerAnalytics.Instance.FirePopUpClicked(PopupsQuery.PopupType.rate_us);
 			if (myReceipients != null) {
 				NativeEmail.Send(myReceipients, "Asphalt Nitro BETA Tester", this.GetMessage());
 			}

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using AmplitudeNS.MiniJSON;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using UnityEngine;
 using Xunit;
 
@@ -134,6 +135,39 @@ namespace Security.Tests
             RunUntil(() => !InAppsManager.Instance.IsPurchaseProcessing);
             button.OnPointerClick(left);
             Assert.Equal(1, requests);
+        }
+
+        static T PopUp<T>(GameObject root) where T : NavPopUp
+        {
+            GameObject go = new GameObject(typeof(T).Name, typeof(Canvas), typeof(GraphicRaycaster));
+            go.transform.SetParent(root.transform);
+            return go.AddComponent<T>();
+        }
+
+        [Fact]
+        public void AGoodRatingOpensTheStorePageAPoorOneTheFeedbackMailAndBothThankThePlayer()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            var root = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup));
+            UIRateUs rate = PopUp<UIRateUs>(root);
+            rate.stars = Enumerable.Range(0, 5).Select(i => new GameObject("star" + i)).ToArray();
+            rate.submitBt = new GameObject("submit");
+            rate.feedbackReceipients = new[] { "feedback@localhost" };
+            UIRateUsThanks thanks = PopUp<UIRateUsThanks>(root);
+            root.AddComponent<UINavigationManager>();
+            Engine.Step();
+
+            rate.Set5Star();
+            rate.AcceptButton();
+            Engine.RunFrames(60);
+            Assert.Contains("OpenURL market://details?id=" + Application.identifier, log);
+            Assert.True(thanks.IsShowed());
+
+            rate.Set2Star();
+            Assert.Equal(new[] { true, true, false, false, false }, rate.stars.Select(star => star.activeSelf));
+            rate.AcceptButton();
+            Assert.Contains(log, line => line.StartsWith("OpenURL mailto:feedback@localhost?subject="));
         }
 
         static ManagerResourcesRemoteConfig BootRemoteConfig()
