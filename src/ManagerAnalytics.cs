@@ -455,46 +455,107 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FireStartGame(CarID carID, string gameMode, bool physicalGarage, AIM_ExteriorPaintGarage_SceneTrigger.Garage_ID garageID)
   {
+    this.FireEvent(EventType.start_game, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.game_mode.ToString(), gameMode },
+      { DataIds.physical_garage.ToString(), physicalGarage },
+      { DataIds.garage_id.ToString(), garageID.ToString() }
+    });
   }
 
   public void FireCarUnlocked(CarID carID, CarUnlockedBy_Original unlockType)
   {
+    this.FireEvent(EventType.car_unlocked, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.unlock_type.ToString(), unlockType.ToString() }
+    });
   }
 
   public void FireOpenSeriesScreen()
   {
+    this.FireEvent(EventType.series_enter_menu, new Dictionary<string, object>());
   }
 
   public void FireCarClaimed(CarID carID)
   {
+    this.FireEvent(EventType.car_claimed, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() }
+    });
   }
 
   public void FireBlueprintFound(BlueprintID blueprintID, CarID carID, string zone, string gameMode, string jumpButton)
   {
+    this.FireEvent(EventType.blueprint_found, new Dictionary<string, object>
+    {
+      { DataIds.blueprint_id.ToString(), AnalyticsConversor.BlueprintIDToOriginalBlueprint(blueprintID) },
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.zone.ToString(), zone },
+      { DataIds.game_mode.ToString(), gameMode },
+      { DataIds.jump_button.ToString(), jumpButton }
+    });
   }
 
   public void FireStartChallenge(ChallengeID challengeID, ChallengeType challengeType, string zone, float loadingTime)
   {
+    this.FireEvent(EventType.challenge_start, new Dictionary<string, object>
+    {
+      { DataIds.challenge_id.ToString(), AnalyticsConversor.ChallengeIDToOriginalChallengeID(challengeID) },
+      { DataIds.challenge_type.ToString(), AnalyticsConversor.ChallengeTypeToOriginal(challengeType) },
+      { DataIds.zone.ToString(), zone },
+      { DataIds.start_challenge_loading.ToString(), loadingTime }
+    });
   }
 
   public void FireEndsChallenge(ChallengeID challengeID, string time, ChallengeType challengeType, string zone, string result)
   {
+    this.FireEvent(EventType.challenge_ends, new Dictionary<string, object>
+    {
+      { DataIds.challenge_id.ToString(), AnalyticsConversor.ChallengeIDToOriginalChallengeID(challengeID) },
+      { DataIds.time.ToString(), time },
+      { DataIds.challenge_type.ToString(), AnalyticsConversor.ChallengeTypeToOriginal(challengeType) },
+      { DataIds.zone.ToString(), zone },
+      { DataIds.result.ToString(), result }
+    });
   }
 
   public void FireStartSeries()
   {
+    this.FireEvent(EventType.series_start, new Dictionary<string, object>());
   }
 
   public void FireEndSeries(bool result, string score, int stars, string placement)
   {
+    this.FireEvent(EventType.series_end, new Dictionary<string, object>
+    {
+      { DataIds.result.ToString(), result },
+      { DataIds.value.ToString(), score },
+      { DataIds.stars.ToString(), stars },
+      { DataIds.placement.ToString(), placement }
+    });
   }
 
   public void FireBackToMenu(string gameMode, CarID carID, string zone, ActionPhaseLogic.GameState lastGameState, float waitSeconds)
   {
+    this.FireEvent(EventType.back_to_menu, new Dictionary<string, object>
+    {
+      { DataIds.game_mode.ToString(), gameMode },
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.zone.ToString(), zone },
+      { DataIds.context.ToString(), lastGameState.ToString() },
+      { DataIds.time.ToString(), waitSeconds }
+    });
   }
 
   public void FireZoneChanged(string zoneTo, string zoneFrom)
   {
+    this.FireEvent(EventType.zone_changed, new Dictionary<string, object>
+    {
+      { DataIds.zone_to.ToString(), zoneTo },
+      { DataIds.zone_from.ToString(), zoneFrom }
+    });
   }
 
   /// <summary>
@@ -504,6 +565,11 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
   [Obsolete("Obsolete: Colors", false)]
   public void FireCustomization(CarID carID, string currencyType)
   {
+    this.FireEvent(EventType.customization, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.currency_type.ToString(), currencyType }
+    });
   }
 
   public void FireCustomization(Customization.PurchaseItem info)
@@ -512,6 +578,11 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FireCustomizationEnter(CarID carID, Customization.CustomizationPlacement placement)
   {
+    this.FireEvent(EventType.enter_customization, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.placement.ToString(), placement.ToString() }
+    });
   }
 
   /// <summary>
@@ -520,10 +591,20 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
   /// </summary>
   public void FireRetentionClaim(string type, [Optional] string value, [Optional] string userTrigger)
   {
+    this.FireEvent(EventType.retention_claim, new Dictionary<string, object>
+    {
+      { DataIds.daily_type.ToString(), type },
+      { DataIds.value.ToString(), value },
+      { DataIds.trigger_type.ToString(), userTrigger }
+    });
   }
 
   public void FireRewardedVideo(string adplacement)
   {
+    this.FireEvent(EventType.rewarded_video, new Dictionary<string, object>
+    {
+      { DataIds.adplacement.ToString(), adplacement }
+    });
   }
 
   public void FireFlyFeature(CarID carID, string zone, string gamemode)
@@ -532,22 +613,43 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FireTriggerOutOfLevel(CarID carID, string zone, string gamemode)
   {
+    this.FireEvent(EventType.out_of_level, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.zone.ToString(), zone },
+      { DataIds.game_mode.ToString(), gamemode }
+    });
   }
 
   public void FireCloudConflict(string conflict_type)
   {
+    this.FireEvent(EventType.cloud_conflict, new Dictionary<string, object>
+    {
+      { DataIds.type.ToString(), conflict_type }
+    });
   }
 
   public void FireCloudLoadingError()
   {
+    this.FireEvent(EventType.cloud_loading_error, new Dictionary<string, object>());
   }
 
   public void FireGarageActionPhase(CarID carID, AIM_ExteriorPaintGarage_SceneTrigger.Garage_ID garageID)
   {
+    this.FireEvent(EventType.garage_action_phase, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.garage_id.ToString(), garageID.ToString() }
+    });
   }
 
   public void FireInterstitial(Network_Analytic_Placement placement, string network)
   {
+    this.FireEvent(EventType.interstitial, new Dictionary<string, object>
+    {
+      { DataIds.placement.ToString(), placement.ToString() },
+      { DataIds.network.ToString(), network }
+    });
   }
 
   public void FirePopUpTriggered(PopupsQuery.PopupType popupId, PopupsQuery.Placements placement, ManagerPopups.TriggerType triggerType)
@@ -613,38 +715,97 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FireLogInSocial(LoginSocialPlacement placement)
   {
+    this.FireEvent(EventType.login_social_button, new Dictionary<string, object>
+    {
+      { DataIds.placement.ToString(), placement.ToString() }
+    });
   }
 
   public void FireEnterFreeView(UIFreeCamMode.AccessPlacement placement, CarID carID, bool owned, string customizationID)
   {
+    this.FireEvent(EventType.enter_free_view, new Dictionary<string, object>
+    {
+      { DataIds.placement.ToString(), placement.ToString() },
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.car_owned.ToString(), owned },
+      { DataIds.customization_id.ToString(), customizationID }
+    });
   }
 
   public void FireCarOverturned(CarID carID, Zone zone, GameMode gameMode, Vector3 carPosition, Vector3 mapSection, ChallengeType challengeType)
   {
+    this.FireEvent(EventType.overturned_animation_spawn, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.zone.ToString(), zone.ToString() },
+      { DataIds.game_mode.ToString(), gameMode.ToString() },
+      { DataIds.location.ToString(), carPosition.ToString() },
+      { DataIds.section.ToString(), mapSection.ToString() },
+      { DataIds.challenge_type.ToString(), challengeType.ToString() }
+    });
   }
 
   public void FireSpawnOverturned(CarID carID, Zone zone, GameMode gameMode, Vector3 carPosition, Vector3 mapSection, ChallengeType challengeType, float clickTime)
   {
+    this.FireEvent(EventType.overturned_animation_clicked, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.zone.ToString(), zone.ToString() },
+      { DataIds.game_mode.ToString(), gameMode.ToString() },
+      { DataIds.location.ToString(), carPosition.ToString() },
+      { DataIds.section.ToString(), mapSection.ToString() },
+      { DataIds.challenge_type.ToString(), challengeType.ToString() },
+      { DataIds.time.ToString(), clickTime }
+    });
   }
 
   public void FireUnlockProgressToastTriggered(CarID carID, Zone zone, float percentage)
   {
+    this.FireEvent(EventType.toast_triggered, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.zone.ToString(), zone.ToString() },
+      { DataIds.progress_percentage.ToString(), percentage }
+    });
   }
 
   public void FireUnlockprogressToastClicked(CarID carID, Zone zone)
   {
+    this.FireEvent(EventType.toast_clicked, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), carID.ToString() },
+      { DataIds.zone.ToString(), zone.ToString() }
+    });
   }
 
   public void FireAdEvent(string adUnit, string adEventType, string adapterName, string responseID)
   {
+    this.FireEvent(EventType.ad_debug_event, new Dictionary<string, object>
+    {
+      { DataIds.ad_unit_key.ToString(), adUnit },
+      { DataIds.event_type.ToString(), adEventType },
+      { DataIds.adapter_name.ToString(), adapterName },
+      { DataIds.response_id.ToString(), responseID }
+    });
   }
 
   public void FireBeaconTriggered(string from, string to)
   {
+    this.FireEvent(EventType.beacon_triggered, new Dictionary<string, object>
+    {
+      { DataIds.from.ToString(), from },
+      { DataIds.to.ToString(), to }
+    });
   }
 
   public void FireCinematicTriggered(string from, string to, bool beaconActive)
   {
+    this.FireEvent(EventType.cinematic_triggered, new Dictionary<string, object>
+    {
+      { DataIds.from.ToString(), from },
+      { DataIds.to.ToString(), to },
+      { DataIds.beacon_active.ToString(), beaconActive }
+    });
   }
 
   public void FireStartGameLoadedTime()
@@ -653,34 +814,77 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FireRemoteConfigReadedTime()
   {
+    this.FireEvent(EventType.config_loading, new Dictionary<string, object>
+    {
+      { DataIds.time.ToString(), Time.realtimeSinceStartup }
+    });
   }
 
   public void FireStartAppLoadedTime()
   {
+    this.FireEvent(EventType.start_app_loading, new Dictionary<string, object>
+    {
+      { DataIds.time.ToString(), Time.realtimeSinceStartup }
+    });
   }
 
   public void FireLowMemory(string context, int freeMb, int reservedMb, int usedMb)
   {
+    this.FireEvent(EventType.low_memory, new Dictionary<string, object>
+    {
+      { DataIds.context.ToString(), context },
+      { DataIds.free_memory_mb.ToString(), freeMb },
+      { DataIds.reserved_memory_mb.ToString(), reservedMb },
+      { DataIds.used_memory_mb.ToString(), usedMb }
+    });
   }
 
   public void FireEnterPauseMenu(ActionPhaseLogic.GameState currentGameState)
   {
+    this.FireEvent(EventType.enter_pause, new Dictionary<string, object>
+    {
+      { DataIds.context.ToString(), currentGameState.ToString() }
+    });
   }
 
   public void FireEnterGarageFromPause(ActionPhaseLogic.GameState lastGameState, float waitSeconds)
   {
+    this.FireEvent(EventType.enter_garage_from_pause, new Dictionary<string, object>
+    {
+      { DataIds.context.ToString(), lastGameState.ToString() },
+      { DataIds.time.ToString(), waitSeconds }
+    });
   }
 
   public void FireEnterPhotoModeFromPause(ActionPhaseLogic.GameState gameState, float waitSeconds)
   {
+    this.FireEvent(EventType.enter_photo_mode_from_pause, new Dictionary<string, object>
+    {
+      { DataIds.context.ToString(), gameState.ToString() },
+      { DataIds.time.ToString(), waitSeconds }
+    });
   }
 
   public void FireEnterShopFromPause(ActionPhaseLogic.GameState gameState, float waitSeconds)
   {
+    this.FireEvent(EventType.enter_iap_shop_from_pause, new Dictionary<string, object>
+    {
+      { DataIds.context.ToString(), gameState.ToString() },
+      { DataIds.time.ToString(), waitSeconds }
+    });
   }
 
   public void FireEnterProgressBar(ActionPhaseLogic.GameState gameState, string achievementID, bool claim, string claimed_type, bool warning, bool drag)
   {
+    this.FireEvent(EventType.enter_progress_bar, new Dictionary<string, object>
+    {
+      { DataIds.context.ToString(), gameState.ToString() },
+      { DataIds.achievement_id.ToString(), achievementID },
+      { DataIds.claim.ToString(), claim },
+      { DataIds.claimed_type.ToString(), claimed_type },
+      { DataIds.warning.ToString(), warning },
+      { DataIds.drag.ToString(), drag }
+    });
   }
 
   public void RefreshUserProperties()
