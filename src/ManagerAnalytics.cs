@@ -340,6 +340,7 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   private void OnDisable()
   {
+    ManagerResourcesRemoteConfig.OnRemoteConfigReaded -= this.OnRemoteConfigReaded;
   }
 
   public void Restart()
@@ -371,10 +372,12 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   private void OnEnable()
   {
+    ManagerResourcesRemoteConfig.OnRemoteConfigReaded += this.OnRemoteConfigReaded;
   }
 
   private void OnRemoteConfigReaded()
   {
+    this.FireRemoteConfigReadedTime();
   }
 
   private void OnIPLocated(string userCountry)
