@@ -65,7 +65,8 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
     series_start,
     series_end,
     series_enter_menu,
-    bundle_bought
+    bundle_bought,
+    screen_view
   }
 
   /// <summary>
@@ -173,7 +174,8 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
     ab_group,
     stars,
     subscribed,
-    monetized
+    monetized,
+    screen
   }
 
   public enum LoginSocialPlacement
@@ -709,6 +711,14 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
       { DataIds.subscribed.ToString(), subscribed },
       { DataIds.monetized.ToString(), monetized }
     });
+  }
+
+  /// <summary>
+  /// A screen the player opened, by the name the screen reports.
+  /// </summary>
+  public void FireScreenView(string screenName)
+  {
+    this.FireEvent(EventType.screen_view, new Dictionary<string, object> { { DataIds.screen.ToString(), screenName } });
   }
 
   public void FireOpenStore(UIStore.Placement placement)

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// The screens reported to Google's analytics, logged here.
+/// The screens reported to analytics: each goes through ManagerAnalytics.
 /// </summary>
 public class ManagerGoogleUpdated : Singleton<ManagerGoogleUpdated>
 {
 	public void LogScreen(string screenName)
 	{
-		Debug.Log("Screen " + screenName);
+		ManagerAnalytics.Instance.FireScreenView(screenName);
 	}
 }
