@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using AmplitudeNS.MiniJSON;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using UnityEngine;
 using Xunit;
 
@@ -53,6 +55,121 @@ namespace Security.Tests
             Assert.Equal(12, AnalyticsConversor.ConvertMetersToWELDALORMilestones(12500f));
         }
 
+        [Fact]
+        public void OnGooglePlayTheSignInFailsAfterTheGameLoadsAndThePlayerRecordKeepsLoggedOut()
+        {
+            Application.platform = RuntimePlatform.Android;
+            int failed = 0;
+            ManagerSocial.OnUserAuthenticationFailed += () => failed++;
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Assert.Equal(0, failed);
+
+            Engine.RunFor(6f);
+
+            Assert.Equal(1, failed);
+            Assert.False(ManagerSocial.Instance.IsUserAuthenticated());
+            Assert.Null(ManagerSocial.Instance.GetUserID());
+            Assert.Equal(ManagerSocial.LoginSocialStatus.logged_out, ManagerDAO.Instance.PlayerInfo.logStatus);
+            Assert.False(ManagerAnalytics.Instance.isLegit);
+        }
+
+        [Fact]
+        public void TheCrashlyticsSampleReportsANonFatalEverySixtyFrames()
+        {
+            new GameObject("tester").AddComponent<CrashyliticsTester>();
+            Engine.RunFrames(119);
+            Assert.Single(log, line => line.StartsWith("Crashlytics non-fatal: System.Exception: aaa"));
+            Engine.RunFrames(1);
+            Assert.Equal(2, log.Count(line => line == "Crashlytics: Every 60 updates"));
+        }
+
+        [Fact]
+        public void ALeaderboardShownTwiceWaitsForTheSignInEachTime()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            var leaderboard = new GPLeaderboardController();
+            int waiting = ManagerSocial.OnUserAuthenticated.GetInvocationList().Length;
+
+            leaderboard.ShowLeaderboards(Leaderboard.LeaderboardPlacement.MENUS);
+            leaderboard.ShowLeaderboards(Leaderboard.LeaderboardPlacement.PODIUM);
+
+            Assert.Equal(waiting + 2, ManagerSocial.OnUserAuthenticated.GetInvocationList().Length);
+        }
+
+        [Fact]
+        public void WithoutSignInTheCloudIsSkippedAndTheActionAfterASaveRunsOnceOnTheNextFrame()
+        {
+            Application.platform = RuntimePlatform.Android;
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            CloudManager cloud = boot.cloudManager;
+            Assert.NotNull(cloud.GetComponent<GPCloudController>());
+            int saved = 0;
+
+            cloud.ReadData();
+            cloud.StartSaveGame(() => saved++);
+
+            Assert.True(cloud.IsReadData);
+            Assert.Equal(0, saved);
+            Engine.RunFrames(3);
+            Assert.Equal(1, saved);
+        }
+
+        [Fact]
+        public void MoreGamesLeavesTheMenuOnALeftClickButNotWhileAPurchaseIsProcessing()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            var button = new GameObject("MoreGames").AddComponent<UIMoreGamesBtn>();
+            int requests = 0;
+            UIMainMenuEvents.GoToMoreGames += () => requests++;
+            var left = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
+
+            button.OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Right });
+            InAppsManager.Instance.BuyProduct(InAppsManager.Placements_Purchase.IAP_shop, StoreItem.minipack);
+            button.OnPointerClick(left);
+            Assert.Equal(0, requests);
+
+            RunUntil(() => !InAppsManager.Instance.IsPurchaseProcessing);
+            button.OnPointerClick(left);
+            Assert.Equal(1, requests);
+        }
+
+        static T PopUp<T>(GameObject root) where T : NavPopUp
+        {
+            GameObject go = new GameObject(typeof(T).Name, typeof(Canvas), typeof(GraphicRaycaster));
+            go.transform.SetParent(root.transform);
+            return go.AddComponent<T>();
+        }
+
+        [Fact]
+        public void AGoodRatingOpensTheStorePageAPoorOneTheFeedbackMailAndBothThankThePlayer()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            var root = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup));
+            UIRateUs rate = PopUp<UIRateUs>(root);
+            rate.stars = Enumerable.Range(0, 5).Select(i => new GameObject("star" + i)).ToArray();
+            rate.submitBt = new GameObject("submit");
+            rate.feedbackReceipients = new[] { "feedback@localhost" };
+            UIRateUsThanks thanks = PopUp<UIRateUsThanks>(root);
+            root.AddComponent<UINavigationManager>();
+            Engine.Step();
+
+            rate.Set5Star();
+            rate.AcceptButton();
+            Engine.RunFrames(60);
+            Assert.Contains("OpenURL market://details?id=" + Application.identifier, log);
+            Assert.True(thanks.IsShowed());
+
+            rate.Set2Star();
+            Assert.Equal(new[] { true, true, false, false, false }, rate.stars.Select(star => star.activeSelf));
+            rate.AcceptButton();
+            Assert.Contains(log, line => line.StartsWith("OpenURL mailto:feedback@localhost?subject="));
+        }
+
         static ManagerResourcesRemoteConfig BootRemoteConfig()
         {
             ManagerResourcesRemoteConfig config = Managers.Instance.managerResourcesRemoteConfig;
@@ -77,7 +194,8 @@ namespace Security.Tests
             Assert.Equal(180f, data.remoteParams.interstitial_first_time);
             Assert.False(data.remoteParams.weldalor_i_challenge_start);
             Assert.Equal(new[] { "US", "GB", "ES", "DE", "FR" }, data.remoteParams.amplitude_countries);
-            Assert.Equal(MainmenuScrollElementItem.vip.ToString(), data.mainmenu_scroll[1].item);
+            Assert.False(new RemoteQuery().GetMainmenuScrollItemById(MainmenuScrollElementItem.vip).visible);
+            Assert.Equal(2, new RemoteQuery().GetMainmenuScrollItemById(MainmenuScrollElementItem.daily_reward).position);
         }
 
         [Fact]
