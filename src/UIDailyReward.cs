@@ -68,6 +68,7 @@ public class UIDailyReward : NavPopUp
     // Token: 0x060013B5 RID: 5045
     private void InitializeDailyRewardItems()
     {
+        this._currentDailyReward = null;
         for (int i = 0; i < this.dailyRewardItems.Length; i++)
         {
             // An element counts as current only if both the init result and its stored state are
