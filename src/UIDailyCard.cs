@@ -1,3 +1,4 @@
+using System.Linq;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
@@ -8,29 +9,54 @@ using UnityEngine.UI;
 /// </summary>
 public class UIDailyCard : UIEconomyScrollElement
 {
+	/// <summary>
+	/// Shown while the daily calendar has days left to claim.
+	/// </summary>
 	public override bool IsActive()
 	{
-		return default(bool);
+		return !ManagerRewards.Instance.AreEverythingClaimed();
 	}
 
+	/// <summary>
+	/// Opens the daily reward calendar.
+	/// </summary>
 	public void ClickAction()
 	{
+		UINavigationManager.Instance.ShowPopUp<UIDailyReward>();
 	}
 
 	protected override void OnEnable()
 	{
+		base.OnEnable();
+		UINavigationManager.ScreenShowed += OnScreenShowed;
+		ManagerRewards.OnDailyRewardClaim += OnDailyRewardClaim;
+		UpdateCardState();
 	}
 
 	protected override void OnDisable()
 	{
+		base.OnDisable();
+		UINavigationManager.ScreenShowed -= OnScreenShowed;
+		ManagerRewards.OnDailyRewardClaim -= OnDailyRewardClaim;
 	}
 
 	private void OnScreenShowed(NavScreen screen)
 	{
+		UpdateCardState();
 	}
 
+	/// <summary>
+	/// The days left to claim, and the reward of the day to claim next: its car or its coins.
+	/// </summary>
 	public void UpdateCardState()
 	{
+		DailyRewardInfo[] days = ManagerRewards.Instance.dailyRewards;
+		DailyRewardInfo next = days.FirstOrDefault(day => day.CheckDailyReward() != DailyRewardStatus.AlreadyClaimed);
+		lbDaysToClaim.text = days.Count(day => day.CheckDailyReward() != DailyRewardStatus.AlreadyClaimed).ToString();
+		carComponents.SetActive(next != null && next.IsCar);
+		coinsComponents.SetActive(next != null && !next.IsCar);
+		if (next != null)
+			coinsAmount.text = next.currentRewardPrice.currency.ToString();
 	}
 
 	/// <summary>
@@ -38,6 +64,7 @@ public class UIDailyCard : UIEconomyScrollElement
 	/// </summary>
 	public void OnDailyRewardClaim(int currency, CarID id)
 	{
+		UpdateCardState();
 	}
 
 	public UIDailyCard()

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
@@ -8,8 +10,13 @@ using UnityEngine.UI;
 /// </summary>
 public class UIDriveCard : MonoBehaviour
 {
+	/// <summary>
+	/// Shows the challenges completed out of all of them.
+	/// </summary>
 	public void Setup()
 	{
+		List<ManagerChallengeData.ChallengeStateData> challenges = ManagerChallenges.Instance.GetChallengeData().challengeStates;
+		lbChallenges.text = challenges.Count(challenge => challenge.state == ManagerChallengeData.ChallengeState.COMPLETED) + "/" + challenges.Count;
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -40,59 +41,89 @@ public class UIEconomyScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 
 	private void Awake()
 	{
-
+		scroll = GetComponent<ScrollRect>();
+		horizontalScrollSnap = GetComponent<HorizontalScrollSnap>();
+		elements = GetComponentsInChildren<UIEconomyScrollElement>(true);
+		canvas = GetComponentInParent<GraphicRaycaster>();
 	}
 
 	private void OnEnable()
 	{
-
+		InAppsManager.PurchaseDone += OnPurchaseDone;
+		ManagerRewards.OnDailyRewardClaim += OnDailyRewardClaim;
+		Reset();
 	}
 
 	private void OnDisable()
 	{
-
+		InAppsManager.PurchaseDone -= OnPurchaseDone;
+		ManagerRewards.OnDailyRewardClaim -= OnDailyRewardClaim;
 	}
 
 	private void OnPurchaseDone(StoreItem item, bool currentPurchase)
 	{
-
+		Reset();
 	}
 
 	private void OnDailyRewardClaim(int dailyIndex, CarID carID)
 	{
-
+		Reset();
 	}
 
 	private void OnRemoteConfigReaded()
 	{
-
-	}
-
-	public void Reset()
-	{
-
-	}
-
-	private void Update()
-	{
-
+		Reset();
 	}
 
 	/// <summary>
-	/// Returns null rather than an empty array, so callers must null-check before iterating.
+	/// Pages the active cards, with a toggle each; the others wait under disabledContentParent.
 	/// </summary>
+	public void Reset()
+	{
+		UIEconomyScrollElement[] invisible = GetInvisibleElements();
+		int page = 0;
+		foreach (UIEconomyScrollElement element in elements)
+		{
+			bool visible = System.Array.IndexOf(invisible, element) < 0;
+			element.transform.SetParent(visible ? scroll.content : disabledContentParent);
+			if (visible)
+				element.Setup();
+			if (page < toggles.Length && visible)
+				toggles[page++].transform.SetParent(togglesActiveParent);
+		}
+		for (; page < toggles.Length; page++)
+			toggles[page].transform.SetParent(togglesInActiveParent);
+		scrollTimer = 0f;
+	}
+
+	/// <summary>
+	/// Every scrollPageTime seconds the next card is shown, unless the user is dragging.
+	/// </summary>
+	private void Update()
+	{
+		if (scrolling)
+			return;
+		scrollTimer += Time.deltaTime;
+		if (scrollTimer >= scrollPageTime)
+		{
+			scrollTimer = 0f;
+			horizontalScrollSnap.NextScreen();
+		}
+	}
+
 	private UIEconomyScrollElement[] GetInvisibleElements()
 	{
-		return null;
+		return elements.Where(element => !element.IsActive()).ToArray();
 	}
 
 	public void OnBeginDrag(PointerEventData eventData)
 	{
-
+		scrolling = true;
 	}
 
 	public void OnEndDrag(PointerEventData eventData)
 	{
-
+		scrolling = false;
+		scrollTimer = 0f;
 	}
 }

@@ -14,7 +14,7 @@ namespace Security.Tests
         protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "security-tests-" + Guid.NewGuid().ToString("N"));
 
         // Classes whose statics the game sets once per process: each test starts them anew.
-        static readonly Type[] processStatics = { typeof(CrashlyticsInit) };
+        static readonly Type[] processStatics = { typeof(CrashlyticsInit), typeof(CarInfo_DAO) };
 
         protected EngineTest()
         {

@@ -2,6 +2,8 @@ using System;
 using System.Reflection;
 using Audio.ManagerAudio;
 using TMPro;
+using UnityEngine.EventSystems;
+using UnityEngine.UI.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,6 +15,9 @@ namespace Security.Tests
     public class RewardsTests : EngineTest
     {
         ManagerRewards rewards;
+
+        // A carousel card that is always shown.
+        class OfferCard : UIEconomyScrollElement { public override bool IsActive() { return true; } }
 
         // The game started on the given day of the game clock (as it saved it), the saves kept.
         void Boot(DateTime now)
@@ -217,6 +222,62 @@ namespace Security.Tests
             Assert.Equal((false, 5000f), (table[5].rewardsInfo_DAO.readyToClaim, ((DistanceRewardInfo_DAO)table[5].rewardsInfo_DAO).distanceLeft));
             table[4].Claim(true);
             Assert.Equal(250, Credits);
+        }
+
+        // The main menu's carousel: the daily card and the pack offer card as pages, a toggle per page.
+        [Fact]
+        public void TheMainMenuCarouselShowsTheDailyCardWhileDaysAreLeftPagesOnItsOwnAndOpensTheCalendar()
+        {
+            Boot(new DateTime(2030, 1, 1, 12, 0, 0));
+            GameObject root = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup));
+            UIDailyReward calendar = DailyPopUp(out _);
+            calendar.transform.SetParent(root.transform);
+            root.AddComponent<UINavigationManager>();
+            GameObject menu = new GameObject("Carousel", typeof(ScrollRect), typeof(HorizontalScrollSnap));
+            menu.SetActive(false);
+            menu.transform.SetParent(root.transform);
+            UIEconomyScroll carousel = menu.AddComponent<UIEconomyScroll>();
+            ScrollRect scroll = menu.GetComponent<ScrollRect>();
+            scroll.content = Child<RectTransform>(menu, "Content");
+            HorizontalScrollSnap snap = menu.GetComponent<HorizontalScrollSnap>();
+            UIDailyCard daily = Child<UIDailyCard>(scroll.content.gameObject, "Daily");
+            daily.lbDaysToClaim = Child<TextMeshProUGUI>(daily.gameObject, "Days");
+            daily.carComponents = Child<Transform>(daily.gameObject, "Car").gameObject;
+            daily.coinsComponents = Child<Transform>(daily.gameObject, "Coins").gameObject;
+            daily.coinsAmount = Child<TextMeshProUGUI>(daily.gameObject, "Amount");
+            UIPackCarOfferCard pack = Child<UIPackCarOfferCard>(scroll.content.gameObject, "Pack");
+            Child<OfferCard>(scroll.content.gameObject, "Offer");
+            carousel.toggles = new[] { Child<Toggle>(menu, "Toggle0"), Child<Toggle>(menu, "Toggle1"), Child<Toggle>(menu, "Toggle2") };
+            carousel.togglesActiveParent = Child<Transform>(menu, "Toggles");
+            carousel.togglesInActiveParent = Child<Transform>(menu, "HiddenToggles");
+            carousel.disabledContentParent = Child<Transform>(menu, "Disabled");
+            carousel.scrollPageTime = 5f;
+            menu.SetActive(true);
+
+            Assert.Equal((scroll.content, carousel.disabledContentParent), (daily.transform.parent, pack.transform.parent));
+            Assert.Equal((carousel.togglesActiveParent, carousel.togglesActiveParent, carousel.togglesInActiveParent), (carousel.toggles[0].transform.parent, carousel.toggles[1].transform.parent, carousel.toggles[2].transform.parent));
+            Assert.Equal(("4", "100", true, false), (daily.lbDaysToClaim.text, daily.coinsAmount.text, daily.coinsComponents.activeSelf, daily.carComponents.activeSelf));
+
+            rewards.claimDailyReward(0, false);
+            Assert.Equal(("3", "200"), (daily.lbDaysToClaim.text, daily.coinsAmount.text));
+
+            carousel.OnBeginDrag(null);
+            Engine.RunFor(6f);
+            Assert.False(snap._isLerping);
+            carousel.OnEndDrag(null);
+            Engine.RunFor(5.1f);
+            Assert.True(snap._isLerping);
+
+            daily.ClickAction();
+            Engine.RunFrames(2);
+            Assert.Equal(1, UINavigationManager.Instance.ActivePopups);
+
+            ManagerChallenges.Instance.GetChallengeData().challengeStates.Add(new ManagerChallengeData.ChallengeStateData { state = ManagerChallengeData.ChallengeState.COMPLETED });
+            ManagerChallenges.Instance.GetChallengeData().challengeStates.Add(new ManagerChallengeData.ChallengeStateData());
+            UIDriveCard drive = Child<UIDriveCard>(menu, "Drive");
+            drive.lbChallenges = Child<TextMeshProUGUI>(drive.gameObject, "Challenges");
+            drive.Setup();
+            Assert.Equal("1/2", drive.lbChallenges.text);
         }
     }
 }
