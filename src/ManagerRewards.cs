@@ -82,7 +82,14 @@ public class ManagerRewards : Singleton<ManagerRewards>, IManagerable
 
 	public void Restart() { }
 
-	public void ApplicationPause() { }
+	/// <summary>
+	/// The time and distance counted so far are saved.
+	/// </summary>
+	public void ApplicationPause()
+	{
+		foreach (RewardsInfo reward in rewardsQuery.GetRewardInfo())
+			reward.Save();
+	}
 
 	public void ApplicationResume() { }
 }

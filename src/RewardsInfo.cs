@@ -48,6 +48,15 @@ public class RewardsInfo
         rewardsInfo_DAO.rewardType = rewardType;
     }
 
+    /// <summary>
+    /// Writes the count so far.
+    /// </summary>
+    public void Save()
+    {
+        if (persistent != null)
+            persistent.SetDataToFileAndCloud();
+    }
+
     public void DeInitializeEvents()
     {
         TimeManager.OnElapsedTime -= OnElapsedTime;

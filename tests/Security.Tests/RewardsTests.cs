@@ -217,9 +217,11 @@ namespace Security.Tests
             distance.Claim();
             distance.Claim();
             Assert.Equal(150, Credits);
+            ManagerDAO.Instance.PlayerInfo.totalMetersDriven += 300f;
+            Engine.Pause(true);
             Boot(new DateTime(2030, 1, 1, 13, 0, 0));
             table = rewards.rewardsQuery.GetRewardInfo();
-            Assert.Equal((false, 5000f), (table[5].rewardsInfo_DAO.readyToClaim, ((DistanceRewardInfo_DAO)table[5].rewardsInfo_DAO).distanceLeft));
+            Assert.Equal((false, 4700f), (table[5].rewardsInfo_DAO.readyToClaim, ((DistanceRewardInfo_DAO)table[5].rewardsInfo_DAO).distanceLeft));
             table[4].Claim(true);
             Assert.Equal(250, Credits);
         }
