@@ -87,6 +87,8 @@ public class ManagerRewards : Singleton<ManagerRewards>, IManagerable
 	/// </summary>
 	public void ApplicationPause()
 	{
+		if (rewardsQuery == null)
+			return;
 		foreach (RewardsInfo reward in rewardsQuery.GetRewardInfo())
 			reward.Save();
 	}

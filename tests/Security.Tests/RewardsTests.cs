@@ -248,12 +248,14 @@ namespace Security.Tests
             daily.coinsComponents = Child<Transform>(daily.gameObject, "Coins").gameObject;
             daily.coinsAmount = Child<TextMeshProUGUI>(daily.gameObject, "Amount");
             UIPackCarOfferCard pack = Child<UIPackCarOfferCard>(scroll.content.gameObject, "Pack");
+            (pack.lbPrice, pack.lbPriceOld, pack.lbCurrency, pack.lbTimer) = (Child<TextMeshProUGUI>(pack.gameObject, "Price"), Child<TextMeshProUGUI>(pack.gameObject, "Old"), Child<TextMeshProUGUI>(pack.gameObject, "Credits"), Child<TextMeshProUGUI>(pack.gameObject, "Timer"));
             Child<OfferCard>(scroll.content.gameObject, "Offer");
             carousel.toggles = new[] { Child<Toggle>(menu, "Toggle0"), Child<Toggle>(menu, "Toggle1"), Child<Toggle>(menu, "Toggle2") };
             carousel.togglesActiveParent = Child<Transform>(menu, "Toggles");
             carousel.togglesInActiveParent = Child<Transform>(menu, "HiddenToggles");
             carousel.disabledContentParent = Child<Transform>(menu, "Disabled");
             carousel.scrollPageTime = 5f;
+            ManagerDAO.Instance.PlayerInfo.starterPackConsumed = true;
             menu.SetActive(true);
 
             Assert.Equal((scroll.content, carousel.disabledContentParent), (daily.transform.parent, pack.transform.parent));
