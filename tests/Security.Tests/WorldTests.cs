@@ -207,6 +207,51 @@ namespace Security.Tests
             return child;
         }
 
+        [Fact]
+        public void EnteringASectorTriggerLoadsItsSceneUnloadsThePreviousOneAndSetsTheCurrentZone()
+        {
+            PlayScene();
+            var loaded = new System.Collections.Generic.List<Scenes>();
+            Action<Scenes> listener = loaded.Add;
+            LoadAdditiveSceneTrigger.NewMapSectorLoaded += listener;
+            try
+            {
+                LoadAdditiveSceneTrigger forest = SectorTrigger(Scenes.LA_02_SceneFOREST, Zone.Forest);
+                LoadAdditiveSceneTrigger desert = SectorTrigger(Scenes.LA_02_SceneDESERT, Zone.Desert);
+                Engine.RunFrames(1);
+                Collider car = new GameObject("Car") { tag = Tags.PLAYER }.AddComponent<BoxCollider>();
+
+                forest.SendMessage("OnTriggerEnter", car);
+                Engine.RunFrames(2);
+                Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("LA_02_SceneFOREST").isLoaded);
+                Assert.Equal(Zone.Forest, logic.currentZone);
+                forest.SendMessage("OnTriggerEnter", car);
+                desert.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<BoxCollider>());
+                Engine.RunFrames(2);
+                Assert.Equal(new[] { Scenes.LA_02_SceneFOREST }, loaded);
+
+                desert.SendMessage("OnTriggerEnter", car);
+                Engine.RunFrames(2);
+                Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("LA_02_SceneFOREST").isLoaded);
+                Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("LA_02_SceneDESERT").isLoaded);
+                Assert.Equal(Zone.Desert, logic.currentZone);
+                Assert.Equal(new[] { Scenes.LA_02_SceneFOREST, Scenes.LA_02_SceneDESERT }, loaded);
+            }
+            finally
+            {
+                LoadAdditiveSceneTrigger.NewMapSectorLoaded -= listener;
+            }
+        }
+
+        static LoadAdditiveSceneTrigger SectorTrigger(Scenes scene, Zone zone)
+        {
+            var trigger = new GameObject(scene.ToString()).AddComponent<LoadAdditiveSceneTrigger>();
+            trigger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            trigger._sceneName = scene;
+            trigger.zone = zone;
+            return trigger;
+        }
+
         AIM_CrashableObject_ConnectedParent triggered;
     }
 }
