@@ -8,7 +8,8 @@ public class AIM_FindCamera : SceneSingleton<AIM_FindCamera>
 {
 	private void Start()
 	{
-		// Every access checks the camera first, because the reference may be unset.
+		// The aim camera is the one on this object; every access checks it, as there may be none.
+		this.aimCam = base.GetComponent<Camera>();
 		if (this.aimCam)
 		{
 			this.aimCam.enabled = false;

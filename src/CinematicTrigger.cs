@@ -15,12 +15,31 @@ public class CinematicTrigger : MonoBehaviour
 	private Beacon beacon;
 
 	private bool disabled;
-	private void Start(){}
+	private void Start()
+	{
+		col = GetComponent<Collider>();
+		beacon = GetComponentInChildren<Beacon>();
+	}
 	public string GetAnimationTriggerName(){return null;}
-	private void DisableTrigger(){}
+	private void DisableTrigger()
+	{
+		disabled = true;
+		if (col)
+			col.enabled = false;
+		if (beacon)
+			beacon.Deactivate();
+	}
 	public Zone GetZoneTo(){return default;}
 	public Zone GetZoneFrom(){return default;}
-	public void TriggerVisited(){}
-	private void OnTriggerEnter(Collider other){}
+	public void TriggerVisited()
+	{
+		DisableTrigger();
+	}
+	private void OnTriggerEnter(Collider other)
+	{
+		if (disabled || !other.CompareTag(Tags.PLAYER))
+			return;
+		OnCarTrigger?.Invoke(this);
+	}
 	
 }

@@ -2,8 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Collects colliders under both objects, but only when Initialize runs; Awake does nothing, so the
-/// arrays stay null until then.
+/// On Awake, every collider under myObject stops colliding with every collider under targetObject.
 /// </summary>
 public class IgnoreAllCollidersInObject : MonoBehaviour
 {
@@ -23,5 +22,13 @@ public class IgnoreAllCollidersInObject : MonoBehaviour
 	
 	private void Awake()
 	{
+		Initialize();
+		foreach (Collider mine in myColliders)
+		{
+			foreach (Collider other in otherObjectColliders)
+			{
+				Physics.IgnoreCollision(mine, other);
+			}
+		}
 	}
 }

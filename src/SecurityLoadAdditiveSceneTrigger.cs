@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class SecurityLoadAdditiveSceneTrigger : MonoBehaviour
 {
@@ -12,6 +13,15 @@ public class SecurityLoadAdditiveSceneTrigger : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter(Collider other)
 	{
+		// A safety net: the player reaching it loads its sector if no other trigger has.
+		if (!other.CompareTag(Tags.PLAYER) || SceneIsLoaded())
+		{
+			return;
+		}
+		SceneManager.LoadSceneAsync(_sceneName.ToString(), LoadSceneMode.Additive).completed += delegate
+		{
+			OnAdditiveSyncSceneLoaded(_sceneName);
+		};
 	}
 
 	private void OnDisable()
@@ -20,11 +30,12 @@ public class SecurityLoadAdditiveSceneTrigger : MonoBehaviour
 
 	private bool SceneIsLoaded()
 	{
-		return default;
+		return SceneManager.GetSceneByName(_sceneName.ToString()).isLoaded;
 	}
 
 	private void OnAdditiveSyncSceneLoaded(Scenes scene)
 	{
+		LoadAdditiveSceneTrigger.NewMapSectorLoaded?.Invoke(scene);
 	}
 
 	public Scenes _sceneName;
