@@ -15,26 +15,48 @@ public class DayNightManager
 		NightToDay = 3,
 	}
 
+	/// <param name="statesDuration">Seconds each state lasts, by state.</param>
+	public DayNightManager(float[] statesDuration)
+	{
+		satatesDuration = statesDuration;
+	}
+
 	public static void ResetState()
 	{
+		state = DayNightState.Day;
+		currentTime = 0f;
 	}
 
 	public static DayNightState GetState()
 	{
-		return default;
+		return state;
 	}
 
+	/// <summary>
+	/// How far the current state has run, 0..1.
+	/// </summary>
 	public float GetDayNightTime()
 	{
-		return default;
+		return currentTime / satatesDuration[(int)state];
 	}
 
+	/// <summary>
+	/// Runs the cycle on: once the current state has lasted its duration the next one begins.
+	/// </summary>
 	public void Update(float deltaTime)
 	{
+		currentTime += deltaTime;
+		if (currentTime >= satatesDuration[(int)state])
+		{
+			currentTime -= satatesDuration[(int)state];
+			NextState();
+		}
 	}
 
 	public static void NextState()
 	{
+		state = (DayNightState)(((int)state + 1) % 4);
+		StateChanged?.Invoke(state);
 	}
 
 	public static Action<DayNightState> StateChanged;

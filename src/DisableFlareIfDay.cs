@@ -4,12 +4,12 @@ public class DisableFlareIfDay : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		DayNightManager.OnDayNightChanged += OnDayNighChanged;
+		DayNightManager.StateChanged += OnDayNighChanged;
 	}
 
 	private void OnDisable()
 	{
-		DayNightManager.OnDayNightChanged -= OnDayNighChanged;
+		DayNightManager.StateChanged -= OnDayNighChanged;
 	}
 
 	private void OnDayNighChanged(DayNightManager.DayNightState state)

@@ -252,6 +252,39 @@ namespace Security.Tests
             return trigger;
         }
 
+        [Fact]
+        public void TheCycleRunsThroughItsStatesByTheirDurationsTurningCarLightsOnAtDuskAndHidingFlaresAtDay()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            DayNightManager.ResetState();
+            GameObject flare = new GameObject("Flare");
+            flare.AddComponent<DisableFlareIfDay>();
+            GameObject car = new GameObject("Car");
+            car.SetActive(false);
+            var status = car.AddComponent<CarStatus_ActionPhase>();
+            status.frontLights = new GameObject("FrontLights");
+            car.SetActive(true);
+            Engine.RunFrames(1);
+            Assert.False(status.frontLights.activeSelf);
+
+            var cycle = new DayNightManager(new[] { 10f, 2f, 10f, 2f });
+            cycle.Update(9f);
+            Assert.Equal(DayNightManager.DayNightState.Day, DayNightManager.GetState());
+            cycle.Update(1.5f);
+            Assert.Equal(DayNightManager.DayNightState.DayToNight, DayNightManager.GetState());
+            Assert.Equal(0.25f, cycle.GetDayNightTime(), 3);
+            Assert.True(status.frontLights.activeSelf);
+            cycle.Update(1.5f);
+            cycle.Update(10f);
+            Assert.Equal(DayNightManager.DayNightState.NightToDay, DayNightManager.GetState());
+            Assert.False(status.frontLights.activeSelf);
+            Assert.True(flare.activeSelf);
+            cycle.Update(2f);
+            Assert.Equal(DayNightManager.DayNightState.Day, DayNightManager.GetState());
+            Assert.False(flare.activeSelf);
+        }
+
         AIM_CrashableObject_ConnectedParent triggered;
     }
 }
