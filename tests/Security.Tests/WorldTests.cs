@@ -285,6 +285,36 @@ namespace Security.Tests
             Assert.False(flare.activeSelf);
         }
 
+        [Fact]
+        public void ABrokenPropIsPutBackWholeNearItsPlaceOnceTheCarIsFarWithItsHitCollidersOff()
+        {
+            GameObject car = new GameObject("Car");
+            GameObject prop = new GameObject("Fence");
+            prop.SetActive(false);
+            prop.transform.position = new Vector3(10f, 0f, 10f);
+            GameObject body = new GameObject("Body");
+            body.transform.SetParent(prop.transform);
+            var reposition = prop.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_RepositionItemBehaviour>();
+            reposition.carReference = car;
+            var hitColliders = prop.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.AIM_ActivateCollidersOnHit>();
+            hitColliders.collidersToActivate = new Collider[] { prop.AddComponent<BoxCollider>() };
+            reposition.activateColliersOnHit = hitColliders;
+            prop.SetActive(true);
+
+            body.SetActive(false);
+            prop.transform.position = new Vector3(30f, -5f, 60f);
+            Engine.RunFor(4.5f);
+            Assert.False(body.activeSelf);
+
+            car.transform.position = new Vector3(0f, 0f, 200f);
+            Engine.RunFor(4f);
+            Assert.True(body.activeSelf);
+            Assert.False(hitColliders.collidersToActivate[0].enabled);
+            Vector3 back = prop.transform.position;
+            Assert.Equal((10f, 2.45f), (back.x, back.y));
+            Assert.InRange(back.z, 10f - 4.8f, 10f + 4.8f);
+        }
+
         AIM_CrashableObject_ConnectedParent triggered;
     }
 }

@@ -19,7 +19,7 @@ namespace DRATAVIO.VALVAREX.Gameplay.HitableElements
 		public float minimunDistanceToRespawn = 100f;
 		public float secondsToRefresh = 4f;
 		[Header("Activate Colliders")]
-		public DRATAVIO_ActivateCollidersOnHit activateColliersOnHit;
+		public AIM_ActivateCollidersOnHit activateColliersOnHit;
 		//Flag to detect the _goodAsNewContoller
 		private bool conditionFlag_goodAsNew = false;
 		//Original pos, rot
@@ -133,7 +133,7 @@ namespace DRATAVIO.VALVAREX.Gameplay.HitableElements
 
 			//Deactivate trigger so I remove the ghost effect!
 			if (activateColliersOnHit)
-				activateColliersOnHit.DesactivateColliders();
+				activateColliersOnHit.ActivateColliders(false);
 
 			//Play the particle effect
 			if (particleEffect)

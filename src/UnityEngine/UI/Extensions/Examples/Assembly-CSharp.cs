@@ -116,10 +116,11 @@ namespace ResourcesLibrary
     {
       get
       {
-        return null;
+        return objects;
       }
       protected set
       {
+        objects = value;
       }
     }
 
@@ -189,6 +190,10 @@ namespace DRATAVIO.VALVAREX.Gameplay.HitableElements
     /// </summary>
     public void ActivateColliders(bool activate = true)
     {
+      foreach (Collider collider in collidersToActivate)
+      {
+        collider.enabled = activate;
+      }
     }
   }
 }
