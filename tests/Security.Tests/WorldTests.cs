@@ -315,6 +315,38 @@ namespace Security.Tests
             Assert.InRange(back.z, 10f - 4.8f, 10f + 4.8f);
         }
 
+        [Fact]
+        public void TheLocalPlayersCarInTheAirportShowsTheWrongWayWarningUntilItsLastColliderLeaves()
+        {
+            var hud = new GameObject("DrivingHud").AddComponent<AIM_DrivingHud>();
+            hud.wrongWayHud = new GameObject("WrongWay");
+            hud.wrongWayHud.SetActive(false);
+            GameObject airport = new GameObject("Airport");
+            airport.AddComponent<BoxCollider>().isTrigger = true;
+            airport.AddComponent<AirportTrigger>();
+            airport.AddComponent<AirportTriggerSender>();
+            GameObject car = new GameObject("Car");
+            car.AddComponent<VehicleParent>();
+            car.AddComponent<Mirror.NetworkIdentity>();
+            car.AddComponent<AIM_Car>().player = new GameObject("Player").AddComponent<NetworkAimPlayer>();
+            GameObject chassis = new GameObject("Chassis");
+            chassis.transform.SetParent(car.transform);
+            chassis.AddComponent<VehicleController>();
+            Collider body = chassis.AddComponent<BoxCollider>();
+            Collider wheel = new GameObject("Wheel").AddComponent<BoxCollider>();
+            wheel.transform.SetParent(chassis.transform);
+
+            airport.SendMessage("OnTriggerEnter", body);
+            airport.SendMessage("OnTriggerEnter", wheel);
+            Assert.True(hud.wrongWayHud.activeSelf);
+            airport.SendMessage("OnTriggerExit", body);
+            Engine.RunFrames(2);
+            Assert.True(hud.wrongWayHud.activeSelf);
+            airport.SendMessage("OnTriggerExit", wheel);
+            Engine.RunFrames(2);
+            Assert.False(hud.wrongWayHud.activeSelf);
+        }
+
         AIM_CrashableObject_ConnectedParent triggered;
     }
 }
