@@ -14,16 +14,45 @@ public class DLS_ScenerySpawner : SceneryObjectSpawner {
     public GameObject LOD3_Reference;
 
 	public bool resetPosition;
+
+	private GameObject segment;
+
 	private void Start(){}
 	private void Update(){}
-	private void OnTriggerEnter(Collider other){}
-	private void OnTriggerExit(Collider other){}
-	private void InstantiateSegment(){}
-	private void DeInstantiateSegment(){}
-	private void InstantiateSegmentEditorOnly(){}
-	private void DeInstantiateSegmentEditorOnly(){}
-	public void InstantiatePrefabOnlyEditor(){}
-	public void DeInstantiatePrefabOnlyEditor(){}
+	private void OnTriggerEnter(Collider other)
+	{
+		if (other.CompareTag(Tags.PLAYER))
+			InstantiateSegment();
+	}
+	private void OnTriggerExit(Collider other)
+	{
+		if (other.CompareTag(Tags.PLAYER))
+			DeInstantiateSegment();
+	}
+	/// <summary>
+	/// The segment is made at PositionObject once; while it stands, its far stand-in (LOD3) is hidden.
+	/// </summary>
+	private void InstantiateSegment()
+	{
+		if (segment != null)
+			return;
+		segment = (GameObject)Instantiate(PlaceableObject, PositionObject.position, PositionObject.rotation);
+		if (LOD3_Reference != null)
+			LOD3_Reference.SetActive(false);
+	}
+	private void DeInstantiateSegment()
+	{
+		if (segment == null)
+			return;
+		Destroy(segment);
+		segment = null;
+		if (LOD3_Reference != null)
+			LOD3_Reference.SetActive(true);
+	}
+	private void InstantiateSegmentEditorOnly(){ InstantiateSegment(); }
+	private void DeInstantiateSegmentEditorOnly(){ DeInstantiateSegment(); }
+	public void InstantiatePrefabOnlyEditor(){ InstantiateSegmentEditorOnly(); }
+	public void DeInstantiatePrefabOnlyEditor(){ DeInstantiateSegmentEditorOnly(); }
     
 }
 public static class DLS_ScenerySpawnerUtils

@@ -347,6 +347,31 @@ namespace Security.Tests
             Assert.False(hud.wrongWayHud.activeSelf);
         }
 
+        [Fact]
+        public void TheCarEnteringAScenerySpawnerMakesItsSegmentInPlaceOfItsFarStandInAndLeavingRemovesIt()
+        {
+            GameObject prefabHolder = new GameObject("Assets");
+            prefabHolder.SetActive(false);
+            GameObject bridge = new GameObject("Bridge");
+            bridge.transform.SetParent(prefabHolder.transform);
+            var spawner = new GameObject("Spawner").AddComponent<DLS_ScenerySpawner>();
+            spawner.PlaceableObject = bridge;
+            spawner.PositionObject = new GameObject("Place").transform;
+            spawner.PositionObject.position = new Vector3(5f, 0f, 80f);
+            spawner.LOD3_Reference = new GameObject("BridgeLOD3");
+            Collider car = new GameObject("Car") { tag = Tags.PLAYER }.AddComponent<BoxCollider>();
+
+            spawner.SendMessage("OnTriggerEnter", car);
+            spawner.SendMessage("OnTriggerEnter", car);
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "Bridge(Clone)");
+            Assert.Equal(new Vector3(5f, 0f, 80f), GameObject.Find("Bridge(Clone)").transform.position);
+            Assert.False(spawner.LOD3_Reference.activeSelf);
+            spawner.SendMessage("OnTriggerExit", car);
+            Engine.RunFrames(1);
+            Assert.Null(GameObject.Find("Bridge(Clone)"));
+            Assert.True(spawner.LOD3_Reference.activeSelf);
+        }
+
         AIM_CrashableObject_ConnectedParent triggered;
     }
 }

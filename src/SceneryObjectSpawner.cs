@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the map's scenery spawners.
+/// </summary>
+public class SceneryObjectSpawner : MonoBehaviour
+{
+}
