@@ -372,6 +372,43 @@ namespace Security.Tests
             Assert.True(spawner.LOD3_Reference.activeSelf);
         }
 
+        [Fact]
+        public void ConnectedPiecesArePutBackEachAtItsOwnPlaceWithItsOwnDrag()
+        {
+            GameObject car = new GameObject("Car");
+            GameObject barrier = new GameObject("Barrier");
+            barrier.SetActive(false);
+            barrier.AddComponent<AIM_CrashableObject_ConnectedParent>();
+            var pieces = new AIM_CrashableObject_Connected[2];
+            for (int i = 0; i < pieces.Length; i++)
+            {
+                GameObject piece = new GameObject("Piece" + i);
+                piece.transform.SetParent(barrier.transform);
+                piece.transform.position = new Vector3(i * 2f, 0f, 30f);
+                piece.AddComponent<Rigidbody>().drag = i + 1f;
+                piece.AddComponent<BoxCollider>();
+                pieces[i] = piece.AddComponent<AIM_CrashableObject_Connected>();
+                pieces[i].COM = piece.transform;
+                pieces[i].carReference = car;
+                pieces[i].reposition = true;
+            }
+            barrier.SetActive(true);
+            Engine.RunFrames(1);
+
+            foreach (AIM_CrashableObject_Connected piece in pieces)
+            {
+                piece.transform.position += new Vector3(7f, 0f, 9f);
+                piece.GetComponent<Rigidbody>().drag = 100f;
+            }
+            car.transform.position = new Vector3(0f, 0f, 500f);
+            Engine.RunFor(5.5f);
+            for (int i = 0; i < pieces.Length; i++)
+            {
+                Assert.Equal(new Vector3(i * 2f, 0f, 30f), pieces[i].transform.position);
+                Assert.Equal(i + 1f, pieces[i].GetComponent<Rigidbody>().drag);
+            }
+        }
+
         AIM_CrashableObject_ConnectedParent triggered;
     }
 }
