@@ -3,7 +3,9 @@ using Audio.ManagerAudio;
 
 public class SceneBehaviourDemo : MonoBehaviour
 {
+	[SerializeField]
 	private Music_AudioEvent music;
+	[SerializeField]
 	private Ambient_AudioEvent ambient;
 
 	private void Start ()

@@ -409,6 +409,16 @@ namespace Security.Tests
             }
         }
 
+        [Fact]
+        public void ModuleSetupListsEveryProfileModuleAndDropsEntriesWhoseTypeIsGone()
+        {
+            var setup = ScriptableObject.CreateInstance<ModuleSetup>();
+            setup.fullModuleConfiguration = new System.Collections.Generic.List<ModuleSetup.ModuleConf> { new ModuleSetup.ModuleConf { moduleType = new SerializableType() } };
+            setup.Init();
+            Assert.Contains(setup.fullModuleConfiguration, conf => conf.moduleType.type == typeof(FogModule));
+            Assert.All(setup.fullModuleConfiguration, conf => Assert.True(conf.moduleType.type.IsSubclassOf(typeof(ProfileModule))));
+        }
+
         AIM_CrashableObject_ConnectedParent triggered;
     }
 }
