@@ -419,6 +419,34 @@ namespace Security.Tests
             Assert.All(setup.fullModuleConfiguration, conf => Assert.True(conf.moduleType.type.IsSubclassOf(typeof(ProfileModule))));
         }
 
+        [Fact]
+        public void ACinematicTriggerTellsOfThePlayerCarUntilItIsVisited()
+        {
+            var told = new System.Collections.Generic.List<CinematicTrigger>();
+            Action<CinematicTrigger> listener = told.Add;
+            CinematicTrigger.OnCarTrigger += listener;
+            try
+            {
+                GameObject point = new GameObject("RoadPoint");
+                Collider area = point.AddComponent<BoxCollider>();
+                var trigger = point.AddComponent<CinematicTrigger>();
+                Engine.RunFrames(1);
+                Collider car = new GameObject("Car") { tag = Tags.PLAYER }.AddComponent<BoxCollider>();
+
+                trigger.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<BoxCollider>());
+                trigger.SendMessage("OnTriggerEnter", car);
+                Assert.Equal(new[] { trigger }, told);
+                trigger.TriggerVisited();
+                trigger.SendMessage("OnTriggerEnter", car);
+                Assert.Single(told);
+                Assert.False(area.enabled);
+            }
+            finally
+            {
+                CinematicTrigger.OnCarTrigger -= listener;
+            }
+        }
+
         AIM_CrashableObject_ConnectedParent triggered;
     }
 }
