@@ -435,6 +435,8 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	public Transform lightDayTransform;
 
+	public AIM_Time aim_time;
+
 	public ZoneBeacons zoneBeacons;
 
 	[Header("Traffic")]

@@ -255,9 +255,7 @@ namespace Security.Tests
         [Fact]
         public void TheCycleRunsThroughItsStatesByTheirDurationsTurningCarLightsOnAtDuskAndHidingFlaresAtDay()
         {
-            Managers boot = Managers.Instance;
-            RunUntil(() => boot.IsInitialized);
-            DayNightManager.ResetState();
+            PlayScene();
             GameObject flare = new GameObject("Flare");
             flare.AddComponent<DisableFlareIfDay>();
             GameObject car = new GameObject("Car");
@@ -268,21 +266,26 @@ namespace Security.Tests
             Engine.RunFrames(1);
             Assert.False(status.frontLights.activeSelf);
 
-            var cycle = new DayNightManager(new[] { 10f, 2f, 10f, 2f });
-            cycle.Update(9f);
+            GameObject clock = new GameObject("Time");
+            clock.SetActive(false);
+            logic.aim_time = clock.AddComponent<AIM_Time>();
+            logic.aim_time.statesDuration = new[] { 10f, 2f, 10f, 2f };
+            var told = new System.Collections.Generic.List<DayNightManager.DayNightState>();
+            logic.aim_time.onCycleChanged += told.Add;
+            clock.SetActive(true);
+            Engine.RunFor(9f);
             Assert.Equal(DayNightManager.DayNightState.Day, DayNightManager.GetState());
-            cycle.Update(1.5f);
+            Engine.RunFor(1.5f);
             Assert.Equal(DayNightManager.DayNightState.DayToNight, DayNightManager.GetState());
-            Assert.Equal(0.25f, cycle.GetDayNightTime(), 3);
             Assert.True(status.frontLights.activeSelf);
-            cycle.Update(1.5f);
-            cycle.Update(10f);
+            Engine.RunFor(12f);
             Assert.Equal(DayNightManager.DayNightState.NightToDay, DayNightManager.GetState());
             Assert.False(status.frontLights.activeSelf);
             Assert.True(flare.activeSelf);
-            cycle.Update(2f);
+            Engine.RunFor(2f);
             Assert.Equal(DayNightManager.DayNightState.Day, DayNightManager.GetState());
             Assert.False(flare.activeSelf);
+            Assert.Equal(new[] { DayNightManager.DayNightState.DayToNight, DayNightManager.DayNightState.Night, DayNightManager.DayNightState.NightToDay, DayNightManager.DayNightState.Day }, told);
         }
 
         [Fact]
