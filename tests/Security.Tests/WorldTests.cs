@@ -207,6 +207,249 @@ namespace Security.Tests
             return child;
         }
 
+        [Fact]
+        public void EnteringASectorTriggerLoadsItsSceneUnloadsThePreviousOneAndSetsTheCurrentZone()
+        {
+            PlayScene();
+            var loaded = new System.Collections.Generic.List<Scenes>();
+            Action<Scenes> listener = loaded.Add;
+            LoadAdditiveSceneTrigger.NewMapSectorLoaded += listener;
+            try
+            {
+                LoadAdditiveSceneTrigger forest = SectorTrigger(Scenes.LA_02_SceneFOREST, Zone.Forest);
+                LoadAdditiveSceneTrigger desert = SectorTrigger(Scenes.LA_02_SceneDESERT, Zone.Desert);
+                Engine.RunFrames(1);
+                Collider car = new GameObject("Car") { tag = Tags.PLAYER }.AddComponent<BoxCollider>();
+
+                forest.SendMessage("OnTriggerEnter", car);
+                Engine.RunFrames(2);
+                Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("LA_02_SceneFOREST").isLoaded);
+                Assert.Equal(Zone.Forest, logic.currentZone);
+                forest.SendMessage("OnTriggerEnter", car);
+                desert.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<BoxCollider>());
+                Engine.RunFrames(2);
+                Assert.Equal(new[] { Scenes.LA_02_SceneFOREST }, loaded);
+
+                desert.SendMessage("OnTriggerEnter", car);
+                Engine.RunFrames(2);
+                Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("LA_02_SceneFOREST").isLoaded);
+                Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("LA_02_SceneDESERT").isLoaded);
+                Assert.Equal(Zone.Desert, logic.currentZone);
+                Assert.Equal(new[] { Scenes.LA_02_SceneFOREST, Scenes.LA_02_SceneDESERT }, loaded);
+            }
+            finally
+            {
+                LoadAdditiveSceneTrigger.NewMapSectorLoaded -= listener;
+            }
+        }
+
+        static LoadAdditiveSceneTrigger SectorTrigger(Scenes scene, Zone zone)
+        {
+            var trigger = new GameObject(scene.ToString()).AddComponent<LoadAdditiveSceneTrigger>();
+            trigger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            trigger._sceneName = scene;
+            trigger.zone = zone;
+            return trigger;
+        }
+
+        [Fact]
+        public void TheCycleRunsThroughItsStatesByTheirDurationsTurningCarLightsOnAtDuskAndHidingFlaresAtDay()
+        {
+            PlayScene();
+            GameObject flare = new GameObject("Flare");
+            flare.AddComponent<DisableFlareIfDay>();
+            GameObject car = new GameObject("Car");
+            car.SetActive(false);
+            var status = car.AddComponent<CarStatus_ActionPhase>();
+            status.frontLights = new GameObject("FrontLights");
+            car.SetActive(true);
+            Engine.RunFrames(1);
+            Assert.False(status.frontLights.activeSelf);
+
+            GameObject clock = new GameObject("Time");
+            clock.SetActive(false);
+            logic.aim_time = clock.AddComponent<AIM_Time>();
+            logic.aim_time.statesDuration = new[] { 10f, 2f, 10f, 2f };
+            var told = new System.Collections.Generic.List<DayNightManager.DayNightState>();
+            logic.aim_time.onCycleChanged += told.Add;
+            clock.SetActive(true);
+            Engine.RunFor(9f);
+            Assert.Equal(DayNightManager.DayNightState.Day, DayNightManager.GetState());
+            Engine.RunFor(1.5f);
+            Assert.Equal(DayNightManager.DayNightState.DayToNight, DayNightManager.GetState());
+            Assert.True(status.frontLights.activeSelf);
+            Engine.RunFor(12f);
+            Assert.Equal(DayNightManager.DayNightState.NightToDay, DayNightManager.GetState());
+            Assert.False(status.frontLights.activeSelf);
+            Assert.True(flare.activeSelf);
+            Engine.RunFor(2f);
+            Assert.Equal(DayNightManager.DayNightState.Day, DayNightManager.GetState());
+            Assert.False(flare.activeSelf);
+            Assert.Equal(new[] { DayNightManager.DayNightState.DayToNight, DayNightManager.DayNightState.Night, DayNightManager.DayNightState.NightToDay, DayNightManager.DayNightState.Day }, told);
+        }
+
+        [Fact]
+        public void ABrokenPropIsPutBackWholeNearItsPlaceOnceTheCarIsFarWithItsHitCollidersOff()
+        {
+            GameObject car = new GameObject("Car");
+            GameObject prop = new GameObject("Fence");
+            prop.SetActive(false);
+            prop.transform.position = new Vector3(10f, 0f, 10f);
+            GameObject body = new GameObject("Body");
+            body.transform.SetParent(prop.transform);
+            var reposition = prop.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_RepositionItemBehaviour>();
+            reposition.carReference = car;
+            var hitColliders = prop.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.AIM_ActivateCollidersOnHit>();
+            hitColliders.collidersToActivate = new Collider[] { prop.AddComponent<BoxCollider>() };
+            reposition.activateColliersOnHit = hitColliders;
+            prop.SetActive(true);
+
+            body.SetActive(false);
+            prop.transform.position = new Vector3(30f, -5f, 60f);
+            Engine.RunFor(4.5f);
+            Assert.False(body.activeSelf);
+
+            car.transform.position = new Vector3(0f, 0f, 200f);
+            Engine.RunFor(4f);
+            Assert.True(body.activeSelf);
+            Assert.False(hitColliders.collidersToActivate[0].enabled);
+            Vector3 back = prop.transform.position;
+            Assert.Equal((10f, 2.45f), (back.x, back.y));
+            Assert.InRange(back.z, 10f - 4.8f, 10f + 4.8f);
+        }
+
+        [Fact]
+        public void TheLocalPlayersCarInTheAirportShowsTheWrongWayWarningUntilItsLastColliderLeaves()
+        {
+            var hud = new GameObject("DrivingHud").AddComponent<AIM_DrivingHud>();
+            hud.wrongWayHud = new GameObject("WrongWay");
+            hud.wrongWayHud.SetActive(false);
+            GameObject airport = new GameObject("Airport");
+            airport.AddComponent<BoxCollider>().isTrigger = true;
+            airport.AddComponent<AirportTrigger>();
+            airport.AddComponent<AirportTriggerSender>();
+            GameObject car = new GameObject("Car");
+            car.AddComponent<VehicleParent>();
+            car.AddComponent<Mirror.NetworkIdentity>();
+            car.AddComponent<AIM_Car>().player = new GameObject("Player").AddComponent<NetworkAimPlayer>();
+            GameObject chassis = new GameObject("Chassis");
+            chassis.transform.SetParent(car.transform);
+            chassis.AddComponent<VehicleController>();
+            Collider body = chassis.AddComponent<BoxCollider>();
+            Collider wheel = new GameObject("Wheel").AddComponent<BoxCollider>();
+            wheel.transform.SetParent(chassis.transform);
+
+            airport.SendMessage("OnTriggerEnter", body);
+            airport.SendMessage("OnTriggerEnter", wheel);
+            Assert.True(hud.wrongWayHud.activeSelf);
+            airport.SendMessage("OnTriggerExit", body);
+            Engine.RunFrames(2);
+            Assert.True(hud.wrongWayHud.activeSelf);
+            airport.SendMessage("OnTriggerExit", wheel);
+            Engine.RunFrames(2);
+            Assert.False(hud.wrongWayHud.activeSelf);
+        }
+
+        [Fact]
+        public void TheCarEnteringAScenerySpawnerMakesItsSegmentInPlaceOfItsFarStandInAndLeavingRemovesIt()
+        {
+            GameObject prefabHolder = new GameObject("Assets");
+            prefabHolder.SetActive(false);
+            GameObject bridge = new GameObject("Bridge");
+            bridge.transform.SetParent(prefabHolder.transform);
+            var spawner = new GameObject("Spawner").AddComponent<DLS_ScenerySpawner>();
+            spawner.PlaceableObject = bridge;
+            spawner.PositionObject = new GameObject("Place").transform;
+            spawner.PositionObject.position = new Vector3(5f, 0f, 80f);
+            spawner.LOD3_Reference = new GameObject("BridgeLOD3");
+            Collider car = new GameObject("Car") { tag = Tags.PLAYER }.AddComponent<BoxCollider>();
+
+            spawner.SendMessage("OnTriggerEnter", car);
+            spawner.SendMessage("OnTriggerEnter", car);
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "Bridge(Clone)");
+            Assert.Equal(new Vector3(5f, 0f, 80f), GameObject.Find("Bridge(Clone)").transform.position);
+            Assert.False(spawner.LOD3_Reference.activeSelf);
+            spawner.SendMessage("OnTriggerExit", car);
+            Engine.RunFrames(1);
+            Assert.Null(GameObject.Find("Bridge(Clone)"));
+            Assert.True(spawner.LOD3_Reference.activeSelf);
+        }
+
+        [Fact]
+        public void ConnectedPiecesArePutBackEachAtItsOwnPlaceWithItsOwnDrag()
+        {
+            GameObject car = new GameObject("Car");
+            GameObject barrier = new GameObject("Barrier");
+            barrier.SetActive(false);
+            barrier.AddComponent<AIM_CrashableObject_ConnectedParent>();
+            var pieces = new AIM_CrashableObject_Connected[2];
+            for (int i = 0; i < pieces.Length; i++)
+            {
+                GameObject piece = new GameObject("Piece" + i);
+                piece.transform.SetParent(barrier.transform);
+                piece.transform.position = new Vector3(i * 2f, 0f, 30f);
+                piece.AddComponent<Rigidbody>().drag = i + 1f;
+                piece.AddComponent<BoxCollider>();
+                pieces[i] = piece.AddComponent<AIM_CrashableObject_Connected>();
+                pieces[i].COM = piece.transform;
+                pieces[i].carReference = car;
+                pieces[i].reposition = true;
+            }
+            barrier.SetActive(true);
+            Engine.RunFrames(1);
+
+            foreach (AIM_CrashableObject_Connected piece in pieces)
+            {
+                piece.transform.position += new Vector3(7f, 0f, 9f);
+                piece.GetComponent<Rigidbody>().drag = 100f;
+            }
+            car.transform.position = new Vector3(0f, 0f, 500f);
+            Engine.RunFor(5.5f);
+            for (int i = 0; i < pieces.Length; i++)
+            {
+                Assert.Equal(new Vector3(i * 2f, 0f, 30f), pieces[i].transform.position);
+                Assert.Equal(i + 1f, pieces[i].GetComponent<Rigidbody>().drag);
+            }
+        }
+
+        [Fact]
+        public void ModuleSetupListsEveryProfileModuleAndDropsEntriesWhoseTypeIsGone()
+        {
+            var setup = ScriptableObject.CreateInstance<ModuleSetup>();
+            setup.fullModuleConfiguration = new System.Collections.Generic.List<ModuleSetup.ModuleConf> { new ModuleSetup.ModuleConf { moduleType = new SerializableType() } };
+            setup.Init();
+            Assert.Contains(setup.fullModuleConfiguration, conf => conf.moduleType.type == typeof(FogModule));
+            Assert.All(setup.fullModuleConfiguration, conf => Assert.True(conf.moduleType.type.IsSubclassOf(typeof(ProfileModule))));
+        }
+
+        [Fact]
+        public void ACinematicTriggerTellsOfThePlayerCarUntilItIsVisited()
+        {
+            var told = new System.Collections.Generic.List<CinematicTrigger>();
+            Action<CinematicTrigger> listener = told.Add;
+            CinematicTrigger.OnCarTrigger += listener;
+            try
+            {
+                GameObject point = new GameObject("RoadPoint");
+                Collider area = point.AddComponent<BoxCollider>();
+                var trigger = point.AddComponent<CinematicTrigger>();
+                Engine.RunFrames(1);
+                Collider car = new GameObject("Car") { tag = Tags.PLAYER }.AddComponent<BoxCollider>();
+
+                trigger.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<BoxCollider>());
+                trigger.SendMessage("OnTriggerEnter", car);
+                Assert.Equal(new[] { trigger }, told);
+                trigger.TriggerVisited();
+                trigger.SendMessage("OnTriggerEnter", car);
+                Assert.Single(told);
+                Assert.False(area.enabled);
+            }
+            finally
+            {
+                CinematicTrigger.OnCarTrigger -= listener;
+            }
+        }
+
         AIM_CrashableObject_ConnectedParent triggered;
     }
 }
