@@ -244,20 +244,29 @@ public class CarInfo
             //challenges
             var chllengeList = carPrice.challenge_list?.ToList();
             if (chllengeList != null && chllengeList.Count > 0)
+            {
                 foreach (var completedChallenge in managerChallengedata.challengeStates)
                 {
                     if (completedChallenge.state != ManagerChallengeData.ChallengeState.COMPLETED)
                         continue;
 
-                    if (chllengeList.Exists(challenge => challenge == completedChallenge.challengeID))
-                    {
-                        if (!carPersistentData.readyToClaim)
-                        {
-                            carPersistentData.SetReadyToClaim(true);
-                            ManagerDAO.Instance.Save();
-                        }
-                    }
+                    chllengeList.Remove(completedChallenge.challengeID);
                 }
+
+                // Every challenge of the car's list has to be completed.
+                if (chllengeList.Count == 0 && !carPersistentData.readyToClaim)
+                {
+                    carPersistentData.SetReadyToClaim(true);
+                    ManagerDAO.Instance.Save();
+                }
+            }
+
+            //distance
+            if (meters >= 0 && currentPlayerInfo.totalMetersDriven >= meters && !carPersistentData.readyToClaim)
+            {
+                carPersistentData.SetReadyToClaim(true, CarInfo_DAO.UnlockReason.DistanceMade);
+                ManagerDAO.Instance.Save();
+            }
         }
         return carPersistentData.readyToClaim;
     }

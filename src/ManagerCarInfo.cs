@@ -405,6 +405,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
     private void UpdateCarUnlockMilestones(CarInfo carInfo, List<DistanceMilestone> _milestonesList)
     {
 		carInfo.UnlockCar();
+		_milestonesList.RemoveAll(x => x.carID == carInfo.carID);
     }
 
 	//This method must be associated with the OnCarReadyToUnlock event which is triggered when CarStatusUpdated is called.

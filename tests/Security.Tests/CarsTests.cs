@@ -233,5 +233,106 @@ namespace Security.Tests
             Assert.True(read.Data.skins[0].Value.Purchased);
             Assert.False(read.temporal);
         }
+        static CarInfo_DAO SavedRecord(CarID carID)
+        {
+            var saved = new CarsInfo_Persistent();
+            Assert.True(saved.GetDataFromFile());
+            return saved.carInfoDAOs.Find(x => x.carID == carID);
+        }
+
+        [Fact]
+        public void TheCatalogueListsTheDistanceCarsAndDrivingTheirDistanceUnlocksThem()
+        {
+            Boot();
+            ManagerCarInfo cars = ManagerCarInfo.Instance;
+            CarInfo car = cars.GetCarInfoByCarID(CarID.car_001);
+            Assert.Equal(new[] { CarID.car_000, CarID.car_001 }, cars.carInfoListDistance.Select(x => x.carID));
+            Assert.Equal((CarID.car_001, 3000000, 100f), (cars.distanceMilestonesList.Single().carID, cars.distanceMilestonesList[0].meters, cars.distanceMilestonesList[0].percentage));
+            Assert.Equal(new[] { 500f, 1000f, 1500f }, car.carPrice.milestone_meters);
+            Assert.Same(car, cars.GetNextCarToUnlockByDistance());
+
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            player.totalMetersDriven = car.meters - 1;
+            Assert.False(car.IsOwned() || car.IsReadyToClaim());
+            player.totalMetersDriven = car.meters;
+            Assert.True(car.IsOwned());
+            Assert.False(car.IsReadyToClaim());
+            Assert.Empty(cars.distanceMilestonesList);
+            Assert.Null(cars.GetNextCarToUnlockByDistance());
+            Assert.True(SavedRecord(CarID.car_001).owned);
+        }
+
+        [Fact]
+        public void ACarThatNeedsTwoChallengesIsReadyOnceBothAreDoneAndClaimingItTwiceKeepsItOwned()
+        {
+            Boot();
+            int tutorialShows = 0;
+            com.ootii.Messages.MessageDispatcher.AddListener("ShowUnlockedCarInTutorialFastTest", (System.Action)(() => tutorialShows++));
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_002;
+            List<ManagerChallengeData.ChallengeStateData> states = ManagerChallenges.Instance.GetChallengeData().challengeStates;
+            foreach (ChallengeID challenge in new[] { ChallengeID.radar_1, ChallengeID.destruction_1 })
+            {
+                Assert.False(ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002).readyToClaim);
+                states.Add(new ManagerChallengeData.ChallengeStateData { challengeID = challenge, state = ManagerChallengeData.ChallengeState.COMPLETED });
+                ManagerChallenges.ChallengeCompleted(challenge);
+            }
+            CarInfo_DAO record = ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002);
+            Assert.Equal((true, CarInfo_DAO.UnlockReason.ConditionsCompleted, false, 1), (record.readyToClaim, record.unlockReason, record.owned, tutorialShows));
+            Assert.True(SavedRecord(CarID.car_002).readyToClaim);
+
+            UIGarage garage = OpenGarage();
+            Assert.True(garage.interactionBtn.claimButton.gameObject.activeSelf);
+            var owned = new List<CarID>();
+            CarInfo_DAO.CarOwned += owned.Add;
+            for (int claim = 0; claim < 2; claim++)
+            {
+                garage.ClaimCar();
+                Engine.RunFor(1f);
+                Assert.Equal((true, false), (record.owned, record.readyToClaim));
+                Assert.False(garage.interactionBtn.claimButton.gameObject.activeSelf);
+                Assert.True(garage.interactionBtn.driveItButton.gameObject.activeSelf);
+            }
+            CarInfo_DAO.CarOwned -= owned.Add;
+            Assert.Equal(CarID.car_002, owned[0]);
+            Assert.True(SavedRecord(CarID.car_002).owned);
+        }
+
+        [Fact]
+        public void BuyingACarTakesItsPriceOnlyWhenThePlayerHasIt()
+        {
+            Boot();
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            var bought = new List<CarID>();
+            System.Action<CarID> onBought = bought.Add;
+            ManagerCarInfo.OnCarPurchased += onBought;
+            try
+            {
+                player.totalCurrency = 2;
+                Assert.False(ManagerCarInfo.Instance.PurchaseCar(CarID.car_001));
+                Assert.Equal((2, false), (player.totalCurrency, ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001).owned));
+                Assert.Empty(bought);
+
+                player.totalCurrency = 5;
+                Assert.True(ManagerCarInfo.Instance.PurchaseCar(CarID.car_001));
+                Assert.Equal((2, true), (player.totalCurrency, ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001).owned));
+                Assert.Equal(new[] { CarID.car_001 }, bought);
+                Assert.True(SavedRecord(CarID.car_001).owned);
+                Assert.False(ManagerCarInfo.Instance.PurchaseCar(CarID.car_001));
+                Assert.Equal(2, player.totalCurrency);
+            }
+            finally { ManagerCarInfo.OnCarPurchased -= onBought; }
+        }
+
+        [Fact]
+        public void ABoughtSkinIsSaved()
+        {
+            Boot();
+            CarInfo car = ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001);
+            car.carPersistentData.Data.skins.Add(new KeyValuePair<string, CarInfo_Persistent.Skin>("gold", new CarInfo_Persistent.Skin()));
+            Assert.False(car.IsSkinPurchased("gold"));
+            car.BuySkin("gold");
+            Assert.True(car.IsSkinPurchased("gold"));
+            Assert.True(SavedRecord(CarID.car_001).Data.skins.Single(x => x.Key == "gold").Value.Purchased);
+        }
     }
 }
