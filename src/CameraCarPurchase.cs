@@ -29,7 +29,8 @@ public partial class CameraCarPurchase : MonoBehaviour
 			}
 		}
 		this.carPurchase_Camera.GetComponent<PostProcessLayer>().enabled = true;
-		ManagerCars.EnableCarWithID(carid, true, false);
+		GarageDummiesReferences display = FindObjectOfType<GarageDummiesReferences>();
+		display.ShowCarInGarage(display.GetCarStatusByID(carid));
 		// Keeps the director at least 0.05 s in, so the root duration below is never set near
 		// zero.
 		if (this.carPurchase_director.time < 0.0500008)
@@ -48,20 +49,20 @@ public partial class CameraCarPurchase : MonoBehaviour
 	public static void ShowAnimation(Action callback)
 	{
 		// Does nothing if every car is bought; the callback is then never stored or called.
-		if (PlayerDataStats.instance.NotPurchasedCars().Count <= 0)
+		if (ManagerCarInfo.Instance.NotPurchasedCars().Count <= 0)
 		{
 			return;
 		}
 		CameraCarPurchase._callback = callback;
 		// The last car in the not-purchased list is the one shown.
-		CarID carid = PlayerDataStats.instance.NotPurchasedCars()[PlayerDataStats.instance.NotPurchasedCars().Count - 1];
+		CarID carid = ManagerCarInfo.Instance.NotPurchasedCars()[ManagerCarInfo.Instance.NotPurchasedCars().Count - 1];
 		FindObjectOfType<CameraCarPurchase>().OnCarSelected(carid);
 	}
 
 	public static void ForceStopAnimation()
 	{
 		// Only forced when the loading view is current.
-		if (ManagerView.IsCurrentView(ViewID.View_Loading))
+		if (FindObjectOfType<UILoadingScreen>() != null)
 		{
 			UnityEngine.Object.FindObjectOfType<CameraCarPurchase>().FinishCameraCarPurchase(true);
 		}
@@ -109,7 +110,7 @@ public partial class CameraCarPurchase : MonoBehaviour
 
 	public CinemachineBrain carPurchase_Camera;
 
-	private Camera canvasCamera;
+	[SerializeField] private Camera canvasCamera;
 
 	private static Action _callback;
 

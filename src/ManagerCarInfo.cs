@@ -304,6 +304,9 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 		return carsSorted.Find (x => !x.IsOwned() && x.carPrice.challenge_list.Length == 0);
 	}
 
+	/// <summary> The catalogue's cars the player does not own yet, in catalogue order. </summary>
+	public List<CarID> NotPurchasedCars() => carInfoList.FindAll(x => !x.IsOwned()).ConvertAll(x => x.carID);
+
 	public CarInfo GetCarUnlockedByChallenge(ChallengeID challengeID)
 	{
 		return carInfoList.Find(x => Array.IndexOf(x.carPrice.challenge_list, challengeID) >= 0);

@@ -28,8 +28,8 @@ public class UICarPurchaseAnimation : MonoBehaviour
 		this.screenPanel.gameObject.SetActive(false);
 		this.collectionPanel.gameObject.SetActive(false);
 		this.photoImage.gameObject.SetActive(false);
-		CarCollectionStats carCollectionStats = CarCollectionStats.Get();
-		this.currentCarsLabel.text = string.Format("{0}/{1}", carCollectionStats.CarsUsedAmount, carCollectionStats.CarsAmount);
+		ManagerCarInfo carCollectionStats = ManagerCarInfo.Instance;
+		this.currentCarsLabel.text = string.Format("{0}/{1}", carCollectionStats.GetNumOfCarsUnlockeds(), carCollectionStats.GetTotalNumOfFreeRoamCars());
 	}
 
 	public void LaunchAnimations()
@@ -45,7 +45,7 @@ public class UICarPurchaseAnimation : MonoBehaviour
 	/// </summary>
 	public void UpdateCurrentCarsLabel()
 	{
-		CarCollectionStats carCollectionStats = CarCollectionStats.Get();
-		this.currentCarsLabel.text = string.Format("{0}/{1}", carCollectionStats.CarsUsedAmount, carCollectionStats.CarsAmount);
+		ManagerCarInfo carCollectionStats = ManagerCarInfo.Instance;
+		this.currentCarsLabel.text = string.Format("{0}/{1}", carCollectionStats.GetNumOfCarsUnlockeds(), carCollectionStats.GetTotalNumOfFreeRoamCars());
 	}
 }

@@ -334,5 +334,53 @@ namespace Security.Tests
             Assert.True(car.IsSkinPurchased("gold"));
             Assert.True(SavedRecord(CarID.car_001).Data.skins.Single(x => x.Key == "gold").Value.Purchased);
         }
+        [Fact]
+        public void ThePurchaseCinematicShowsTheLastCarNotBoughtAndHandsBackAfterItsCallback()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_000;
+            UIGarage garage = OpenGarage();
+            garage.carsPool[2].carID = CarID.car_003;
+            GameObject rig = new GameObject("CarPurchase");
+            rig.SetActive(false);
+            var cinematic = rig.AddComponent<CameraCarPurchase>();
+            cinematic.carPurchase_director = rig.AddComponent<UnityEngine.Playables.PlayableDirector>();
+            cinematic.carPurchase_Camera = Child<Cinemachine.CinemachineBrain>(rig, "PurchaseCamera");
+            cinematic.carPurchase_Camera.gameObject.AddComponent<UnityEngine.Rendering.PostProcessing.PostProcessLayer>();
+            cinematic.carPurchase_Camera.enabled = false;
+            Camera canvasCamera = Child<Camera>(rig, "CanvasCamera");
+            typeof(CameraCarPurchase).GetField("canvasCamera", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(cinematic, canvasCamera);
+            rig.SetActive(true);
+            Engine.Step();
+            float fov = garageCamera.camerasSetup[0].camera.m_Lens.FieldOfView;
+
+            int called = 0;
+            CameraCarPurchase.ShowAnimation(() => called++);
+            Assert.Equal(new[] { false, false, true }, garage.carsPool.Select(car => car.gameObject.activeSelf));
+            Assert.True(cinematic.carPurchase_Camera.enabled);
+            Assert.False(canvasCamera.enabled);
+            garageCamera.camerasSetup[0].camera.m_Lens.FieldOfView = fov / 2;
+
+            cinematic.FinishCameraCarPurchase();
+            Assert.Equal(1, called);
+            Engine.RunFor(0.5f);
+            Assert.False(cinematic.carPurchase_Camera.enabled);
+            Assert.True(canvasCamera.enabled);
+            Assert.Equal(fov, garageCamera.camerasSetup[0].camera.m_Lens.FieldOfView);
+
+            // The collection count after a purchase: owned over the cars that distance unlocks.
+            GameObject panel = new GameObject("CollectionScreen");
+            var collection = panel.AddComponent<UICarPurchaseAnimation>();
+            collection.screenPanel = Child<RectTransform>(panel, "Screen");
+            collection.collectionPanel = Child<RectTransform>(panel, "Collection");
+            collection.photoImage = Child<RawImage>(panel, "Photo");
+            collection.currentCarsLabel = Child<TMPro.TextMeshProUGUI>(panel, "Count");
+            collection.Prepare();
+            Assert.Equal("1/2", collection.currentCarsLabel.text);
+            Assert.False(collection.collectionPanel.gameObject.activeSelf);
+            ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001).UnlockCar();
+            collection.UpdateCurrentCarsLabel();
+            Assert.Equal("2/2", collection.currentCarsLabel.text);
+        }
     }
 }
