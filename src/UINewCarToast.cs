@@ -8,10 +8,9 @@ public class UINewCarToast : NavToast
 
     public void GoToGarage()
     {
-        // The car is force-opened before the garage notification opens, so the garage finds it
-        // already available.
-        CarStates.i.ForceOpenCar(carID);
-        MainMenuUiManager.i.OpenGarageNotif(carID);
+        // The garage opens with the new car centred in its carousel.
+        Navigation.instance.navigate.ConfigureAndNavigateTo(ScreenID.Garage);
+        FindObjectOfType<UIGarageScroll>().SelectScrollItem(carID);
     }
 
     protected override void OnScreenHidden()

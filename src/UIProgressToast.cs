@@ -63,11 +63,17 @@ public class UIProgressToast : AdvancedToast
 	}
 
 	/// <summary>
-	/// As written, this returns the default Sprite, which is null, for every challenge type.
+	/// The icon of a challenge's type; other types have none.
 	/// </summary>
 	private Sprite GetChallengeSprite(ChallengeType challengeID)
 	{
-		return default(Sprite);
+		switch (challengeID)
+		{
+			case ChallengeType.trial: return imgIconTrial;
+			case ChallengeType.destruction: return imgIconDestruction;
+			case ChallengeType.radar: return imgIconRadar;
+			default: return default(Sprite);
+		}
 	}
 
 	public void LaunchSound(int sound)

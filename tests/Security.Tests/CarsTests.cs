@@ -382,5 +382,16 @@ namespace Security.Tests
             collection.UpdateCurrentCarsLabel();
             Assert.Equal("2/2", collection.currentCarsLabel.text);
         }
+        [Fact]
+        public void TheNewCarToastOpensTheGarageOnItsCar()
+        {
+            UIGarage garage = OpenGarage();
+            var toast = new GameObject("NewCarToast").AddComponent<UINewCarToast>();
+            toast.carID = CarID.car_002;
+            toast.GoToGarage();
+            Engine.RunFor(0.5f);
+            Assert.Equal(CarID.car_002, garage.currentSelectedCar.carID);
+            Assert.True(garage.carsPool[2].gameObject.activeSelf);
+        }
     }
 }
