@@ -343,9 +343,10 @@ public class GarageCamera : SceneSingleton<GarageCamera>
                         cameraSetup.placement == Placement.Garage_purchase)
                         toVirtualCam.m_Priority = 98;
                     else
+                    {
                         potentialVirtualCam.m_Priority = 10;
-                    // Runs after the branch above, so the car's camera always ends at priority 0.
-                    toVirtualCam.m_Priority = 0;
+                        toVirtualCam.m_Priority = 0;
+                    }
                 }
             }
         }

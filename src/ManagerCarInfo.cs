@@ -192,7 +192,10 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 
 			carToBuy.UnlockCar();
 
-			if (OnCarPurchased != null)
+			if (paused) {
+				pendingOnCarPurchased = true;
+				pendingOnCarPurchasedArg = carToPurchase;
+			} else if (OnCarPurchased != null)
 				OnCarPurchased(carToPurchase);
 
 		}

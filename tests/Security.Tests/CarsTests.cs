@@ -175,6 +175,7 @@ namespace Security.Tests
             CameraController.instance.FireEvent(CameraController.CAMERA_CAR_PURCHASED, 1.5f);
             Assert.Equal(101, garageCamera.camerasSetup[2].camera.m_Priority);
             Assert.Equal(99, garageCamera.camerasSetup[0].camera.m_Priority);
+            Assert.Equal(98, pool[0].transform.Find("CarCamera").GetComponent<Cinemachine.CinemachineVirtualCamera>().m_Priority);
 
             garage.DriveIt();
             Assert.Equal(CarID.car_002, ManagerDAO.Instance.PlayerInfo.selectedCar);
@@ -298,7 +299,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void BuyingACarTakesItsPriceOnlyWhenThePlayerHasIt()
+        public void BuyingACarTakesItsPriceOnlyWhenThePlayerHasItAndAPausedPurchaseIsAnnouncedOnResume()
         {
             Boot();
             PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
@@ -312,9 +313,13 @@ namespace Security.Tests
                 Assert.Equal((2, false), (player.totalCurrency, ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001).owned));
                 Assert.Empty(bought);
 
+                // Bought while the game is paused, the event waits for the resume.
                 player.totalCurrency = 5;
+                ManagerCarInfo.Instance.ApplicationPause();
                 Assert.True(ManagerCarInfo.Instance.PurchaseCar(CarID.car_001));
                 Assert.Equal((2, true), (player.totalCurrency, ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001).owned));
+                Assert.Empty(bought);
+                ManagerCarInfo.Instance.ApplicationResume();
                 Assert.Equal(new[] { CarID.car_001 }, bought);
                 Assert.True(SavedRecord(CarID.car_001).owned);
                 Assert.False(ManagerCarInfo.Instance.PurchaseCar(CarID.car_001));
