@@ -195,16 +195,17 @@ public class UIGarage : NavScreen
 
 	private void OnDisable()
 	{
-		// When the Garage scene is not loaded, the handlers stay subscribed. This avoids touching
-		// ManagerDailyChallenge during a scene unload.
+		ManagerBundlesData.OnBundlePurchased -= UpdateRequirementsFromBundle;
+		CarInfo_DAO.CarOwned -= UpdateCarCollection;
+
+		// When the Garage scene is not loaded, the daily offer handler stays subscribed. This avoids
+		// touching ManagerDailyChallenge during a scene unload.
 		if (!UnityEngine.SceneManagement.SceneManager.GetSceneByName("Garage").isLoaded)
 		{
 			return;
 		}
 
-		ManagerBundlesData.OnBundlePurchased -= UpdateRequirementsFromBundle;
 		ManagerDailyChallenge.instance.weeklyRewards.OnChosenCarDailyOfferCompleted -= UpdateItemFromDaily;
-		CarInfo_DAO.CarOwned -= UpdateCarCollection;
 	}
 
 

@@ -398,5 +398,22 @@ namespace Security.Tests
             Assert.Equal(CarID.car_002, garage.currentSelectedCar.carID);
             Assert.True(garage.carsPool[2].gameObject.activeSelf);
         }
+        [Fact]
+        public void TheGarageCardCountsOwnedCarsAndWarnsWhileOneWaitsToBeClaimed()
+        {
+            Boot();
+            GameObject go = new GameObject("GarageCard");
+            var card = go.AddComponent<UIGarageCard>();
+            card.lbCars = Child<TMPro.TextMeshProUGUI>(go, "Cars");
+            card.warningLabel = Child<RectTransform>(go, "Warning");
+            card.Setup();
+            Assert.Equal(("1/2", false), (card.lbCars.text, card.warningLabel.gameObject.activeSelf));
+
+            CarInfo car = ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001);
+            car.carPersistentData.SetReadyToClaim(true, CarInfo_DAO.UnlockReason.DailyReward);
+            Assert.Equal(("1/2", true), (card.lbCars.text, card.warningLabel.gameObject.activeSelf));
+            car.UnlockCar();
+            Assert.Equal(("2/2", false), (card.lbCars.text, card.warningLabel.gameObject.activeSelf));
+        }
     }
 }
