@@ -12,46 +12,117 @@ public class UIProgressToast : AdvancedToast
 {
 	protected override void PostAwake()
 	{
+		this.mainPanelRt = this.mainPanel.GetComponent<RectTransform>();
+		this.rtCarThumbnail = this.imgCarThumbnail.rectTransform;
+		this.inEase = Ease.OutQuad;
+		this.outEase = Ease.InCubic;
 	}
 
 	protected override void PreShow(AdvancedToast.ToastData data)
 	{
+		this.currentData = (UIProgressToast.ProgressToastData)data;
+		this.SetupInAnimation();
 	}
 
 	protected override void PostShow(AdvancedToast.ToastData data)
 	{
+		this.mainPanel.DOFade(1f, 0.25f).SetEase(this.inEase).OnComplete(this.LaunchPhase1);
 	}
 
+	/// <summary>
+	/// Hands the placement back to the toasts manager.
+	/// </summary>
 	protected override void Hide()
 	{
+		base.Hide();
 	}
 
+	/// <summary>
+	/// The car is claimed in the garage, which the toast opens on its way out.
+	/// </summary>
 	public void Pressed_Claim()
 	{
+		this.LaunchOutAnimation();
+		Navigation.instance.navigate.ConfigureAndNavigateTo(ScreenID.Garage);
 	}
 
+	/// <summary>
+	/// Phase 1 shows the milestone that moved: its icon, its name and the circle of the car's
+	/// progress on it; the other phases wait hidden.
+	/// </summary>
 	private void SetupInAnimation()
 	{
+		UIProgressToast.ProgressToastData data = this.currentData;
+		this.mainPanel.alpha = 0f;
+		this.cPhase1.cgMainPanel.alpha = 1f;
+		this.cPhase2.cgMainPanel.alpha = 0f;
+		this.cPhase3.cgMainPanel.alpha = 0f;
+		this.cPhase1.imgIconKm.gameObject.SetActive(data.milestoneType == UIProgressToast.MilestoneType.Distance);
+		this.cPhase1.imgIconBp.gameObject.SetActive(data.milestoneType == UIProgressToast.MilestoneType.Blueprint);
+		this.cPhase1.imgIconChallenge.gameObject.SetActive(data.milestoneType == UIProgressToast.MilestoneType.Challenge);
+		this.cPhase1.imgIconChallenge.sprite = this.GetChallengeSprite(data.challengeType);
+		switch (data.milestoneType)
+		{
+			case UIProgressToast.MilestoneType.Distance:
+				this.cPhase1.txtMilestone.text = LocalizationManager.GetTranslation(LOC_KEY_DISTANCE);
+				this.currentProgress = data.totalMeters > 0 ? data.metersProgress / data.totalMeters : 1f;
+				break;
+			case UIProgressToast.MilestoneType.Blueprint:
+				this.cPhase1.txtMilestone.text = LocalizationManager.GetTranslation(LOC_KEY_BLUEPRINT);
+				this.currentProgress = data.totalBp > 0 ? (float)data.bpProgress / data.totalBp : 1f;
+				break;
+			default:
+				this.cPhase1.txtMilestone.text = LocalizationManager.GetTranslation(LOC_KEY_CHALLENGES);
+				this.currentProgress = data.totalChallenges > 0 ? (float)data.challengeProgress / data.totalChallenges : 1f;
+				break;
+		}
+		this.currentProgress = Mathf.Clamp01(this.currentProgress);
+		this.cPhase1.imgCircleFill.fillAmount = 0f;
 	}
 
 	private void LaunchPhase1()
 	{
+		DOTween.To(() => this.cPhase1.imgCircleFill.fillAmount, x => this.cPhase1.imgCircleFill.fillAmount = x, this.currentProgress, this.durationPhase1)
+			.OnComplete(this.LaunchPhase2);
 	}
 
+	/// <summary>
+	/// Phase 2 lists the three milestones with their progress; a complete mission goes on to the
+	/// claim button, otherwise the toast leaves.
+	/// </summary>
 	private void LaunchPhase2()
 	{
+		this.cPhase1.cgMainPanel.alpha = 0f;
+		this.cPhase2.cgMainPanel.alpha = 1f;
+		UIProgressToast.ProgressToastData data = this.currentData;
+		this.cPhase2.rowDistance.txtProgress.text = string.Format("{0}/{1}", (int)data.metersProgress, data.totalMeters);
+		this.cPhase2.rowBlueprints.txtProgress.text = string.Format("{0}/{1}", data.bpProgress, data.totalBp);
+		this.cPhase2.rowChallenges.txtProgress.text = string.Format("{0}/{1}", data.challengeProgress, data.totalChallenges);
+		this.cPhase2.rowChallenges.icon.sprite = this.GetChallengeSprite(data.challengeType);
+		this.SetupRowPhase2(this.cPhase2.rowDistance, data.metersProgress >= data.totalMeters);
+		this.SetupRowPhase2(this.cPhase2.rowBlueprints, data.bpProgress >= data.totalBp);
+		this.SetupRowPhase2(this.cPhase2.rowChallenges, data.challengeProgress >= data.totalChallenges);
+		DOVirtual.DelayedCall(this.durationPhase2, data.missionComplete ? new TweenCallback(this.LaunchPhase3) : this.LaunchOutAnimation);
 	}
 
 	private void LaunchPhase3()
 	{
+		this.cPhase2.cgMainPanel.alpha = 0f;
+		this.cPhase3.cgMainPanel.alpha = 1f;
 	}
 
 	private void LaunchOutAnimation()
 	{
+		this.outSequence = DOTween.Sequence();
+		this.outSequence.Append(this.mainPanel.DOFade(0f, 0.25f).SetEase(this.outEase));
+		this.outSequence.AppendCallback(this.Hide);
 	}
 
-	private void SetupRowPhase2(UIProgressToast.RowPhase2 row)
+	private void SetupRowPhase2(UIProgressToast.RowPhase2 row, bool completed)
 	{
+		row.imgBackground.color = completed ? this.cPhase2.colorCompleted : this.cPhase2.colorNotCompleted;
+		row.imgGlow.color = completed ? this.cPhase2.colorGlowCompleted : this.cPhase2.colorGlowNotCompleted;
+		row.cgCheck.alpha = completed ? 1f : 0f;
 	}
 
 	private void AddSequencesRowPhase2Completed(UIProgressToast.RowPhase2 row, Sequence sequence)

@@ -415,5 +415,52 @@ namespace Security.Tests
             car.UnlockCar();
             Assert.Equal(("2/2", false), (card.lbCars.text, card.warningLabel.gameObject.activeSelf));
         }
+        static UIProgressToast.RowPhase2 Row(GameObject parent, string name)
+        {
+            GameObject row = Child<CanvasGroup>(parent, name).gameObject;
+            return new UIProgressToast.RowPhase2 { txtProgress = Child<TMPro.TextMeshProUGUI>(row, "Progress"), imgBackground = Child<Image>(row, "Background"), imgGlow = Child<Image>(row, "Glow"), cgCheck = row.GetComponent<CanvasGroup>(), icon = Child<Image>(row, "Icon") };
+        }
+
+        [Fact]
+        public void TheProgressToastFillsTheMilestoneListsTheThreeAndHandsThePlacementBack()
+        {
+            Boot();
+            GameObject root = new GameObject("Toasts", typeof(Canvas));
+            GameObject go = Child<CanvasGroup>(root, "ProgressToast").gameObject;
+            go.SetActive(false);
+            var toast = go.AddComponent<UIProgressToast>();
+            toast.mainPanel = go.GetComponent<CanvasGroup>();
+            toast.imgCarThumbnail = Child<Image>(go, "Thumbnail");
+            toast.durationPhase1 = 1f;
+            toast.durationPhase2 = 1f;
+            toast.imgIconTrial = Sprite.Create(null, new Rect(), Vector2.zero, 100f);
+            GameObject phase1 = Child<CanvasGroup>(go, "Phase1").gameObject;
+            toast.cPhase1 = new UIProgressToast.ComponentsPhase1 { cgMainPanel = phase1.GetComponent<CanvasGroup>(), imgIconKm = Child<Image>(phase1, "Km"), imgIconBp = Child<Image>(phase1, "Bp"), imgIconChallenge = Child<Image>(phase1, "Challenge"), txtMilestone = Child<TMPro.TextMeshProUGUI>(phase1, "Milestone"), imgCircleFill = Child<Image>(phase1, "Circle") };
+            GameObject phase2 = Child<CanvasGroup>(go, "Phase2").gameObject;
+            toast.cPhase2 = new UIProgressToast.ComponentsPhase2 { cgMainPanel = phase2.GetComponent<CanvasGroup>(), rowDistance = Row(phase2, "Distance"), rowBlueprints = Row(phase2, "Blueprints"), rowChallenges = Row(phase2, "Challenges"), colorCompleted = Color.green, colorNotCompleted = Color.black };
+            toast.cPhase3 = new UIProgressToast.ComponentsPhase3 { cgMainPanel = Child<CanvasGroup>(go, "Phase3") };
+            AdvancedToastsManager manager = root.AddComponent<AdvancedToastsManager>();
+
+            UIProgressToast.ProgressToastData Data() => new UIProgressToast.ProgressToastData
+            {
+                toastType = typeof(UIProgressToast), placement = AdvancedToastsManager.ToastPlacement.CarProgress, priority = AdvancedToastsManager.ToastPriority.UnlockProgress,
+                carID = CarID.car_001, milestoneType = UIProgressToast.MilestoneType.Distance, totalMeters = 3000, metersProgress = 1500f,
+                challengeType = ChallengeType.trial, totalChallenges = 2, challengeProgress = 2
+            };
+            manager.ShowToast(Data());
+            manager.ShowToast(Data());
+            Engine.RunFor(1.5f);
+            Assert.Equal(0.5f, toast.cPhase1.imgCircleFill.fillAmount, 2);
+            Assert.True(toast.cPhase1.imgIconKm.gameObject.activeSelf && !toast.cPhase1.imgIconBp.gameObject.activeSelf);
+            Assert.Equal(("1500/3000", "2/2"), (toast.cPhase2.rowDistance.txtProgress.text, toast.cPhase2.rowChallenges.txtProgress.text));
+            Assert.Equal((Color.black, 1f), (toast.cPhase2.rowDistance.imgBackground.color, toast.cPhase2.rowChallenges.cgCheck.alpha));
+            Assert.Same(toast.imgIconTrial, toast.cPhase2.rowChallenges.icon.sprite);
+
+            // Not complete, it leaves after phase 2 and the next toast of its placement follows.
+            Engine.RunFor(1.5f);
+            Assert.False(go.activeSelf);
+            Engine.RunFor(2f);
+            Assert.True(go.activeSelf);
+        }
     }
 }
