@@ -151,6 +151,8 @@ public class CameraOrbiter : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
             lastPos = currentPos;
             isDragging = true;
             isZooming = false;
+            handlingCamera = true;
+            cameraCapturedCallback?.Invoke();
         }
         else
         {
@@ -167,6 +169,8 @@ public class CameraOrbiter : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         {
             isDragging = false;
             StopDrag();
+            handlingCamera = false;
+            cameraReleasedCallback?.Invoke();
         }
         else if (Input.touchCount <= 1)
         {
@@ -240,9 +244,7 @@ public class CameraOrbiter : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
 				if (handlingCamera)
 				{
-					// This sets the position to target plus offset rather than adding to it, so a
-					// horizontal delta only applies while handlingCamera is set.
-					currentCam.transform.position = auxV1 + currentTarget;
+					currentCam.transform.position += auxV1;
 				}
 
 

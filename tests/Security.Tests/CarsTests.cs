@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -461,6 +462,31 @@ namespace Security.Tests
             Assert.False(go.activeSelf);
             Engine.RunFor(2f);
             Assert.True(go.activeSelf);
+        }
+        [Fact]
+        public void DraggingTheOrbitedCameraMovesItSidewaysAndUpWithinItsLimitsAndReportsTheCapture()
+        {
+            var orbiter = new GameObject("Orbiter").AddComponent<CameraOrbiter>();
+            Camera camera = Child<Camera>(orbiter.gameObject, "Camera");
+            camera.transform.position = new Vector3(0f, 1f, -5f);
+            int captured = 0, released = 0;
+            orbiter.Configure(camera, new CameraOrbiter.AngleConstraints { xMin = -4f, xMax = 4f, yMin = 0f, yMax = 5f, zoomMin = 1f, zoomMax = 10f },
+                Vector3.zero, Vector3.forward, camera.transform.position, () => captured++, () => released++);
+            Engine.Step();
+
+            var finger = new PointerEventData(null) { pointerId = 0 };
+            Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(100f, 100f) } };
+            orbiter.OnPointerDown(finger);
+            Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(101f, 101f) } };
+            Engine.Step();
+            Assert.Equal(new Vector3(2.5f, 3.5f, -5f), camera.transform.position);
+            Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(104f, 101f) } };
+            Engine.Step();
+            Assert.Equal(new Vector3(4f, 3.5f, -5f), camera.transform.position);
+
+            orbiter.OnPointerUp(finger);
+            Input.touches = null;
+            Assert.Equal((1, 1), (captured, released));
         }
     }
 }
