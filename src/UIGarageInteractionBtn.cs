@@ -36,6 +36,7 @@ public class UIGarageInteractionBtn : MonoBehaviour
 		claimButton.interactable = false;
 		yield return new WaitForSeconds(claimAnimationTime);
 		garage.currentSelectedCar.carInfo.UnlockCar();
+		CarInfo_DAO.CarClaimed?.Invoke(garage.currentSelectedCar.carID);
 		claimButton.interactable = true;
 		UpdateButtonState(garage);
 	}

@@ -285,7 +285,9 @@ namespace Security.Tests
             UIGarage garage = OpenGarage();
             Assert.True(garage.interactionBtn.claimButton.gameObject.activeSelf);
             var owned = new List<CarID>();
+            var claimed = new List<CarID>();
             CarInfo_DAO.CarOwned += owned.Add;
+            CarInfo_DAO.CarClaimed += claimed.Add;
             for (int claim = 0; claim < 2; claim++)
             {
                 garage.ClaimCar();
@@ -295,7 +297,9 @@ namespace Security.Tests
                 Assert.True(garage.interactionBtn.driveItButton.gameObject.activeSelf);
             }
             CarInfo_DAO.CarOwned -= owned.Add;
+            CarInfo_DAO.CarClaimed -= claimed.Add;
             Assert.Equal(CarID.car_002, owned[0]);
+            Assert.Equal(CarID.car_002, claimed[0]);
             Assert.True(SavedRecord(CarID.car_002).owned);
         }
 
