@@ -192,7 +192,10 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 
 			carToBuy.UnlockCar();
 
-			if (OnCarPurchased != null)
+			if (paused) {
+				pendingOnCarPurchased = true;
+				pendingOnCarPurchasedArg = carToPurchase;
+			} else if (OnCarPurchased != null)
 				OnCarPurchased(carToPurchase);
 
 		}
@@ -304,6 +307,9 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 		return carsSorted.Find (x => !x.IsOwned() && x.carPrice.challenge_list.Length == 0);
 	}
 
+	/// <summary> The catalogue's cars the player does not own yet, in catalogue order. </summary>
+	public List<CarID> NotPurchasedCars() => carInfoList.FindAll(x => !x.IsOwned()).ConvertAll(x => x.carID);
+
 	public CarInfo GetCarUnlockedByChallenge(ChallengeID challengeID)
 	{
 		return carInfoList.Find(x => Array.IndexOf(x.carPrice.challenge_list, challengeID) >= 0);
@@ -405,6 +411,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
     private void UpdateCarUnlockMilestones(CarInfo carInfo, List<DistanceMilestone> _milestonesList)
     {
 		carInfo.UnlockCar();
+		_milestonesList.RemoveAll(x => x.carID == carInfo.carID);
     }
 
 	//This method must be associated with the OnCarReadyToUnlock event which is triggered when CarStatusUpdated is called.

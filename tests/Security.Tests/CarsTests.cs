@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -175,6 +176,7 @@ namespace Security.Tests
             CameraController.instance.FireEvent(CameraController.CAMERA_CAR_PURCHASED, 1.5f);
             Assert.Equal(101, garageCamera.camerasSetup[2].camera.m_Priority);
             Assert.Equal(99, garageCamera.camerasSetup[0].camera.m_Priority);
+            Assert.Equal(98, pool[0].transform.Find("CarCamera").GetComponent<Cinemachine.CinemachineVirtualCamera>().m_Priority);
 
             garage.DriveIt();
             Assert.Equal(CarID.car_002, ManagerDAO.Instance.PlayerInfo.selectedCar);
@@ -222,6 +224,263 @@ namespace Security.Tests
                 (read.carID, read.owned, read.readyToClaim, read.unlockReason, read.carBodyColor, read.metersDrivenWithThisCar, read.wheelID, read.purchasedSkins[0]));
             Assert.True(read.Data.skins[0].Value.Purchased);
             Assert.False(read.temporal);
+        }
+        static CarInfo_DAO SavedRecord(CarID carID)
+        {
+            var saved = new CarsInfo_Persistent();
+            Assert.True(saved.GetDataFromFile());
+            return saved.carInfoDAOs.Find(x => x.carID == carID);
+        }
+
+        [Fact]
+        public void TheCatalogueListsTheDistanceCarsAndDrivingTheirDistanceUnlocksThem()
+        {
+            Boot();
+            ManagerCarInfo cars = ManagerCarInfo.Instance;
+            CarInfo car = cars.GetCarInfoByCarID(CarID.car_001);
+            Assert.Equal(new[] { CarID.car_000, CarID.car_001 }, cars.carInfoListDistance.Select(x => x.carID));
+            Assert.Equal((CarID.car_001, 3000000, 100f), (cars.distanceMilestonesList.Single().carID, cars.distanceMilestonesList[0].meters, cars.distanceMilestonesList[0].percentage));
+            Assert.Equal(new[] { 500f, 1000f, 1500f }, car.carPrice.milestone_meters);
+            Assert.Same(car, cars.GetNextCarToUnlockByDistance());
+
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            player.totalMetersDriven = car.meters - 1;
+            Assert.False(car.IsOwned() || car.IsReadyToClaim());
+            player.totalMetersDriven = car.meters;
+            Assert.True(car.IsOwned());
+            Assert.False(car.IsReadyToClaim());
+            Assert.Empty(cars.distanceMilestonesList);
+            Assert.Null(cars.GetNextCarToUnlockByDistance());
+            Assert.True(SavedRecord(CarID.car_001).owned);
+        }
+
+        [Fact]
+        public void ACarThatNeedsTwoChallengesIsReadyOnceBothAreDoneAndClaimingItTwiceKeepsItOwned()
+        {
+            Boot();
+            int tutorialShows = 0;
+            com.ootii.Messages.MessageDispatcher.AddListener("ShowUnlockedCarInTutorialFastTest", (System.Action)(() => tutorialShows++));
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_002;
+            List<ManagerChallengeData.ChallengeStateData> states = ManagerChallenges.Instance.GetChallengeData().challengeStates;
+            foreach (ChallengeID challenge in new[] { ChallengeID.radar_1, ChallengeID.destruction_1 })
+            {
+                Assert.False(ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002).readyToClaim);
+                states.Add(new ManagerChallengeData.ChallengeStateData { challengeID = challenge, state = ManagerChallengeData.ChallengeState.COMPLETED });
+                ManagerChallenges.ChallengeCompleted(challenge);
+            }
+            CarInfo_DAO record = ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002);
+            Assert.Equal((true, CarInfo_DAO.UnlockReason.ConditionsCompleted, false, 1), (record.readyToClaim, record.unlockReason, record.owned, tutorialShows));
+            Assert.True(SavedRecord(CarID.car_002).readyToClaim);
+
+            UIGarage garage = OpenGarage();
+            Assert.True(garage.interactionBtn.claimButton.gameObject.activeSelf);
+            var owned = new List<CarID>();
+            var claimed = new List<CarID>();
+            CarInfo_DAO.CarOwned += owned.Add;
+            CarInfo_DAO.CarClaimed += claimed.Add;
+            for (int claim = 0; claim < 2; claim++)
+            {
+                garage.ClaimCar();
+                Engine.RunFor(1f);
+                Assert.Equal((true, false), (record.owned, record.readyToClaim));
+                Assert.False(garage.interactionBtn.claimButton.gameObject.activeSelf);
+                Assert.True(garage.interactionBtn.driveItButton.gameObject.activeSelf);
+            }
+            CarInfo_DAO.CarOwned -= owned.Add;
+            CarInfo_DAO.CarClaimed -= claimed.Add;
+            Assert.Equal(CarID.car_002, owned[0]);
+            Assert.Equal(CarID.car_002, claimed[0]);
+            Assert.True(SavedRecord(CarID.car_002).owned);
+        }
+
+        [Fact]
+        public void BuyingACarTakesItsPriceOnlyWhenThePlayerHasItAndAPausedPurchaseIsAnnouncedOnResume()
+        {
+            Boot();
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            var bought = new List<CarID>();
+            System.Action<CarID> onBought = bought.Add;
+            ManagerCarInfo.OnCarPurchased += onBought;
+            try
+            {
+                player.totalCurrency = 2;
+                Assert.False(ManagerCarInfo.Instance.PurchaseCar(CarID.car_001));
+                Assert.Equal((2, false), (player.totalCurrency, ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001).owned));
+                Assert.Empty(bought);
+
+                // Bought while the game is paused, the event waits for the resume.
+                player.totalCurrency = 5;
+                ManagerCarInfo.Instance.ApplicationPause();
+                Assert.True(ManagerCarInfo.Instance.PurchaseCar(CarID.car_001));
+                Assert.Equal((2, true), (player.totalCurrency, ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001).owned));
+                Assert.Empty(bought);
+                ManagerCarInfo.Instance.ApplicationResume();
+                Assert.Equal(new[] { CarID.car_001 }, bought);
+                Assert.True(SavedRecord(CarID.car_001).owned);
+                Assert.False(ManagerCarInfo.Instance.PurchaseCar(CarID.car_001));
+                Assert.Equal(2, player.totalCurrency);
+            }
+            finally { ManagerCarInfo.OnCarPurchased -= onBought; }
+        }
+
+        [Fact]
+        public void ABoughtSkinIsSaved()
+        {
+            Boot();
+            CarInfo car = ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001);
+            car.carPersistentData.Data.skins.Add(new KeyValuePair<string, CarInfo_Persistent.Skin>("gold", new CarInfo_Persistent.Skin()));
+            Assert.False(car.IsSkinPurchased("gold"));
+            car.BuySkin("gold");
+            Assert.True(car.IsSkinPurchased("gold"));
+            Assert.True(SavedRecord(CarID.car_001).Data.skins.Single(x => x.Key == "gold").Value.Purchased);
+        }
+        [Fact]
+        public void ThePurchaseCinematicShowsTheLastCarNotBoughtAndHandsBackAfterItsCallback()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_000;
+            UIGarage garage = OpenGarage();
+            garage.carsPool[2].carID = CarID.car_003;
+            GameObject rig = new GameObject("CarPurchase");
+            rig.SetActive(false);
+            var cinematic = rig.AddComponent<CameraCarPurchase>();
+            cinematic.carPurchase_director = rig.AddComponent<UnityEngine.Playables.PlayableDirector>();
+            cinematic.carPurchase_Camera = Child<Cinemachine.CinemachineBrain>(rig, "PurchaseCamera");
+            cinematic.carPurchase_Camera.gameObject.AddComponent<UnityEngine.Rendering.PostProcessing.PostProcessLayer>();
+            cinematic.carPurchase_Camera.enabled = false;
+            Camera canvasCamera = Child<Camera>(rig, "CanvasCamera");
+            typeof(CameraCarPurchase).GetField("canvasCamera", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(cinematic, canvasCamera);
+            rig.SetActive(true);
+            Engine.Step();
+            float fov = garageCamera.camerasSetup[0].camera.m_Lens.FieldOfView;
+
+            int called = 0;
+            CameraCarPurchase.ShowAnimation(() => called++);
+            Assert.Equal(new[] { false, false, true }, garage.carsPool.Select(car => car.gameObject.activeSelf));
+            Assert.True(cinematic.carPurchase_Camera.enabled);
+            Assert.False(canvasCamera.enabled);
+            garageCamera.camerasSetup[0].camera.m_Lens.FieldOfView = fov / 2;
+
+            cinematic.FinishCameraCarPurchase();
+            Assert.Equal(1, called);
+            Engine.RunFor(0.5f);
+            Assert.False(cinematic.carPurchase_Camera.enabled);
+            Assert.True(canvasCamera.enabled);
+            Assert.Equal(fov, garageCamera.camerasSetup[0].camera.m_Lens.FieldOfView);
+
+            // The collection count after a purchase: owned over the cars that distance unlocks.
+            GameObject panel = new GameObject("CollectionScreen");
+            var collection = panel.AddComponent<UICarPurchaseAnimation>();
+            collection.screenPanel = Child<RectTransform>(panel, "Screen");
+            collection.collectionPanel = Child<RectTransform>(panel, "Collection");
+            collection.photoImage = Child<RawImage>(panel, "Photo");
+            collection.currentCarsLabel = Child<TMPro.TextMeshProUGUI>(panel, "Count");
+            collection.Prepare();
+            Assert.Equal("1/2", collection.currentCarsLabel.text);
+            Assert.False(collection.collectionPanel.gameObject.activeSelf);
+            ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001).UnlockCar();
+            collection.UpdateCurrentCarsLabel();
+            Assert.Equal("2/2", collection.currentCarsLabel.text);
+        }
+        [Fact]
+        public void TheNewCarToastOpensTheGarageOnItsCar()
+        {
+            UIGarage garage = OpenGarage();
+            var toast = new GameObject("NewCarToast").AddComponent<UINewCarToast>();
+            toast.carID = CarID.car_002;
+            toast.GoToGarage();
+            Engine.RunFor(0.5f);
+            Assert.Equal(CarID.car_002, garage.currentSelectedCar.carID);
+            Assert.True(garage.carsPool[2].gameObject.activeSelf);
+        }
+        [Fact]
+        public void TheGarageCardCountsOwnedCarsAndWarnsWhileOneWaitsToBeClaimed()
+        {
+            Boot();
+            GameObject go = new GameObject("GarageCard");
+            var card = go.AddComponent<UIGarageCard>();
+            card.lbCars = Child<TMPro.TextMeshProUGUI>(go, "Cars");
+            card.warningLabel = Child<RectTransform>(go, "Warning");
+            card.Setup();
+            Assert.Equal(("1/2", false), (card.lbCars.text, card.warningLabel.gameObject.activeSelf));
+
+            CarInfo car = ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001);
+            car.carPersistentData.SetReadyToClaim(true, CarInfo_DAO.UnlockReason.DailyReward);
+            Assert.Equal(("1/2", true), (card.lbCars.text, card.warningLabel.gameObject.activeSelf));
+            car.UnlockCar();
+            Assert.Equal(("2/2", false), (card.lbCars.text, card.warningLabel.gameObject.activeSelf));
+        }
+        static UIProgressToast.RowPhase2 Row(GameObject parent, string name)
+        {
+            GameObject row = Child<CanvasGroup>(parent, name).gameObject;
+            return new UIProgressToast.RowPhase2 { txtProgress = Child<TMPro.TextMeshProUGUI>(row, "Progress"), imgBackground = Child<Image>(row, "Background"), imgGlow = Child<Image>(row, "Glow"), cgCheck = row.GetComponent<CanvasGroup>(), icon = Child<Image>(row, "Icon") };
+        }
+
+        [Fact]
+        public void TheProgressToastFillsTheMilestoneListsTheThreeAndHandsThePlacementBack()
+        {
+            Boot();
+            GameObject root = new GameObject("Toasts", typeof(Canvas));
+            GameObject go = Child<CanvasGroup>(root, "ProgressToast").gameObject;
+            go.SetActive(false);
+            var toast = go.AddComponent<UIProgressToast>();
+            toast.mainPanel = go.GetComponent<CanvasGroup>();
+            toast.imgCarThumbnail = Child<Image>(go, "Thumbnail");
+            toast.durationPhase1 = 1f;
+            toast.durationPhase2 = 1f;
+            toast.imgIconTrial = Sprite.Create(null, new Rect(), Vector2.zero, 100f);
+            GameObject phase1 = Child<CanvasGroup>(go, "Phase1").gameObject;
+            toast.cPhase1 = new UIProgressToast.ComponentsPhase1 { cgMainPanel = phase1.GetComponent<CanvasGroup>(), imgIconKm = Child<Image>(phase1, "Km"), imgIconBp = Child<Image>(phase1, "Bp"), imgIconChallenge = Child<Image>(phase1, "Challenge"), txtMilestone = Child<TMPro.TextMeshProUGUI>(phase1, "Milestone"), imgCircleFill = Child<Image>(phase1, "Circle") };
+            GameObject phase2 = Child<CanvasGroup>(go, "Phase2").gameObject;
+            toast.cPhase2 = new UIProgressToast.ComponentsPhase2 { cgMainPanel = phase2.GetComponent<CanvasGroup>(), rowDistance = Row(phase2, "Distance"), rowBlueprints = Row(phase2, "Blueprints"), rowChallenges = Row(phase2, "Challenges"), colorCompleted = Color.green, colorNotCompleted = Color.black };
+            toast.cPhase3 = new UIProgressToast.ComponentsPhase3 { cgMainPanel = Child<CanvasGroup>(go, "Phase3") };
+            AdvancedToastsManager manager = root.AddComponent<AdvancedToastsManager>();
+
+            UIProgressToast.ProgressToastData Data() => new UIProgressToast.ProgressToastData
+            {
+                toastType = typeof(UIProgressToast), placement = AdvancedToastsManager.ToastPlacement.CarProgress, priority = AdvancedToastsManager.ToastPriority.UnlockProgress,
+                carID = CarID.car_001, milestoneType = UIProgressToast.MilestoneType.Distance, totalMeters = 3000, metersProgress = 1500f,
+                challengeType = ChallengeType.trial, totalChallenges = 2, challengeProgress = 2
+            };
+            manager.ShowToast(Data());
+            manager.ShowToast(Data());
+            Engine.RunFor(1.5f);
+            Assert.Equal(0.5f, toast.cPhase1.imgCircleFill.fillAmount, 2);
+            Assert.True(toast.cPhase1.imgIconKm.gameObject.activeSelf && !toast.cPhase1.imgIconBp.gameObject.activeSelf);
+            Assert.Equal(("1500/3000", "2/2"), (toast.cPhase2.rowDistance.txtProgress.text, toast.cPhase2.rowChallenges.txtProgress.text));
+            Assert.Equal((Color.black, 1f), (toast.cPhase2.rowDistance.imgBackground.color, toast.cPhase2.rowChallenges.cgCheck.alpha));
+            Assert.Same(toast.imgIconTrial, toast.cPhase2.rowChallenges.icon.sprite);
+
+            // Not complete, it leaves after phase 2 and the next toast of its placement follows.
+            Engine.RunFor(1.5f);
+            Assert.False(go.activeSelf);
+            Engine.RunFor(2f);
+            Assert.True(go.activeSelf);
+        }
+        [Fact]
+        public void DraggingTheOrbitedCameraMovesItSidewaysAndUpWithinItsLimitsAndReportsTheCapture()
+        {
+            var orbiter = new GameObject("Orbiter").AddComponent<CameraOrbiter>();
+            Camera camera = Child<Camera>(orbiter.gameObject, "Camera");
+            camera.transform.position = new Vector3(0f, 1f, -5f);
+            int captured = 0, released = 0;
+            orbiter.Configure(camera, new CameraOrbiter.AngleConstraints { xMin = -4f, xMax = 4f, yMin = 0f, yMax = 5f, zoomMin = 1f, zoomMax = 10f },
+                Vector3.zero, Vector3.forward, camera.transform.position, () => captured++, () => released++);
+            Engine.Step();
+
+            var finger = new PointerEventData(null) { pointerId = 0 };
+            Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(100f, 100f) } };
+            orbiter.OnPointerDown(finger);
+            Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(101f, 101f) } };
+            Engine.Step();
+            Assert.Equal(new Vector3(2.5f, 3.5f, -5f), camera.transform.position);
+            Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(104f, 101f) } };
+            Engine.Step();
+            Assert.Equal(new Vector3(4f, 3.5f, -5f), camera.transform.position);
+
+            orbiter.OnPointerUp(finger);
+            Input.touches = null;
+            Assert.Equal((1, 1), (captured, released));
         }
     }
 }
