@@ -105,6 +105,7 @@ namespace UnityEngine
         public void SetTexture(string name, Texture value) { Values[Shader.PropertyToID(name)] = value; }
         public void EnableKeyword(string keyword) { Keywords.Add(keyword); }
         public void DisableKeyword(string keyword) { Keywords.Remove(keyword); }
+        public bool IsKeywordEnabled(string keyword) { return Keywords.Contains(keyword); }
         public bool SetPass(int pass) { return true; }
     }
 
@@ -429,7 +430,17 @@ namespace UnityEngine
 
     public sealed class Animator : Behaviour
     {
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+        public float GetFloat(string name) { float value; return floats.TryGetValue(name, out value) ? value : 0f; }
+        public void SetFloat(string name, float value) { floats[name] = value; }
+        // As in Unity, a damped set moves the parameter toward the value, a dampTime's share per deltaTime.
+        public void SetFloat(string name, float value, float dampTime, float deltaTime)
+        {
+            float current = GetFloat(name);
+            floats[name] = dampTime > 0f ? current + (value - current) * Mathf.Clamp01(deltaTime / dampTime) : value;
+        }
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject

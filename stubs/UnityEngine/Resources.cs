@@ -1,8 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): Resources, ScriptableObject and TextAsset. Resources.Load reads
-// Resources/<path>.json beside the program into a ScriptableObject or a TextAsset; missing art is a blank placeholder,
+// Resources/<path>.json beside the program into a ScriptableObject, a prefab or a TextAsset; missing art is a blank placeholder,
 // which takes the values its file holds (a blank clip's length).
 using System;
 using System.IO;
+using System.Reflection;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -53,6 +55,7 @@ namespace UnityEngine
                     so.name = Path.GetFileName(path);
                     return so;
                 }
+                if (type.IsAssignableFrom(typeof(GameObject)) && json.Contains("\"components\"")) return Prefab(Path.GetFileName(path), json);
                 if (type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(json) { name = Path.GetFileName(path) };
             }
             if (type == typeof(GameObject))
@@ -74,6 +77,32 @@ namespace UnityEngine
         public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest(Load<T>(path)); }
         public static AsyncOperation UnloadUnusedAssets() { return new ResourceRequest(null); }
         public static void UnloadAsset(Object assetToUnload) { }
+
+        // A prefab file lists its components, each by its type with its values; an asset field (a material, a clip ...)
+        // names the asset's path, loaded as its blank placeholder.
+        static GameObject Prefab(string name, string json)
+        {
+            var prefab = new GameObject(name);
+            GameObject.All.Remove(prefab);
+            using (JsonDocument doc = JsonDocument.Parse(json))
+                foreach (JsonElement entry in doc.RootElement.GetProperty("components").EnumerateArray())
+                {
+                    Component component = prefab.AddComponent(Type.GetType(entry.GetProperty("type").GetString()));
+                    JsonUtility.FromJsonOverwrite(entry.GetRawText(), component);
+                    foreach (JsonProperty value in entry.EnumerateObject())
+                    {
+                        FieldInfo field = component.GetType().GetField(value.Name);
+                        Type art = field == null ? null : field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+                        if (art == null || !IsArt(art)) continue;
+                        if (!field.FieldType.IsArray) { field.SetValue(component, Load(value.Value.GetString(), art)); continue; }
+                        Array assets = Array.CreateInstance(art, value.Value.GetArrayLength());
+                        int i = 0;
+                        foreach (JsonElement assetPath in value.Value.EnumerateArray()) assets.SetValue(Load(assetPath.GetString(), art), i++);
+                        field.SetValue(component, assets);
+                    }
+                }
+            return prefab;
+        }
 
         static bool IsArt(Type type)
         {
