@@ -8,6 +8,10 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 {
 	private void OnEnable()
 	{
+		this.trafficAI = base.GetComponent<TSTrafficAI>();
+		this.trafficAI.OnUpdateAI += this.OnAIUpdate;
+		this.trafficAI.OnTurnLeft += this.OnTurnLeft;
+		this.trafficAI.OnTurnRight += this.OnTurnRight;
 		if (this.debugInfoMode)
 		{
 			Debug.Log("Script Initialised");
@@ -16,6 +20,9 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 
 	private void OnDisable()
 	{
+		this.trafficAI.OnUpdateAI -= this.OnAIUpdate;
+		this.trafficAI.OnTurnLeft -= this.OnTurnLeft;
+		this.trafficAI.OnTurnRight -= this.OnTurnRight;
 		if (this.debugInfoMode)
 		{
 			Debug.Log("Script DeInitialised");
@@ -57,8 +64,8 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 			{
 				list.Add(transform.GetChild(i).gameObject);
 				AxesSimplePhysicsCarWheel axesSimplePhysicsCarWheel = new AxesSimplePhysicsCarWheel();
-				axesSimplePhysicsCarWheel.wheelCollider = list[i].GetComponent<WheelCollider>();
-				axesSimplePhysicsCarWheel.wheelVisual = base.transform.Find("Wheel" + i).gameObject;
+				axesSimplePhysicsCarWheel.colliderWheel = list[i].GetComponent<WheelCollider>();
+				axesSimplePhysicsCarWheel.visualWheel = base.transform.Find("Wheel" + i);
 				// Index roles: 0 and 1 get no steer, brake or handbrake flag and only they get the
 				// right pedal; 2 and 3 are the only motor wheels; 4 and 5 take steer and brake but
 				// no motor.
@@ -76,7 +83,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 				axesSimplePhysicsCarWheel.soundSkidd = (AudioClip)Resources.Load("Sounds/Skid", typeof(AudioClip));
 				// A direction-reference object is spawned under each visual wheel. Passing false
 				// keeps the prefab's local pose relative to that wheel.
-				axesSimplePhysicsCarWheel.wheelColliderDirectionReferance = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Prefabs/ColliderDirectionReference"), axesSimplePhysicsCarWheel.wheelVisual.transform, false);
+				axesSimplePhysicsCarWheel.wheelColliderDirectionReferance = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Prefabs/ColliderDirectionReference"), axesSimplePhysicsCarWheel.visualWheel.transform, false);
 				this.wheels.Add(axesSimplePhysicsCarWheel);
 				// tractorWheels (indices 2 to 5) is only built once index 5 is reached, so fewer
 				// than six wheel parents leaves it unset.
@@ -118,8 +125,8 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 			{
 				list2.Add(transform2.GetChild(j).gameObject);
 				AxesSimplePhysicsCarWheel axesSimplePhysicsCarWheel2 = new AxesSimplePhysicsCarWheel();
-				axesSimplePhysicsCarWheel2.wheelCollider = list2[j].GetComponent<WheelCollider>();
-				axesSimplePhysicsCarWheel2.wheelVisual = base.transform.Find("Wheel" + j).gameObject;
+				axesSimplePhysicsCarWheel2.colliderWheel = list2[j].GetComponent<WheelCollider>();
+				axesSimplePhysicsCarWheel2.visualWheel = base.transform.Find("Wheel" + j);
 				axesSimplePhysicsCarWheel2.wheelSteer = (j != 0 && j != 1);
 				axesSimplePhysicsCarWheel2.wheelMotor = (j != 0 && j != 1 && j != 4 && j != 5);
 				axesSimplePhysicsCarWheel2.wheelBrake = (j != 0 && j != 1);
@@ -130,7 +137,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 				axesSimplePhysicsCarWheel2.skidMarkPrefab = transform2.GetChild(j).gameObject.transform.Find("SkidMarks");
 				axesSimplePhysicsCarWheel2.skidResetTime = 3f;
 				axesSimplePhysicsCarWheel2.soundSkidd = (AudioClip)Resources.Load("Sounds/Skid", typeof(AudioClip));
-				axesSimplePhysicsCarWheel2.wheelColliderDirectionReferance = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Prefabs/ColliderDirectionReference"), axesSimplePhysicsCarWheel2.wheelVisual.transform, false);
+				axesSimplePhysicsCarWheel2.wheelColliderDirectionReferance = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Prefabs/ColliderDirectionReference"), axesSimplePhysicsCarWheel2.visualWheel.transform, false);
 				this.wheels.Add(axesSimplePhysicsCarWheel2);
 				if (j == 5)
 				{
@@ -265,7 +272,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 			Debug.LogWarning("Vehicle Lights Missing");
 		}
 		RaycastHit raycastHit;
-		if (Physics.Raycast(this.localspeed * 3.6f, -base.transform.up, out raycastHit, 1f, this.trafficAI.obstacleMask))
+		if (Physics.Raycast(base.transform.position, -base.transform.up, out raycastHit, 1f, this.trafficAI.obstacleMask))
 		{
 			this.groundSurface = this.trafficAI.groundMask;
 		}
@@ -390,7 +397,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 				if (this.turnRightLight.GetComponent<AudioSource>().isPlaying)
 				{
 					this.turnRightTemp = true;
-					base.StopCoroutine(this.LightBlinking(this.turnRightLight, 0f));
+					if (this.turnRightBlinking != null) base.StopCoroutine(this.turnRightBlinking);
 				}
 				else
 				{
@@ -415,7 +422,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 			this.turnRightTemp = false;
 			if (this.turnRightLight != null)
 			{
-				base.StartCoroutine(this.LightBlinking(this.turnRightLight, this.blinkDeltaTime));
+				this.turnRightBlinking = base.StartCoroutine(this.LightBlinking(this.turnRightLight, this.blinkDeltaTime));
 			}
 		}
 		if (this.turnLeftLight != null)
@@ -442,7 +449,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 				if (this.turnLeftLight.GetComponent<AudioSource>().isPlaying)
 				{
 					this.turnLeftTemp = true;
-					base.StopCoroutine(this.LightBlinking(this.turnLeftLight, 0f));
+					if (this.turnLeftBlinking != null) base.StopCoroutine(this.turnLeftBlinking);
 				}
 				else
 				{
@@ -465,7 +472,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 			this.turnLeftTemp = false;
 			if (this.turnLeftLight != null)
 			{
-				base.StartCoroutine(this.LightBlinking(this.turnLeftLight, this.blinkDeltaTime));
+				this.turnLeftBlinking = base.StartCoroutine(this.LightBlinking(this.turnLeftLight, this.blinkDeltaTime));
 			}
 		}
 		if (this.turnRightLight != null)
@@ -504,6 +511,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 
 	public void OnTurningRight(bool isTurning)
 	{
+		this.OnTurnRight(isTurning);
 	}
 
 	private void Brake(float brakeInput, float deltaTime, float speed)
@@ -551,7 +559,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 				{
 					if (this.blinking)
 					{
-						base.StopCoroutine(this.LightBlinking(this.turnLeftLight, this.blinkDeltaTime));
+						if (this.turnLeftBlinking != null) base.StopCoroutine(this.turnLeftBlinking);
 						this.blinking = false;
 					}
 					if (!this.turnLeftLight.GetComponent<AudioSource>().isPlaying)
@@ -565,7 +573,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 				{
 					if (this.blinking)
 					{
-						base.StopCoroutine(this.LightBlinking(this.turnRightLight, this.blinkDeltaTime));
+						if (this.turnRightBlinking != null) base.StopCoroutine(this.turnRightBlinking);
 						this.blinking = false;
 					}
 					if (!this.turnRightLight.GetComponent<AudioSource>().isPlaying)
@@ -611,10 +619,12 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 
 	private void turnRight()
 	{
+		this.OnTurnRight(true);
 	}
 
 	private void turnLeft()
 	{
+		this.OnTurnLeft(true);
 	}
 
 	private float CalculateVelocityDeltaFromAceleration(float aceleration, float deltaTime)

@@ -53,10 +53,10 @@ public class TrafficCarCollisionDetection : UnityEngine.MonoBehaviour
     private void OnCollisionEnter(UnityEngine.Collision collision)
     {
         UnityEngine.GameObject gameObject = collision.collider.gameObject;
-        CarController carController;
-        // Only contacts with an object carrying CarController on the hit collider's own GameObject
+        EVP.VehicleController carController;
+        // Only contacts with an object carrying the player's VehicleController on the hit collider's own GameObject
         // play a sound. Hits between traffic cars or against scenery stay silent.
-        if (gameObject.TryGetComponent<CarController>(out carController))
+        if (gameObject.TryGetComponent<EVP.VehicleController>(out carController))
         {
             // Relative velocity gives the closing speed of both bodies, so a parked car hit at 20
             // m/s sounds the same as one driving into a stopped car.
@@ -77,17 +77,17 @@ public class TrafficCarPaintsPool : UnityEngine.MonoBehaviour
     public UnityEngine.Material GetRandomTrafficCarPaint(TrafficCarType car)
     {
         UnityEngine.Material[] array;
-        if (!(car == TrafficCarType.Berlina))
+        if (!(car == TrafficCarType.berlina))
         {
-            if (!(car == TrafficCarType.Ban))
+            if (!(car == TrafficCarType.ban))
             {
-                if (!(car == TrafficCarType.Suv))
+                if (!(car == TrafficCarType.suv))
                 {
-                    if (!(car == TrafficCarType.Pickup))
+                    if (!(car == TrafficCarType.pickup))
                     {
-                        if (!(car == TrafficCarType.Truck))
+                        if (!(car == TrafficCarType.truck))
                         {
-                            if (car == TrafficCarType.Bus)
+                            if (car == TrafficCarType.bus)
                             {
                                 array = this.busCarMaterials;
                             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 public class TSEventTriggerSuddenBrake : TSEventTrigger
@@ -24,6 +25,26 @@ public class TSEventTriggerSuddenBrake : TSEventTrigger
 	public override void InitializeMe()
 	{
 		base.StartCoroutine(this.CheckForPointsCarReference());
+	}
+
+	/// <summary>
+	/// The car brakes to a stop at once (its traffic AI's top speed drops to none) and drives on after stopTime.
+	/// </summary>
+	public override void GetTriggered(TSTrafficAI car)
+	{
+		base.StartCoroutine(this.SuddenBrake(car));
+	}
+
+	private IEnumerator SuddenBrake(TSTrafficAI car)
+	{
+		float maxSpeed = car.maxSpeed;
+		car.maxSpeed = 0f;
+		if (this.w1 == null)
+		{
+			this.w1 = new WaitForSeconds(this.stopTime);
+		}
+		yield return this.w1;
+		car.maxSpeed = maxSpeed;
 	}
 
 	[Tooltip("Time in seconds, on which the sudden break will be executed.")]

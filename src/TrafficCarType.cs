@@ -12,5 +12,7 @@ public enum TrafficCarType
 	// Token: 0x04001160 RID: 4448
 	truck,
 	// Token: 0x04001161 RID: 4449
-	bus
+	bus,
+	SimplePhysicsCar,
+	PrecisionPhysics
 }
