@@ -23,15 +23,15 @@ public class PaintTrafficCar : MonoBehaviour
 	private void Initialice()
 	{
 		this.vehicle = base.GetComponent<AIMInputGetTrafficAILow>();
-		this.paintsPool = (TrafficCarPaintsPool)Resources.Load("Data/TrafficCarPaintPool");
+		this.paintsPool = ((GameObject)Resources.Load("Data/TrafficCarPaintPool")).GetComponent<TrafficCarPaintsPool>();
 		this.ApplyPaintToTrafficCar();
 	}
 
 	public void ApplyPaintToTrafficCar()
 	{
-		// Core.CarPaintIndex must be a valid index into the pool. Only the first renderer is
+		// A random paint of the pool for this car's type. Only the first renderer is
 		// painted.
-		Material material = this.paintsPool.paints[Core.CarPaintIndex];
+		Material material = this.paintsPool.GetRandomTrafficCarPaint(this.vehicle.typeOfVehicle);
 		this.selectedMaterial = material;
 		this.carRenderer[0].material = this.selectedMaterial;
 	}

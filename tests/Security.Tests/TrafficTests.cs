@@ -203,6 +203,18 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void ATrafficCarIsPaintedFromThePaintPoolOfItsType()
+        {
+            GameObject car = TrafficCar(new Vector3(0f, 0f, 500f));
+            PaintTrafficCar paint = car.AddComponent<PaintTrafficCar>();
+            paint.carRenderer = new Renderer[] { Child("Body", car).AddComponent<MeshRenderer>() };
+            Engine.RunFrames(1);
+
+            Assert.Contains(paint.selectedMaterial.name, new[] { "BerlinaWhite", "BerlinaRed", "BerlinaBlue" });
+            Assert.Same(paint.selectedMaterial, paint.carRenderer[0].sharedMaterial);
+        }
+
+        [Fact]
         public void APedestrianWalksItsAnimatorAtItsBodysSpeedAndDirection()
         {
             GameObject walker = new GameObject("Pedestrian");
