@@ -6,7 +6,8 @@ using UnityEngine;
 /// </summary>
 public partial class TrafficCarAudioManager
 {
-    private TSTrafficAI trafficAI;
+    // The car's top speed as its traffic AI sets it out, the engine's full pitch.
+    private float topSpeed;
 
     /// <summary>
     /// The car's indicators start off: no glow and no ticking (an indicator is on while its source plays).
@@ -30,7 +31,7 @@ public partial class TrafficCarAudioManager
     /// </summary>
     public void SetupAudios()
     {
-        this.trafficAI = base.GetComponentInParent<TSTrafficAI>();
+        this.topSpeed = base.GetComponentInParent<TSTrafficAI>().maxSpeed;
         this.motorAudioSource.clip = this.motorIdleClip;
         this.motorAudioSource.pitch = this.MinMotorPitch;
         this.motorAudioSource.volume = this.MinMotorVolume;
@@ -52,7 +53,7 @@ public partial class TrafficCarAudioManager
     /// </summary>
     public void Update3DAudioByVelocity(float steerAngle, float speedMperS, float angularSpeed)
     {
-        float speedShare = Mathf.Clamp01(speedMperS / this.trafficAI.maxSpeed);
+        float speedShare = Mathf.Clamp01(speedMperS / this.topSpeed);
         AudioClip motorClip = speedMperS < this.idleThreshold ? this.motorIdleClip : this.motorAccellClip;
         if (this.motorAudioSource.clip != motorClip)
         {

@@ -179,6 +179,8 @@ namespace Security.Tests
             Vector3 stopped = car.transform.position;
             Engine.RunFor(1.5f);
             Assert.Equal(stopped, car.transform.position);
+            Assert.Same(sounds.motorIdleClip, sounds.motorAudioSource.clip);
+            Assert.Equal(sounds.MinMotorPitch, sounds.motorAudioSource.pitch);
 
             Engine.RunFor(1.5f);
             Assert.True(car.transform.position.z > stopped.z + 1f);
