@@ -1,4 +1,3 @@
-using System.Linq;
 using EVP;
 using UnityEngine;
 using Xunit;
