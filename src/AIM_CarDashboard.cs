@@ -9,49 +9,84 @@ public class AIM_CarDashboard : MonoBehaviour
 {
 	public void OnEnable()
 	{
+		managerPlayerData = ManagerDAO.Instance;
+		playerInfo = managerPlayerData.PlayerInfo;
+		playerInfo.UnitSystemChanged += OnUnitsChanged;
+		UpdateUnits(playerInfo.units);
+		_carLoader = ActionPhaseLogic.activeInstance;
+		if (_carLoader == null)
+			return;
+		_carLoader.NewCarInput += CarInputChange;
+		if (_carLoader.currentCarInput != null)
+			CarInputChange(_carLoader.currentCarInput);
 	}
 
 	public void OnDisable()
 	{
+		playerInfo.UnitSystemChanged -= OnUnitsChanged;
+		if (_carLoader != null)
+			_carLoader.NewCarInput -= CarInputChange;
 	}
 
 	private void Start()
 	{
 	}
 
-	private void OnUnitsChanged()
+	private void OnUnitsChanged(UnitSystem unitSystem)
 	{
+		UpdateUnits(unitSystem);
 	}
 
 	public void CarInputChange(AIM_CarInput carinput)
 	{
+		_carInput = carinput;
+		lastSpeed = -1;
+		lastGear = int.MinValue;
 	}
 
 	private void Update()
 	{
+		if (_carInput != null)
+			UpdateDashboardValues();
 	}
 
 	private void UpdateDashboardValues()
 	{
+		currentSpeed = Mathf.RoundToInt(Get_CurrentSpeed());
+		if (currentSpeed != lastSpeed)
+		{
+			lastSpeed = currentSpeed;
+			speedLabel.text = currentSpeed.ToString();
+		}
+		if (CheckGear())
+			Update_CurrentGearString();
+		rpmSlider.value = Get_Normalized_RPM();
+		if (CheckDistanceDriven())
+			UpdateDistanceDriven();
 	}
 
 	private float Get_CurrentSpeed()
 	{
-		return default(float);
+		return _carInput.Speed(units);
 	}
 
 	private int Get_CurrentGear()
 	{
-		return default(int);
+		return _carInput.Gear();
 	}
 
 	private bool CheckGear()
 	{
-		return default(bool);
+		currentGear = Get_CurrentGear();
+		bool changed = currentGear != lastGear;
+		lastGear = currentGear;
+		return changed;
 	}
 
 	private void Update_CurrentGearString()
 	{
+		gear = AIM_CarInput.GearString(currentGear);
+		gearLabel.text = gear;
 	}
 
 	/// <summary>
@@ -60,20 +95,29 @@ public class AIM_CarDashboard : MonoBehaviour
 	/// </summary>
 	private float Get_Normalized_RPM()
 	{
-		return default(float);
+		return _carInput.NormalizedRpm();
 	}
 
 	private bool CheckDistanceDriven()
 	{
-		return default(bool);
+		currentDistance = playerInfo.totalMetersDriven;
+		return currentDistance != lastDistance;
 	}
 
 	private void UpdateDistanceDriven()
 	{
+		lastDistance = currentDistance;
+		distanceString = Conversor.FromMettersTotUnit(units, currentDistance).ToString("0.0");
+		odometerLabel.text = distanceString;
 	}
 
 	private void UpdateUnits(UnitSystem unitSystem)
 	{
+		units = unitSystem;
+		speedUnitLabel.text = Conversor.GetSpeedUnitBySystem(units);
+		odometerUnitLabel.text = Conversor.GetDistanceUnitBySystem(units);
+		lastSpeed = -1;
+		lastDistance = -1f;
 	}
 
 	private AIM_CarInput _carInput;
@@ -98,9 +142,9 @@ public class AIM_CarDashboard : MonoBehaviour
 	/// </summary>
 	private int currentSpeed;
 
-	private ManagerPlayerData managerPlayerData;
+	private ManagerDAO managerPlayerData;
 
-	private PlayerInfo playerInfo;
+	private PlayerInfo_DAO playerInfo;
 
 	private UnitSystem units;
 

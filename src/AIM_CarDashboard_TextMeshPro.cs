@@ -13,74 +13,132 @@ public class AIM_CarDashboard_TextMeshPro : MonoBehaviour
 {
 	public void OnEnable()
 	{
+		managerPlayerData = ManagerDAO.Instance;
+		playerInfo = managerPlayerData.PlayerInfo;
+		playerInfo.UnitSystemChanged += OnUnitsChanged;
+		UpdateUnits(playerInfo.units);
+		ActionPhaseLogic carLoader = ActionPhaseLogic.activeInstance;
+		if (carLoader == null)
+			return;
+		carLoader.NewCarInput += CarInputChange;
+		if (carLoader.currentCarInput != null)
+			CarInputChange(carLoader.currentCarInput);
 	}
 
 	public void OnDisable()
 	{
+		playerInfo.UnitSystemChanged -= OnUnitsChanged;
+		if (ActionPhaseLogic.activeInstance != null)
+			ActionPhaseLogic.activeInstance.NewCarInput -= CarInputChange;
 	}
 
 	private void Start()
 	{
+		numbers = new string[10];
+		for (int i = 0; i < numbers.Length; i++)
+			numbers[i] = i.ToString();
 	}
 
-	private void OnUnitsChanged()
+	private void OnUnitsChanged(UnitSystem unitSystem)
 	{
+		flagFromSettings = true;
+		UpdateUnits(unitSystem);
 	}
 
 	public void CarInputChange(AIM_CarInput carinput)
 	{
+		_carInput = carinput;
+		lastSpeed = -1;
+		lastGear = int.MinValue;
 	}
 
 	private void Update()
 	{
+		if (_carInput != null && numbers != null)
+			UpdateDashboardValues();
 	}
 
 	private void UpdateDashboardValues()
 	{
+		currentSpeed = Mathf.RoundToInt(Get_CurrentSpeed());
+		if (currentSpeed != lastSpeed || flagFromSettings)
+		{
+			flagFromSettings = false;
+			lastSpeed = currentSpeed;
+			UpdateCurrentSpeedString(currentSpeed);
+		}
+		if (CheckGear())
+			Update_CurrentGearString();
+		rpmSlider.value = Get_Normalized_RPM();
+		if (CheckDistanceDriven())
+			UpdateDistanceDriven();
 	}
 
 	private float Get_CurrentSpeed()
 	{
-		return default(float);
+		return _carInput.Speed(units);
 	}
 
 	private int Get_CurrentGear()
 	{
-		return default(int);
+		return _carInput.Gear();
 	}
 
 	private bool CheckGear()
 	{
-		return default(bool);
+		currentGear = Get_CurrentGear();
+		bool changed = currentGear != lastGear;
+		lastGear = currentGear;
+		return changed;
 	}
 
 	private void Update_CurrentGearString()
 	{
+		gear = AIM_CarInput.GearString(currentGear);
+		gearLabel.text = gear;
 	}
 
 	private void UpdateCurrentSpeedString(int speed)
 	{
+		speed = Mathf.Clamp(speed, 0, 999);
+		index1 = speed / 100;
+		index2 = speed / 10 % 10;
+		index3 = speed % 10;
+		speedLabel_KM_1.text = numbers[index1];
+		speedLabel_KM_2.text = numbers[index2];
+		speedLabel_KM_3.text = numbers[index3];
+		speedLabel_KM_1.color = speed >= 100 ? BaseColor : DisabledColor;
+		speedLabel_KM_2.color = speed >= 10 ? BaseColor : DisabledColor;
+		speedLabel_KM_3.color = BaseColor;
 	}
 
 	private float Get_Normalized_RPM()
 	{
-		return default(float);
+		return _carInput.NormalizedRpm();
 	}
 
 	private bool CheckDistanceDriven()
 	{
-		return default(bool);
+		currentDistance = playerInfo.totalMetersDriven;
+		return currentDistance != lastDistance;
 	}
 
 	private void UpdateDistanceDriven()
 	{
+		lastDistance = currentDistance;
+		distanceString = Conversor.FromMettersTotUnit(units, currentDistance).ToString("0.0");
+		odometerLabel.text = distanceString;
 	}
 
 	private void UpdateUnits(UnitSystem unitSystem)
 	{
+		units = unitSystem;
+		speedUnitLabel.text = Conversor.GetSpeedUnitBySystem(units);
+		odometerUnitLabel.text = Conversor.GetDistanceUnitBySystem(units);
+		lastDistance = -1f;
 	}
 
-	private AIM_CarInput_Edys _carInput;
+	private AIM_CarInput _carInput;
 
 	private string[] numbers;
 
@@ -113,9 +171,9 @@ public class AIM_CarDashboard_TextMeshPro : MonoBehaviour
 
 	private int currentSpeed;
 
-	private ManagerPlayerData managerPlayerData;
+	private ManagerDAO managerPlayerData;
 
-	private PlayerInfo playerInfo;
+	private PlayerInfo_DAO playerInfo;
 
 	private UnitSystem units;
 

@@ -13,14 +13,33 @@ public class AIM_SimpleDashboard : MonoBehaviour
     /// </summary>
     private int value;
 
-    private void Update() {}
+    private void Update()
+    {
+        if (_vc == null)
+            return;
+        value = (int)BrireVio.Utils.Conversor.FromMSToKmH(_vc.velocityMag);
+        kmh.text = value.ToString();
+    }
 
-    private void OnEnable() {}
+    private void OnEnable()
+    {
+        vehicleManager = FindObjectOfType<VehicleManager>();
+        if (vehicleManager != null)
+            vehicleManager.onVehicleChanged += OnVehicleChanged;
+    }
 
-    private void OnDisable() {}
+    private void OnDisable()
+    {
+        if (vehicleManager != null)
+            vehicleManager.onVehicleChanged -= OnVehicleChanged;
+    }
 
     /// <summary>
     /// Called when the selected vehicle changes, to retarget the readout.
     /// </summary>
-    private void OnVehicleChanged(VehicleController newVehicle) {}
+    private void OnVehicleChanged(VehicleController newVehicle)
+    {
+        manager_selected_target = newVehicle;
+        _vc = newVehicle;
+    }
 }

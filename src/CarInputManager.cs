@@ -29,30 +29,41 @@ public class CarInputManager : MonoBehaviour
 
 	private void Update()
 	{
+		if (target == null && ActionPhaseLogic.activeInstance != null && ActionPhaseLogic.activeInstance.PlayerCar != null)
+			target = ActionPhaseLogic.activeInstance.PlayerCar.GetComponentInChildren<VehicleController>();
 	}
 
 	public void SteerInput(float steerAmount)
 	{
+		steerInput = steerAmount;
 	}
 
 	public void ThrottleInput(float throttleAmount)
 	{
+		forwardInput = throttleAmount;
 	}
 
 	public void BrakeInput(float brakeAmount)
 	{
+		reverseInput = brakeAmount;
 	}
 
 	public void HandBrakeInput(float handBrakeAmount)
 	{
+		handbrakeInput = handBrakeAmount;
 	}
 
 	private void OnEnable()
 	{
+		vehicleManager = FindObjectOfType<VehicleManager>();
+		if (vehicleManager != null)
+			vehicleManager.onVehicleChanged += OnVehicleChanged;
 	}
 
 	private void OnDisable()
 	{
+		if (vehicleManager != null)
+			vehicleManager.onVehicleChanged -= OnVehicleChanged;
 	}
 
 	/// <summary>
@@ -60,6 +71,8 @@ public class CarInputManager : MonoBehaviour
 	/// </summary>
 	private void OnVehicleChanged(VehicleController newVehicle)
 	{
+		manager_selected_target = newVehicle;
+		target = newVehicle;
 	}
 
 	/// <summary>
@@ -67,9 +80,22 @@ public class CarInputManager : MonoBehaviour
 	/// </summary>
 	private void FixedUpdate()
 	{
+		if (target != null)
+			ApplyInput();
 	}
 
 	private void ApplyInput()
 	{
+		AIM_CarInput carInput = target.GetComponent<AIM_CarInput>();
+		if (carInput != null)
+		{
+			carInput.steer = Mathf.Clamp(steerInput, -1f, 1f);
+			carInput.accelerate = Mathf.Clamp(forwardInput - reverseInput, -1f, 1f);
+			carInput.handbrake = handbrakeInput > 0.5f;
+			return;
+		}
+		target.steerInput = Mathf.Clamp(steerInput, -1f, 1f);
+		target.accelInput = Mathf.Clamp(forwardInput - reverseInput, -1f, 1f);
+		target.brakeInput = Mathf.Clamp01(handbrakeInput);
 	}
 }
