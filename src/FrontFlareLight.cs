@@ -26,18 +26,33 @@ public class FrontFlareLight : MonoBehaviour
 
 	private void Awake()
 	{
+		carStatus = GetComponentInParent<CarStatus_ActionPhase>();
+		render = GetComponent<Renderer>();
+		_colorID = Shader.PropertyToID("_Color");
+		_color = render.material.color;
+		cam = Camera.main;
+		if (carStatus != null)
+			carStatus.FrontLightsChanged += OnFrontLightsChanged;
+		PhotoModeCamLogic.Opened += OnPhotoModeCamLogic;
+		PhotoModeCamLogic.Closed += OnPhotoModeCamLogicClosed;
 	}
 
 	private void OnDisable()
 	{
+		if (carStatus != null)
+			carStatus.FrontLightsChanged -= OnFrontLightsChanged;
+		PhotoModeCamLogic.Opened -= OnPhotoModeCamLogic;
+		PhotoModeCamLogic.Closed -= OnPhotoModeCamLogicClosed;
 	}
 
 	public void OnPhotoModeCamLogic(PhotoModeCamLogic logic)
 	{
+		cam = logic.cam;
 	}
 
 	public void OnPhotoModeCamLogicClosed(PhotoModeCamLogic logic)
 	{
+		cam = Camera.main;
 	}
 
 	/// <summary>
@@ -46,9 +61,21 @@ public class FrontFlareLight : MonoBehaviour
 	/// </summary>
 	public virtual void OnFrontLightsChanged(bool state)
 	{
+		shouldEnable = state;
+		if (shouldLog)
+			Debug.Log(name + " lights " + (state ? "on" : "off"));
 	}
 
 	protected virtual void Update()
 	{
+		// The flare shows while its light is on, brightest seen head-on: from the front, or from behind
+		// for a back flare.
+		float facing = 0f;
+		if (shouldEnable && cam != null)
+			facing = Mathf.Clamp01(Vector3.Dot(isBack ? -transform.forward : transform.forward, (cam.transform.position - transform.position).normalized));
+		render.enabled = facing > 0f;
+		Color color = _color;
+		color.a *= facing;
+		render.material.SetColor(_colorID, color);
 	}
 }

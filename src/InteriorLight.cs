@@ -11,13 +11,18 @@ public class InteriorLight : MonoBehaviour
 
 	private void Awake()
 	{
+		carStatus = GetComponentInParent<CarStatus_ActionPhase>();
+		render = GetComponent<Renderer>();
+		carStatus.FrontLightsChanged += OnFrontLightsChanged;
 	}
 
 	private void OnDisable()
 	{
+		carStatus.FrontLightsChanged -= OnFrontLightsChanged;
 	}
 
 	private void OnFrontLightsChanged(bool state)
 	{
+		render.enabled = state;
 	}
 }

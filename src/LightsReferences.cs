@@ -9,11 +9,11 @@ public class LightsReferences
     public Light sunrise;
 
     // Null At first
-    private Light[] lights;
+    public Light[] lights;
 
     public bool AllLightsIsSetUp()
     {
-        return false;
+        return day != null && afternoon != null && night != null && sunrise != null;
     }
 
     /// <summary>
@@ -21,11 +21,12 @@ public class LightsReferences
     /// </summary>
     public Light[] GetLights(bool isSunrise = false)
     {
-        return null;
+        lights = isSunrise ? new[] { day, afternoon, night, sunrise } : new[] { day, afternoon, night };
+        return lights;
     }
 
     public void ResetLights()
     {
-
+        lights = null;
     }
 }

@@ -9,16 +9,18 @@ public class LightsReferences_Compatible
 {
 	public bool AllLightsIsSetUp()
     {
-        return false;
+    	return day != null && night != null;
     }
 
 	public Light[] GetLights(bool isSunrise = false)
 	{
-		return null;
+		lights = new[] { day, night };
+		return lights;
 	}
 
 	public void ResetLights()
 	{
+		lights = null;
 	}
 
 	/// <summary>

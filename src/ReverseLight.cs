@@ -5,9 +5,12 @@ public class ReverseLight : FrontFlareLight
 {
 	public override void OnFrontLightsChanged(bool state)
 	{
+		// The reverse flare follows the gear, not the front lights.
 	}
 
 	protected override void Update()
 	{
+		shouldEnable = carStatus.IsReversing();
+		base.Update();
 	}
 }

@@ -24,13 +24,20 @@ public class VehicleNitro : MonoBehaviour
 
 	private void OnEnable()
 	{
+		m_rigidbody = GetComponent<Rigidbody>();
 	}
 
 	private void Update()
 	{
+		// One push per key press, while the car is below maxVelocity.
+		if (mode == Mode.Impulse && Input.GetKeyDown(key) && m_rigidbody.velocity.magnitude < maxVelocity)
+			m_rigidbody.AddForce(transform.forward * value, ForceMode.Impulse);
 	}
 
 	private void FixedUpdate()
 	{
+		// A steady push while the key is held, until the car reaches maxVelocity.
+		if (mode == Mode.Acceleration && Input.GetKey(key) && m_rigidbody.velocity.magnitude < maxVelocity)
+			m_rigidbody.AddForce(transform.forward * value, ForceMode.Acceleration);
 	}
 }

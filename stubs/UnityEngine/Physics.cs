@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1 }
+    public enum ForceMode { Force = 0, Impulse = 1, Acceleration = 5 }
 
     [Flags]
     public enum RigidbodyConstraints
@@ -29,7 +29,7 @@ namespace UnityEngine
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic) return;
-            Vector3 change = mode == ForceMode.Impulse ? force / mass : force * (Time.fixedDeltaTime / mass);
+            Vector3 change = mode == ForceMode.Impulse ? force / mass : force * (Time.fixedDeltaTime / (mode == ForceMode.Acceleration ? 1f : mass));
             if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) change.x = 0f;
             if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) change.y = 0f;
             if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) change.z = 0f;

@@ -100,6 +100,7 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { Values[Shader.PropertyToID(name)] = value; }
         public float GetFloat(string name) { return Get<float>(Shader.PropertyToID(name)); }
         public void SetColor(string name, Color value) { Values[Shader.PropertyToID(name)] = value; }
+        public void SetColor(int nameID, Color value) { Values[nameID] = value; }
         public Color GetColor(string name) { return Get<Color>(Shader.PropertyToID(name)); }
         public void SetVector(string name, Vector4 value) { Values[Shader.PropertyToID(name)] = value; }
         public void SetTexture(string name, Texture value) { Values[Shader.PropertyToID(name)] = value; }

@@ -94,5 +94,87 @@ namespace Security.Tests
             Engine.RunFrames(3);
             Assert.Equal("R", dashboard.gearLabel.text);
         }
+
+        static T Part<T>(GameObject car, string name) where T : Component
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(car.transform);
+            go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+            return go.AddComponent<T>();
+        }
+
+        [Fact]
+        public void TheCarsFlaresAndCabinLightFollowItsLightsBrakeAndReverse()
+        {
+            PlayScene();
+            var status = car.GetComponent<CarStatus_ActionPhase>();
+            status.carInput = car.GetComponent<AIM_CarInput>();
+            status.frontLights = new GameObject("FrontLights");
+            GameObject view = new GameObject("MainCamera") { tag = "MainCamera" };
+            view.AddComponent<Camera>();
+            view.transform.position = new Vector3(0f, 1f, 10f);
+            FrontFlareLight front = Part<FrontFlareLight>(car, "FrontFlare");
+            BrakeLight brake = Part<BrakeLight>(car, "BrakeFlare");
+            brake.isBack = true;
+            ReverseLight reverse = Part<ReverseLight>(car, "ReverseFlare");
+            reverse.isBack = true;
+            InteriorLight cabin = Part<InteriorLight>(car, "CabinLight");
+            Renderer Look(Component c) => c.GetComponent<Renderer>();
+            Engine.RunFrames(1);
+
+            status.SetLightsOperationMode(CarLightsMode.lights_on);
+            Engine.RunFrames(2);
+            Assert.True(Look(front).enabled);
+            Assert.True(Look(cabin).enabled);
+            Assert.False(Look(brake).enabled);
+
+            status.SetLightsOperationMode(CarLightsMode.lights_off);
+            status.carInput.handbrake = true;
+            Engine.RunFrames(2);
+            Assert.False(Look(front).enabled);
+            Assert.False(Look(cabin).enabled);
+            // Seen from the front, a back flare stays dark; from behind it shows.
+            Assert.False(Look(brake).enabled);
+            view.transform.position = new Vector3(0f, 1f, -10f);
+            Engine.RunFrames(2);
+            Assert.True(Look(brake).enabled);
+            Assert.False(Look(reverse).enabled);
+
+            status.carInput.handbrake = false;
+            status.carInput.accelerate = -1f;
+            Engine.RunFrames(2);
+            Assert.False(Look(brake).enabled);
+            Assert.True(Look(reverse).enabled);
+        }
+
+        [Fact]
+        public void NitroPushesTheCarOnlyUpToItsTopSpeed()
+        {
+            PlayScene();
+            Rigidbody body = car.GetComponent<Rigidbody>();
+            VehicleNitro nitro = car.AddComponent<VehicleNitro>();
+            nitro.mode = VehicleNitro.Mode.Acceleration;
+            nitro.value = 50f;
+            nitro.maxVelocity = 10f;
+            nitro.key = KeyCode.LeftShift;
+            Engine.RunFrames(3);
+            Assert.Equal(0f, body.velocity.z);
+            Input.SetKey(KeyCode.LeftShift, true);
+            try
+            {
+                Engine.RunFor(1f);
+                Assert.InRange(body.velocity.z, 10f, 11f);
+
+                nitro.mode = VehicleNitro.Mode.Impulse;
+                body.mass = 2f;
+                body.velocity = Vector3.zero;
+                Engine.RunFor(0.5f);
+                Assert.Equal(25f, body.velocity.z, 3);
+            }
+            finally
+            {
+                Input.SetKey(KeyCode.LeftShift, false);
+            }
+        }
     }
 }
