@@ -22,5 +22,16 @@ public class AIM_EdysAdjustmentsv2 : MonoBehaviour
 
     private void Start() {}
 
-    private void FixedUpdate() {}
+    /// <summary>
+    /// Eases the car's tire friction, handling bias and friction balance towards the speed-up
+    /// values while accelerating (input 0.5 or more), else towards the no-speed-up ones.
+    /// </summary>
+    private void FixedUpdate()
+    {
+        bool speedUp = vehicleController.accelInput >= 0.5f;
+        float t = (speedUp ? lerpMultiplierSpeedUp : lerpMultiplierNoSpeedUp) * Time.deltaTime;
+        vehicleController.tireFriction = Mathf.Lerp(vehicleController.tireFriction, speedUp ? tireFrictionSpeedUp : tireFrictionNoSpeedUp, t);
+        vehicleController.handlingBias = Mathf.Lerp(vehicleController.handlingBias, speedUp ? handlingBiasSpeedUp : handlingBiasNoSpeedUp, t);
+        vehicleController.frictionBalance = Mathf.Lerp(vehicleController.frictionBalance, speedUp ? frictionBalanceSpeedUp : frictionBalanceNoSpeedUp, t);
+    }
 }

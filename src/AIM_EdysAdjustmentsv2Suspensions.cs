@@ -2,8 +2,8 @@ using UnityEngine;
 using EVP;
 
 /// <summary>
-/// Holds suspension tuning fields only; Start and FixedUpdate are empty, so attaching it changes
-/// nothing on the vehicle.
+/// Eases the car's tire friction towards the speed-up value while accelerating, else towards the
+/// no-speed-up one.
 /// </summary>
 public class AIM_EdysAdjustmentsv2Suspensions : MonoBehaviour
 {
@@ -26,5 +26,8 @@ public class AIM_EdysAdjustmentsv2Suspensions : MonoBehaviour
 
     void FixedUpdate()
     {
+        bool speedUp = vehicleController.accelInput >= 0.5f;
+        float t = (speedUp ? lerpMultiplierSpeedUp : lerpMultiplierNoSpeedUp) * Time.deltaTime;
+        vehicleController.tireFriction = Mathf.Lerp(vehicleController.tireFriction, speedUp ? tireFrictionSpeedUp : tireFrictionNoSpeedUp, t);
     }
 }

@@ -26,6 +26,7 @@ namespace EVP
 			handlingBiasOriginalValue = handlingBias;
 			originalTire = tireFriction;
 			originalTireBalance = frictionBalance;
+			maxBrakeForceOriginalValue = maxBrakeForce;
 		}
 		protected override void FixedUpdate()
 		{
@@ -91,9 +92,14 @@ namespace EVP
 		public void Set_ESP(bool activate)
 		{
 			ESP_state = activate;
+			maxSteerAngle = activate ? steeringLimit_ESP_On : steeringLimit_ESP_Off;
 		}
+		/// <summary>
+		/// With ABS the brakes grip at brakeForceChange of their full force, so the wheels do not lock.
+		/// </summary>
 		public void Set_ABS(bool activate)
 		{
+			maxBrakeForce = activate ? maxBrakeForceOriginalValue * brakeForceChange : maxBrakeForceOriginalValue;
 		}
 		protected override void UpdateGroundMaterialCached(PhysicMaterial colliderMaterial, ref PhysicMaterial cachedMaterial, ref GroundMaterial groundMaterial)
 		{

@@ -34,6 +34,8 @@ namespace EVP
         [Range(0f, 1f)] public float handlingBias = 0.5f;
         [Range(0f, 1f)] public float frictionBalance = 0.5f;
         public float antiRoll = 0.2f;
+        public float maxSteerAngle = 35f;
+        public float maxBrakeForce = 3000f;
         public Handling handling = new Handling();
 
         // Sideways slip of a grounded wheel above which it leaves a drift skidmark.

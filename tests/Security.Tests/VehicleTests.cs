@@ -176,5 +176,53 @@ namespace Security.Tests
                 Input.SetKey(KeyCode.LeftShift, false);
             }
         }
+
+        [Fact]
+        public void DrivingSettingsFollowTheThrottleTheDrivingAidsAndTheTerrain()
+        {
+            PlayScene();
+            var vehicle = car.GetComponent<AIM_VehicleControllerCustom>();
+            var input = car.GetComponent<AIM_CarInput>();
+            Engine.RunFrames(1);
+
+            vehicle.Set_TractionControl(false);
+            vehicle.Set_ESP(true);
+            vehicle.Set_ABS(true);
+            Assert.Equal(0.67f, vehicle.tireFriction, 3);
+            Assert.Equal(10f, vehicle.maxSteerAngle);
+            Assert.Equal(1500f, vehicle.maxBrakeForce);
+            vehicle.Set_TractionControl(true);
+            vehicle.Set_ESP(false);
+            vehicle.Set_ABS(false);
+            Assert.Equal(1f, vehicle.tireFriction);
+            Assert.Equal(35f, vehicle.maxSteerAngle);
+            Assert.Equal(3000f, vehicle.maxBrakeForce);
+
+            GameObject body = new GameObject("Body");
+            body.transform.SetParent(car.transform);
+            Collider carCollider = body.AddComponent<BoxCollider>();
+            var ice = new GameObject("IceZone").AddComponent<AIM_TerrainsBehaviour>();
+            ice.terrainType = AIM_TerrainsBehaviour.TerrainType.ICE;
+            ice.SendMessage("OnTriggerEnter", carCollider);
+            Assert.Equal(AIM_TerrainsBehaviour.TerrainType.ICE, vehicle.terrainType);
+            Assert.True(vehicle.ice);
+            ice.SendMessage("OnTriggerExit", carCollider);
+            Assert.Equal(AIM_TerrainsBehaviour.TerrainType.NONE, vehicle.terrainType);
+            Assert.False(vehicle.ice);
+
+            var tuner = car.AddComponent<AIM_EdysAdjustmentsv2>();
+            tuner.vehicleController = vehicle;
+            tuner.lerpMultiplierSpeedUp = tuner.lerpMultiplierNoSpeedUp = 1000f;
+            tuner.tireFrictionSpeedUp = 1.4f;
+            tuner.handlingBiasSpeedUp = 0.7f;
+            tuner.frictionBalanceSpeedUp = 0.6f;
+            tuner.tireFrictionNoSpeedUp = 0.9f;
+            input.accelerate = 1f;
+            Engine.RunFrames(3);
+            Assert.Equal(new[] { 1.4f, 0.7f, 0.6f }, new[] { vehicle.tireFriction, vehicle.handlingBias, vehicle.frictionBalance });
+            input.accelerate = 0.2f;
+            Engine.RunFrames(3);
+            Assert.Equal(new[] { 0.9f, 0f, 0f }, new[] { vehicle.tireFriction, vehicle.handlingBias, vehicle.frictionBalance });
+        }
     }
 }
