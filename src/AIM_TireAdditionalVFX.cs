@@ -54,6 +54,7 @@ public class AIM_TireAdditionalVFX : MonoBehaviour
             return;
 
         Stop_AdditionalWheelVFX();
+        _vehicleController = null;
     }
 
     private void RepositionVFX(Transform wheelPosition, ParticleSystem vfx, float tireWidth)
@@ -107,6 +108,7 @@ public class AIM_TireAdditionalVFX : MonoBehaviour
 
     private void Update()
     {
-        CheckWheels();
+        if (_vehicleController != null)
+            CheckWheels();
     }
 }

@@ -11,7 +11,7 @@ public class CarCollisionController : MonoBehaviour
     {
         // Looked up once; if the car view has no CarParticles, every collision handler does
         // nothing.
-        carParticles = PlayerController.this_object.carView.GetComponentInChildren<CarParticles>();
+        carParticles = ActionPhaseLogic.activeInstance.PlayerCar.GetComponentInChildren<CarParticles>();
     }
 
     private void OnCollisionEnter(Collision collision)

@@ -74,6 +74,24 @@ public class CarParticles: MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A hit with another car: the sparks play at the contact until the cars part.
+    /// </summary>
+    public void StartPlayParticles_car_health(Vector3 point, float momentum)
+    {
+        if (sparksParticleSystem == null || momentum <= 0f)
+            return;
+        sparksParticleSystem.transform.position = point;
+        if (!sparksParticleSystem.isPlaying)
+            sparksParticleSystem.Play();
+    }
+
+    public void StopPlayParticles_car_health()
+    {
+        if (sparksParticleSystem != null)
+            sparksParticleSystem.Stop();
+    }
+
     public void CollisionStay(Collision collision)
     {
         var collisionSpeedMS = GetSpeedMS(collision.relativeVelocity);

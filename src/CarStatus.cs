@@ -24,6 +24,9 @@ public class CarStatus : MonoBehaviour
     [NonSerialized] public bool locked;
     [NonSerialized] public bool owned;
     public CarReferences references;
+    [Tooltip("A wheel's resting position and the gap between wheel and ground, for the preview car's shadow")]
+    public Vector3 initialWheelPos;
+    public float wheelOffset;
 
     [Header("Camera Positions")]
     [Tooltip("Position for camera in the Garage minature")]

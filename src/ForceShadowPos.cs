@@ -4,14 +4,19 @@ public class ForceShadowPos : MonoBehaviour
 {
 	private void Start()
 	{
+		_rigidbody = GetComponentInParent<Rigidbody>();
+		localPos = transform.localPosition;
+		localrot = transform.localRotation;
 	}
 
 	public void CarStatusOnDisable()
 	{
+		gameObject.SetActive(false);
 	}
 
 	public void CarStatusOnEnable()
 	{
+		gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -20,6 +25,20 @@ public class ForceShadowPos : MonoBehaviour
 	/// </summary>
 	private void LateUpdate()
 	{
+		// The shadow stays on the ground (at y) under the car, turned only with its heading.
+		if (_rigidbody == null)
+			return;
+		Transform car = _rigidbody.transform;
+		Vector3 pos = car.position + Quaternion.Euler(0f, car.eulerAngles.y, 0f) * (localPos + relativeDummyPos);
+		transform.SetPositionAndRotation(new Vector3(pos.x, y, pos.z), Quaternion.Euler(0f, car.eulerAngles.y, 0f) * localrot);
+	}
+
+	/// <summary>
+	/// The ground's height under the car, from the car's body height.
+	/// </summary>
+	public void SetPosToRbody(float y)
+	{
+		this.y = y;
 	}
 
 	private Rigidbody _rigidbody;

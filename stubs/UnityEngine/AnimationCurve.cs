@@ -62,11 +62,11 @@ namespace UnityEngine
     [Serializable]
     public struct LayerMask
     {
-        // Unity's built-in layers plus the user layers this game names in code ("Player" as the first user layer, 8).
+        // Unity's built-in layers plus the user layers this game names in code ("Player" as the first user layer, 8, then "Traffic").
         internal static readonly string[] names =
         {
             "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
-            "Player", "", "", "", "", "", "", "",
+            "Player", "Traffic", "", "", "", "", "", "",
             "", "", "", "", "", "", "", "",
             "", "", "", "", "", "", "", "",
         };

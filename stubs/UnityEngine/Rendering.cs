@@ -445,17 +445,18 @@ namespace UnityEngine
         public void Stop() { }
     }
 
-    // Nothing is simulated: Play, Stop and Emit change no particles; the modules write through to the system's values.
+    // Nothing is simulated: Play and Stop only set isPlaying, Emit changes no particles; the modules write through to the system's values.
     public sealed class ParticleSystem : Component
     {
+        public bool isPlaying { get; private set; }
         MinMaxCurve rateOverTime = new MinMaxCurve { constantMax = 10f };
         MinMaxGradient startColor = new MinMaxGradient(Color.white);
 
         public EmissionModule emission { get { return new EmissionModule(this); } }
         public MainModule main { get { return new MainModule(this); } }
 
-        public void Play() { }
-        public void Stop() { }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
         public void Emit(EmitParams emitParams, int count) { }
 
         public struct MinMaxCurve

@@ -224,5 +224,60 @@ namespace Security.Tests
             Engine.RunFrames(3);
             Assert.Equal(new[] { 0.9f, 0f, 0f }, new[] { vehicle.tireFriction, vehicle.handlingBias, vehicle.frictionBalance });
         }
+
+        [Fact]
+        public void AHitWithTrafficPlaysTheCarsSparksAtTheContactUntilTheCarsPart()
+        {
+            PlayScene();
+            GameObject effects = new GameObject("CarParticles");
+            effects.transform.SetParent(car.transform);
+            CarParticles particles = effects.AddComponent<CarParticles>();
+            particles.sparksParticleSystem = new GameObject("Sparks").AddComponent<ParticleSystem>();
+            GameObject trafficCar = new GameObject("TrafficCar") { layer = (int)UnityLayer.Traffic };
+            trafficCar.AddComponent<CarCollisionController>();
+            Collider wall = new GameObject("Wall").AddComponent<BoxCollider>();
+            Engine.RunFrames(2);
+
+            var contact = new[] { new ContactPoint(new Vector3(1f, 0.5f, 2f), Vector3.up) };
+            trafficCar.SendMessage("OnCollisionEnter", new Collision(wall, Vector3.forward, Vector3.up * 10f, contact));
+            Assert.False(particles.sparksParticleSystem.isPlaying);
+
+            Collider player = car.AddComponent<BoxCollider>();
+            car.layer = (int)UnityLayer.Player;
+            trafficCar.SendMessage("OnCollisionEnter", new Collision(player, Vector3.forward, Vector3.up * 10f, contact));
+            Assert.True(particles.sparksParticleSystem.isPlaying);
+            Assert.Equal(new Vector3(1f, 0.5f, 2f), particles.sparksParticleSystem.transform.position);
+            trafficCar.SendMessage("OnCollisionExit", new Collision(player, Vector3.zero, Vector3.zero, contact));
+            Assert.False(particles.sparksParticleSystem.isPlaying);
+        }
+
+        [Fact]
+        public void ThePreviewCarsShadowStaysOnTheGroundUnderItsBody()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            GameObject dummy = new GameObject("PreviewCar");
+            dummy.SetActive(false);
+            dummy.AddComponent<Rigidbody>();
+            CarStatus status = dummy.AddComponent<CarStatus>();
+            status.initialWheelPos = new Vector3(0f, 0.5f, 0f);
+            status.wheelOffset = 0.1f;
+            GameObject wheel = new GameObject("Wheel");
+            wheel.transform.SetParent(dummy.transform);
+            CarDummyPhysics physics = dummy.AddComponent<CarDummyPhysics>();
+            physics.wheels = new[] { new DummyWheel { wheelCollider = wheel.AddComponent<WheelCollider>(), wheelVisuals = new GameObject("WheelMesh").transform } };
+            GameObject shadow = new GameObject("Shadow");
+            shadow.transform.SetParent(dummy.transform);
+            physics.SetCarShadow(shadow.AddComponent<ForceShadowPos>());
+            dummy.transform.position = new Vector3(3f, 2f, 4f);
+            dummy.SetActive(true);
+
+            Engine.RunFrames(3);
+            // Ground under the body: its height less the wheel's rest height, travel (0.3) and offset.
+            Assert.Equal(new Vector3(3f, 1.9f, 4f), shadow.transform.position);
+            dummy.transform.position = new Vector3(5f, 3f, 4f);
+            Engine.RunFrames(2);
+            Assert.Equal(new Vector3(5f, 2.9f, 4f), shadow.transform.position);
+        }
     }
 }
