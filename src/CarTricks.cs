@@ -5,6 +5,8 @@ public class CarTricks
 	public CarTricks(CarStatus_ActionPhase carStatus)
 	{
 		_carStatus = carStatus;
+		managerSaveGame = ManagerDAO.Instance;
+		managerSaveGame.PreSaveStage += OnPreSaveStage;
 	}
 
 	/// <summary>

@@ -77,9 +77,16 @@ public class ManagerDAO : Singleton<ManagerDAO>, IManagerable
 
 	public void ApplicationPause()
 	{
-		if (initialized)
-			Save();
+		if (!initialized)
+			return;
+		PreSaveStage?.Invoke();
+		Save();
 	}
+
+	/// <summary>
+	/// Raised before the game is saved, so that what is counted but not yet handed over is.
+	/// </summary>
+	public Action PreSaveStage;
 
 	public void ApplicationResume() { }
 }

@@ -279,5 +279,26 @@ namespace Security.Tests
             Engine.RunFrames(2);
             Assert.Equal(new Vector3(5f, 2.9f, 4f), shadow.transform.position);
         }
+
+        [Fact]
+        public void DistanceDrivenReachesThePlayerRecordByHundredsAndTheRestBeforeASave()
+        {
+            PlayScene();
+            PlayerInfo_DAO record = ManagerDAO.Instance.PlayerInfo;
+            Engine.RunFrames(1);
+            car.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0.5f);
+            Engine.RunFor(2f);
+            Assert.Equal(0f, record.totalMetersDriven);
+
+            car.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 20f);
+            Engine.RunFor(4f);
+            Assert.Equal(0f, record.totalMetersDriven);
+            Engine.RunFor(1.5f);
+            Assert.InRange(record.totalMetersDriven, 100f, 101f);
+
+            car.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            Engine.Pause(true);
+            Assert.InRange(record.totalMetersDriven, 109f, 111f);
+        }
     }
 }
