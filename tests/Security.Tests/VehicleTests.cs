@@ -47,6 +47,20 @@ namespace Security.Tests
             Assert.Equal(1f, vehicle.brakeInput);
         }
 
+        [Fact]
+        public void TheTestDrivesKeyboardInputDrivesTheCar()
+        {
+            GameObject testCar = new GameObject("TestCar");
+            testCar.AddComponent<Rigidbody>();
+            VehicleController vehicle = testCar.AddComponent<AIM_VehicleControllerCustom>();
+            var keys = testCar.AddComponent<DRATAVIO_CarInput_Edys>();
+            keys.verticalValue = 0.8f;
+            keys.horizontalValue = 0.3f;
+            keys.spaceValue = true;
+            Engine.RunFrames(3);
+            Assert.Equal((0.8f, 0.3f, 1f), (vehicle.accelInput, vehicle.steerInput, vehicle.brakeInput));
+        }
+
         static T Label<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
 
         [Fact]
