@@ -34,6 +34,8 @@ public class AIM_TakeThumbnail : MonoBehaviour
 		cam.backgroundColor = new Color(1, 1, 1, 0);
 
 		TextureBuffer = new List<RenderTexture>(4);
+		TargetTexture = new RenderTexture(width, height, 24);
+		cam.targetTexture = TargetTexture;
 	}
 
 	public void SetupCameraPosition(Transform transform)
@@ -71,9 +73,9 @@ public class AIM_TakeThumbnail : MonoBehaviour
 		if (RenderReady() == true)
 		{
 			InitRenderProperties(width, height);
-			// A new lambda is added on every call and never removed, so OnPostRender runs after
-			// every camera render.
-			Camera.onPostRender += c => OnPostRender();
+			// Added once, removed on disable; only this camera's renders take the capture.
+			Camera.onPostRender -= OnCameraPostRender;
+			Camera.onPostRender += OnCameraPostRender;
 
 			LastCallback = callback;
 
@@ -90,10 +92,18 @@ public class AIM_TakeThumbnail : MonoBehaviour
 
 	private void OnDisable()
 	{
+		Camera.onPostRender -= OnCameraPostRender;
+	}
+
+	private void OnCameraPostRender(Camera camera)
+	{
+		if (camera == cam)
+			OnPostRender();
 	}
 
 	private void OnRenderImage(RenderTexture source, RenderTexture destination)
 	{
+		CreateBlurMaterial();
 		RenderTexture t1 = AddBuffer(source.width, source.height, source.format);
 		RenderTexture t2 = AddBuffer(source.width / BaseDownSample, source.height / BaseDownSample, source.format);
 
@@ -115,6 +125,8 @@ public class AIM_TakeThumbnail : MonoBehaviour
 		Graphics.Blit(t2, t5);
 
 		Graphics.Blit(t5, destination);
+		foreach (RenderTexture rt in TextureBuffer.ToArray())
+			FreeRenderTexture(rt);
 
 	}
 
@@ -126,13 +138,11 @@ public class AIM_TakeThumbnail : MonoBehaviour
 	{
 		if (LastCallback != null)
 		{
+			// One capture per request: the render below must not take another.
+			var callback = LastCallback;
+			LastCallback = null;
 			var t = TargetTexture;
-
-			if (BlurMaterial == null)
-			{
-				BlurMaterial = new Material(BlurShader);
-				BlurMaterial.hideFlags = HideFlags.DontSave;
-			}
+			CreateBlurMaterial();
 
 			var prevActive = RenderTexture.active;
 
@@ -147,13 +157,13 @@ public class AIM_TakeThumbnail : MonoBehaviour
 			// Second, render image with blurs.
 			{
 				BlurMaterial.SetTexture("_MainTex", TargetTexture);
-				var t1 = RenderTexture.GetTemporary(TargetTexture.width, TargetTexture.height, 80, TargetTexture.format);
+				var t1 = RenderTexture.GetTemporary(TargetTexture.width, TargetTexture.height, 24, TargetTexture.format);
 				Graphics.Blit(TargetTexture, t1, BlurMaterial);
 
-				var t2 = RenderTexture.GetTemporary(TargetTexture.width, TargetTexture.height, 80, TargetTexture.format);
+				var t2 = RenderTexture.GetTemporary(TargetTexture.width, TargetTexture.height, 24, TargetTexture.format);
 				Graphics.Blit(t1, t2, BlurMaterial);
 
-				var t3 = RenderTexture.GetTemporary(TargetTexture.width, TargetTexture.height, 80, TargetTexture.format);
+				var t3 = RenderTexture.GetTemporary(TargetTexture.width, TargetTexture.height, 24, TargetTexture.format);
 				Graphics.Blit(t2, t3, BlurMaterial);
 				RenderTexture.ReleaseTemporary(t1);
 				RenderTexture.ReleaseTemporary(t2);
@@ -168,7 +178,16 @@ public class AIM_TakeThumbnail : MonoBehaviour
 			cam.targetTexture = t;
 			RenderTexture.active = t;
 			RenderTexture.active = prevActive;
-			LastCallback(TargetTexture);
+			callback(TargetTexture);
+		}
+	}
+
+	private void CreateBlurMaterial()
+	{
+		if (BlurMaterial == null)
+		{
+			BlurMaterial = new Material(BlurShader);
+			BlurMaterial.hideFlags = HideFlags.DontSave;
 		}
 	}
 
@@ -203,6 +222,8 @@ public class AIM_TakeThumbnail : MonoBehaviour
 	private bool RenderReady()
 	{
 		var mainCam = Camera.main;
+		if (mainCam == null)
+			return false;
 		mainCam.enabled = false; // This main camera cannot take a capture.
 
 		var go = new GameObject("Rendering_For_Capture");

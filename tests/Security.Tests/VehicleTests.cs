@@ -314,5 +314,28 @@ namespace Security.Tests
             Engine.Pause(true);
             Assert.InRange(record.totalMetersDriven, 109f, 111f);
         }
+
+        [Fact]
+        public void AThumbnailRequestHandsOneBlurredCaptureOfTheAskedSize()
+        {
+            GameObject view = new GameObject("MainCamera") { tag = "MainCamera" };
+            view.AddComponent<Camera>();
+            GameObject capture = new GameObject("ThumbnailCamera");
+            capture.AddComponent<Camera>();
+            var thumbnail = capture.AddComponent<AIM_TakeThumbnail>();
+            thumbnail.NumPasses = 1;
+            thumbnail.BaseDownSample = 2;
+            var captures = new System.Collections.Generic.List<RenderTexture>();
+
+            Assert.True(thumbnail.TakeScreenshot(captures.Add, 64, 32));
+            Camera.onPostRender(view.GetComponent<Camera>());
+            Assert.Empty(captures);
+            // The engine tells every camera's render; the capture camera's one takes the thumbnail, once.
+            Camera.onPostRender(thumbnail.cam);
+            Camera.onPostRender(thumbnail.cam);
+            Assert.Single(captures);
+            Assert.Equal((64, 32), (captures[0].width, captures[0].height));
+
+        }
     }
 }
