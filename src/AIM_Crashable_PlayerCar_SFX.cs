@@ -9,4 +9,9 @@ public class AIM_Crashable_PlayerCar_SFX : MonoBehaviour
     [SerializeField] private AudioSource PlayerCrashableAudioSource;
     [Header( "Clips" )]
     [SerializeField] private AudioClip WaterSplash;
+
+    public void PlayWaterSplash()
+    {
+        PlayerCrashableAudioSource.PlayOneShot(WaterSplash);
+    }
 }

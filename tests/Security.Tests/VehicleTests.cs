@@ -337,5 +337,50 @@ namespace Security.Tests
             Assert.Equal((64, 32), (captures[0].width, captures[0].height));
 
         }
+
+        [Fact]
+        public void DrivingIntoWaterSplashesThenSpraysAndTrailsOnlyWhileFast()
+        {
+            GameObject waterCar = new GameObject("Car");
+            Rigidbody body = waterCar.AddComponent<Rigidbody>();
+            body.velocity = new Vector3(0f, 0f, 10f);
+            GameObject wheel = new GameObject("Wheel");
+            wheel.transform.SetParent(waterCar.transform);
+            wheel.transform.localPosition = new Vector3(1f, 0.3f, 1f);
+            wheel.AddComponent<WheelCollider>();
+            AudioSource source = waterCar.AddComponent<AudioSource>();
+            var sound = waterCar.AddComponent<AIM_Crashable_PlayerCar_SFX>();
+            typeof(AIM_Crashable_PlayerCar_SFX).GetField("PlayerCrashableAudioSource", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(sound, source);
+            typeof(AIM_Crashable_PlayerCar_SFX).GetField("WaterSplash", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(sound, new AudioClip());
+            var water = waterCar.AddComponent<AIM_Water_VFX>();
+            ParticleSystem Vfx(string name) => new GameObject(name).AddComponent<ParticleSystem>();
+            water.water_WheelVFX = new[] { Vfx("Spray") };
+            water.water_BodySplash = new[] { Vfx("Splash") };
+            water.water_TrailVFX = new[] { Vfx("Trail") };
+            water.allowedLayers = LayerMask.GetMask("Water");
+            water.minVelocityToPlayVFX = 3f;
+            water.water_TrailfVFX_HeightOffset = 0.05f;
+            water.Crashable_PlayerCar_SFX = sound;
+            GameObject pond = new GameObject("Pond") { layer = LayerMask.NameToLayer("Water") };
+            BoxCollider surface = pond.AddComponent<BoxCollider>();
+            surface.size = new Vector3(50f, 1f, 50f);
+            Collider road = new GameObject("Road").AddComponent<BoxCollider>();
+            Engine.RunFrames(1);
+
+            waterCar.SendMessage("OnTriggerEnter", road);
+            Assert.False(water.water_BodySplash[0].isPlaying);
+            waterCar.SendMessage("OnTriggerEnter", surface);
+            Assert.True(water.water_BodySplash[0].isPlaying);
+            Assert.True(source.isPlaying);
+            Engine.RunFrames(1);
+            Assert.True(water.water_WheelVFX[0].isPlaying);
+            Assert.True(water.water_TrailVFX[0].isPlaying);
+            Assert.Equal(0.55f, water.water_TrailVFX[0].transform.position.y, 3);
+
+            body.velocity = new Vector3(0f, 0f, 1f);
+            Engine.RunFrames(1);
+            Assert.False(water.water_WheelVFX[0].isPlaying);
+            Assert.False(water.water_TrailVFX[0].isPlaying);
+        }
     }
 }
