@@ -11,6 +11,78 @@ namespace EVP
 	{
 		public AIMVehicleAudio()
 		{
+			skidRatioChangeRate = 40f;
+		}
+
+		private void OnEnable()
+		{
+			m_vehicle = GetComponent<AIM_VehicleControllerCustom>();
+		}
+
+		/// <summary>
+		/// The sounds of the car on the ground it last touched (hard until it has touched any):
+		/// its tires skidding and rolling, and the wind, by its speed.
+		/// </summary>
+		private void Update()
+		{
+			float speed = m_vehicle.velocityMag;
+			lastImpactedGroundMaterial = m_vehicle.GetLastImpactedGroundMaterial();
+			GroundMaterial.SurfaceType surface = lastImpactedGroundMaterial != null ? lastImpactedGroundMaterial.surfaceType : GroundMaterial.SurfaceType.Hard;
+			selectedWheelAudioConfig = Array.Find(wheelsV2 ?? new WheelsV2[0], w => w.surfaceType == surface);
+			if (selectedWheelAudioConfig != null)
+				UpdateWheels(selectedWheelAudioConfig, speed);
+			if (wind != null && wind.windAudioSource != null)
+			{
+				float t = Mathf.InverseLerp(wind.minSpeed, wind.maxSpeed, speed);
+				SetSource(wind.windAudioSource, null, Mathf.Lerp(wind.minPitch, wind.maxPitch, t), wind.maxVolume * t);
+			}
+		}
+
+		private void UpdateWheels(WheelsV2 config, float speed)
+		{
+			float slip = 0f;
+			foreach (WheelData wd in new[] { m_vehicle.frontLeftWheel, m_vehicle.frontRightWheel, m_vehicle.rearLeftWheel, m_vehicle.rearRightWheel })
+			{
+				if (wd.tire != null && wd.tire.GetGroundHit(out WheelHit hit))
+					slip = Mathf.Max(slip, Mathf.Abs(hit.sidewaysSlip));
+			}
+			m_skidRatio = Mathf.MoveTowards(m_skidRatio, Mathf.InverseLerp(config.skidMinSlip, config.skidMaxSlip, slip), skidRatioChangeRate * Time.deltaTime);
+			if (skidWheelAudioSource != null)
+				SetSource(skidWheelAudioSource, config.skidingClip, Mathf.Lerp(config.skidMinPitch, config.skidMaxPitch, m_skidRatio), config.skidMaxVolume * m_skidRatio);
+			if (rollingWheelAudioSource != null)
+			{
+				float t = Mathf.InverseLerp(config.rollingMinSpeed, config.rollingMaxSpeed, speed);
+				bool rolling = speed > config.rollingMinSpeed && m_skidRatio >= config.minSkidForRollingSound;
+				SetSource(rollingWheelAudioSource, config.rollingClip, Mathf.Lerp(config.rollingMinPitch, config.rollingMaxPitch, t), rolling ? Mathf.Lerp(config.rollingMinVolume, config.rollingMaxVolume, t) : 0f);
+			}
+		}
+
+		/// <summary>
+		/// A hit sounds one of the ground's impact clips, louder and higher the faster it is.
+		/// </summary>
+		private void OnCollisionEnter(Collision collision)
+		{
+			GroundMaterial.SurfaceType surface = lastImpactedGroundMaterial != null ? lastImpactedGroundMaterial.surfaceType : GroundMaterial.SurfaceType.Hard;
+			ImpactsV2 impact = Array.Find(impactsV2 ?? new ImpactsV2[0], i => i.surfaceType == surface);
+			float speed = collision.relativeVelocity.magnitude;
+			if (impact == null || impactsAudioSource == null || impact.ImpactClips.Length == 0 || speed < impact.minSpeed)
+				return;
+			float t = Mathf.InverseLerp(impact.minSpeed, impact.maxSpeed, speed);
+			impactsAudioSource.pitch = Mathf.Lerp(impact.minPitch, impact.maxPitch, t) + UnityEngine.Random.Range(-impact.randomPitch, impact.randomPitch);
+			float volume = Mathf.Lerp(impact.minVolume, impact.maxVolume, t) + UnityEngine.Random.Range(-impact.randomVolume, impact.randomVolume);
+			impactsAudioSource.PlayOneShot(impact.ImpactClips[UnityEngine.Random.Range(0, impact.ImpactClips.Length)], volume);
+		}
+
+		private static void SetSource(AudioSource source, AudioClip clip, float pitch, float volume)
+		{
+			if (clip != null)
+				source.clip = clip;
+			source.pitch = pitch;
+			source.volume = volume;
+			if (volume > 0f && !source.isPlaying)
+				source.Play();
+			else if (volume <= 0f && source.isPlaying)
+				source.Stop();
 		}
 
 		/// <summary>

@@ -382,5 +382,33 @@ namespace Security.Tests
             Assert.False(water.water_WheelVFX[0].isPlaying);
             Assert.False(water.water_TrailVFX[0].isPlaying);
         }
+
+        [Fact]
+        public void TheCarsWindFollowsItsSpeedAndAHardEnoughHitSounds()
+        {
+            GameObject soundCar = new GameObject("Car");
+            Rigidbody body = soundCar.AddComponent<Rigidbody>();
+            soundCar.AddComponent<AIM_VehicleControllerCustom>();
+            var audio = soundCar.AddComponent<AIMVehicleAudio>();
+            AudioSource windSource = new GameObject("Wind").AddComponent<AudioSource>();
+            windSource.clip = new AudioClip();
+            audio.wind = new AIMVehicleAudio.Wind { windAudioSource = windSource, minSpeed = 5f, maxSpeed = 45f, minPitch = 0.8f, maxPitch = 1.6f, maxVolume = 0.6f };
+            audio.impactsAudioSource = new GameObject("Impacts").AddComponent<AudioSource>();
+            audio.impactsV2 = new[] { new AIMVehicleAudio.ImpactsV2 { surfaceType = GroundMaterial.SurfaceType.Hard, ImpactClips = new[] { new AudioClip() }, minSpeed = 2f, maxSpeed = 12f, minPitch = 0.8f, maxPitch = 1.2f, minVolume = 0.2f, maxVolume = 1f } };
+            Engine.RunFrames(3);
+            Assert.False(windSource.isPlaying);
+
+            body.velocity = new Vector3(0f, 0f, 25f);
+            Engine.RunFrames(3);
+            Assert.True(windSource.isPlaying);
+            Assert.Equal((1.2f, 0.3f), (windSource.pitch, windSource.volume));
+
+            Collider wall = new GameObject("Wall").AddComponent<BoxCollider>();
+            soundCar.SendMessage("OnCollisionEnter", new Collision(wall, Vector3.forward, Vector3.zero, null));
+            Assert.False(audio.impactsAudioSource.isPlaying);
+            soundCar.SendMessage("OnCollisionEnter", new Collision(wall, Vector3.forward * 7f, Vector3.zero, null));
+            Assert.True(audio.impactsAudioSource.isPlaying);
+            Assert.Equal(1f, audio.impactsAudioSource.pitch, 3);
+        }
     }
 }
