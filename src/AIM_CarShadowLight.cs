@@ -8,9 +8,27 @@ public class AIM_CarShadowLight : MonoBehaviour
     /// </summary>
     public bool forceLight;
 
-    private void Start() {}
+    private void Start()
+    {
+        playerLayer = LayerMask.NameToLayer("Player");
+    }
 
-    private void OnTriggerEnter(Collider other) {}
+    private void OnTriggerEnter(Collider other)
+    {
+        AIM_CarShadow carShadow = PlayerCarShadow(other);
+        if (carShadow != null)
+            carShadow.LightTriggerEnter(true, forceLight);
+    }
 
-    private void OnTriggerExit(Collider other) {}
+    private void OnTriggerExit(Collider other)
+    {
+        AIM_CarShadow carShadow = PlayerCarShadow(other);
+        if (carShadow != null)
+            carShadow.LightTriggerEnter(false, forceLight);
+    }
+
+    private AIM_CarShadow PlayerCarShadow(Collider other)
+    {
+        return other.gameObject.layer == playerLayer ? other.transform.root.GetComponentInChildren<AIM_CarShadow>() : null;
+    }
 }

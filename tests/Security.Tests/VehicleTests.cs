@@ -410,5 +410,34 @@ namespace Security.Tests
             Assert.True(audio.impactsAudioSource.isPlaying);
             Assert.Equal(1f, audio.impactsAudioSource.pitch, 3);
         }
+
+        [Fact]
+        public void ALightZoneThatForcesItsLightLightsTheCarByDay()
+        {
+            GameObject shadowCar = new GameObject("Car") { layer = LayerMask.NameToLayer("Player") };
+            Renderer paint = shadowCar.AddComponent<MeshRenderer>();
+            paint.sharedMaterial = new Material((Shader)null);
+            var carShadow = shadowCar.AddComponent<AIM_CarShadow>();
+            Collider carCollider = shadowCar.AddComponent<BoxCollider>();
+            var streetLight = new GameObject("StreetLight").AddComponent<AIM_CarShadowLight>();
+            var tunnel = new GameObject("Tunnel").AddComponent<AIM_CarShadowLight>();
+            tunnel.forceLight = true;
+            Engine.RunFrames(2);
+            float Shadow() => paint.material.GetFloat("_ShadowIntensity");
+
+            streetLight.SendMessage("OnTriggerEnter", carCollider);
+            Engine.RunFrames(1);
+            Assert.Equal((AIM_CarShadow.CarLightState.Neutral, 0.5f), (carShadow.carLightState, Shadow()));
+            tunnel.SendMessage("OnTriggerEnter", carCollider);
+            Engine.RunFrames(1);
+            Assert.Equal((AIM_CarShadow.CarLightState.Light, 0f), (carShadow.carLightState, Shadow()));
+            // Still under the street light, out of the tunnel: the forced light stays until the car leaves every zone.
+            tunnel.SendMessage("OnTriggerExit", carCollider);
+            Engine.RunFrames(1);
+            Assert.Equal(AIM_CarShadow.CarLightState.Light, carShadow.carLightState);
+            streetLight.SendMessage("OnTriggerExit", carCollider);
+            Engine.RunFrames(1);
+            Assert.Equal((AIM_CarShadow.CarLightState.Neutral, 0.5f), (carShadow.carLightState, Shadow()));
+        }
     }
 }
