@@ -169,6 +169,7 @@ public class CarStatus_ActionPhase : CarStatus
 
 	private void CameraChangedMetric()
 	{
+		ManagerDAO.Instance.PlayerInfo.cameraUse = AnalyticsConversor.GetCameraUseFromCameraView(currentCamera.cameraView);
 	}
 
 	public void PrepareInteriorView()

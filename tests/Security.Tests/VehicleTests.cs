@@ -48,6 +48,40 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void CyclingTheCarsCamerasShowsTheCabinFromInsideAndKeepsTheViewInThePlayerRecord()
+        {
+            PlayScene();
+            var status = car.GetComponent<CarStatus_ActionPhase>();
+            CamerasConfiguration View(GameplayCameraView view, bool interior) => new CamerasConfiguration { cameraView = view, shouldRenterInterior = interior, cameraRef = new GameObject(view.ToString()) };
+            status.GameplayCameras = new[] { View(GameplayCameraView.ThirdPersonCamera, false), View(GameplayCameraView.InteriorCamera, true) };
+            status.InteriorMesh = new GameObject("Interior");
+            status.ExteriorMesh = new GameObject("Exterior");
+            GameObject shown = null;
+            System.Action<GameObject> listener = camera => shown = camera;
+            CarStatus_ActionPhase.OnCameraChanged += listener;
+            try
+            {
+                Engine.RunFrames(1);
+                Assert.Same(status.GameplayCameras[0].cameraRef, shown);
+                Assert.True(status.ExteriorMesh.activeSelf);
+
+                status.CicleTroughCameras();
+                Assert.Same(status.GameplayCameras[1].cameraRef, shown);
+                Assert.False(status.GameplayCameras[0].cameraRef.activeSelf);
+                Assert.True(status.InteriorMesh.activeSelf);
+                Assert.False(status.ExteriorMesh.activeSelf);
+                Assert.Equal(ManagerAnalytics.Camera_Use.interior, ManagerDAO.Instance.PlayerInfo.cameraUse);
+
+                status.CicleTroughCameras();
+                Assert.Equal(ManagerAnalytics.Camera_Use.exterior, ManagerDAO.Instance.PlayerInfo.cameraUse);
+            }
+            finally
+            {
+                CarStatus_ActionPhase.OnCameraChanged -= listener;
+            }
+        }
+
+        [Fact]
         public void TheTestDrivesKeyboardInputDrivesTheCar()
         {
             GameObject testCar = new GameObject("TestCar");
