@@ -473,5 +473,34 @@ namespace Security.Tests
             Engine.RunFrames(1);
             Assert.Equal((AIM_CarShadow.CarLightState.Neutral, 0.5f), (carShadow.carLightState, Shadow()));
         }
+
+        [Fact]
+        public void TheBodyworkDustShowsMoreTheFasterThePlayerCarGoes()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            car = new GameObject("car_000_PlayerCar");
+            Rigidbody body = car.AddComponent<Rigidbody>();
+            car.AddComponent<AIM_VehicleControllerCustom>();
+            car.AddComponent<AIM_CarInput>();
+            car.AddComponent<CarStatus_ActionPhase>().wheelCollidersToWatch = new WheelCollider[0];
+            GameObject dust = new GameObject("BodyworkDust");
+            dust.AddComponent<ParticleSystem>();
+            var bodywork = dust.AddComponent<BodyworkParticles>();
+            bodywork.settingParticles_SO = ScriptableObject.CreateInstance<SettingParticles_SO>();
+            bodywork.settingParticles_SO.ColorBodywork_Alpha = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(20f, 1f));
+            GameObject scene = new GameObject("ActionPhaseLogic");
+            scene.SetActive(false);
+            logic = scene.AddComponent<ActionPhaseLogic>();
+            logic.car_Particles = scene.AddComponent<CarParticles>();
+            logic.car_Particles.bodyworkParticles = bodywork;
+            scene.SetActive(true);
+
+            Engine.RunFrames(1);
+            Assert.Equal(0f, bodywork.particles.main.startColor.color.a);
+            body.velocity = new Vector3(0f, 0f, 10f);
+            Engine.RunFrames(1);
+            Assert.Equal(0.5f, bodywork.particles.main.startColor.color.a, 3);
+        }
     }
 }
