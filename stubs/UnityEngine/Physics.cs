@@ -82,8 +82,10 @@ namespace UnityEngine
         public float steerAngle { get; set; }
         public float suspensionDistance { get; set; } = 0.3f;
 
-        // No ground is simulated, so the wheel never touches it.
-        public bool GetGroundHit(out WheelHit hit) { hit = default(WheelHit); return false; }
+        // No ground is simulated: the wheel touches it only while a test puts it there (SetGroundHit).
+        WheelHit? groundHit;
+        public void SetGroundHit(WheelHit? hit) { groundHit = hit; }
+        public bool GetGroundHit(out WheelHit hit) { hit = groundHit ?? default(WheelHit); return groundHit.HasValue; }
 
         // Off the ground the wheel hangs at full suspension travel, turned by the steer angle.
         public void GetWorldPose(out Vector3 pos, out Quaternion quat)

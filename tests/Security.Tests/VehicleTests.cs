@@ -502,5 +502,60 @@ namespace Security.Tests
             Engine.RunFrames(1);
             Assert.Equal(0.5f, bodywork.particles.main.startColor.color.a, 3);
         }
+
+        [Fact]
+        public void ASkiddingCarSmokesFromItsTiresAndThrowsTheTerrainsGroundInstead()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            car = new GameObject("car_000_PlayerCar");
+            Rigidbody body = car.AddComponent<Rigidbody>();
+            var vehicle = car.AddComponent<AIM_VehicleControllerCustom>();
+            car.AddComponent<AIM_CarInput>();
+            var wheels = new WheelCollider[4];
+            for (int i = 0; i < wheels.Length; i++)
+            {
+                GameObject wheel = new GameObject("Wheel" + i);
+                wheel.transform.SetParent(car.transform);
+                wheels[i] = wheel.AddComponent<WheelCollider>();
+            }
+            (vehicle.frontLeftWheel.tire, vehicle.frontRightWheel.tire, vehicle.rearLeftWheel.tire, vehicle.rearRightWheel.tire) = (wheels[0], wheels[1], wheels[2], wheels[3]);
+            var status = car.AddComponent<CarStatus_ActionPhase>();
+            status.wheelCollidersToWatch = wheels;
+            GameObject scene = new GameObject("ActionPhaseLogic");
+            scene.SetActive(false);
+            var smoke = scene.AddComponent<AIM_TireSmoke>();
+            smoke.m_particles_Smoke = new GameObject("Smoke").AddComponent<ParticleSystem>();
+            smoke.m_particles_Mud = new GameObject("Mud").AddComponent<ParticleSystem>();
+            logic = scene.AddComponent<ActionPhaseLogic>();
+            logic.aim_TireSmoke = smoke;
+            scene.SetActive(true);
+
+            body.velocity = new Vector3(0f, 0f, 10f);
+            foreach (WheelCollider wheel in wheels)
+                wheel.SetGroundHit(new WheelHit { sidewaysSlip = 0.6f });
+            Engine.RunFor(0.8f);
+            Assert.True(status.allWheelsGrounded);
+            Assert.True(vehicle.isDrifting);
+            Assert.Equal(0, smoke.m_particles_Smoke.particleCount);
+            Engine.RunFor(0.5f);
+            int smoked = smoke.m_particles_Smoke.particleCount;
+            Assert.True(smoked > 0);
+
+            var mud = new GameObject("MudZone").AddComponent<AIM_TerrainsBehaviour>();
+            mud.terrainType = AIM_TerrainsBehaviour.TerrainType.MUD;
+            mud.SendMessage("OnTriggerEnter", wheels[0]);
+            Engine.RunFor(0.5f);
+            Assert.Equal(smoked, smoke.m_particles_Smoke.particleCount);
+            Assert.True(smoke.m_particles_Mud.particleCount > 0);
+
+            foreach (WheelCollider wheel in wheels)
+                wheel.SetGroundHit(null);
+            Engine.RunFor(0.2f);
+            int thrown = smoke.m_particles_Mud.particleCount;
+            Engine.RunFor(0.5f);
+            Assert.Equal(thrown, smoke.m_particles_Mud.particleCount);
+            Assert.False(status.CheckAnyGroundedWheels());
+        }
     }
 }
