@@ -100,6 +100,7 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { Values[Shader.PropertyToID(name)] = value; }
         public float GetFloat(string name) { return Get<float>(Shader.PropertyToID(name)); }
         public void SetColor(string name, Color value) { Values[Shader.PropertyToID(name)] = value; }
+        public void SetColor(int nameID, Color value) { Values[nameID] = value; }
         public Color GetColor(string name) { return Get<Color>(Shader.PropertyToID(name)); }
         public void SetVector(string name, Vector4 value) { Values[Shader.PropertyToID(name)] = value; }
         public void SetTexture(string name, Texture value) { Values[Shader.PropertyToID(name)] = value; }
@@ -455,18 +456,21 @@ namespace UnityEngine
         public void Stop() { }
     }
 
-    // Nothing is simulated: Play, Stop and Emit change no particles; the modules write through to the system's values.
+    // Nothing is simulated: Play and Stop only set isPlaying, Emit counts the particles it is asked for (they never die);
+    // the modules write through to the system's values.
     public sealed class ParticleSystem : Component
     {
+        public bool isPlaying { get; private set; }
+        public int particleCount { get; private set; }
         MinMaxCurve rateOverTime = new MinMaxCurve { constantMax = 10f };
         MinMaxGradient startColor = new MinMaxGradient(Color.white);
 
         public EmissionModule emission { get { return new EmissionModule(this); } }
         public MainModule main { get { return new MainModule(this); } }
 
-        public void Play() { }
-        public void Stop() { }
-        public void Emit(EmitParams emitParams, int count) { }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Emit(EmitParams emitParams, int count) { particleCount += count; }
 
         public struct MinMaxCurve
         {
