@@ -39,6 +39,9 @@ public class CarInfo
 
     public float topSpeed_MS; //To update in every release
 
+    /// <summary> From level 3 a car that has a VIP model (UpgradeableCarDatabase) shows it. </summary>
+    public int upgradeLevel;
+
     public enum BuyMethod { Money, Jump, Drift, CollectAirBalloons, DodgeCars, Gsf, Delivery }
 
     public BuyMethod buyMethod;

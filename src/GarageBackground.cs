@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns on the backdrop that matches the selected map.
+/// Turns on the backdrop that matches the map sector the player is in.
 /// </summary>
 public class GarageBackground : MonoBehaviour
 {
@@ -9,23 +9,23 @@ public class GarageBackground : MonoBehaviour
 
     private void Start()
     {
-        int mapID = PlayerStats.Instance.SelectedMapID;
+        Zone mapID = ActionPhaseLogic.activeInstance.currentZone;
 
-        // Map IDs other than 1 to 3 change nothing, so the backgrounds keep the active state set
-        // in the scene.
-        if (mapID == 1)
+        // Zones other than the three sectors change nothing, so the backgrounds keep the active
+        // state set in the scene.
+        if (mapID == Zone.Forest)
         {
             forestBackground.SetActive(true);
             mountainBackground.SetActive(false);
             desertBackground.SetActive(false);
         }
-        else if (mapID == 2)
+        else if (mapID == Zone.Mountain)
         {
             forestBackground.SetActive(false);
             mountainBackground.SetActive(true);
             desertBackground.SetActive(false);
         }
-        else if (mapID == 3)
+        else if (mapID == Zone.Desert)
         {
             forestBackground.SetActive(false);
             mountainBackground.SetActive(false);

@@ -39,6 +39,9 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 
 	public Inapps_DAO persistentData;
 
+	/// <summary> The VIP subscription is bought and running. </summary>
+	public bool HasPurchasedVipPass => persistentData.subscriptionStatus == SubscriptionStatus.subscribed;
+
 	private InApp[] inApps;
 	private bool isRestoredPurchase;
 	private bool isPaused;

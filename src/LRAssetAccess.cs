@@ -1,3 +1,6 @@
+using System.Linq;
+using UnityEngine;
+
 /// <summary>
 /// Where the player cars' prefabs are found (Resources/LRAssetAccess): one entry per CarID.
 /// </summary>
@@ -9,4 +12,15 @@ public class LRAssetAccess : ScriptableObjectSingleton<LRAssetAccess>
 	}
 
 	public SOComponentReferences[] playerCarsAddress;
+
+	/// <summary>
+	/// Puts a copy of the car at index (its player-car part) on the home position, under it; the equipped
+	/// car is the player's selected one.
+	/// </summary>
+	public void LoadCarInHome(int index, Transform home, bool isEquiped)
+	{
+		GameObject car = playerCarsAddress[index].componentReferencesls.First(x => x.componentName.Contains("PlayerCar"))
+			.componentPrefabReference.InstantiateAsync(home.position, home.rotation, home).Result;
+		car.GetComponentInChildren<CarStatus>().isEquiped = isEquiped;
+	}
 }

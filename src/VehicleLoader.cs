@@ -21,19 +21,19 @@ public class VehicleLoader : MonoBehaviour
         var isCarLoaded = false;
         var isCarB3Loaded = false;
 
-        // Waits one frame so singletons such as CarDatabasePersistance and CarLoaderOpt5 finish
+        // Waits one frame so singletons such as ManagerCarInfo and LRAssetAccess finish
         // their own Start before being read.
         yield return null;
 
         while (!isCarLoaded)
         {
-            if (CarLoaderOpt5.carsLoaded)
+            if (ManagerCarInfo.Instance.initialized)
             {
-                var selectedCar = CarDatabasePersistance.Instance.GetSelectedCarInfo();
+                var selectedCar = ManagerCarInfo.Instance.GetCarInfoByCarID(ManagerDAO.Instance.PlayerInfo.selectedCar);
 
-                // Car IDs 65, 30 and 24 have their own prefabs in UpgradeableCarDatabase; every
-                // other ID goes through CarLoaderOpt5.
-                if (selectedCar.carID == 65)
+                // B3, R3 and Shilo have their own prefabs in UpgradeableCarDatabase; every
+                // other car goes through LRAssetAccess.
+                if (selectedCar.carID == CarID.B3)
                 {
                     if (!isCarB3Loaded)
                     {
@@ -41,7 +41,7 @@ public class VehicleLoader : MonoBehaviour
 
                         // The VIP prefab is used when the VIP pass is owned or the upgrade level
                         // is 3 or higher, so level 3 alone is enough.
-                        if (PlayerStats.Instance.HasPurchasedVipPass || CarDatabasePersistance.Instance.GetSelectedCarInfo().upgradeLevel >= 3)
+                        if (InAppsManager.Instance.HasPurchasedVipPass || selectedCar.upgradeLevel >= 3)
                         {
                             vehicle = UpgradeableCarDatabase.Instance.b3VIP;
                         }
@@ -65,13 +65,13 @@ public class VehicleLoader : MonoBehaviour
                         yield return null;
                     }
                 }
-                else if (selectedCar.carID == 30)
+                else if (selectedCar.carID == CarID.R3)
                 {
                     if (!isCarB3Loaded)
                     {
                         GameObject vehicle = null;
 
-                        if (PlayerStats.Instance.HasPurchasedVipPass || CarDatabasePersistance.Instance.GetSelectedCarInfo().upgradeLevel >= 3)
+                        if (InAppsManager.Instance.HasPurchasedVipPass || selectedCar.upgradeLevel >= 3)
                         {
                             vehicle = UpgradeableCarDatabase.Instance.r3VIP;
                         }
@@ -94,13 +94,13 @@ public class VehicleLoader : MonoBehaviour
                         yield return null;
                     }
                 }
-                else if (selectedCar.carID == 24)
+                else if (selectedCar.carID == CarID.Shilo)
                 {
                     if (!isCarB3Loaded)
                     {
                         GameObject vehicle = null;
 
-                        if (PlayerStats.Instance.HasPurchasedVipPass || CarDatabasePersistance.Instance.GetSelectedCarInfo().upgradeLevel >= 3)
+                        if (InAppsManager.Instance.HasPurchasedVipPass || selectedCar.upgradeLevel >= 3)
                         {
                             vehicle = UpgradeableCarDatabase.Instance.shiloVIP;
                         }
@@ -128,25 +128,24 @@ public class VehicleLoader : MonoBehaviour
                     // carsLoaded.
                     if (!isCarLoaded)
                     {
-                        int vehicleIndex = CarLoaderOpt5.SearchCarIndexInDatabase(selectedCar.carID, CarDatabasePersistance.Instance.carPoolInfo);
+                        int vehicleIndex = (int)selectedCar.carID;
 
                         GameObject carToLoad;
 
-                        // In the race scene only the map's car position is looked up; no car is
+                        // In the race scene only the play scene's car position is looked up; no car is
                         // loaded here.
                         if (sceneName == "RaceScene")
                         {
-                            carToLoad = MapDatabase.Instance.GetMap(PlayerStats.Instance.SelectedMapID).homeCarPositionInRaceScene;
+                            carToLoad = ActionPhaseLogic.activeInstance.CityPositionSpawnPoint.gameObject;
                         }
                         else
                         {
-                            carToLoad = MapDatabase.Instance.GetMap(PlayerStats.Instance.SelectedMapID).homeCarPositionInHomeScene;
+                            carToLoad = vehicleSpawnPoint.gameObject;
 
                             // Challenge scenes skip loading the car into the home position.
                             if (!challengeScene)
                             {
-                                CarLoaderOpt5.Instance.LoadCarInHome(vehicleIndex, carToLoad.transform, 0,
-                                    true, selectedCar);
+                                LRAssetAccess.Singleton.LoadCarInHome(vehicleIndex, carToLoad.transform, true);
                             }
                         }
 
@@ -160,7 +159,7 @@ public class VehicleLoader : MonoBehaviour
                 // placeholder, and the flag stops it from loading again on later frames.
                 if (!isCarB3Loaded)
                 {
-                    CarLoaderOpt5.Instance.LoadCarInHome(0, vehicleSpawnPoint, 0, false, new UpgradeableCarInfo() {isEquiped = false});
+                    LRAssetAccess.Singleton.LoadCarInHome(0, vehicleSpawnPoint, false);
                     
                     isCarB3Loaded = true;
                 }

@@ -482,5 +482,42 @@ namespace Security.Tests
             Input.touches = null;
             Assert.Equal((1, 1), (captured, released));
         }
+    
+        [Fact]
+        public void TheVehicleLoaderPutsTheSelectedCarEquippedOnItsSpawnPoint()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_001;
+            GameObject assets = new GameObject("Assets");
+            assets.SetActive(false);
+            GameObject prefab = Child<Rigidbody>(assets, "car_001_PlayerCar").gameObject;
+            prefab.AddComponent<CarStatus>().carID = CarID.car_001;
+            LRAssetAccess.Singleton.playerCarsAddress[1].componentReferencesls[0].componentPrefabReference.Asset = prefab;
+            var loader = new GameObject("VehicleLoader").AddComponent<VehicleLoader>();
+            loader.vehicleSpawnPoint = new GameObject("SpawnPoint").transform;
+            loader.vehicleSpawnPoint.position = new Vector3(1f, 0f, 2f);
+
+            Engine.RunFrames(5);
+            Assert.Equal(1, loader.vehicleSpawnPoint.childCount);
+            CarStatus car = loader.vehicleSpawnPoint.GetChild(0).GetComponent<CarStatus>();
+            Assert.Equal((CarID.car_001, true, new Vector3(1f, 0f, 2f)), (car.carID, car.isEquiped, car.transform.position));
+        }
+
+        [Fact]
+        public void TheGarageBackdropIsTheOneOfTheMapSectorThePlayerIsIn()
+        {
+            Boot();
+            new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            Singleton<LevelManager>.Instance.onLoadFinished(Zone.Mountain);
+            GameObject go = new GameObject("GarageBackground");
+            go.SetActive(false);
+            var backdrop = go.AddComponent<GarageBackground>();
+            backdrop.forestBackground = Child<Transform>(go, "Forest").gameObject;
+            backdrop.mountainBackground = Child<Transform>(go, "Mountain").gameObject;
+            backdrop.desertBackground = Child<Transform>(go, "Desert").gameObject;
+            go.SetActive(true);
+            Engine.Step();
+            Assert.Equal((false, true, false), (backdrop.forestBackground.activeSelf, backdrop.mountainBackground.activeSelf, backdrop.desertBackground.activeSelf));
+        }
     }
 }
