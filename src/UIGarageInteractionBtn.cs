@@ -4,12 +4,14 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The garage's button for the shown car: Drive It once the car is owned, Claim while it is ready
-/// to claim, and locked (the garage's DriveLocked) otherwise.
+/// to claim, and locked (the garage's DriveLocked) otherwise; Buy too while the car can be bought with
+/// currency.
 /// </summary>
 public class UIGarageInteractionBtn : MonoBehaviour
 {
 	public Button driveItButton;
 	public Button claimButton;
+	public Button buyButton;
 	public float claimAnimationTime = 0.5f;
 
 	private UIGarage garage;
@@ -26,6 +28,7 @@ public class UIGarageInteractionBtn : MonoBehaviour
 		driveItButton.gameObject.SetActive(car.IsOwned());
 		claimButton.gameObject.SetActive(!car.IsOwned() && car.IsReadyToClaim());
 		garage.driveLocked.SetActive(!car.IsOwned() && !car.IsReadyToClaim());
+		buyButton.gameObject.SetActive(!car.IsOwned() && !car.IsReadyToClaim() && ManagerCarInfo.Instance.GetOrderedActivesCarInfoList().Contains(car));
 	}
 
 	/// <summary>

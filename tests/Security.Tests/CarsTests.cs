@@ -95,6 +95,7 @@ namespace Security.Tests
                 var button = Child<UIGarageInteractionBtn>(screen, name);
                 button.driveItButton = Child<Button>(button.gameObject, "DriveIt");
                 button.claimButton = Child<Button>(button.gameObject, "Claim");
+                button.buyButton = Child<Button>(button.gameObject, "Buy");
                 if (name == "Interaction") garage.interactionBtn = button; else garage.playBtn = button;
             }
             Child<Transform>(garage.interactionBtn.gameObject, "DriveLocked");
@@ -518,6 +519,43 @@ namespace Security.Tests
             go.SetActive(true);
             Engine.Step();
             Assert.Equal((false, true, false), (backdrop.forestBackground.activeSelf, backdrop.mountainBackground.activeSelf, backdrop.desertBackground.activeSelf));
+        }
+            [Fact]
+        public void BuyingTheShownCarTakesItsPriceOrOpensTheCreditsMissing()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_001;
+            UIGarage garage = OpenGarage();
+            GameObject popUp = Child<Canvas>(garage.transform.parent.gameObject, "NeedMoreCredits").gameObject;
+            var needMore = popUp.AddComponent<NeedMoreCredits>();
+            needMore.lbRecommendationText = Child<TMPro.TextMeshProUGUI>(popUp, "Text");
+            needMore.firstRecommendedPack = Child<UIStorePack>(popUp, "First");
+            needMore.secondRecommendedPack = Child<UIStorePack>(popUp, "Second");
+            UINavigationManager.Instance.AddPopUp(needMore);
+            Button buy = garage.interactionBtn.buyButton;
+            buy.onClick.AddListener(garage.BuyCar);
+            Assert.True(buy.gameObject.activeSelf);
+
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            player.totalCurrency = 2;
+            buy.onClick.Invoke();
+            Engine.RunFor(0.5f);
+            Assert.True(needMore.IsShowed());
+            Assert.Equal("You need 1 more credits", needMore.lbRecommendationText.text);
+            Assert.Equal((2, false), (player.totalCurrency, garage.currentSelectedCar.carInfo.IsOwned()));
+            UINavigationManager.Instance.ForceUnstackPopUp<NeedMoreCredits>();
+
+            player.totalCurrency = 5;
+            buy.onClick.Invoke();
+            Assert.Equal((2, true), (player.totalCurrency, garage.currentSelectedCar.carInfo.IsOwned()));
+            Assert.Equal(101, garageCamera.camerasSetup[2].camera.m_Priority);
+            Assert.False(buy.gameObject.activeSelf);
+            Assert.True(garage.interactionBtn.driveItButton.gameObject.activeSelf);
+
+            // A car won by challenges is not for sale.
+            scroll.btRight.onClick.Invoke();
+            Engine.RunFor(0.5f);
+            Assert.False(buy.gameObject.activeSelf);
         }
     }
 }
