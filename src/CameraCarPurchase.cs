@@ -48,9 +48,10 @@ public partial class CameraCarPurchase : MonoBehaviour
 
 	public static void ShowAnimation(Action callback)
 	{
-		// Does nothing if every car is bought; the callback is then never stored or called.
+		// With every car bought there is nothing to show: the callback runs at once.
 		if (ManagerCarInfo.Instance.NotPurchasedCars().Count <= 0)
 		{
+			callback();
 			return;
 		}
 		CameraCarPurchase._callback = callback;

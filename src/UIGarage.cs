@@ -381,13 +381,13 @@ public class UIGarage : NavScreen
 	public void ClaimCar() { StartCoroutine(interactionBtn.ClaimCarAnimation()); }
 
 	/// <summary>
-	/// Buys the car on show with the player's currency and turns the camera to it; short of currency,
-	/// the pop-up offers the credits missing.
+	/// Buys the car on show with the player's currency, plays the purchase cinematic and then turns the
+	/// camera to the purchase view; short of currency, the pop-up offers the credits missing.
 	/// </summary>
 	public void BuyCar()
 	{
 		if (ManagerCarInfo.Instance.PurchaseCar(currentSelectedCar.carID))
-			CameraCarPurchaseDone();
+			CameraCarPurchase.ShowAnimation(CameraCarPurchaseDone);
 		else
 			UINavigationManager.Instance.ShowPopUp<NeedMoreCredits>().Setup(currentSelectedCar.carInfo.carPrice.GetCurrencyToUnlock() - ManagerDAO.Instance.PlayerInfo.totalCurrency);
 	}

@@ -521,10 +521,11 @@ namespace Security.Tests
             Assert.Equal((false, true, false), (backdrop.forestBackground.activeSelf, backdrop.mountainBackground.activeSelf, backdrop.desertBackground.activeSelf));
         }
             [Fact]
-        public void BuyingTheShownCarTakesItsPriceOrOpensTheCreditsMissing()
+        public void BuyingTheShownCarTakesItsPriceAndTurnsTheCameraOrOpensTheCreditsMissing()
         {
             Boot();
             ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_001;
+            ManagerDAO.Instance.GetCarInfo_Data(CarID.car_003).owned = true;
             UIGarage garage = OpenGarage();
             GameObject popUp = Child<Canvas>(garage.transform.parent.gameObject, "NeedMoreCredits").gameObject;
             var needMore = popUp.AddComponent<NeedMoreCredits>();
@@ -535,6 +536,12 @@ namespace Security.Tests
             Button buy = garage.interactionBtn.buyButton;
             buy.onClick.AddListener(garage.BuyCar);
             Assert.True(buy.gameObject.activeSelf);
+            // A car won by challenges is not for sale.
+            scroll.btRight.onClick.Invoke();
+            Engine.RunFor(0.5f);
+            Assert.False(buy.gameObject.activeSelf);
+            scroll.btLeft.onClick.Invoke();
+            Engine.RunFor(0.5f);
 
             PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
             player.totalCurrency = 2;
@@ -545,17 +552,14 @@ namespace Security.Tests
             Assert.Equal((2, false), (player.totalCurrency, garage.currentSelectedCar.carInfo.IsOwned()));
             UINavigationManager.Instance.ForceUnstackPopUp<NeedMoreCredits>();
 
+            // The last car: no cinematic is left to play, and the camera still turns to the purchase view.
+            ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002).owned = true;
             player.totalCurrency = 5;
             buy.onClick.Invoke();
             Assert.Equal((2, true), (player.totalCurrency, garage.currentSelectedCar.carInfo.IsOwned()));
             Assert.Equal(101, garageCamera.camerasSetup[2].camera.m_Priority);
             Assert.False(buy.gameObject.activeSelf);
             Assert.True(garage.interactionBtn.driveItButton.gameObject.activeSelf);
-
-            // A car won by challenges is not for sale.
-            scroll.btRight.onClick.Invoke();
-            Engine.RunFor(0.5f);
-            Assert.False(buy.gameObject.activeSelf);
         }
     }
 }
