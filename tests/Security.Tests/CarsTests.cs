@@ -483,7 +483,7 @@ namespace Security.Tests
             Input.touches = null;
             Assert.Equal((1, 1), (captured, released));
         }
-    
+
         [Fact]
         public void TheVehicleLoaderPutsTheSelectedCarEquippedOnItsSpawnPoint()
         {
@@ -520,7 +520,8 @@ namespace Security.Tests
             Engine.Step();
             Assert.Equal((false, true, false), (backdrop.forestBackground.activeSelf, backdrop.mountainBackground.activeSelf, backdrop.desertBackground.activeSelf));
         }
-            [Fact]
+
+        [Fact]
         public void BuyingTheShownCarTakesItsPriceAndTurnsTheCameraOrOpensTheCreditsMissing()
         {
             Boot();
