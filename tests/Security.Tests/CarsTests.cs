@@ -95,6 +95,7 @@ namespace Security.Tests
                 var button = Child<UIGarageInteractionBtn>(screen, name);
                 button.driveItButton = Child<Button>(button.gameObject, "DriveIt");
                 button.claimButton = Child<Button>(button.gameObject, "Claim");
+                button.buyButton = Child<Button>(button.gameObject, "Buy");
                 if (name == "Interaction") garage.interactionBtn = button; else garage.playBtn = button;
             }
             Child<Transform>(garage.interactionBtn.gameObject, "DriveLocked");
@@ -481,6 +482,85 @@ namespace Security.Tests
             orbiter.OnPointerUp(finger);
             Input.touches = null;
             Assert.Equal((1, 1), (captured, released));
+        }
+
+        [Fact]
+        public void TheVehicleLoaderPutsTheSelectedCarEquippedOnItsSpawnPoint()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_001;
+            GameObject assets = new GameObject("Assets");
+            assets.SetActive(false);
+            GameObject prefab = Child<Rigidbody>(assets, "car_001_PlayerCar").gameObject;
+            prefab.AddComponent<CarStatus>().carID = CarID.car_001;
+            LRAssetAccess.Singleton.playerCarsAddress[1].componentReferencesls[0].componentPrefabReference.Asset = prefab;
+            var loader = new GameObject("VehicleLoader").AddComponent<VehicleLoader>();
+            loader.vehicleSpawnPoint = new GameObject("SpawnPoint").transform;
+            loader.vehicleSpawnPoint.position = new Vector3(1f, 0f, 2f);
+
+            Engine.RunFrames(5);
+            Assert.Equal(1, loader.vehicleSpawnPoint.childCount);
+            CarStatus car = loader.vehicleSpawnPoint.GetChild(0).GetComponent<CarStatus>();
+            Assert.Equal((CarID.car_001, true, new Vector3(1f, 0f, 2f)), (car.carID, car.isEquiped, car.transform.position));
+        }
+
+        [Fact]
+        public void TheGarageBackdropIsTheOneOfTheMapSectorThePlayerIsIn()
+        {
+            Boot();
+            new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            Singleton<LevelManager>.Instance.onLoadFinished(Zone.Mountain);
+            GameObject go = new GameObject("GarageBackground");
+            go.SetActive(false);
+            var backdrop = go.AddComponent<GarageBackground>();
+            backdrop.forestBackground = Child<Transform>(go, "Forest").gameObject;
+            backdrop.mountainBackground = Child<Transform>(go, "Mountain").gameObject;
+            backdrop.desertBackground = Child<Transform>(go, "Desert").gameObject;
+            go.SetActive(true);
+            Engine.Step();
+            Assert.Equal((false, true, false), (backdrop.forestBackground.activeSelf, backdrop.mountainBackground.activeSelf, backdrop.desertBackground.activeSelf));
+        }
+
+        [Fact]
+        public void BuyingTheShownCarTakesItsPriceAndTurnsTheCameraOrOpensTheCreditsMissing()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_001;
+            ManagerDAO.Instance.GetCarInfo_Data(CarID.car_003).owned = true;
+            UIGarage garage = OpenGarage();
+            GameObject popUp = Child<Canvas>(garage.transform.parent.gameObject, "NeedMoreCredits").gameObject;
+            var needMore = popUp.AddComponent<NeedMoreCredits>();
+            needMore.lbRecommendationText = Child<TMPro.TextMeshProUGUI>(popUp, "Text");
+            needMore.firstRecommendedPack = Child<UIStorePack>(popUp, "First");
+            needMore.secondRecommendedPack = Child<UIStorePack>(popUp, "Second");
+            UINavigationManager.Instance.AddPopUp(needMore);
+            Button buy = garage.interactionBtn.buyButton;
+            buy.onClick.AddListener(garage.BuyCar);
+            Assert.True(buy.gameObject.activeSelf);
+            // A car won by challenges is not for sale.
+            scroll.btRight.onClick.Invoke();
+            Engine.RunFor(0.5f);
+            Assert.False(buy.gameObject.activeSelf);
+            scroll.btLeft.onClick.Invoke();
+            Engine.RunFor(0.5f);
+
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            player.totalCurrency = 2;
+            buy.onClick.Invoke();
+            Engine.RunFor(0.5f);
+            Assert.True(needMore.IsShowed());
+            Assert.Equal("You need 1 more credits", needMore.lbRecommendationText.text);
+            Assert.Equal((2, false), (player.totalCurrency, garage.currentSelectedCar.carInfo.IsOwned()));
+            UINavigationManager.Instance.ForceUnstackPopUp<NeedMoreCredits>();
+
+            // The last car: no cinematic is left to play, and the camera still turns to the purchase view.
+            ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002).owned = true;
+            player.totalCurrency = 5;
+            buy.onClick.Invoke();
+            Assert.Equal((2, true), (player.totalCurrency, garage.currentSelectedCar.carInfo.IsOwned()));
+            Assert.Equal(101, garageCamera.camerasSetup[2].camera.m_Priority);
+            Assert.False(buy.gameObject.activeSelf);
+            Assert.True(garage.interactionBtn.driveItButton.gameObject.activeSelf);
         }
     }
 }
