@@ -14,6 +14,11 @@ public class AIM_Time : MonoBehaviour
 
 	public Action<DayNightManager.DayNightState> onCycleChanged;
 
+	/// <summary>
+	/// Each new state of the scene's HD cycle (DayNightManagerHD).
+	/// </summary>
+	public Action<DayNightManagerHD.DayNightState> onCycleChangedHD;
+
 	private DayNightManager cycle;
 
 	private void Awake()
@@ -25,11 +30,13 @@ public class AIM_Time : MonoBehaviour
 	private void OnEnable()
 	{
 		DayNightManager.StateChanged += OnStateChanged;
+		DayNightManagerHD.StateChanged += OnStateChangedHD;
 	}
 
 	private void OnDisable()
 	{
 		DayNightManager.StateChanged -= OnStateChanged;
+		DayNightManagerHD.StateChanged -= OnStateChangedHD;
 	}
 
 	private void Update()
@@ -40,5 +47,15 @@ public class AIM_Time : MonoBehaviour
 	private void OnStateChanged(DayNightManager.DayNightState state)
 	{
 		onCycleChanged?.Invoke(state);
+	}
+
+	private void OnStateChangedHD(DayNightManagerHD.DayNightState state)
+	{
+		onCycleChangedHD?.Invoke(state);
+	}
+
+	public string NextStateToStr(DayNightManagerHD.DayNightState state)
+	{
+		return state.ToString();
 	}
 }

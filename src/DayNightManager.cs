@@ -59,6 +59,16 @@ public class DayNightManager
 		StateChanged?.Invoke(state);
 	}
 
+	public static DayNightState GetNextState()
+	{
+		return (DayNightState)(((int)state + 1) % 4);
+	}
+
+	public static string NextStateToStr(DayNightState nextState)
+	{
+		return nextState.ToString();
+	}
+
 	public static Action<DayNightState> StateChanged;
 
 	/// <summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 // Main class of the day/night cycle. It manages the different states
 // of the cycle and provides information about the current state
 
-public class DayNightManagerHD
+public class DayNightManagerHD : MonoBehaviour
 {
     // Day night states
     public enum DayNightState
@@ -58,31 +58,99 @@ public class DayNightManagerHD
 
     private static float satatesDuration;
 
+    /// <summary>
+    /// Seconds each state lasts (scene value).
+    /// </summary>
+    public float stateDuration = 60f;
+
+    /// <summary>
+    /// The cycle runs on with the frames; a forced state holds it.
+    /// </summary>
+    public bool updateRealTime = true;
+
+    public DayNightState situation
+    {
+        get { return state; }
+    }
+
+    private void Awake()
+    {
+        satatesDuration = stateDuration;
+    }
+
+    private void Update()
+    {
+        if (updateRealTime)
+            Update(Time.deltaTime);
+    }
+
     public static void ResetState()
     {
+        state = DayNightState.Day;
+        currentTime = 0f;
     }
 
     public static DayNightState GetState()
     {
-        return DayNightState.Day;
+        return state;
     }
 
     public static bool IsSunrise()
     {
-        return false;
+        return state == DayNightState.Sunrise;
     }
 
+    /// <summary>
+    /// How far the current state has run, 0..1.
+    /// </summary>
     public static float GetDayNightTime()
     {
-        return 0f;
+        return currentTime / satatesDuration;
     }
 
     public void Update(float deltaTime)
     {
-
+        currentTime += deltaTime;
+        if (currentTime >= satatesDuration)
+        {
+            currentTime -= satatesDuration;
+            NextState();
+        }
     }
 
     public static void NextState()
     {
+        state = (DayNightState)(((int)state + 1) % 8);
+        StateChanged?.Invoke(state);
+    }
+
+    /// <summary>
+    /// The scene's lighting shows the phase its flags name; the cycle goes on from there.
+    /// </summary>
+    public void SetDayNightQuality(bool day, bool afternoon, bool night)
+    {
+        SetState(day ? DayNightState.Day : afternoon ? DayNightState.Afternoon : night ? DayNightState.Night : DayNightState.Sunrise);
+    }
+
+    /// <summary>
+    /// A phase holds the cycle at that state; Cycle lets it run on, ManualCycle holds it where it is.
+    /// </summary>
+    public void ForceCycle(ForceCycleState cycle)
+    {
+        updateRealTime = cycle == ForceCycleState.Cycle;
+        if (cycle >= ForceCycleState.Day && state != (DayNightState)cycle)
+            SetState((DayNightState)cycle);
+    }
+
+    public void RestoreDayNightCicle()
+    {
+        ForceCycle(ForceCycleState.Cycle);
+    }
+
+    private static void SetState(DayNightState newState)
+    {
+        state = newState;
+        currentTime = 0f;
+        StateChanged?.Invoke(state);
     }
 }

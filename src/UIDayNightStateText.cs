@@ -1,6 +1,5 @@
 using System;
 using DigitalRuby.Tween;
-using WELDALOR;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,14 +13,14 @@ public class UIDayNightStateText : MonoBehaviour
 	{
 		// Subscribed on enable and removed on disable so a disabled text never receives cycle
 		// events; both flavours of the cycle event share this one text.
-		Singleton<ActionPhaseLogic>.Instance.aim_time.onCycleChanged += this.OnDayNightStateChaned;
-		Singleton<ActionPhaseLogic>.Instance.aim_time.onCycleChangedHD += this.OnDayNightStateChanedHD;
+		ActionPhaseLogic.activeInstance.aim_time.onCycleChanged += this.OnDayNightStateChaned;
+		ActionPhaseLogic.activeInstance.aim_time.onCycleChangedHD += this.OnDayNightStateChanedHD;
 	}
 
 	private void OnDisable()
 	{
-		Singleton<ActionPhaseLogic>.Instance.aim_time.onCycleChanged -= this.OnDayNightStateChaned;
-		Singleton<ActionPhaseLogic>.Instance.aim_time.onCycleChangedHD -= this.OnDayNightStateChanedHD;
+		ActionPhaseLogic.activeInstance.aim_time.onCycleChanged -= this.OnDayNightStateChaned;
+		ActionPhaseLogic.activeInstance.aim_time.onCycleChangedHD -= this.OnDayNightStateChanedHD;
 	}
 
 	private void OnDayNightStateChaned(DayNightManager.DayNightState state)
@@ -37,7 +36,7 @@ public class UIDayNightStateText : MonoBehaviour
 		});
 		floatTween.AddOnCompletedCallback(delegate(ITween key)
 		{
-			new FloatTween().Setup(this.cycle_text.color.a, 1f, 0.5f, new FloatTween.ProgressCallback(this.TweenText), null);
+			new FloatTween().Setup(this.cycle_text.color.a, 1f, 0.5f, new FloatTween.ProgressCallback(this.TweenText), null).Start();
 		});
 		// Chained fade-in, 0.5 s, then a 2 s hold and a 0.5 s fade-out: roughly 3.5 s from event
 		// to hidden text.
@@ -57,11 +56,11 @@ public class UIDayNightStateText : MonoBehaviour
 		floatTween.Setup(this.cycle_text.color.a, 0f, 0.5f, new FloatTween.ProgressCallback(this.TweenText), null);
 		floatTween.AddOnCompletedCallback(delegate(ITween key)
 		{
-			this.cycle_text.text = Singleton<ActionPhaseLogic>.Instance.aim_time.NextStateToStr(state);
+			this.cycle_text.text = ActionPhaseLogic.activeInstance.aim_time.NextStateToStr(state);
 		});
 		floatTween.AddOnCompletedCallback(delegate(ITween key)
 		{
-			new FloatTween().Setup(this.cycle_text.color.a, 1f, 0.5f, new FloatTween.ProgressCallback(this.TweenText), null);
+			new FloatTween().Setup(this.cycle_text.color.a, 1f, 0.5f, new FloatTween.ProgressCallback(this.TweenText), null).Start();
 		});
 		floatTween.ContinueWith(new FloatTween().Setup(this.cycle_text.color.a, 1f, 0.5f, new FloatTween.ProgressCallback(this.TweenText), null));
 		floatTween.WaitThen(new TimeSpan(0, 0, 2));
@@ -75,6 +74,13 @@ public class UIDayNightStateText : MonoBehaviour
 	public void NextCycle()
 	{
 		this.cycle_text.text = DayNightManager.NextStateToStr(DayNightManager.GetNextState());
+	}
+
+	private void TweenText(float alpha)
+	{
+		Color color = this.cycle_text.color;
+		color.a = alpha;
+		this.cycle_text.color = color;
 	}
 
 	public Text cycle_text;

@@ -289,6 +289,39 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void TheHDCycleRunsThroughItsEightStatesAndItsTextFadesTheNewStateInThenOut()
+        {
+            PlayScene();
+            GameObject clock = new GameObject("Time");
+            clock.SetActive(false);
+            logic.aim_time = clock.AddComponent<AIM_Time>();
+            logic.aim_time.statesDuration = new[] { 1000f, 1000f, 1000f, 1000f };
+            var cycle = clock.AddComponent<DayNightManagerHD>();
+            cycle.stateDuration = 4f;
+            var text = new GameObject("CycleText").AddComponent<UIDayNightStateText>();
+            text.cycle_text = text.gameObject.AddComponent<UnityEngine.UI.Text>();
+            clock.SetActive(true);
+            DayNightManagerHD.ResetState();
+
+            Engine.RunFor(4.3f);
+            Assert.Equal(DayNightManagerHD.DayNightState.DayToAfternoon, cycle.situation);
+            Engine.RunFor(0.45f);
+            Assert.Equal("DayToAfternoon", text.cycle_text.text);
+            Assert.InRange(text.cycle_text.color.a, 0.2f, 0.8f);
+            Engine.RunFor(3f);
+            Assert.Equal(0f, text.cycle_text.color.a);
+
+            cycle.ForceCycle(DayNightManagerHD.ForceCycleState.Night);
+            Engine.RunFor(10f);
+            Assert.Equal(DayNightManagerHD.DayNightState.Night, DayNightManagerHD.GetState());
+            cycle.RestoreDayNightCicle();
+            Engine.RunFor(4f);
+            Assert.Equal(DayNightManagerHD.DayNightState.NightToSunrise, DayNightManagerHD.GetState());
+            Engine.RunFor(12f);
+            Assert.Equal(DayNightManagerHD.DayNightState.Day, DayNightManagerHD.GetState());
+        }
+
+        [Fact]
         public void ABrokenPropIsPutBackWholeNearItsPlaceOnceTheCarIsFarWithItsHitCollidersOff()
         {
             GameObject car = new GameObject("Car");
