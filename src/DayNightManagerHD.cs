@@ -68,7 +68,7 @@ public class DayNightManagerHD : MonoBehaviour
     /// </summary>
     public bool updateRealTime = true;
 
-    public DayNightState situation
+    public static DayNightState situation
     {
         get { return state; }
     }

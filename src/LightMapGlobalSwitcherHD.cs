@@ -142,7 +142,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
         _updateInEditor = false;
         _updateRealTime = false;
 
-        forceCycleState = DayNightManagerHD.ForceCycleState.StandardCycle;
+        forceCycleState = DayNightManagerHD.ForceCycleState.Cycle;
 
         LerpDayNighNormalized = GetLerpDayNighNormalized();
 
@@ -157,7 +157,11 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
     {
         //Get Start Lightmap Index
         if (!sceneIsAdditive && Application.isPlaying)
-            AddLightMaps(gameObject.scene, nightLightmapColor, afternoon_LightmapColor, sunrise_LightmapColor);
+        {
+            Texture2D[] night = nightLightmapColor, afternoon = afternoon_LightmapColor, sunrise = sunrise_LightmapColor;
+            nightLightmapColor = afternoon_LightmapColor = sunrise_LightmapColor = new Texture2D[0];
+            AddLightMaps(gameObject.scene, night, afternoon, sunrise);
+        }
 
         SetUpDirectionalLights();
         SetDirectionalLightValues();
@@ -178,7 +182,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
         {
             Debug.Log("IsFirstLoad SetDayNightScene");
             DayNightManagerHD.SetDayNightQuality(day, afternoon, night);
-            LoadManager.SetSceneLoaded(true);
+            LV_LoadingManager.instance?.ToggleLoading(false);
         }
     }
 
@@ -189,15 +193,15 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 
     public DayNightManagerHD.DayNightState GetDaySate()
     {
-        DayNightManagerHD.DayNightState returnState = DayNightManagerHD.DayNightState.day;
-        if ((int)LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.day)
-            returnState = DayNightManagerHD.DayNightState.day;
-        else if ((int)LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.afternoon)
-            returnState = DayNightManagerHD.DayNightState.afternoon;
-        else if ((int)LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.sunrise)
-            returnState = DayNightManagerHD.DayNightState.sunrise;
-        else if ((int)LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.night)
-            returnState = DayNightManagerHD.DayNightState.night;
+        DayNightManagerHD.DayNightState returnState = DayNightManagerHD.DayNightState.Day;
+        if ((int)LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.Day)
+            returnState = DayNightManagerHD.DayNightState.Day;
+        else if ((int)LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.Afternoon)
+            returnState = DayNightManagerHD.DayNightState.Afternoon;
+        else if ((int)LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.Sunrise)
+            returnState = DayNightManagerHD.DayNightState.Sunrise;
+        else if ((int)LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.Night)
+            returnState = DayNightManagerHD.DayNightState.Night;
 
         return returnState;
     }
@@ -229,21 +233,21 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
             last_updateRealTime = _updateRealTime;
 
             //Set Bool for day night state switch
-            if (LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.day)
+            if (LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.Day)
             {
                 day = true;
                 afternoon = false;
                 night = false;
                 sunrise = false;
             }
-            else if (LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.afternoon)
+            else if (LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.Afternoon)
             {
                 day = false;
                 afternoon = true;
                 night = false;
                 sunrise = false;
             }
-            else if (LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.night)
+            else if (LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.Night)
             {
                 day = false;
                 afternoon = false;
@@ -251,7 +255,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
                 sunrise = false;
 
             }
-            else if (LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.sunrise)
+            else if (LerpDayNighNormalized == (int)DayNightManagerHD.DayNightState.Sunrise)
             {
                 day = false;
                 afternoon = false;
@@ -537,7 +541,8 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 
     private void OnDestroy()
     {
-
+        if (instance == this)
+            instance = null;
     }
 
     #endregion

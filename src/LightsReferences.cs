@@ -9,7 +9,16 @@ public class LightsReferences
     public Light sunrise;
 
     // Null At first
-    private Light[] lights;
+    public Light[] lights;
+
+    /// <summary>
+    /// Day and night values (index 0 and 1) that the environment switcher blends its lights between.
+    /// </summary>
+    public Color[] lighstColors;
+    public float[] lighstIntensities;
+    public float[] lightsBounceIntensities;
+    public Transform rotationA;
+    public Transform rotationB;
 
     public bool AllLightsIsSetUp()
     {

@@ -118,6 +118,7 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { values[Shader.PropertyToID(name)] = value; }
         public void SetVector(int nameID, Vector4 value) { values[nameID] = value; }
         public void SetTexture(int nameID, Texture value) { values[nameID] = value; }
+        public Texture GetTexture(int nameID) { return values.TryGetValue(nameID, out object value) ? value as Texture : null; }
     }
 
     public class Renderer : Component

@@ -304,7 +304,7 @@ namespace Security.Tests
             DayNightManagerHD.ResetState();
 
             Engine.RunFor(4.3f);
-            Assert.Equal(DayNightManagerHD.DayNightState.DayToAfternoon, cycle.situation);
+            Assert.Equal(DayNightManagerHD.DayNightState.DayToAfternoon, DayNightManagerHD.situation);
             Engine.RunFor(0.45f);
             Assert.Equal("DayToAfternoon", text.cycle_text.text);
             Assert.InRange(text.cycle_text.color.a, 0.2f, 0.8f);
@@ -319,6 +319,60 @@ namespace Security.Tests
             Assert.Equal(DayNightManagerHD.DayNightState.NightToSunrise, DayNightManagerHD.GetState());
             Engine.RunFor(12f);
             Assert.Equal(DayNightManagerHD.DayNightState.Day, DayNightManagerHD.GetState());
+        }
+
+        [Fact]
+        public void TheLightmapSwitcherGivesEachRendererItsPhaseLightmapsFollowsTheCycleAndEndsTheLoading()
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene(Scenes.LV_02Game.ToString());
+            GameObject world = new GameObject("World");
+            world.SetActive(false);
+            var switcher = world.AddComponent<LightMapGlobalSwitcherHD>();
+            Texture2D[] Maps() => new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+            switcher.nightLightmapColor = Maps();
+            switcher.afternoon_LightmapColor = Maps();
+            switcher.sunrise_LightmapColor = Maps();
+            GameObject house = new GameObject("House");
+            house.transform.SetParent(world.transform);
+            house.AddComponent<LightingReference>();
+            Renderer renderer = house.AddComponent<MeshRenderer>();
+            renderer.lightmapIndex = 1;
+            switcher.dayLightmapObjects = world;
+            switcher.envLightLayer = 1 << 4;
+            Light sun = new GameObject("Sun").AddComponent<Light>();
+            switcher.envLightsSettings = new LightsReferences
+            {
+                lights = new[] { sun },
+                lighstColors = new[] { Color.white, Color.black },
+                lighstIntensities = new[] { 1f, 0.2f },
+                lightsBounceIntensities = new[] { 1f, 0f },
+                rotationA = new GameObject("A").transform,
+                rotationB = new GameObject("B").transform,
+            };
+            var loading = new GameObject("Loading").AddComponent<LV_LoadingManager>();
+            loading.parent = new GameObject("LoadingView");
+            GameObject clock = new GameObject("DayNight");
+            clock.SetActive(false);
+            clock.AddComponent<DayNightManagerHD>().stateDuration = 3f;
+            clock.SetActive(true);
+            DayNightManagerHD.NextState();
+            world.SetActive(true);
+            Engine.RunFrames(2);
+
+            var block = new MaterialPropertyBlock();
+            renderer.GetPropertyBlock(block);
+            Assert.Same(switcher.nightLightmapColor[1], block.GetTexture(Shader.PropertyToID("_NightLM")));
+            Assert.Same(switcher.sunrise_LightmapColor[1], block.GetTexture(Shader.PropertyToID("_SunriseLM")));
+            Assert.Equal(2, switcher.nightLightmapColor.Length);
+            Assert.Equal(4, house.layer);
+            Assert.Equal(Color.black, sun.color);
+            Assert.False(loading.parent.activeSelf);
+            Assert.Equal(DayNightManagerHD.DayNightState.Day, DayNightManagerHD.GetState());
+
+            Engine.RunFor(6.2f);
+            Assert.Equal(DayNightManagerHD.DayNightState.Afternoon, DayNightManagerHD.GetState());
+            Assert.True(switcher.afternoon);
+            Assert.False(switcher.day);
         }
 
         [Fact]
