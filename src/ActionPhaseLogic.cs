@@ -205,6 +205,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		{
 			newCarInput(this.currentCarInput);
 		}
+		DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SoundEventHandler.onCarWasInstantiated?.Invoke(car.transform);
 	}
 
 	/// <summary>

@@ -111,6 +111,11 @@ namespace EVP
 		protected bool InsideLoop;
 		public int numWheelsGrounded;
 		public AIM_TerrainsBehaviour.TerrainType terrainType;
+		/// <summary>
+		/// How the particles of a prop this car breaks are damped and scaled, per axis.
+		/// </summary>
+		public float dampingX, dampingY, dampingZ;
+		public float multiplierX = 1f, multiplierY = 1f, multiplierZ = 1f;
 		protected float airTimeAntiRoll = 0.2f;
 		/// <summary>
 		/// Range only limits the inspector slider. Values assigned from script are not clamped to

@@ -445,23 +445,25 @@ namespace UnityEngine
         public void Stop() { }
     }
 
-    // Nothing is simulated: Play, Stop and Emit change no particles; the modules write through to the system's values.
+    // Nothing is simulated: Play and Stop only set isPlaying, Emit changes no particles; the modules write through to the system's values.
     public sealed class ParticleSystem : Component
     {
+        public bool isPlaying { get; private set; }
         MinMaxCurve rateOverTime = new MinMaxCurve { constantMax = 10f };
         MinMaxGradient startColor = new MinMaxGradient(Color.white);
 
         public EmissionModule emission { get { return new EmissionModule(this); } }
         public MainModule main { get { return new MainModule(this); } }
 
-        public void Play() { }
-        public void Stop() { }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
         public void Emit(EmitParams emitParams, int count) { }
 
         public struct MinMaxCurve
         {
             public float constantMin { get; set; }
             public float constantMax { get; set; }
+            public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve { constantMin = constant, constantMax = constant }; }
         }
 
         public struct MinMaxGradient
@@ -493,6 +495,29 @@ namespace UnityEngine
             public Color32 startColor { get; set; }
         }
         public struct Particle { }
+
+        Vector3 velocity, velocityLimit;
+        public VelocityOverLifetimeModule velocityOverLifetime { get { return new VelocityOverLifetimeModule(this); } }
+        public LimitVelocityOverLifetimeModule limitVelocityOverLifetime { get { return new LimitVelocityOverLifetimeModule(this); } }
+
+        // A constant per axis is all the game sets.
+        public struct VelocityOverLifetimeModule
+        {
+            readonly ParticleSystem system;
+            internal VelocityOverLifetimeModule(ParticleSystem system) { this.system = system; }
+            public MinMaxCurve x { get { return new MinMaxCurve { constantMax = system.velocity.x }; } set { system.velocity.x = value.constantMax; } }
+            public MinMaxCurve y { get { return new MinMaxCurve { constantMax = system.velocity.y }; } set { system.velocity.y = value.constantMax; } }
+            public MinMaxCurve z { get { return new MinMaxCurve { constantMax = system.velocity.z }; } set { system.velocity.z = value.constantMax; } }
+        }
+
+        public struct LimitVelocityOverLifetimeModule
+        {
+            readonly ParticleSystem system;
+            internal LimitVelocityOverLifetimeModule(ParticleSystem system) { this.system = system; }
+            public MinMaxCurve limitX { get { return new MinMaxCurve { constantMax = system.velocityLimit.x }; } set { system.velocityLimit.x = value.constantMax; } }
+            public MinMaxCurve limitY { get { return new MinMaxCurve { constantMax = system.velocityLimit.y }; } set { system.velocityLimit.y = value.constantMax; } }
+            public MinMaxCurve limitZ { get { return new MinMaxCurve { constantMax = system.velocityLimit.z }; } set { system.velocityLimit.z = value.constantMax; } }
+        }
     }
 
     // Baseline JPEG (4:4:4, standard tables scaled by quality). Rows are written top first, so Unity's bottom row ends last.

@@ -376,6 +376,76 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void ACarHittingABreakablePropBurstsItAlongTheHitBySpeedWithItsSoundAndASpawnFarAwayMakesItWhole()
+        {
+            var sounds = new GameObject("PropSounds").AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SoundEventHandler>();
+            sounds.impactSource = sounds.gameObject.AddComponent<AudioSource>();
+            GameObject fence = new GameObject("Fence");
+            fence.SetActive(false);
+            fence.transform.position = new Vector3(200f, 0f, 0f);
+            GameObject upper = new GameObject("Upper");
+            upper.transform.SetParent(fence.transform, false);
+            GameObject broken = new GameObject("Broken");
+            broken.transform.SetParent(fence.transform, false);
+            GameObject dust = new GameObject("Dust");
+            dust.transform.SetParent(fence.transform, false);
+            var emitter = dust.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.ParticleVisualsSetting>();
+            emitter.particleSystem = dust.AddComponent<ParticleSystem>();
+            emitter.soundConfiguration = new DRATAVIO.VALVAREX.Gameplay.HitableElements.BreakablePropSoundConfiguration { clip = new AudioClip(), MinMaxVolume = new Vector2(0.5f, 1f), MinMaxPitch = new Vector2(0.9f, 1.1f) };
+            var prop = fence.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_BreakableObjectBehaviour>();
+            prop.myCollider = upper.AddComponent<BoxCollider>();
+            prop.body = broken;
+            prop.particles = new[] { emitter };
+            prop.particleSystemParent = new GameObject("Gameplay_Elements").transform;
+            prop.autoRespawn = true;
+            fence.SetActive(true);
+            PlayScene();
+
+            GameObject car = new GameObject("Car");
+            GameObject proxy = new GameObject("Proxy");
+            proxy.transform.SetParent(car.transform);
+            proxy.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SurfaceDetector>();
+            GameObject narrow = new GameObject("NarrowPhase") { tag = "ExplodableProp" };
+            narrow.transform.SetParent(proxy.transform);
+            narrow.transform.position = new Vector3(200f, 0f, -2f);
+            narrow.AddComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 100f / 3.6f);
+            Collider hitting = narrow.AddComponent<BoxCollider>();
+            Assert.False(broken.activeSelf);
+
+            fence.SendMessage("OnTriggerEnter", hitting);
+            Assert.True(broken.activeSelf);
+            Assert.True(emitter.particleSystem.isPlaying);
+            Assert.Equal(new Vector3(0f, 0f, 1f), new Vector3(emitter.particleSystem.velocityOverLifetime.x.constantMax, emitter.particleSystem.velocityOverLifetime.y.constantMax, emitter.particleSystem.velocityOverLifetime.z.constantMax));
+            Assert.True(sounds.impactSource.isPlaying);
+            Assert.InRange(sounds.impactSource.pitch, 0.9f, 1.1f);
+
+            RunUntil(() => logic.PlayerCar != null);
+            Assert.False(broken.activeSelf);
+            Assert.False(emitter.particleSystem.isPlaying);
+        }
+
+        [Fact]
+        public void APropSoundsOnceOnItsFirstHitByABodyUntilItIsReset()
+        {
+            var sounds = new GameObject("PropSounds").AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SoundEventHandler>();
+            sounds.impactSource = sounds.gameObject.AddComponent<AudioSource>();
+            var prop = new GameObject("Sign").AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SoundBreakableObject>();
+            prop.soundConfiguration = new DRATAVIO.VALVAREX.Gameplay.HitableElements.BreakablePropSoundConfiguration { clip = new AudioClip(), MinMaxVolume = Vector2.one, MinMaxPitch = Vector2.one };
+            Engine.RunFrames(1);
+            Collider car = new GameObject("Car").AddComponent<BoxCollider>();
+            car.gameObject.AddComponent<Rigidbody>();
+
+            prop.SendMessage("OnTriggerEnter", car);
+            Assert.True(sounds.impactSource.isPlaying);
+            sounds.impactSource.Stop();
+            prop.SendMessage("OnTriggerEnter", car);
+            Assert.False(sounds.impactSource.isPlaying);
+            prop.Reset();
+            prop.SendMessage("OnTriggerEnter", car);
+            Assert.True(sounds.impactSource.isPlaying);
+        }
+
+        [Fact]
         public void ABrokenPropIsPutBackWholeNearItsPlaceOnceTheCarIsFarWithItsHitCollidersOff()
         {
             GameObject car = new GameObject("Car");

@@ -22,10 +22,6 @@ namespace DRATAVIO.VALVAREX.Gameplay.HitableElements
 		/// </summary>
 		public GameObject body;												//The visual asset of the prop
 		public ParticleVisualsSetting[] particles;	 						//The particle effects of the prop
-		/// <summary>
-		/// Not read by any of the shown code; the impact is scaled by the fixed divisor 500
-		/// instead.
-		/// </summary>
 		public float maxCollisionSpeed = 10f;								//The relative speed at wich the prop will have the full impact of the car
 
 		//Internals
@@ -158,26 +154,23 @@ namespace DRATAVIO.VALVAREX.Gameplay.HitableElements
 					if (otherRigidBody != null)
 					{
 						//Cache the speed of the hitting car
-						float impactSpeed = SpeedConverter.ConvertMStoKPH(otherRigidBody.velocity.magnitude);
+						float impactSpeed = BrireVio.Utils.Conversor.FromMSToKmH(otherRigidBody.velocity.magnitude);
 
-						// Impact example: with surfaceImpact 1 and a car at 100 km/h, 1 * 100 /
-						// 500 = 0.2. That value is then clamped to the range from
+						// Impact example: with surfaceImpact 1, maxCollisionSpeed 10 and a car at 100 km/h,
+						// 1 * 100 / 10 = 10. That value is then clamped to the range from
 						// minimunMaxParticleVelocity to 10.
 						for (int i = 0; i < particles.Length; i++)
 						{
 							//Set impact
-							impact_ = speedImpact * impactSpeed / 500;
+							impact_ = speedImpact * impactSpeed / maxCollisionSpeed;
 							//Minimun
 							impact_ = Mathf.Clamp(impact_, minimunMaxParticleVelocity, 10);
 
 							//Lerp VertPos to ExplosionDirection
-							Vector3 _direction_ = Vector3.Lerp(other.transform.position, -body.GetComponent<Transform>().position, 1);
-							// Lerp with t = 1 returns its second argument, so the hit direction
-							// ends up as the negated body position. The other collider's position
-							// has no effect.
+							Vector3 _direction_ = body.GetComponent<Transform>().position - other.transform.position;
 							particles[i].UpdateHit(_direction_);
 							//Check the damperSettings
-							DRATAVIO_CarController m_data = other.GetComponentInParent<DRATAVIO_CarController>();
+							AIM_VehicleControllerCustom m_data = other.GetComponentInParent<AIM_VehicleControllerCustom>();
 							if (m_data != null)
 							{
 								// The damping and multipliers come from the car's controller. When
@@ -192,17 +185,14 @@ namespace DRATAVIO.VALVAREX.Gameplay.HitableElements
 
 							// This logs once for each emitter on every hit.
 							Debug.Log($"{particles[i].settings.maxParticleVelocity}: {impact_}: {ParticleVisualsSetting.HugeSetting.maxParticleVelocity}");
+						}
 
-							//Body
-							Transform getChild0 = transform.GetChild(0);
+						//Body
+						Transform getChild0 = transform.GetChild(0);
 
-							//Check the distance
-							if (dist_ >= THRESHOLD_DISTANCE || getChild0.gameObject.activeSelf == false)
-							{
-								//Skip
-								continue;
-							}
-
+						//Check the distance
+						if (dist_ < THRESHOLD_DISTANCE && getChild0.gameObject.activeSelf)
+						{
 							//Play the explosions effect (Sound + Particle + SetVelocity)
 							PlayExplosionEffect();
 
