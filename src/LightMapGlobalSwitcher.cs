@@ -11,69 +11,198 @@ public class LightMapGlobalSwitcher : MonoBehaviour
 {
 	private void Awake()
 	{
+		if (instance == null)
+		{
+			instance = this;
+		}
+		SetUpShadersIDs();
 	}
 
+	/// <summary>
+	/// The scene's own night lightmaps come first; an additive scene adds its own after them.
+	/// </summary>
 	private void Start()
 	{
+		SetUpDirectionalLights();
+		SetUpDirectionalLights_Compatible();
+		if (sceneIsAdditive)
+		{
+			Start_Additive();
+			return;
+		}
+		SetAdditionalLIghtmaps();
+		SetDirectionalLightValues();
+		SetDirectionalLightValues_CarsCompatible();
 	}
 
 	public Vector3 GetLightDirection()
 	{
-		return default;
+		return DirectionalLightDay.forward;
 	}
 
 	public void ForceDay()
 	{
+		last_lerpDayNight = lerpDayNight;
+		lerpDayNight = 0f;
+		SetDirectionalLightValues();
+		SetDirectionalLightValues_CarsCompatible();
 	}
 
 	public void RestoreDayNightCicle()
 	{
+		lerpDayNight = last_lerpDayNight;
+		SetDirectionalLightValues();
+		SetDirectionalLightValues_CarsCompatible();
 	}
 
 	private void SetUpShadersIDs()
 	{
+		_NightLM_ID = Shader.PropertyToID("_NightLM");
+		_lerpDayNightID = Shader.PropertyToID("_LerpDayNight");
+		_LightDirectionID = Shader.PropertyToID("_LightDirection");
+		_LightColorID = Shader.PropertyToID("_LightColor");
+		_LightDirection_nightID = Shader.PropertyToID("_LightDirection_night");
+		_LightColor_nightID = Shader.PropertyToID("_LightColor_night");
+		_LightDirectionID_car = Shader.PropertyToID("_LightDirection_car");
+		_LightColorID_car = Shader.PropertyToID("_LightColor_car");
+		_LightDirection_nightID_car = Shader.PropertyToID("_LightDirection_night_car");
+		_LightColor_nightID_car = Shader.PropertyToID("_LightColor_night_car");
+		_AmbientColorCarID = Shader.PropertyToID("_AmbientColorCar");
 	}
 
+	/// <summary>
+	/// The car's real-time light lights only the cars' layer.
+	/// </summary>
 	private void SetUpDirectionalLights_Compatible()
 	{
+		if (realTimeCar_Light != null)
+		{
+			realTimeCar_Light.gameObject.layer = MathHelpers.LayerNumberFromMask(carLightLayer_compatible);
+		}
 	}
 
 	private void SetUpDirectionalLights()
 	{
+		if (realTimeLightSettings != null)
+		{
+			dayLight = realTimeLightSettings.dayLight;
+			nightLight = realTimeLightSettings.nightLight;
+		}
+		if (carRealTimeSettings != null)
+		{
+			dayLight_car = carRealTimeSettings.dayLight;
+			nightLight_car = carRealTimeSettings.nightLight;
+		}
 	}
 
+	/// <summary>
+	/// The cars get their day and night lights, their ambient between the two colours, and the car light
+	/// turned between the two lights by the day/night blend.
+	/// </summary>
 	private void SetDirectionalLightValues_CarsCompatible()
 	{
+		Light day = carLightsSettings_compatible != null && carLightsSettings_compatible.day != null ? carLightsSettings_compatible.day : dayLight_car;
+		Light night = carLightsSettings_compatible != null && carLightsSettings_compatible.night != null ? carLightsSettings_compatible.night : nightLight_car;
+		Shader.SetGlobalColor(_AmbientColorCarID, Color.Lerp(colorDayAmbient_comp, colorNightAmbient_comp, lerpDayNight));
+		if (day == null || night == null)
+		{
+			return;
+		}
+		Shader.SetGlobalVector(_LightDirectionID_car, day.transform.forward);
+		Shader.SetGlobalColor(_LightColorID_car, day.color * day.intensity);
+		Shader.SetGlobalVector(_LightDirection_nightID_car, night.transform.forward);
+		Shader.SetGlobalColor(_LightColor_nightID_car, night.color * night.intensity);
+		carLightRotation = Quaternion.Lerp(day.transform.rotation, night.transform.rotation, lerpDayNight);
+		if (realTimeCar_Light != null)
+		{
+			realTimeCar_Light.transform.rotation = carLightRotation;
+		}
 	}
 
 	public Quaternion GetDirCarLightRotation()
 	{
-		return default;
+		return carLightRotation;
 	}
 
+	/// <summary>
+	/// The world's shaders blend the day and night lighting by lerpDayNight.
+	/// </summary>
 	private void SetDirectionalLightValues()
 	{
+		Shader.SetGlobalFloat(_lerpDayNightID, lerpDayNight);
+		if (dayLight != null)
+		{
+			Shader.SetGlobalVector(_LightDirectionID, dayLight.transform.forward);
+			Shader.SetGlobalColor(_LightColorID, dayLight.color * dayLight.intensity);
+		}
+		if (nightLight != null)
+		{
+			Shader.SetGlobalVector(_LightDirection_nightID, nightLight.transform.forward);
+			Shader.SetGlobalColor(_LightColor_nightID, nightLight.color * nightLight.intensity);
+		}
 	}
 
+	/// <summary>
+	/// Each lightmapped renderer gets the night lightmap of its lightmap index (scene and additive scenes'
+	/// lightmaps in one list, as the engine holds them).
+	/// </summary>
 	private void SetAdditionalLIghtmaps()
 	{
+		propertyBlocks = new MaterialPropertyBlock[nightLightmapColor.Length];
+		for (int i = 0; i < propertyBlocks.Length; i++)
+		{
+			propertyBlocks[i] = new MaterialPropertyBlock();
+			propertyBlocks[i].SetTexture(_NightLM_ID, nightLightmapColor[i]);
+		}
+		foreach (Renderer renderer in FindObjectsOfType<Renderer>())
+		{
+			if (renderer.lightmapIndex >= 0 && renderer.lightmapIndex < propertyBlocks.Length)
+			{
+				renderer.SetPropertyBlock(propertyBlocks[renderer.lightmapIndex]);
+			}
+		}
 	}
 
+	/// <summary>
+	/// Appends an additive scene's night lightmaps and gives the index its first one takes.
+	/// </summary>
 	public int AddLightMaps(Texture2D[] newNightTextures)
 	{
-		return default;
+		int start = nightLightmapColor.Length;
+		Texture2D[] textures = new Texture2D[start + newNightTextures.Length];
+		Array.Copy(nightLightmapColor, textures, start);
+		Array.Copy(newNightTextures, 0, textures, start, newNightTextures.Length);
+		nightLightmapColor = textures;
+		SetAdditionalLIghtmaps();
+		return start;
 	}
 
 	public void RemoveLightMaps(int start, int lenght)
 	{
+		Texture2D[] textures = new Texture2D[nightLightmapColor.Length - lenght];
+		Array.Copy(nightLightmapColor, 0, textures, 0, start);
+		Array.Copy(nightLightmapColor, start + lenght, textures, start, nightLightmapColor.Length - lenght - start);
+		nightLightmapColor = textures;
 	}
 
 	private void Start_Additive()
 	{
+		if (instance != null && instance != this)
+		{
+			lightMapStartIndex = instance.AddLightMaps(nightLightmapColor);
+		}
 	}
 
 	private void OnDestroy()
 	{
+		if (instance == this)
+		{
+			instance = null;
+		}
+		else if (sceneIsAdditive && instance != null)
+		{
+			instance.RemoveLightMaps(lightMapStartIndex, nightLightmapColor.Length);
+		}
 	}
 
 	[Header("Lighting")]

@@ -38,6 +38,11 @@ namespace UnityEngine
         public static void SetGlobalColor(string name, Color value) { globals[PropertyToID(name)] = value; }
         public static void SetGlobalVector(string name, Vector4 value) { globals[PropertyToID(name)] = value; }
         public static void SetGlobalTexture(string name, Texture value) { globals[PropertyToID(name)] = value; }
+        public static void SetGlobalFloat(int nameID, float value) { globals[nameID] = value; }
+        public static void SetGlobalColor(int nameID, Color value) { globals[nameID] = value; }
+        public static void SetGlobalVector(int nameID, Vector4 value) { globals[nameID] = value; }
+        public static float GetGlobalFloat(string name) { return globals.TryGetValue(PropertyToID(name), out object value) ? (float)value : 0f; }
+        public static Color GetGlobalColor(string name) { return globals.TryGetValue(PropertyToID(name), out object value) ? (Color)value : default(Color); }
     }
 
     // A material's values by property id. Object.Instantiate copies objects member by member, so the

@@ -446,6 +446,52 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void TheDayNightSwitcherGivesEachRendererItsNightLightmapWithAnAdditiveScenesAfterItsOwnAndForcesDayUntilRestored()
+        {
+            static Renderer Lightmapped(int index)
+            {
+                Renderer renderer = new GameObject("Lit" + index).AddComponent<MeshRenderer>();
+                renderer.lightmapIndex = index;
+                return renderer;
+            }
+            Texture NightOf(Renderer renderer)
+            {
+                var block = new MaterialPropertyBlock();
+                renderer.GetPropertyBlock(block);
+                return block.GetTexture(Shader.PropertyToID("_NightLM"));
+            }
+            GameObject city = new GameObject("City");
+            city.SetActive(false);
+            var switcher = city.AddComponent<LightMapGlobalSwitcher>();
+            switcher.nightLightmapColor = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+            switcher.lerpDayNight = 0.25f;
+            Renderer house = Lightmapped(1);
+            city.SetActive(true);
+            Engine.RunFrames(1);
+            Assert.Same(switcher.nightLightmapColor[1], NightOf(house));
+            Assert.Equal(0.25f, Shader.GetGlobalFloat("_LerpDayNight"));
+
+            GameObject sector = new GameObject("Sector");
+            sector.SetActive(false);
+            var additive = sector.AddComponent<LightMapGlobalSwitcher>();
+            additive.sceneIsAdditive = true;
+            additive.nightLightmapColor = new[] { new Texture2D(1, 1) };
+            Renderer barn = Lightmapped(2);
+            sector.SetActive(true);
+            Engine.RunFrames(1);
+            Assert.Same(additive.nightLightmapColor[0], NightOf(barn));
+            Assert.Same(switcher.nightLightmapColor[1], NightOf(house));
+            UnityEngine.Object.Destroy(sector);
+            Engine.RunFrames(1);
+            Assert.Equal(2, switcher.nightLightmapColor.Length);
+
+            switcher.ForceDay();
+            Assert.Equal(0f, Shader.GetGlobalFloat("_LerpDayNight"));
+            switcher.RestoreDayNightCicle();
+            Assert.Equal(0.25f, Shader.GetGlobalFloat("_LerpDayNight"));
+        }
+
+        [Fact]
         public void ABrokenPropIsPutBackWholeNearItsPlaceOnceTheCarIsFarWithItsHitCollidersOff()
         {
             GameObject car = new GameObject("Car");
