@@ -206,15 +206,15 @@ public class AIM_CrashableObject : MonoBehaviour
 
 	protected virtual void RepositionObject()
 	{
-		// Reset happens only when the car is beyond minimunDistanceToRespawn and the parent is not
-		// marked crashed; crashableParent must be set.
+		// Reset happens only when the car is beyond minimunDistanceToRespawn and the parent, if any, is
+		// not marked crashed.
 		float dist = Vector3.Distance(carReference.transform.position, transform.position);
 
 		// DEVELOPER NOTE: I use a global way to reposition this object instead of a global displacement because
 		// it's more accurate, displacement works in most cases, but it could have some deviation in certain amount
 		// of load calculations in the physics, it could be fixed by calling too many physics constantly but this way
 		// we save a lot of power. Returning to the original positions is a safe and beautiful way to proceed.
-		if (dist > minimunDistanceToRespawn && !crashableParent.Crashed)
+		if (dist > minimunDistanceToRespawn && !(crashableParent && crashableParent.Crashed))
 		{
 			if (rb != null)
 			{
@@ -230,8 +230,6 @@ public class AIM_CrashableObject : MonoBehaviour
 				rb.angularVelocity = Vector3.zero;
 				// Collisions stay off after the reset; the good-as-new branch turns them back on.
 				rb.detectCollisions = false;
-				
-				crashableParent.ResetCrashed();
 				
 				rb.angularDrag = orginalAngularDrag;
 				rb.drag = originalDrag;
@@ -250,7 +248,8 @@ public class AIM_CrashableObject : MonoBehaviour
 				Physics.SyncTransforms();
 			}
 
-			crashableParent.ResetCrashed();
+			if (crashableParent)
+				crashableParent.ResetCrashed();
 			conditionFlag_goodAsNew = true;
 		}
 		else
@@ -259,7 +258,8 @@ public class AIM_CrashableObject : MonoBehaviour
 			// as a dynamic body and the flag cleared.
 			if (conditionFlag_goodAsNew)
 			{
-				particleEffect.Stop();
+				if (particleEffect != null)
+					particleEffect.Stop();
 
 				if (rb != null)
 				{

@@ -23,8 +23,8 @@ public class AIM_CrashableObject_ConnectedParent : MonoBehaviour
 	
 	
     /// <summary>
-    /// Layer names are static and shared by all parents; NameToLayer returns -1 for an unknown
-    /// name.
+    /// Layer names are static and shared by all parents, taken from the parent's props (their scene
+    /// values); NameToLayer returns -1 for an unknown name.
     /// </summary>
     static string playerColision_layer_name = "0";
     
@@ -53,6 +53,12 @@ public class AIM_CrashableObject_ConnectedParent : MonoBehaviour
 	{
 		// GET ALL PLAYER COLLIDERS
 		// CROSSPLATFORM ASSIGNMENT HERE
+		AIM_CrashableObject prop = GetComponentInChildren<AIM_CrashableObject>(true);
+		if (prop != null)
+		{
+			playerColision_layer_name = prop.playerColision_layer_name;
+			crashables_layer_name_ = prop.crashables_layer_name;
+		}
 		crashables_layer = LayerMask.NameToLayer(crashables_layer_name_);
 		playerColision_layer = LayerMask.NameToLayer(playerColision_layer_name);
  		crashable_Challenge_layer = LayerMask.NameToLayer(crashable_Challenge_layer_name); 

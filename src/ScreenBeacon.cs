@@ -323,6 +323,8 @@ public class ScreenBeacon : MonoBehaviour
             beaconIconBehind.position = new Vector2(screenSize.x / 2f, screenSize.y / 2f) + screenPos;
             beaconArrow.position = new Vector2(screenSize.x / 2f, screenSize.y / 2f) + screenPos;
             beaconArrow.localEulerAngles = new Vector3(0f, 0f, arrowAngle);
+            beaconIconFront.gameObject.SetActive(!isBehind);
+            beaconIconBehind.gameObject.SetActive(isBehind);
         }
     }
 

@@ -159,6 +159,58 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void APropWithNoConnectedParentIsPutBackOnceTheCarIsFar()
+        {
+            GameObject car = new GameObject("Car");
+            GameObject cone = new GameObject("Cone");
+            cone.SetActive(false);
+            cone.transform.position = new Vector3(3f, 0f, 30f);
+            cone.AddComponent<Rigidbody>();
+            var prop = cone.AddComponent<AIM_CrashableObject>();
+            prop.carReference = car;
+            prop.reposition = true;
+            cone.SetActive(true);
+            Engine.RunFrames(1);
+
+            cone.transform.position = new Vector3(9f, 0f, 41f);
+            car.transform.position = new Vector3(0f, 0f, 500f);
+            Engine.RunFor(5.5f);
+            Assert.Equal(new Vector3(3f, 0f, 30f), cone.transform.position);
+            car.transform.position = Vector3.zero;
+            Engine.RunFor(5f);
+            Assert.True(cone.GetComponent<Rigidbody>().detectCollisions);
+        }
+
+        [Fact]
+        public void AConnectedParentHasThePlayersCollisionLayerIgnoreAllButItsPropsAndTheGround()
+        {
+            GameObject barrier = new GameObject("Barrier");
+            barrier.SetActive(false);
+            barrier.AddComponent<AIM_CrashableObject_ConnectedParent>();
+            GameObject piece = new GameObject("Piece") { layer = LayerMask.NameToLayer("Water") };
+            piece.transform.SetParent(barrier.transform);
+            Collider pieceCollider = piece.AddComponent<BoxCollider>();
+            var prop = piece.AddComponent<AIM_CrashableObject>();
+            prop.playerColision_layer_name = "Player";
+            prop.crashables_layer_name = "Water";
+            GameObject car = new GameObject("Car") { tag = "Player" };
+            Collider body = new GameObject("Body") { layer = LayerMask.NameToLayer("Player") }.AddComponent<BoxCollider>();
+            body.transform.SetParent(car.transform);
+            Collider wheel = new GameObject("Wheel").AddComponent<BoxCollider>();
+            wheel.transform.SetParent(car.transform);
+            Collider road = new GameObject("Road").AddComponent<BoxCollider>();
+            road.gameObject.AddComponent<Ground>();
+            Collider wall = new GameObject("Wall").AddComponent<BoxCollider>();
+            barrier.SetActive(true);
+            Engine.RunFrames(2);
+
+            Assert.True(Physics.GetIgnoreCollision(body, wall));
+            Assert.False(Physics.GetIgnoreCollision(body, pieceCollider));
+            Assert.False(Physics.GetIgnoreCollision(body, road));
+            Assert.False(Physics.GetIgnoreCollision(wheel, wall));
+        }
+
+        [Fact]
         public void ARegisteredBeaconShowsTheDistanceToItsTargetAndReportsThePlayerReachingIt()
         {
             PlayScene();
@@ -187,9 +239,13 @@ namespace Security.Tests
             ScreenBeacon shown = beacon.GetComponentInChildren<ScreenBeacon>();
             Engine.RunFrames(2);
             Assert.Equal("100m", shown.distanceLabel.text);
+            Assert.True(shown.beaconIconFront.gameObject.activeSelf);
+            Assert.False(shown.beaconIconBehind.gameObject.activeSelf);
             target.position = new Vector3(0f, 0f, -40f);
             Engine.RunFrames(1);
             Assert.Equal("40m", shown.distanceLabel.text);
+            Assert.False(shown.beaconIconFront.gameObject.activeSelf);
+            Assert.True(shown.beaconIconBehind.gameObject.activeSelf);
 
             beacon.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<BoxCollider>());
             Assert.Null(reached);
