@@ -7,10 +7,6 @@ public class LightsReferences
     public Light afternoon;
     public Light night;
     public Light sunrise;
-
-    // Null At first
-    public Light[] lights;
-
     /// <summary>
     /// Day and night values (index 0 and 1) that the environment switcher blends its lights between.
     /// </summary>
@@ -19,6 +15,9 @@ public class LightsReferences
     public float[] lightsBounceIntensities;
     public Transform rotationA;
     public Transform rotationB;
+
+    // Null At first
+    public Light[] lights;
 
     public bool AllLightsIsSetUp()
     {
