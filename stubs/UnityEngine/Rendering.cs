@@ -450,10 +450,12 @@ namespace UnityEngine
         public void Stop() { }
     }
 
-    // Nothing is simulated: Play and Stop only set isPlaying, Emit changes no particles; the modules write through to the system's values.
+    // Nothing is simulated: Play and Stop only set isPlaying, Emit counts the particles it is asked for (they never die);
+    // the modules write through to the system's values.
     public sealed class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
+        public int particleCount { get; private set; }
         MinMaxCurve rateOverTime = new MinMaxCurve { constantMax = 10f };
         MinMaxGradient startColor = new MinMaxGradient(Color.white);
 
@@ -462,7 +464,7 @@ namespace UnityEngine
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Emit(EmitParams emitParams, int count) { }
+        public void Emit(EmitParams emitParams, int count) { particleCount += count; }
 
         public struct MinMaxCurve
         {
