@@ -7,6 +7,14 @@ public class LightsReferences
     public Light afternoon;
     public Light night;
     public Light sunrise;
+    /// <summary>
+    /// Day and night values (index 0 and 1) that the environment switcher blends its lights between.
+    /// </summary>
+    public Color[] lighstColors;
+    public float[] lighstIntensities;
+    public float[] lightsBounceIntensities;
+    public Transform rotationA;
+    public Transform rotationB;
 
     // Null At first
     public Light[] lights;

@@ -38,6 +38,11 @@ namespace UnityEngine
         public static void SetGlobalColor(string name, Color value) { globals[PropertyToID(name)] = value; }
         public static void SetGlobalVector(string name, Vector4 value) { globals[PropertyToID(name)] = value; }
         public static void SetGlobalTexture(string name, Texture value) { globals[PropertyToID(name)] = value; }
+        public static void SetGlobalFloat(int nameID, float value) { globals[nameID] = value; }
+        public static void SetGlobalColor(int nameID, Color value) { globals[nameID] = value; }
+        public static void SetGlobalVector(int nameID, Vector4 value) { globals[nameID] = value; }
+        public static float GetGlobalFloat(string name) { return globals.TryGetValue(PropertyToID(name), out object value) ? (float)value : 0f; }
+        public static Color GetGlobalColor(string name) { return globals.TryGetValue(PropertyToID(name), out object value) ? (Color)value : default(Color); }
     }
 
     // A material's values by property id. Object.Instantiate copies objects member by member, so the
@@ -120,6 +125,7 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { values[Shader.PropertyToID(name)] = value; }
         public void SetVector(int nameID, Vector4 value) { values[nameID] = value; }
         public void SetTexture(int nameID, Texture value) { values[nameID] = value; }
+        public Texture GetTexture(int nameID) { return values.TryGetValue(nameID, out object value) ? value as Texture : null; }
     }
 
     public class Renderer : Component
@@ -476,6 +482,7 @@ namespace UnityEngine
         {
             public float constantMin { get; set; }
             public float constantMax { get; set; }
+            public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve { constantMin = constant, constantMax = constant }; }
         }
 
         public struct MinMaxGradient
@@ -507,6 +514,29 @@ namespace UnityEngine
             public Color32 startColor { get; set; }
         }
         public struct Particle { }
+
+        Vector3 velocity, velocityLimit;
+        public VelocityOverLifetimeModule velocityOverLifetime { get { return new VelocityOverLifetimeModule(this); } }
+        public LimitVelocityOverLifetimeModule limitVelocityOverLifetime { get { return new LimitVelocityOverLifetimeModule(this); } }
+
+        // A constant per axis is all the game sets.
+        public struct VelocityOverLifetimeModule
+        {
+            readonly ParticleSystem system;
+            internal VelocityOverLifetimeModule(ParticleSystem system) { this.system = system; }
+            public MinMaxCurve x { get { return new MinMaxCurve { constantMax = system.velocity.x }; } set { system.velocity.x = value.constantMax; } }
+            public MinMaxCurve y { get { return new MinMaxCurve { constantMax = system.velocity.y }; } set { system.velocity.y = value.constantMax; } }
+            public MinMaxCurve z { get { return new MinMaxCurve { constantMax = system.velocity.z }; } set { system.velocity.z = value.constantMax; } }
+        }
+
+        public struct LimitVelocityOverLifetimeModule
+        {
+            readonly ParticleSystem system;
+            internal LimitVelocityOverLifetimeModule(ParticleSystem system) { this.system = system; }
+            public MinMaxCurve limitX { get { return new MinMaxCurve { constantMax = system.velocityLimit.x }; } set { system.velocityLimit.x = value.constantMax; } }
+            public MinMaxCurve limitY { get { return new MinMaxCurve { constantMax = system.velocityLimit.y }; } set { system.velocityLimit.y = value.constantMax; } }
+            public MinMaxCurve limitZ { get { return new MinMaxCurve { constantMax = system.velocityLimit.z }; } set { system.velocityLimit.z = value.constantMax; } }
+        }
     }
 
     // Baseline JPEG (4:4:4, standard tables scaled by quality). Rows are written top first, so Unity's bottom row ends last.

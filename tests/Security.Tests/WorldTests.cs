@@ -159,6 +159,58 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void APropWithNoConnectedParentIsPutBackOnceTheCarIsFar()
+        {
+            GameObject car = new GameObject("Car");
+            GameObject cone = new GameObject("Cone");
+            cone.SetActive(false);
+            cone.transform.position = new Vector3(3f, 0f, 30f);
+            cone.AddComponent<Rigidbody>();
+            var prop = cone.AddComponent<AIM_CrashableObject>();
+            prop.carReference = car;
+            prop.reposition = true;
+            cone.SetActive(true);
+            Engine.RunFrames(1);
+
+            cone.transform.position = new Vector3(9f, 0f, 41f);
+            car.transform.position = new Vector3(0f, 0f, 500f);
+            Engine.RunFor(5.5f);
+            Assert.Equal(new Vector3(3f, 0f, 30f), cone.transform.position);
+            car.transform.position = Vector3.zero;
+            Engine.RunFor(5f);
+            Assert.True(cone.GetComponent<Rigidbody>().detectCollisions);
+        }
+
+        [Fact]
+        public void AConnectedParentHasThePlayersCollisionLayerIgnoreAllButItsPropsAndTheGround()
+        {
+            GameObject barrier = new GameObject("Barrier");
+            barrier.SetActive(false);
+            barrier.AddComponent<AIM_CrashableObject_ConnectedParent>();
+            GameObject piece = new GameObject("Piece") { layer = LayerMask.NameToLayer("Water") };
+            piece.transform.SetParent(barrier.transform);
+            Collider pieceCollider = piece.AddComponent<BoxCollider>();
+            var prop = piece.AddComponent<AIM_CrashableObject>();
+            prop.playerColision_layer_name = "Player";
+            prop.crashables_layer_name = "Water";
+            GameObject car = new GameObject("Car") { tag = "Player" };
+            Collider body = new GameObject("Body") { layer = LayerMask.NameToLayer("Player") }.AddComponent<BoxCollider>();
+            body.transform.SetParent(car.transform);
+            Collider wheel = new GameObject("Wheel").AddComponent<BoxCollider>();
+            wheel.transform.SetParent(car.transform);
+            Collider road = new GameObject("Road").AddComponent<BoxCollider>();
+            road.gameObject.AddComponent<Ground>();
+            Collider wall = new GameObject("Wall").AddComponent<BoxCollider>();
+            barrier.SetActive(true);
+            Engine.RunFrames(2);
+
+            Assert.True(Physics.GetIgnoreCollision(body, wall));
+            Assert.False(Physics.GetIgnoreCollision(body, pieceCollider));
+            Assert.False(Physics.GetIgnoreCollision(body, road));
+            Assert.False(Physics.GetIgnoreCollision(wheel, wall));
+        }
+
+        [Fact]
         public void ARegisteredBeaconShowsTheDistanceToItsTargetAndReportsThePlayerReachingIt()
         {
             PlayScene();
@@ -187,9 +239,13 @@ namespace Security.Tests
             ScreenBeacon shown = beacon.GetComponentInChildren<ScreenBeacon>();
             Engine.RunFrames(2);
             Assert.Equal("100m", shown.distanceLabel.text);
+            Assert.True(shown.beaconIconFront.gameObject.activeSelf);
+            Assert.False(shown.beaconIconBehind.gameObject.activeSelf);
             target.position = new Vector3(0f, 0f, -40f);
             Engine.RunFrames(1);
             Assert.Equal("40m", shown.distanceLabel.text);
+            Assert.False(shown.beaconIconFront.gameObject.activeSelf);
+            Assert.True(shown.beaconIconBehind.gameObject.activeSelf);
 
             beacon.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<BoxCollider>());
             Assert.Null(reached);
@@ -286,6 +342,209 @@ namespace Security.Tests
             Assert.Equal(DayNightManager.DayNightState.Day, DayNightManager.GetState());
             Assert.False(flare.activeSelf);
             Assert.Equal(new[] { DayNightManager.DayNightState.DayToNight, DayNightManager.DayNightState.Night, DayNightManager.DayNightState.NightToDay, DayNightManager.DayNightState.Day }, told);
+        }
+
+        [Fact]
+        public void TheHDCycleRunsThroughItsEightStatesAndItsTextFadesTheNewStateInThenOut()
+        {
+            PlayScene();
+            GameObject clock = new GameObject("Time");
+            clock.SetActive(false);
+            logic.aim_time = clock.AddComponent<AIM_Time>();
+            logic.aim_time.statesDuration = new[] { 1000f, 1000f, 1000f, 1000f };
+            var cycle = clock.AddComponent<DayNightManagerHD>();
+            cycle.stateDuration = 4f;
+            var text = new GameObject("CycleText").AddComponent<UIDayNightStateText>();
+            text.cycle_text = text.gameObject.AddComponent<UnityEngine.UI.Text>();
+            clock.SetActive(true);
+            DayNightManagerHD.ResetState();
+
+            Engine.RunFor(4.3f);
+            Assert.Equal(DayNightManagerHD.DayNightState.DayToAfternoon, DayNightManagerHD.situation);
+            Engine.RunFor(0.45f);
+            Assert.Equal("DayToAfternoon", text.cycle_text.text);
+            Assert.InRange(text.cycle_text.color.a, 0.2f, 0.8f);
+            Engine.RunFor(3f);
+            Assert.Equal(0f, text.cycle_text.color.a);
+
+            cycle.ForceCycle(DayNightManagerHD.ForceCycleState.Night);
+            Engine.RunFor(10f);
+            Assert.Equal(DayNightManagerHD.DayNightState.Night, DayNightManagerHD.GetState());
+            cycle.RestoreDayNightCicle();
+            Engine.RunFor(4f);
+            Assert.Equal(DayNightManagerHD.DayNightState.NightToSunrise, DayNightManagerHD.GetState());
+            Engine.RunFor(12f);
+            Assert.Equal(DayNightManagerHD.DayNightState.Day, DayNightManagerHD.GetState());
+        }
+
+        [Fact]
+        public void TheLightmapSwitcherGivesEachRendererItsPhaseLightmapsFollowsTheCycleAndEndsTheLoading()
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene(Scenes.LV_02Game.ToString());
+            GameObject world = new GameObject("World");
+            world.SetActive(false);
+            var switcher = world.AddComponent<LightMapGlobalSwitcherHD>();
+            Texture2D[] Maps() => new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+            switcher.nightLightmapColor = Maps();
+            switcher.afternoon_LightmapColor = Maps();
+            switcher.sunrise_LightmapColor = Maps();
+            GameObject house = new GameObject("House");
+            house.transform.SetParent(world.transform);
+            house.AddComponent<LightingReference>();
+            Renderer renderer = house.AddComponent<MeshRenderer>();
+            renderer.lightmapIndex = 1;
+            switcher.dayLightmapObjects = world;
+            switcher.envLightLayer = 1 << 4;
+            Light sun = new GameObject("Sun").AddComponent<Light>();
+            switcher.envLightsSettings = new LightsReferences
+            {
+                lights = new[] { sun },
+                lighstColors = new[] { Color.white, Color.black },
+                lighstIntensities = new[] { 1f, 0.2f },
+                lightsBounceIntensities = new[] { 1f, 0f },
+                rotationA = new GameObject("A").transform,
+                rotationB = new GameObject("B").transform,
+            };
+            var loading = new GameObject("Loading").AddComponent<LV_LoadingManager>();
+            loading.parent = new GameObject("LoadingView");
+            GameObject clock = new GameObject("DayNight");
+            clock.SetActive(false);
+            clock.AddComponent<DayNightManagerHD>().stateDuration = 3f;
+            clock.SetActive(true);
+            DayNightManagerHD.NextState();
+            world.SetActive(true);
+            Engine.RunFrames(2);
+
+            var block = new MaterialPropertyBlock();
+            renderer.GetPropertyBlock(block);
+            Assert.Same(switcher.nightLightmapColor[1], block.GetTexture(Shader.PropertyToID("_NightLM")));
+            Assert.Same(switcher.sunrise_LightmapColor[1], block.GetTexture(Shader.PropertyToID("_SunriseLM")));
+            Assert.Equal(2, switcher.nightLightmapColor.Length);
+            Assert.Equal(4, house.layer);
+            Assert.Equal(Color.black, sun.color);
+            Assert.False(loading.parent.activeSelf);
+            Assert.Equal(DayNightManagerHD.DayNightState.Day, DayNightManagerHD.GetState());
+
+            Engine.RunFor(6.2f);
+            Assert.Equal(DayNightManagerHD.DayNightState.Afternoon, DayNightManagerHD.GetState());
+            Assert.True(switcher.afternoon);
+            Assert.False(switcher.day);
+        }
+
+        [Fact]
+        public void ACarHittingABreakablePropBurstsItAlongTheHitBySpeedWithItsSoundAndASpawnFarAwayMakesItWhole()
+        {
+            var sounds = new GameObject("PropSounds").AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SoundEventHandler>();
+            sounds.impactSource = sounds.gameObject.AddComponent<AudioSource>();
+            GameObject fence = new GameObject("Fence");
+            fence.SetActive(false);
+            fence.transform.position = new Vector3(200f, 0f, 0f);
+            GameObject upper = new GameObject("Upper");
+            upper.transform.SetParent(fence.transform, false);
+            GameObject broken = new GameObject("Broken");
+            broken.transform.SetParent(fence.transform, false);
+            GameObject dust = new GameObject("Dust");
+            dust.transform.SetParent(fence.transform, false);
+            var emitter = dust.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.ParticleVisualsSetting>();
+            emitter.particleSystem = dust.AddComponent<ParticleSystem>();
+            emitter.soundConfiguration = new DRATAVIO.VALVAREX.Gameplay.HitableElements.BreakablePropSoundConfiguration { clip = new AudioClip(), MinMaxVolume = new Vector2(0.5f, 1f), MinMaxPitch = new Vector2(0.9f, 1.1f) };
+            var prop = fence.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_BreakableObjectBehaviour>();
+            prop.myCollider = upper.AddComponent<BoxCollider>();
+            prop.body = broken;
+            prop.particles = new[] { emitter };
+            prop.particleSystemParent = new GameObject("Gameplay_Elements").transform;
+            prop.autoRespawn = true;
+            fence.SetActive(true);
+            PlayScene();
+
+            GameObject car = new GameObject("Car");
+            GameObject proxy = new GameObject("Proxy");
+            proxy.transform.SetParent(car.transform);
+            proxy.AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SurfaceDetector>();
+            GameObject narrow = new GameObject("NarrowPhase") { tag = "ExplodableProp" };
+            narrow.transform.SetParent(proxy.transform);
+            narrow.transform.position = new Vector3(200f, 0f, -2f);
+            narrow.AddComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 100f / 3.6f);
+            Collider hitting = narrow.AddComponent<BoxCollider>();
+            Assert.False(broken.activeSelf);
+
+            fence.SendMessage("OnTriggerEnter", hitting);
+            Assert.True(broken.activeSelf);
+            Assert.True(emitter.particleSystem.isPlaying);
+            Assert.Equal(new Vector3(0f, 0f, 1f), new Vector3(emitter.particleSystem.velocityOverLifetime.x.constantMax, emitter.particleSystem.velocityOverLifetime.y.constantMax, emitter.particleSystem.velocityOverLifetime.z.constantMax));
+            Assert.True(sounds.impactSource.isPlaying);
+            Assert.InRange(sounds.impactSource.pitch, 0.9f, 1.1f);
+
+            RunUntil(() => logic.PlayerCar != null);
+            Assert.False(broken.activeSelf);
+            Assert.False(emitter.particleSystem.isPlaying);
+        }
+
+        [Fact]
+        public void APropSoundsOnceOnItsFirstHitByABodyUntilItIsReset()
+        {
+            var sounds = new GameObject("PropSounds").AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SoundEventHandler>();
+            sounds.impactSource = sounds.gameObject.AddComponent<AudioSource>();
+            var prop = new GameObject("Sign").AddComponent<DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SoundBreakableObject>();
+            prop.soundConfiguration = new DRATAVIO.VALVAREX.Gameplay.HitableElements.BreakablePropSoundConfiguration { clip = new AudioClip(), MinMaxVolume = Vector2.one, MinMaxPitch = Vector2.one };
+            Engine.RunFrames(1);
+            Collider car = new GameObject("Car").AddComponent<BoxCollider>();
+            car.gameObject.AddComponent<Rigidbody>();
+
+            prop.SendMessage("OnTriggerEnter", car);
+            Assert.True(sounds.impactSource.isPlaying);
+            sounds.impactSource.Stop();
+            prop.SendMessage("OnTriggerEnter", car);
+            Assert.False(sounds.impactSource.isPlaying);
+            prop.Reset();
+            prop.SendMessage("OnTriggerEnter", car);
+            Assert.True(sounds.impactSource.isPlaying);
+        }
+
+        [Fact]
+        public void TheDayNightSwitcherGivesEachRendererItsNightLightmapWithAnAdditiveScenesAfterItsOwnAndForcesDayUntilRestored()
+        {
+            static Renderer Lightmapped(int index)
+            {
+                Renderer renderer = new GameObject("Lit" + index).AddComponent<MeshRenderer>();
+                renderer.lightmapIndex = index;
+                return renderer;
+            }
+            Texture NightOf(Renderer renderer)
+            {
+                var block = new MaterialPropertyBlock();
+                renderer.GetPropertyBlock(block);
+                return block.GetTexture(Shader.PropertyToID("_NightLM"));
+            }
+            GameObject city = new GameObject("City");
+            city.SetActive(false);
+            var switcher = city.AddComponent<LightMapGlobalSwitcher>();
+            switcher.nightLightmapColor = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+            switcher.lerpDayNight = 0.25f;
+            Renderer house = Lightmapped(1);
+            city.SetActive(true);
+            Engine.RunFrames(1);
+            Assert.Same(switcher.nightLightmapColor[1], NightOf(house));
+            Assert.Equal(0.25f, Shader.GetGlobalFloat("_LerpDayNight"));
+
+            GameObject sector = new GameObject("Sector");
+            sector.SetActive(false);
+            var additive = sector.AddComponent<LightMapGlobalSwitcher>();
+            additive.sceneIsAdditive = true;
+            additive.nightLightmapColor = new[] { new Texture2D(1, 1) };
+            Renderer barn = Lightmapped(2);
+            sector.SetActive(true);
+            Engine.RunFrames(1);
+            Assert.Same(additive.nightLightmapColor[0], NightOf(barn));
+            Assert.Same(switcher.nightLightmapColor[1], NightOf(house));
+            UnityEngine.Object.Destroy(sector);
+            Engine.RunFrames(1);
+            Assert.Equal(2, switcher.nightLightmapColor.Length);
+
+            switcher.ForceDay();
+            Assert.Equal(0f, Shader.GetGlobalFloat("_LerpDayNight"));
+            switcher.RestoreDayNightCicle();
+            Assert.Equal(0.25f, Shader.GetGlobalFloat("_LerpDayNight"));
         }
 
         [Fact]
