@@ -9,7 +9,7 @@ using LitJson;
 public class UIRewardButtonDailyX2 : UIRewardButton {
 	protected override void SubscriptionEvents() {
 		base.SubscriptionEvents();
-		Game.RemoteSdk.OnLocalizationAdapted += this.LocalizationChange;
+		LocalizationManager.OnLocalized += this.LocalizationChange;
 	}
 
 	protected override void UnsubscriptionEvents() {
@@ -18,7 +18,7 @@ public class UIRewardButtonDailyX2 : UIRewardButton {
 			return;
 
 		base.UnsubscriptionEvents();
-		Game.RemoteSdk.OnLocalizationAdapted -= this.LocalizationChange;
+		LocalizationManager.OnLocalized -= this.LocalizationChange;
 	}
 
 	protected override void SpecificIncentivizedCompleted() {

@@ -121,6 +121,36 @@ namespace Security.Tests
             Assert.True(ads.IsVideoRewardAvailable());
         }
 
+        // The reward box screen holding the daily calendar, whose x2 claim is a rewarded button.
+        [Fact]
+        public void TheDailyRewardIsPaidDoubledAfterAWatchedVideo()
+        {
+            GameObject boxPanel = new GameObject("UIRewardBox", typeof(Canvas), typeof(GraphicRaycaster));
+            boxPanel.transform.SetParent(nav.transform);
+            UIRewardBox box = boxPanel.AddComponent<UIRewardBox>();
+            UIDailyReward daily = RewardsTests.DailyPopUp(out UIDailyRewardComplete_PopUp complete);
+            daily.transform.SetParent(boxPanel.transform);
+            UIRewardButtonDailyX2 x2 = daily.transform.Find("Buttons/claimButtonX2").gameObject.AddComponent<UIRewardButtonDailyX2>();
+            x2.rewardedPlacement = UIRewardButton.CurrencyRewardPlacement.daily_reward;
+            x2.DailyReference = daily;
+            nav.AddScreen(box);
+            nav.AddPopUp(daily);
+            nav.ShowScreen<UIRewardBox>();
+            Engine.RunFrames(2);
+            nav.ShowPopUp(daily);
+            Engine.RunFrames(2);
+            int before = Currency;
+
+            x2.ConsumeIncentivized();
+            Engine.RunFor(6f);
+            Showing().GotReward();
+            Engine.Step();
+
+            Assert.Equal(before + 100 + 200, Currency);
+            Assert.Equal("+200", complete.lb_currency.text);
+            Assert.Equal(DailyRewardStatus.AlreadyClaimed, ManagerRewards.Instance.dailyRewards[0].CheckDailyReward());
+        }
+
         [Fact]
         public void AnInterstitialWaitsItsCountdownsAndPausesTheGameWhileShown()
         {

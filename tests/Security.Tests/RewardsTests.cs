@@ -50,7 +50,7 @@ namespace Security.Tests
         }
 
         // The daily reward pop-up as its scene holds it: the buttons, a tile per day and the reward popup.
-        static UIDailyReward DailyPopUp(out UIDailyRewardComplete_PopUp complete)
+        internal static UIDailyReward DailyPopUp(out UIDailyRewardComplete_PopUp complete)
         {
             GameObject go = new GameObject("UIDailyReward", typeof(Canvas), typeof(GraphicRaycaster));
             go.SetActive(false);
