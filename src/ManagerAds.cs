@@ -704,6 +704,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	private static void InterstitialShowSuccessCallback()
 	{
 		Instance.MarkInterstitialAsOpen(true);
+		ManagerAnalytics.Instance.FireInterstitial(Instance.triedInsterstitial, WELDALOR.Ads.LogicAds.GetAdapterName(AdUnitKey(InterstitialAdUnit.Common)));
 		OnInterstitialShowSuccess?.Invoke();
 	}
 
