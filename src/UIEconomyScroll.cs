@@ -51,6 +51,7 @@ public class UIEconomyScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	{
 		InAppsManager.PurchaseDone += OnPurchaseDone;
 		ManagerRewards.OnDailyRewardClaim += OnDailyRewardClaim;
+		ManagerResourcesRemoteConfig.OnRemoteConfigReaded += OnRemoteConfigReaded;
 		Reset();
 	}
 
@@ -58,6 +59,7 @@ public class UIEconomyScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	{
 		InAppsManager.PurchaseDone -= OnPurchaseDone;
 		ManagerRewards.OnDailyRewardClaim -= OnDailyRewardClaim;
+		ManagerResourcesRemoteConfig.OnRemoteConfigReaded -= OnRemoteConfigReaded;
 	}
 
 	private void OnPurchaseDone(StoreItem item, bool currentPurchase)
@@ -76,18 +78,20 @@ public class UIEconomyScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	}
 
 	/// <summary>
-	/// Pages the active cards, with a toggle each; the others wait under disabledContentParent.
+	/// Pages the active cards in the order of the remote config, with a toggle each; the others wait
+	/// under disabledContentParent.
 	/// </summary>
 	public void Reset()
 	{
+		foreach (UIEconomyScrollElement element in elements)
+			element.Setup();
 		UIEconomyScrollElement[] invisible = GetInvisibleElements();
 		int page = 0;
-		foreach (UIEconomyScrollElement element in elements)
+		foreach (UIEconomyScrollElement element in elements.OrderBy(element => element.scrollItem.position))
 		{
 			bool visible = System.Array.IndexOf(invisible, element) < 0;
 			element.transform.SetParent(visible ? scroll.content : disabledContentParent);
-			if (visible)
-				element.Setup();
+			element.transform.SetAsLastSibling();
 			if (page < toggles.Length && visible)
 				toggles[page++].transform.SetParent(togglesActiveParent);
 		}
@@ -113,7 +117,7 @@ public class UIEconomyScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 
 	private UIEconomyScrollElement[] GetInvisibleElements()
 	{
-		return elements.Where(element => !element.IsActive()).ToArray();
+		return elements.Where(element => !element.IsActive() || !element.scrollItem.visible).ToArray();
 	}
 
 	public void OnBeginDrag(PointerEventData eventData)

@@ -17,17 +17,17 @@ public abstract class UIEconomyScrollElement : MonoBehaviour
 
 	protected virtual void OnEnable()
 	{
-
+		ManagerResourcesRemoteConfig.OnRemoteConfigReaded += OnRemoteReaded;
 	}
 
 	protected virtual void OnDisable()
 	{
-
+		ManagerResourcesRemoteConfig.OnRemoteConfigReaded -= OnRemoteReaded;
 	}
 
 	private void OnRemoteReaded()
 	{
-
+		Setup();
 	}
 
 	/// <summary>
@@ -35,8 +35,11 @@ public abstract class UIEconomyScrollElement : MonoBehaviour
 	/// </summary>
 	public abstract bool IsActive();
 
+	/// <summary>
+	/// The card's row of the remote main-menu scroll config: its place in the carousel and whether it is shown.
+	/// </summary>
 	public void Setup()
 	{
-
+		scrollItem = new RemoteQuery().GetMainmenuScrollItemById(item);
 	}
 }

@@ -283,5 +283,27 @@ namespace Security.Tests
             drive.Setup();
             Assert.Equal("1/2", drive.lbChallenges.text);
         }
+    
+
+        // The remote main-menu scroll config orders the carousel's cards and sets aside those it turns off.
+        [Fact]
+        public void TheCarouselOrdersAndShowsItsCardsAsTheRemoteConfigSays()
+        {
+            Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.SetServerValue("mainmenu_scroll", "[{\"item\":\"daily_reward\",\"position\":0,\"visible\":true},{\"item\":\"starter_pack\",\"position\":1,\"visible\":false},{\"item\":\"vip\",\"position\":2,\"visible\":true}]");
+            Boot(new DateTime(2030, 1, 1, 12, 0, 0));
+            GameObject menu = new GameObject("Carousel", typeof(ScrollRect), typeof(HorizontalScrollSnap));
+            menu.SetActive(false);
+            UIEconomyScroll carousel = menu.AddComponent<UIEconomyScroll>();
+            ScrollRect scroll = menu.GetComponent<ScrollRect>();
+            scroll.content = Child<RectTransform>(menu, "Content");
+            foreach (MainmenuScrollElementItem item in new[] { MainmenuScrollElementItem.vip, MainmenuScrollElementItem.starter_pack, MainmenuScrollElementItem.daily_reward })
+                Child<OfferCard>(scroll.content.gameObject, item.ToString()).item = item;
+            carousel.toggles = new[] { Child<Toggle>(menu, "Toggle0"), Child<Toggle>(menu, "Toggle1"), Child<Toggle>(menu, "Toggle2") };
+            (carousel.togglesActiveParent, carousel.togglesInActiveParent, carousel.disabledContentParent) = (Child<Transform>(menu, "Toggles"), Child<Transform>(menu, "HiddenToggles"), Child<Transform>(menu, "Disabled"));
+            menu.SetActive(true);
+
+            Assert.Equal((2, "daily_reward", "vip"), (scroll.content.childCount, scroll.content.GetChild(0).name, scroll.content.GetChild(1).name));
+            Assert.Equal(("starter_pack", 2), (carousel.disabledContentParent.GetChild(0).name, carousel.togglesActiveParent.childCount));
+        }
     }
 }
