@@ -1,4 +1,3 @@
-using Audio;
 using UnityEngine;
 
 /// <summary>
@@ -18,13 +17,26 @@ public class Blueprint : MonoBehaviour
 
 	private void Start()
 	{
+		this.blueprintInfo = ManagerBlueprint.Instance.GetBlueprintInfoByID(this.blueprint);
+		this.fx_sound = base.GetComponent<Audio.ManagerAudio.GameplayFX_AudioEvent>();
 	}
 
 	private void OnTriggerEnter(Collider other)
 	{
+		if (other.CompareTag(Tags.PLAYER))
+		{
+			this.ItemPicked();
+		}
 	}
 
 	public void ItemPicked()
 	{
+		this.blueprintInfo.AmountOwned++;
+		ManagerBlueprint.Instance.LaunchNewBlueprintEvent(this.blueprint);
+		if (this.fx_sound)
+		{
+			this.fx_sound.ReproduceGameplayFXSoundEffect();
+		}
+		base.gameObject.SetActive(false);
 	}
 }
