@@ -15,5 +15,5 @@ public class BlueprintQuery
 
     public BlueprintInfo[] GetBlueprintInfo() { return blueprints; }
 
-    public int[] GetIDs_Int() { return null; }
+    public int[] GetIDs_Int() { return Array.ConvertAll(blueprints, x => (int)x.blueprint); }
 }

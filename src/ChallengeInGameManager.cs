@@ -39,7 +39,7 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 
 	private UIBonification _rewardBonificationPopup;
 
-	private ManagerScenes managerScenes;
+	private LevelManager managerScenes;
 
 	private ActionPhaseLogic actionPhaseLogic;
 
@@ -86,6 +86,11 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 
 	protected override void Awake()
 	{
+		base.Awake();
+		this.chronometer = new Chronometer();
+		this.challengeType = this.type;
+		this.actionPhaseLogic = ActionPhaseLogic.activeInstance;
+		this.navigationManager = UINavigationManager.Instance;
 	}
 
 	protected virtual void Start()
@@ -94,66 +99,131 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 
 	private void OnEnable()
 	{
+		if (this.actionPhaseLogic)
+		{
+			this.actionPhaseLogic.NewCarInput += this.OnNewCarInput;
+		}
 	}
 
 	private void OnDisable()
 	{
+		if (this.actionPhaseLogic)
+		{
+			this.actionPhaseLogic.NewCarInput -= this.OnNewCarInput;
+		}
 	}
 
+	/// <summary>
+	/// A car spawned for the challenge waits at the start until the player gives gas.
+	/// </summary>
 	private void OnNewCarInput(AIM_CarInput carInput)
 	{
+		if (this.challengeState == ChallengeState.WaitForGas)
+		{
+			base.StartCoroutine(this.PauseVehicle());
+		}
 	}
 
 	public ChallengeType GetChallengeType()
 	{
-		return default(ChallengeType);
+		return this.challengeType;
 	}
 
 	public ChallengeState GetState()
 	{
-		return default(ChallengeState);
+		return this.challengeState;
+	}
+
+	private void SetState(ChallengeState state)
+	{
+		this.challengeState = state;
+		ChallangeStateChanged?.Invoke(this.challengeID, state);
 	}
 
 	protected virtual void InstantiateCar()
 	{
+		this.ConfigureSpawnPoint_ActionPhase();
 	}
 
 	protected virtual void CameraTravelling()
 	{
+		if (this.playableDirector)
+		{
+			this.playableDirector.stopped += this.OnPlayableDirectorStopped;
+			this.playableDirector.Play();
+			return;
+		}
+		this.DoEndTravelling();
 	}
 
+	/// <summary>
+	/// The player takes the challenge at its entry point: the free drive gives way to the
+	/// challenge, the car is placed at the start and the camera travels the course.
+	/// </summary>
 	public void InitClick()
 	{
+		this.instanceCompleted = ManagerChallenges.Instance.GetChallenge(this.challengeID).IsComplete();
+		this.SetState(ChallengeState.TravellingCam);
+		this.actionPhaseLogic.gameState = ActionPhaseLogic.GameState.ChallengeMode;
+		ActionPhaseLogic.NewGameState?.Invoke(ActionPhaseLogic.GameState.ChallengeMode);
+		this.actionPhaseLogic.ToggleChallengeEntryPoints(false);
+		this.actionPhaseLogic.ToggleBlueprints(false);
+		this.InstantiateCar();
+		this.CameraTravelling();
 	}
 
 	private void OnPlayableDirectorStopped(PlayableDirector playableDirector)
 	{
+		playableDirector.stopped -= this.OnPlayableDirectorStopped;
+		this.DoEndTravelling();
 	}
 
 	private void DoEndTravelling()
 	{
+		this.SetState(ChallengeState.PreChallenge);
+		this.ConfigureHUD();
+		this.DoPreStartChallenge();
 	}
 
 	/// <summary>
-	/// Each challenge type overrides this hook, while the base class supplies no behaviour of its
-	/// own.
+	/// Each challenge type prepares its run in PreStartChallenge; then the car waits for gas.
 	/// </summary>
 	private void DoPreStartChallenge()
 	{
+		this.PreStartChallenge();
+		base.StartCoroutine(this.WaitForGas());
 	}
 
+	/// <summary>
+	/// Holds the car still at the start: no input is carried into the challenge.
+	/// </summary>
 	private System.Collections.IEnumerator PauseVehicle()
 	{
-		return null;
+		yield return null;
+		AIM_CarInput carInput = this.actionPhaseLogic.currentCarInput;
+		if (carInput)
+		{
+			carInput.accelerate = 0f;
+			carInput.steer = 0f;
+		}
 	}
 
+	/// <summary>
+	/// The challenge and its clock start when the player gives gas.
+	/// </summary>
 	private System.Collections.IEnumerator WaitForGas()
 	{
-		return null;
+		this.SetState(ChallengeState.WaitForGas);
+		yield return this.PauseVehicle();
+		yield return new WaitUntil(() => this.actionPhaseLogic.currentCarInput && this.actionPhaseLogic.currentCarInput.accelerate > 0f);
+		this.chronometer.Start();
+		this.SetState(ChallengeState.Playing);
+		this.StartChallenge();
 	}
 
 	protected virtual void ConfigureSpawnPoint_ActionPhase()
 	{
+		this.ConfigureSpawnPoint_Position(false, false);
 	}
 
 	/// <summary>
@@ -190,25 +260,79 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 	{
 	}
 
+	/// <summary>
+	/// Ends the run: the result is saved (a new best score only when it beats the saved one), a
+	/// first win pays the challenge's currency and counts toward the car it unlocks.
+	/// </summary>
 	public void EndChallenge()
 	{
+		if (this.challengeState != ChallengeState.Playing)
+		{
+			return;
+		}
+		this.chronometer.Stop();
+		bool success;
+		bool rewardWithCurrency;
+		this.FinishChallenge(out success, out rewardWithCurrency);
+		ChallengeInfo challengeInfo = ManagerChallenges.Instance.GetChallenge(this.challengeID);
+		ChallengeInfo_DAO record = challengeInfo.challengePersistentData.challengeInfoDAO;
+		float score = this.chronometer.GetElapsedTime();
+		this.IsRecord = success && (!record.completed || score < record.score);
+		if (this.IsRecord)
+		{
+			record.score = score;
+		}
+		if (success && !record.completed)
+		{
+			record.completed = true;
+			if (rewardWithCurrency)
+			{
+				ManagerDAO.Instance.PlayerInfo.totalCurrency += challengeInfo.currencyReward;
+				ManagerDAO.Instance.SavePlayerInfo();
+			}
+			ManagerChallenges.Instance.SetChallengeCompleted(challengeInfo);
+		}
+		challengeInfo.challengePersistentData.SetDataToFileAndCloud();
+		this.SetState(ChallengeState.PostChallenge);
+		base.StartCoroutine(this.BreakeCar());
+		this.EndChallengeCallback();
 	}
 
 	private void InterstitialRequestFailed(ManagerAds.InterstitialAdUnit adUnit)
 	{
 	}
 
+	/// <summary>
+	/// Back to the free drive: the entry points and blueprints come back.
+	/// </summary>
 	private void EndChallengeCallback()
 	{
+		this.actionPhaseLogic.gameState = ActionPhaseLogic.GameState.PlayMode;
+		ActionPhaseLogic.NewGameState?.Invoke(ActionPhaseLogic.GameState.PlayMode);
+		this.actionPhaseLogic.ToggleChallengeEntryPoints(true);
+		this.actionPhaseLogic.ToggleBlueprints(true);
 	}
 
 	private void CheckRewardsHide(NavPopUp popUp)
 	{
 	}
 
+	/// <summary>
+	/// Slows the car to a stop after the finish, then gives it back its drag.
+	/// </summary>
 	private System.Collections.IEnumerator BreakeCar()
 	{
-		return null;
+		Rigidbody body = this.actionPhaseLogic.PlayerCar ? this.actionPhaseLogic.PlayerCar.GetComponentInChildren<Rigidbody>() : null;
+		if (body == null)
+		{
+			yield break;
+		}
+		this.carDragSaved = body.drag;
+		body.drag = 1f;
+		yield return new WaitForSeconds(1.2f);
+		this.SetState(ChallengeState.CarStationary);
+		this.CarStationary();
+		body.drag = this.carDragSaved;
 	}
 
 	private bool CheckScenesLoaded()

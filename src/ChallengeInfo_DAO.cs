@@ -17,10 +17,11 @@ public class ChallengeInfo_DAO : DAO
 	{
 		get
 		{
-			return false;
+			return this._completed;
 		}
 		set
 		{
+			this._completed = value;
 		}
 	}
 
@@ -28,10 +29,11 @@ public class ChallengeInfo_DAO : DAO
 	{
 		get
 		{
-			return 0f;
+			return this._score;
 		}
 		set
 		{
+			this._score = value;
 		}
 	}
 }

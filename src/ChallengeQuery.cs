@@ -6,9 +6,9 @@ using System;
 [Serializable]
 public class ChallengeQuery
 {
-    public Challenge[] challenges;
+    public ChallengeInfo[] challenges;
 
-    public Challenge GetChallenge(ChallengeID _challengeID) { return null; }
+    public ChallengeInfo GetChallenge(ChallengeID _challengeID) { return Array.Find(challenges, x => x.ID == _challengeID); }
 
-    public int[] GetIDs_Int() { return null; }
+    public int[] GetIDs_Int() { return Array.ConvertAll(challenges, x => (int)x.ID); }
 }

@@ -20,27 +20,44 @@ public class CrashableInGameManager : ChallengeInGameManager
 
 	protected override void Start()
 	{
+		AIM_CrashableObject_ConnectedParent.CrashableTriggered += this.OnCrashableTriggered;
 	}
 
 	protected override void PreStartChallenge()
 	{
+		this.TotalCrashed = 0;
+		this.TotalSeconds = 0f;
 	}
 
 	protected override void StartChallenge()
 	{
+		this.TotalCrashedChanged?.Invoke(this.TotalCrashed);
 	}
 
 	private void OnDisable()
 	{
+		AIM_CrashableObject_ConnectedParent.CrashableTriggered -= this.OnCrashableTriggered;
 	}
 
+	/// <summary>
+	/// Only props crashed while the challenge is played count.
+	/// </summary>
 	private void OnCrashableTriggered(AIM_CrashableObject_ConnectedParent crashable)
 	{
+		if (base.GetState() != ChallengeState.Playing)
+		{
+			return;
+		}
+		this.TotalCrashed++;
+		this.TotalCrashedChanged?.Invoke(this.TotalCrashed);
 	}
 
+	/// <summary>
+	/// Won when at least minCrashables were crashed within maxTime.
+	/// </summary>
 	protected override void FinishChallenge(out bool success, out bool _rewardWithCurrency)
 	{
-		success = false;
+		success = this.TotalCrashed >= this.minCrashables && this.TotalSeconds <= (float)this.maxTime;
 		_rewardWithCurrency = true;
 	}
 
@@ -49,8 +66,20 @@ public class CrashableInGameManager : ChallengeInGameManager
 		return default(bool);
 	}
 
+	/// <summary>
+	/// The run ends once enough props are crashed or the time is up.
+	/// </summary>
 	private void Update()
 	{
+		if (base.GetState() != ChallengeState.Playing)
+		{
+			return;
+		}
+		this.TotalSeconds = this.chronometer.GetElapsedTime();
+		if (this.TotalCrashed >= this.minCrashables || this.TotalSeconds >= (float)this.maxTime)
+		{
+			base.EndChallenge();
+		}
 	}
 
 	private void OnPanelShowed(NavScreen screen)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Holds the state of each challenge (ManagerChallengeData) and raises the completion of a
@@ -12,9 +13,44 @@ public class ManagerChallenges : Singleton<ManagerChallenges>
 
 	private readonly ManagerChallengeData challengeData = new ManagerChallengeData();
 
+	public ChallengeQuery challengeQuery { get; private set; }
+
+	/// <summary>
+	/// Reads the challenge table and each challenge's saved record; the completed ones are counted.
+	/// </summary>
+	private void Awake()
+	{
+		challengeQuery = JsonUtility.FromJson<ChallengeQuery>(Resources.Load<TextAsset>(nameof(ChallengeQuery)).text);
+		foreach (ChallengeInfo challenge in challengeQuery.challenges)
+		{
+			challenge.GetSavedGame();
+			if (challenge.IsComplete())
+				AddCompleted(challenge);
+		}
+	}
+
 	public ManagerChallengeData GetChallengeData()
 	{
 		return challengeData;
+	}
+
+	public ChallengeInfo GetChallenge(ChallengeID challengeID)
+	{
+		return challengeQuery.GetChallenge(challengeID);
+	}
+
+	/// <summary>
+	/// Counts a challenge completed for the first time and tells the cars it unlocks.
+	/// </summary>
+	public void SetChallengeCompleted(ChallengeInfo challenge)
+	{
+		AddCompleted(challenge);
+		ChallengeCompleted?.Invoke(challenge.ID);
+	}
+
+	private void AddCompleted(ChallengeInfo challenge)
+	{
+		challengeData.challengeStates.Add(new ManagerChallengeData.ChallengeStateData { challengeID = challenge.ID, challengeType = challenge.Type, state = ManagerChallengeData.ChallengeState.COMPLETED });
 	}
 }
 

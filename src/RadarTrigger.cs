@@ -13,14 +13,15 @@ public class RadarTrigger : MonoBehaviour
 
 	public Action<RadarTrigger, float> RadarTriggered;
 
-	private Audio.ManagerAudio.GameplayFX_AudioEvent audioFX;
+	private Audio.ManagerAudio.GAMEPLAY_FX_SOUND_TYPE audioFX;
 
+	/// <summary>
+	/// The radar challenge manager listens to RadarTriggered when it sets its radars up.
+	/// </summary>
 	private void Start()
 	{
 		playerLayer = LayerMask.NameToLayer("Player");
-		// Subscribes in Start, so Radar.instance must already exist when this object starts.
-		RadarTriggered += Radar.instance.OnTriggeredRadar;
-		audioFX = Audio.ManagerAudio.GameplayFX_AudioEvent.ObjectiveRadar;
+		audioFX = Audio.ManagerAudio.GAMEPLAY_FX_SOUND_TYPE.ObjectiveRadar;
 	}
 
 	private void OnTriggerEnter(Collider other)
@@ -31,12 +32,11 @@ public class RadarTrigger : MonoBehaviour
 			ToggleRadar(false);
 			if (RadarTriggered != null)
 			{
-				RadarTriggered(this, 0f);
+				// The car's speed through the radar, in km/h.
+				Rigidbody car = other.GetComponentInParent<Rigidbody>();
+				RadarTriggered(this, car ? car.velocity.magnitude * 3.6f : 0f);
 			}
-			if (PlayerInformation.Instance != null && PlayerInformation.Instance.PlayerMovement != null)
-			{
-				Audio.ManagerAudio.instance.PlayEventGameplayFX(clip: Audio.ManagerAudio.instance.gameplayFXClips[(uint)audioFX].clip, clipEnum: audioFX, source: PlayerInformation.Instance.PlayerMovement.transform);
-			}
+			Audio.ManagerAudio.ManagerAudio.Instance.gameplayFX_AudioControllerManager.PlayGameplayFXSoundEffect(audioFX, other.transform.position);
 		}
 	}
 

@@ -11,7 +11,7 @@ public class SeriesQuery
     /// <summary>
     /// Takes a plain int id, not a ChallengeID, and returns a Series.
     /// </summary>
-    public Series GetChallenge(int _challengeID) { return null; }
+    public Series GetChallenge(int _challengeID) { return Array.Find(series, x => x.serie_id == _challengeID); }
 
-    public int[] GetIDs_Int() { return null; }
+    public int[] GetIDs_Int() { return Array.ConvertAll(series, x => x.serie_id); }
 }

@@ -17,13 +17,14 @@ public class Series_Persistent : Data_Persistent
 
     public override void Init(int serieID)
     {
-        
+        base.Init(serieID);
+        seriesDAO = new Series_DAO { serieID = serieID };
     }
 
 
     public Series_Persistent(int serieID)
     {
-       
+        Init(serieID);
     }
 
     public override void SetDataToFileAndCloud()

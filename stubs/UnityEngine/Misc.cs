@@ -29,9 +29,12 @@ namespace UnityEngine.Playables
         public double time { get; set; }
         public PlayableGraph playableGraph { get { return new PlayableGraph(this); } }
 
-        public void Play() { }
+        public event Action<PlayableDirector> stopped;
+
+        // A timeline without length is over as soon as it plays.
+        public void Play() { if (graphDuration <= 0) Stop(); }
         // Stopping puts the director back at the start.
-        public void Stop() { time = 0; }
+        public void Stop() { time = 0; stopped?.Invoke(this); }
     }
 
     public struct PlayableGraph

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -64,6 +65,160 @@ namespace Security.Tests
             Boot();
             Assert.Equal(2, ManagerBlueprint.Instance.GetBlueprintInfoByID(BlueprintID.car_010_03).AmountOwned);
             Assert.Equal(1, ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(CarID.car_001));
+        }
+
+        ActionPhaseLogic logic;
+
+        // The booted game and the play scene: ActionPhaseLogic with the player's car already in it and the entry points.
+        void PlayScene()
+        {
+            Boot();
+            GameObject car = new GameObject("PlayerCar", typeof(Rigidbody), typeof(BoxCollider), typeof(AIM_CarInput)) { tag = Tags.PLAYER };
+            car.AddComponent<CarStatus_ActionPhase>().wheelCollidersToWatch = new WheelCollider[0];
+            GameObject scene = new GameObject("ActionPhaseLogic");
+            scene.SetActive(false);
+            logic = scene.AddComponent<ActionPhaseLogic>();
+            logic.challengeEntryPointGroup = Child<Transform>(scene, "EntryPoints").gameObject;
+            scene.SetActive(true);
+            Engine.Step();
+        }
+
+        // The challenge of the scene, with its start point.
+        T Challenge<T>(ChallengeID id, ChallengeType type) where T : ChallengeInGameManager
+        {
+            GameObject go = new GameObject(id.ToString());
+            go.SetActive(false);
+            T manager = go.AddComponent<T>();
+            manager.challengeID = id;
+            manager.type = type;
+            typeof(ChallengeInGameManager).GetField("startPoint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(manager, Child<Transform>(go, "Start"));
+            manager.transform.Find("Start").position = new Vector3(5f, 0f, 5f);
+            go.SetActive(true);
+            return manager;
+        }
+
+        // Takes the challenge at its entry point and gives gas once the car waits at the start.
+        void Play(ChallengeInGameManager manager, List<ChallengeState> states)
+        {
+            ChallengeInGameManager.ChallangeStateChanged = (id, state) => states.Add(state);
+            manager.InitClick();
+            Assert.False(logic.challengeEntryPointGroup.activeSelf);
+            Engine.RunFor(2.5f);
+            Assert.Equal(ChallengeState.WaitForGas, manager.GetState());
+            Assert.Equal(new Vector3(5f, 0f, 5f), logic.PlayerCar.transform.position);
+            logic.currentCarInput.accelerate = 1f;
+            Engine.RunFrames(2);
+            Assert.Equal(ChallengeState.Playing, manager.GetState());
+        }
+
+        static void Crash()
+        {
+            AIM_CrashableObject_ConnectedParent.CrashableTriggered(new GameObject("Prop").AddComponent<AIM_CrashableObject_ConnectedParent>());
+        }
+
+        [Fact]
+        public void DestructionWonByCrashingEnoughPropsIsSavedPaidAndCountsForItsCar()
+        {
+            PlayScene();
+            int currency = ManagerDAO.Instance.PlayerInfo.totalCurrency;
+            var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
+            crashable.minCrashables = 3;
+            crashable.maxTime = 30;
+            var counted = new List<int>();
+            crashable.TotalCrashedChanged = counted.Add;
+            var completed = new List<ChallengeID>();
+            ManagerChallenges.ChallengeCompleted = completed.Add;
+            var states = new List<ChallengeState>();
+            Engine.Step();
+            Crash();
+            Play(crashable, states);
+            Engine.RunFor(4f);
+            Crash();
+            Crash();
+            Crash();
+            Engine.RunFrames(2);
+
+            Assert.Equal(new[] { 0, 1, 2, 3 }, counted);
+            Assert.Equal(new[] { ChallengeState.TravellingCam, ChallengeState.PreChallenge, ChallengeState.WaitForGas, ChallengeState.Playing, ChallengeState.PostChallenge }, states);
+            Assert.True(logic.challengeEntryPointGroup.activeSelf);
+            Assert.Equal(new[] { ChallengeID.destruction_1 }, completed);
+            Assert.Equal(currency + 100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Engine.RunFor(1.5f);
+            Assert.Equal(ChallengeState.CarStationary, crashable.GetState());
+
+            NextStart();
+            Boot();
+            ChallengeInfo saved = ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1);
+            Assert.True(saved.IsComplete());
+            Assert.InRange(saved.challengePersistentData.challengeInfoDAO.score, 4f, 4.2f);
+            Assert.Contains(ManagerChallenges.Instance.GetChallengeData().challengeStates, s => s.challengeID == ChallengeID.destruction_1);
+        }
+
+        [Fact]
+        public void DestructionLostWhenTimeRunsOutAndABestTimeIsKeptOnlyWhenBeaten()
+        {
+            PlayScene();
+            var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
+            crashable.minCrashables = 2;
+            crashable.maxTime = 10;
+            var states = new List<ChallengeState>();
+            Play(crashable, states);
+            Crash();
+            Engine.RunFor(10.5f);
+            Assert.Equal(ChallengeState.PostChallenge, states[states.Count - 1]);
+            ChallengeInfo info = ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1);
+            Assert.False(info.IsComplete());
+            Assert.False(crashable.IsRecord);
+
+            foreach (float time in new[] { 3f, 6f, 2f })
+            {
+                Engine.RunFor(1.5f);
+                Play(crashable, states);
+                Engine.RunFor(time);
+                Crash();
+                Crash();
+                Engine.RunFrames(2);
+                Assert.Equal(time != 6f, crashable.IsRecord);
+            }
+            Assert.InRange(info.challengePersistentData.challengeInfoDAO.score, 2f, 2.2f);
+        }
+
+        [Fact]
+        public void RadarsReadTheCarsSpeedInTheirOrderAndTheFinalWaypointEndsTheRunWhichUnlocksTheCar()
+        {
+            PlayScene();
+            var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            radar.radars = new RadarTrigger[2];
+            for (int i = 0; i < 2; i++)
+            {
+                radar.radars[i] = Child<RadarTrigger>(radar.gameObject, "Radar" + i);
+                radar.radars[i].toggleGroup = new[] { Child<Transform>(radar.radars[i].gameObject, "Gate").gameObject };
+            }
+            radar.finalTrigger = Child<AIM_WaypointFinal>(radar.gameObject, "Final");
+            var current = new List<string>();
+            radar.CurrentRadarChanged = t => current.Add(t.name);
+            var readings = new List<string>();
+            radar.NewRadarTriggered = (total, speed, name) => readings.Add(total + " " + speed + " " + name);
+            ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1));
+            Engine.Step();
+            Play(radar, new List<ChallengeState>());
+
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+            car.gameObject.layer = LayerMask.NameToLayer("Player");
+            logic.PlayerCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 25f);
+            radar.radars[1].SendMessage("OnTriggerEnter", car);
+            Assert.Empty(readings);
+            radar.radars[0].SendMessage("OnTriggerEnter", car);
+            logic.PlayerCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 20f);
+            radar.radars[1].SendMessage("OnTriggerEnter", car);
+            Assert.Equal(new[] { "90 90 Radar0", "162 72 Radar1" }, readings);
+            Assert.Equal(new[] { "Radar0", "Radar1", "Final" }, current);
+            Assert.False(radar.radars[0].toggleGroup[0].activeSelf);
+
+            radar.finalTrigger.SendMessage("OnTriggerEnter", car);
+            Assert.Equal(ChallengeState.PostChallenge, radar.GetState());
+            Assert.True(ManagerChallenges.Instance.GetChallenge(ChallengeID.radar_1).IsComplete());
+            Assert.True(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_002).CheckUnlockingCondition());
         }
     }
 }

@@ -9,6 +9,7 @@ namespace Audio.ManagerAudio
 		GameplayFX_Flash,
 		GameplayFX_Blueprint_obtain,
 		GameplayFX_Sound_Workshop_Door,
-		GameplayFX_Challenge_checkpoint
+		GameplayFX_Challenge_checkpoint,
+		ObjectiveRadar
 	}
 }

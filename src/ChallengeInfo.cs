@@ -1,0 +1,43 @@
+using System;
+
+/// <summary>
+/// One challenge of the challenge table (Resources/ChallengeQuery.json, the ChallengesIF rows) with
+/// its saved record: whether it was completed and its best score.
+/// </summary>
+[Serializable]
+public class ChallengeInfo
+{
+	public ChallengeID ID;
+
+	public ChallengeType Type;
+
+	public CarID CarReward;
+
+	public int currencyReward;
+
+	public int target;
+
+	public int timer;
+
+	[NonSerialized]
+	public ChallengeInfo_Persistent challengePersistentData;
+
+	public bool IsCompleted
+	{
+		get { return this.IsComplete(); }
+	}
+
+	public bool IsComplete()
+	{
+		return this.challengePersistentData.challengeInfoDAO.completed;
+	}
+
+	/// <summary>
+	/// Reads the saved record; with none, a new one (not completed, no score).
+	/// </summary>
+	public void GetSavedGame()
+	{
+		this.challengePersistentData = new ChallengeInfo_Persistent(this.ID);
+		this.challengePersistentData.GetDataFromFile();
+	}
+}
