@@ -44,8 +44,20 @@ public class CheckpointController : MonoBehaviour
         PassCheckpoint(index);
     }
 
+    /// <summary>
+    /// The last checkpoint has been passed.
+    /// </summary>
+    public bool AllPassed
+    {
+        get { return currentIndex == checkpoints.Length - 1; }
+    }
+
+    /// <summary>
+    /// Each time the checkpoints are shown, none is passed yet.
+    /// </summary>
     private void OnEnable()
     {
+        currentIndex = -1;
     }
 
     private void OnDisable()

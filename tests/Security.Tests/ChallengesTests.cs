@@ -220,5 +220,47 @@ namespace Security.Tests
             Assert.True(ManagerChallenges.Instance.GetChallenge(ChallengeID.radar_1).IsComplete());
             Assert.True(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_002).CheckUnlockingCondition());
         }
+
+        [Fact]
+        public void TrialWonByPassingTheCheckpointsInOrderWithinItsTimeAndLostWhenTheTimeRunsOut()
+        {
+            PlayScene();
+            var trial = Challenge<TrialInGameManager>(ChallengeID.trial_1, ChallengeType.trial);
+            GameObject group = Child<Transform>(trial.gameObject, "Checkpoints").gameObject;
+            group.SetActive(false);
+            var checkpoints = new Checkpoint[3];
+            for (int i = 0; i < 3; i++)
+            {
+                checkpoints[i] = Child<Checkpoint>(group, "Checkpoint" + i);
+                checkpoints[i].order = i;
+            }
+            trial.checkpointController = group.AddComponent<CheckpointController>();
+            trial.checkpointController.checkpoints = checkpoints;
+            group.SetActive(true);
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+
+            Play(trial, new List<ChallengeState>());
+            checkpoints[0].SendMessage("OnTriggerEnter", car);
+            Engine.RunFor(91f);
+            Assert.Equal(ChallengeState.PostChallenge, trial.GetState());
+            Assert.False(ManagerChallenges.Instance.GetChallenge(ChallengeID.trial_1).IsComplete());
+
+            Engine.RunFor(1.5f);
+            Play(trial, new List<ChallengeState>());
+            checkpoints[0].SendMessage("OnTriggerEnter", car);
+            checkpoints[1].SendMessage("OnTriggerEnter", car);
+            checkpoints[0].SendMessage("OnTriggerEnter", car);
+            Engine.RunFor(20f);
+            Assert.Equal(ChallengeState.Playing, trial.GetState());
+            checkpoints[2].SendMessage("OnTriggerEnter", car);
+            Engine.RunFrames(2);
+            Assert.True(trial.IsRecord);
+            Assert.True(ManagerChallenges.Instance.GetChallenge(ChallengeID.trial_1).IsComplete());
+            // A new run starts with no checkpoint passed.
+            Engine.RunFor(1.5f);
+            Play(trial, new List<ChallengeState>());
+            Engine.RunFrames(2);
+            Assert.Equal(ChallengeState.Playing, trial.GetState());
+        }
     }
 }
