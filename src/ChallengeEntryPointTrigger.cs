@@ -40,30 +40,64 @@ public class ChallengeEntryPointTrigger : MonoBehaviour
 
 	private void Start()
 	{
+		this.playerLayer = LayerMask.NameToLayer("Player");
+		this.challengePopup = UnityEngine.Object.FindObjectOfType<UIChallengeToast>();
 	}
 
 	private void OnTriggerEnter(Collider other)
 	{
+		if (other.gameObject.layer != this.playerLayer)
+		{
+			return;
+		}
+		this.ShowToast();
+		ChallengeEntryPointTrigger.InsideChallengeEntryPoint?.Invoke(this);
+		this.OnInsideEntryPoint?.Invoke();
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
+		if (other.gameObject.layer != this.playerLayer)
+		{
+			return;
+		}
+		this.OnOutsideEntryPoint?.Invoke();
+		this.hidingCoroutine = base.StartCoroutine(this.LateHideToast());
 	}
 
 	private void ShowToast()
 	{
+		if (this.hidingCoroutine != null)
+		{
+			base.StopCoroutine(this.hidingCoroutine);
+			this.hidingCoroutine = null;
+		}
+		this.challengePopup.FillInfo(this.challenge);
+		this.challengePopup.Show();
 	}
 
 	private void HideToast()
 	{
+		this.challengePopup.Hide();
 	}
 
 	private IEnumerator LateHideToast()
 	{
-		return null;
+		yield return new WaitForSeconds(this.waitToHideToast);
+		this.hidingCoroutine = null;
+		this.HideToast();
 	}
 
 	private void OnDisable()
 	{
+		if (this.hidingCoroutine != null)
+		{
+			base.StopCoroutine(this.hidingCoroutine);
+			this.hidingCoroutine = null;
+		}
+		if (this.challengePopup)
+		{
+			this.HideToast();
+		}
 	}
 }

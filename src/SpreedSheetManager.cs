@@ -41,7 +41,11 @@ public enum ChallengeID
     trial_2 = 10,
     trial_3 = 11,
     trial_4 = 12,
-    transporter_1 = 13
+    transporter_1 = 13,
+    JummboSpawnEventCaught = 14,
+    OutOfLocalActivities = 15,
+    IncreaseScoreFacility = 16,
+    UnblockTransporterFragment = 17
 }
 
 public enum ChallengeType

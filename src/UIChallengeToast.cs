@@ -43,10 +43,12 @@ public class UIChallengeToast : MonoBehaviour
 
     private void Unsubscribe()
     {
+        Managers.Instance.managerAds.actionInterstitialRequestFailed -= InterstitialRequestFailedCallback;
     }
 
     private void Subscribe()
     {
+        Managers.Instance.managerAds.actionInterstitialRequestFailed += InterstitialRequestFailedCallback;
     }
 
     void OnDisable()
@@ -70,28 +72,28 @@ public class UIChallengeToast : MonoBehaviour
         switch (_currentChallengeID)
         {
             case ChallengeID.JummboSpawnEventCaught:
-                lbTrial.text = " <b>" + _currentChallengeID.GetProgress() + "</b>  /  " + eChallengesDefinition.eChallenges[_currentChallengeID];
+                lbTrial.text = " <b>" + ManagerChallenges.Instance.GetChallenge(_currentChallengeID).challengePersistentData.challengeInfoDAO.score + "</b>  /  " + ManagerChallenges.Instance.GetChallenge(_currentChallengeID).timer;
                 header.SetActive(false);
                 recordContainer.SetActive(false);
                 break;
 
             case ChallengeID.OutOfLocalActivities:
-                lbTrial.text = "<b><size=90%>" + _currentChallengeID.GetProgress() + "</size></b>  " + Loc.Get("str_ready");
+                lbTrial.text = "<b><size=90%>" + ManagerChallenges.Instance.GetChallenge(_currentChallengeID).challengePersistentData.challengeInfoDAO.score + "</size></b>  " + LocalizationManager.GetTranslation("str_ready");
 
-                // Stored time is in milliseconds. Minutes are floored rather than wrapped, so
-                // 125000 ms shows "02:05" and 3725000 ms shows "62:05".
-                var ms = UserProfile.i.challengesData[ChallengeID.OutOfLocalActivities].time;
+                // The best time is in seconds. Minutes are floored rather than wrapped, so
+                // 125 s shows "02:05" and 3725 s shows "62:05".
+                var ms = ManagerChallenges.Instance.GetChallenge(ChallengeID.OutOfLocalActivities).challengePersistentData.challengeInfoDAO.score * 1000f;
                 var ts = TimeSpan.FromMilliseconds(ms);
                 var timeFormatted = $"{Math.Floor(ts.TotalMinutes):00}:{ts.Seconds:00}";
 
-                lbTrialTime.text = Loc.Get("str_fast_in") + "\n" + timeFormatted;
+                lbTrialTime.text = LocalizationManager.GetTranslation("str_fast_in") + "\n" + timeFormatted;
 
                 header.SetActive(false);
                 recordContainer.SetActive(true);
                 break;
             
             case ChallengeID.IncreaseScoreFacility:
-                lbTrial.text = " <b>" + _currentChallengeID.GetProgress() + "</b>  /  " + eChallengesDefinition.eChallenges[_currentChallengeID];
+                lbTrial.text = " <b>" + ManagerChallenges.Instance.GetChallenge(_currentChallengeID).challengePersistentData.challengeInfoDAO.score + "</b>  /  " + ManagerChallenges.Instance.GetChallenge(_currentChallengeID).timer;
                 header.SetActive(false);
                 recordContainer.SetActive(false);
                 break;
@@ -103,27 +105,23 @@ public class UIChallengeToast : MonoBehaviour
                 break;
 
             default:
-                lbTrial.text = _currentChallengeID.GetProgress() + " / " + eChallengesDefinition.eChallenges[_currentChallengeID];
+                lbTrial.text = ManagerChallenges.Instance.GetChallenge(_currentChallengeID).challengePersistentData.challengeInfoDAO.score + " / " + ManagerChallenges.Instance.GetChallenge(_currentChallengeID).timer;
                 header.SetActive(false);
                 recordContainer.SetActive(false);
                 break;
         }
 
-        // A type with no case here leaves the icon as it was. In the transporter case, the sprite
-        // set by FillTransporterChallenge is replaced by transporterSprite.
+        // A type with no case here leaves the icon as it was.
         switch (_currentChallengeTYpe)
         {
-            case ChallengeType.Radar:
+            case ChallengeType.radar:
                 challengeIcon.sprite = radarSprite;
                 break;
-            case ChallengeType.Destruction:
+            case ChallengeType.destruction:
                 challengeIcon.sprite = destructionSprite;
                 break;
-            case ChallengeType.Trial:
+            case ChallengeType.trial:
                 challengeIcon.sprite = trialSprite;
-                break;
-            case ChallengeType.Transporter:
-                challengeIcon.sprite = transporterSprite;
                 break;
         }
 
@@ -143,31 +141,21 @@ public class UIChallengeToast : MonoBehaviour
     {
         _currentChallengeID = challengeID;
 
-        // The challenge type comes from the enum ordering: the IDs must stay grouped by type, with
-        // MegaGetsScored and the SUBTOTAL markers as the boundaries.
-        if (_currentChallengeID < ChallengeID.MegaGetsScored)
-            _currentChallengeTYpe = ChallengeType.Radar;
-        else if (_currentChallengeID < ChallengeID.SUBTOTAL_Trial)
-            _currentChallengeTYpe = ChallengeType.Destruction;
-        else if (_currentChallengeID < ChallengeID.SUBTOTAL_Transporter)
-            _currentChallengeTYpe = ChallengeType.Trial;
-        else
-            _currentChallengeTYpe = ChallengeType.Transporter;
+        // The challenge type is the challenge table's.
+        _currentChallengeTYpe = ManagerChallenges.Instance.GetChallenge(_currentChallengeID).Type;
     }
 
     public void FillTransporterChallenge()
     {
-        var blueprintsNeeded =
-            ManagerConfig.GetInt(ManagerConfig.KeyConfig.transporterChallengeBlueprints);
+        // The transporter challenge's car and its blueprints.
+        var cData = ManagerChallenges.Instance.GetChallenge(_currentChallengeID);
+        var blueprintsNeeded = ManagerBlueprint.Instance.GetBlueprintsInfoByCarID(cData.CarReward).Length;
 
-        var cData = UserProfile.GetCurrentTransporterCData();
         // When exactly one blueprint is still missing, the required car's icon is shown instead of
         // the generic transporter sprite.
-        if (cData is not null && cData.blueprintCounter == blueprintsNeeded - 1)
+        if (cData is not null && ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(cData.CarReward) == blueprintsNeeded - 1)
         {
-            var carRequiredID = cData.blueprintRequired;
-            var carZState = UserProfile.i.carData[carRequiredID];
-            var carBigIcon = CarManager.GetCar(carZState.carID).carBigIcon;
+            var carBigIcon = ManagerCarInfo.Instance.GetCarInfoByCarID(cData.CarReward).thumbnail;
             challengeIcon.sprite = carBigIcon;
             return;
         }
@@ -177,14 +165,14 @@ public class UIChallengeToast : MonoBehaviour
 
     public void ClickEntryButton()
     {
-        MainMenuUiManager.i.OnTapChallengeMenuButton();
+        ClickEntryCallback();
     }
 
     private void InterstitialRequestFailedCallback(ManagerAds.InterstitialAdUnit adUnit)
     {
         ClickEntryCallback();
         // Unsubscribes itself, so a single failed request triggers the callback only once.
-        GameController.i.managerAds.actionInterstitialRequestFailed -= InterstitialRequestFailedCallback;
+        Managers.Instance.managerAds.actionInterstitialRequestFailed -= InterstitialRequestFailedCallback;
     }
     
     private void ClickEntryCallback()
@@ -196,6 +184,7 @@ public class UIChallengeToast : MonoBehaviour
 
         this.enabled = false;
 
-        MainMenuUiManager.i.bubbleMatch.ClickedBadge();
+        // The challenge of this entry point is taken.
+        ChallengeInGameManager.Instance.InitClick();
     }
 }

@@ -262,5 +262,51 @@ namespace Security.Tests
             Engine.RunFrames(2);
             Assert.Equal(ChallengeState.Playing, trial.GetState());
         }
+
+        [Fact]
+        public void EnteringAnEntryPointShowsItsChallengeToastWhoseButtonTakesTheChallenge()
+        {
+            PlayScene();
+            var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            radar.radars = new RadarTrigger[0];
+            radar.finalTrigger = Child<AIM_WaypointFinal>(radar.gameObject, "Final");
+            GameObject hud = new GameObject("ChallengeToast", typeof(RectTransform));
+            UIChallengeToast toast = hud.AddComponent<UIChallengeToast>();
+            toast.challengeIcon = Child<Image>(hud, "Icon");
+            toast.radarSprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100f);
+            toast.lbTrial = Child<TextMeshProUGUI>(hud, "Trial");
+            toast.header = Child<Transform>(hud, "Header").gameObject;
+            toast.recordContainer = Child<Transform>(hud, "Record").gameObject;
+            var entry = Child<ChallengeEntryPointTrigger>(logic.challengeEntryPointGroup, "EntryPoint");
+            entry.challenge = ChallengeID.radar_1;
+            entry.waitToHideToast = 2f;
+            ChallengeEntryPointTrigger inside = null;
+            ChallengeEntryPointTrigger.InsideChallengeEntryPoint = e => inside = e;
+            Engine.Step();
+
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+            entry.SendMessage("OnTriggerEnter", car);
+            Assert.Null(inside);
+            car.gameObject.layer = LayerMask.NameToLayer("Player");
+            entry.SendMessage("OnTriggerEnter", car);
+            Assert.Same(entry, inside);
+            Assert.True(toast.showed);
+            Assert.Equal("0 / 60", toast.lbTrial.text);
+            Assert.Same(toast.radarSprite, toast.challengeIcon.sprite);
+
+            entry.SendMessage("OnTriggerExit", car);
+            Engine.RunFor(1f);
+            entry.SendMessage("OnTriggerEnter", car);
+            Engine.RunFor(1.5f);
+            Assert.True(toast.showed);
+            entry.SendMessage("OnTriggerExit", car);
+            Engine.RunFor(2.1f);
+            Assert.False(toast.showed);
+
+            entry.SendMessage("OnTriggerEnter", car);
+            toast.ClickEntryButton();
+            Assert.Equal(ChallengeState.WaitForGas, radar.GetState());
+            Assert.False(logic.challengeEntryPointGroup.activeSelf);
+        }
     }
 }
