@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 using System;
 
 /// <summary>
@@ -15,18 +14,18 @@ public class UIRadarArrow : MonoBehaviour
 
     void OnEnable()
     {
-        if(AimCarPhysics.instance != null)
+        if(ActionPhaseLogic.activeInstance != null)
         {
 
-            if(AimCarPhysics.instance.CurrentAimCar != null)
+            if(ActionPhaseLogic.activeInstance.vehicleCamera != null)
             {
-                aimCam = AimCarPhysics.instance.CurrentAimCar.Cam.transform;
+                aimCam = ActionPhaseLogic.activeInstance.vehicleCamera.transform;
                 // Subscribes only when an aim car exists at enable time; otherwise no radar change
                 // ever arrives and the arrow stays still.
-                if (radarIngameManager == null) radarIngameManager = RadarInGameManager.instance;
+                if (radarIngameManager == null) radarIngameManager = RadarInGameManager.Instance;
                 if (radarIngameManager != null)
                 {
-                    radarIngameManager.onCurrentRadarChanged += OnCurrentRadarChanged;
+                    radarIngameManager.CurrentRadarChanged += OnCurrentRadarChanged;
                 }
             }
         }
@@ -36,7 +35,7 @@ public class UIRadarArrow : MonoBehaviour
     {
         if (radarIngameManager != null)
         {
-            radarIngameManager.onCurrentRadarChanged -= OnCurrentRadarChanged;
+            radarIngameManager.CurrentRadarChanged -= OnCurrentRadarChanged;
         }
     }
 

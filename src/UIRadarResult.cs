@@ -15,8 +15,10 @@ public class UIRadarResult : MonoBehaviour
 
     public void Init(string _name, float _speed)
     {
+        radar_name = _name;
         radarName.text = _name;
         speed = _speed;
+        radarSpeed.text = GetFormattedSpeed();
     }
 
     public string GetFormattedSpeed()

@@ -197,6 +197,10 @@ namespace Security.Tests
             radar.finalTrigger = Child<AIM_WaypointFinal>(radar.gameObject, "Final");
             var current = new List<string>();
             radar.CurrentRadarChanged = t => current.Add(t.name);
+            radar.radars[0].transform.position = new Vector3(0f, 0f, 100f);
+            radar.radars[1].transform.position = new Vector3(100f, 0f, 0f);
+            logic.vehicleCamera = new GameObject("VehicleCamera").AddComponent<VehicleCamera>();
+            UIRadarArrow arrow = new GameObject("RadarArrow").AddComponent<UIRadarArrow>();
             var readings = new List<string>();
             radar.NewRadarTriggered = (total, speed, name) => readings.Add(total + " " + speed + " " + name);
             ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1));
@@ -208,7 +212,11 @@ namespace Security.Tests
             logic.PlayerCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 25f);
             radar.radars[1].SendMessage("OnTriggerEnter", car);
             Assert.Empty(readings);
+            Engine.Step();
+            Assert.True(Vector3.Angle(Vector3.forward, arrow.transform.forward) < 1f);
             radar.radars[0].SendMessage("OnTriggerEnter", car);
+            Engine.Step();
+            Assert.True(Vector3.Angle(Vector3.right, arrow.transform.forward) < 1f);
             logic.PlayerCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 20f);
             radar.radars[1].SendMessage("OnTriggerEnter", car);
             Assert.Equal(new[] { "90 90 Radar0", "162 72 Radar1" }, readings);
