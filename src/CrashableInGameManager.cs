@@ -18,6 +18,35 @@ public class CrashableInGameManager : ChallengeInGameManager
 
 	private UnityEngine.Transform playerCar;
 
+	/// <summary>
+	/// A prop of the challenge with the renderer its tint is drawn on.
+	/// </summary>
+	[System.Serializable]
+	public class Crashable
+	{
+		public UnityEngine.Renderer CrashableRenderer;
+
+		public UnityEngine.MaterialPropertyBlock CrashablePropBlock = new UnityEngine.MaterialPropertyBlock();
+	}
+
+	public Crashable[] crashables = new Crashable[0];
+
+	/// <summary>
+	/// The props to crash.
+	/// </summary>
+	public int TotalCrashables
+	{
+		get { return this.minCrashables; }
+	}
+
+	/// <summary>
+	/// The scene's destruction manager, whichever challenge manager awoke last.
+	/// </summary>
+	public new static CrashableInGameManager Instance
+	{
+		get { return UnityEngine.Object.FindObjectOfType<CrashableInGameManager>(); }
+	}
+
 	protected override void Start()
 	{
 		AIM_CrashableObject_ConnectedParent.CrashableTriggered += this.OnCrashableTriggered;

@@ -32,9 +32,21 @@ public class RadarInGameManager : ChallengeInGameManager
 
 	public System.Action<UnityEngine.Transform> CurrentRadarChanged;
 
+	public int currentRadarLevel;
+
+	/// <summary>
+	/// The radar's cross-section, tinted through its property block.
+	/// </summary>
+	public UnityEngine.Renderer CrossSectionRenderer;
+
+	public UnityEngine.MaterialPropertyBlock CrossSectionPropBlock = new UnityEngine.MaterialPropertyBlock();
+
+	/// <summary>
+	/// The scene's radar manager, whichever challenge manager awoke last.
+	/// </summary>
 	public new static RadarInGameManager Instance
 	{
-		get { return ChallengeInGameManager.Instance as RadarInGameManager; }
+		get { return UnityEngine.Object.FindObjectOfType<RadarInGameManager>(); }
 	}
 
 	protected override void Start()

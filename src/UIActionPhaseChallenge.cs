@@ -14,16 +14,17 @@ public class UIActionPhaseChallenge : MonoBehaviour
 
 	public void Show()
 	{
-		// A pending hide coroutine means Hide ran without a matching Show, so events are not
-		// subscribed a second time; Hide still deactivates the canvas.
-		bool flag = this.lastHideCall != null;
+		// A second Show while shown does not subscribe the events a second time; Hide unsubscribes
+		// them, so the next Show subscribes again.
+		bool flag = this.showed;
 		this.lastHideCall = null;
+		this.showed = true;
 		if (!flag)
 		{
 			CrashableInGameManager crashableInGameManager = CrashableInGameManager.Instance;
-			crashableInGameManager.OnTotalCrashedChanged = (Action<int>)Delegate.Combine(crashableInGameManager.OnTotalCrashedChanged, new Action<int>(this.OnTotalCrashedChanged));
+			crashableInGameManager.TotalCrashedChanged = (Action<int>)Delegate.Combine(crashableInGameManager.TotalCrashedChanged, new Action<int>(this.OnTotalCrashedChanged));
 			RadarInGameManager radarInGameManager = RadarInGameManager.Instance;
-			radarInGameManager.OnNewRadarTriggered = (Action<float, float, string>)Delegate.Combine(radarInGameManager.OnNewRadarTriggered, new Action<float, float, string>(this.OnNewRadarTriggered));
+			radarInGameManager.NewRadarTriggered = (Action<float, float, string>)Delegate.Combine(radarInGameManager.NewRadarTriggered, new Action<float, float, string>(this.OnNewRadarTriggered));
 			this.SetActiveState(true);
 		}
 	}
@@ -31,12 +32,13 @@ public class UIActionPhaseChallenge : MonoBehaviour
 	public void Hide()
 	{
 		this.lastHideCall = this.HidePartialRadar();
+		this.showed = false;
 		CrashableInGameManager crashableInGameManager = CrashableInGameManager.Instance;
 		// Delegate.Remove matches by target and method, so a new delegate instance removes the one
 		// added in Show.
-		crashableInGameManager.OnTotalCrashedChanged = (Action<int>)Delegate.Remove(crashableInGameManager.OnTotalCrashedChanged, new Action<int>(this.OnTotalCrashedChanged));
+		crashableInGameManager.TotalCrashedChanged = (Action<int>)Delegate.Remove(crashableInGameManager.TotalCrashedChanged, new Action<int>(this.OnTotalCrashedChanged));
 		RadarInGameManager radarInGameManager = RadarInGameManager.Instance;
-		radarInGameManager.OnNewRadarTriggered = (Action<float, float, string>)Delegate.Remove(radarInGameManager.OnNewRadarTriggered, new Action<float, float, string>(this.OnNewRadarTriggered));
+		radarInGameManager.NewRadarTriggered = (Action<float, float, string>)Delegate.Remove(radarInGameManager.NewRadarTriggered, new Action<float, float, string>(this.OnNewRadarTriggered));
 		base.StartCoroutine(this.lastHideCall);
 		this.SetActiveState(false);
 	}
@@ -49,7 +51,7 @@ public class UIActionPhaseChallenge : MonoBehaviour
 
 	public void ConfigureChallenge(ChallengeID challengeID)
 	{
-		this.challengeInfo = HolderSingleton<GameData>.Instance.GetChallenge(challengeID);
+		this.challengeInfo = ManagerChallenges.Instance.GetChallenge(challengeID);
 		UnityEngine.Debug.Log("[UIActionPhaseChallengeTrial] ConfigureChallenge " + ((challengeID != null) ? challengeID.ToString() : null) + "type: " + this.challengeInfo.Type.ToString());
 		switch (this.challengeInfo.Type)
 		{
@@ -96,12 +98,12 @@ public class UIActionPhaseChallenge : MonoBehaviour
 		this.updateCrono = true;
 		// Invokes the event directly to draw the counter at once; throws if no handler is
 		// subscribed.
-		CrashableInGameManager.Instance.OnTotalCrashedChanged(CrashableInGameManager.Instance.TotalCrashed);
+		CrashableInGameManager.Instance.TotalCrashedChanged(CrashableInGameManager.Instance.TotalCrashed);
 	}
 
 	private void ShowRadar()
 	{
-		UIRadarIndicators indicators = Global.gameData.GetRadarIndicators();
+		UIRadarIndicators indicators = UnityEngine.Object.FindObjectOfType<UIRadarIndicators>();
 		// The radar level restarts at 1 each time a radar challenge is configured; each trigger
 		// then adds one.
 		RadarInGameManager.Instance.currentRadarLevel = 1;
@@ -110,7 +112,6 @@ public class UIActionPhaseChallenge : MonoBehaviour
 		{
 			radar.OnNewRadarLevel(RadarInGameManager.Instance.currentRadarLevel);
 		}
-		TemporalTriggersLocker.LockAction(RadarInGameManager.Instance.OnNewRadarTriggered);
 		this.trialGroup.SetActive(false);
 		this.radarGroup.SetActive(true);
 		this.destructionGroup.SetActive(false);
@@ -121,9 +122,9 @@ public class UIActionPhaseChallenge : MonoBehaviour
 	{
 		if (this.updateCrono)
 		{
-			if (GameManager.Instance.raceCamera.controller != null)
+			if (ChallengeInGameManager.Instance.chronometer != null)
 			{
-				float elapsedTime = GameManager.Instance.raceCamera.controller.GetElapsedTime();
+				float elapsedTime = ChallengeInGameManager.Instance.chronometer.GetElapsedTime();
 				// Elapsed seconds to milliseconds; e.g. 75.5 s shows as 01:15.500. Minutes wrap
 				// past an hour since hours are dropped.
 				TimeSpan timeSpan = new TimeSpan(0, 0, 0, 0, (int)(elapsedTime * 1000f));
@@ -154,7 +155,7 @@ public class UIActionPhaseChallenge : MonoBehaviour
 
 	private void OnNewRadarTriggered(float totalSpeed, float radarSpeed, string radarName)
 	{
-		UIRadarIndicators indicators = Global.gameData.GetRadarIndicators();
+		UIRadarIndicators indicators = UnityEngine.Object.FindObjectOfType<UIRadarIndicators>();
 		RadarInGameManager radarInGameManager = RadarInGameManager.Instance;
 		radarInGameManager.currentRadarLevel += 1;
 		CrossSectionRadar radar = indicators.radar;
@@ -179,6 +180,16 @@ public class UIActionPhaseChallenge : MonoBehaviour
 			this.lastHideCall = this.HidePartialRadar();
 			base.StartCoroutine(this.lastHideCall);
 		}
+	}
+
+	/// <summary>
+	/// The partial radar reading stays up for TimeToClosePartialRadar.
+	/// </summary>
+	private IEnumerator HidePartialRadar()
+	{
+		this.partialRadarGroup.SetActive(true);
+		yield return new WaitForSeconds(this.TimeToClosePartialRadar);
+		this.partialRadarGroup.SetActive(false);
 	}
 
 	public Canvas canvas;

@@ -316,5 +316,59 @@ namespace Security.Tests
             Assert.Equal(ChallengeState.WaitForGas, radar.GetState());
             Assert.False(logic.challengeEntryPointGroup.activeSelf);
         }
+
+        [Fact]
+        public void ChallengeHudCountsCrashedPropsShowsTheClockAndTheRadarReadings()
+        {
+            PlayScene();
+            var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
+            crashable.minCrashables = 3;
+            crashable.maxTime = 30;
+            GameObject levels = new GameObject("RadarIndicators");
+            CrossSectionRadar indicator = Child<CrossSectionRadar>(levels, "CrossSection");
+            levels.AddComponent<UIRadarIndicators>().radar = indicator;
+            indicator.levels = new[] { Child<Transform>(levels, "L1").gameObject, Child<Transform>(levels, "L2").gameObject, Child<Transform>(levels, "L3").gameObject };
+            GameObject go = new GameObject("HUD");
+            UIActionPhaseChallenge hud = go.AddComponent<UIActionPhaseChallenge>();
+            hud.canvas = Child<Canvas>(go, "Canvas");
+            hud.graphicRaycaster = hud.canvas.gameObject.AddComponent<GraphicRaycaster>();
+            hud.trialGroup = Child<Transform>(go, "Trial").gameObject;
+            hud.radarGroup = Child<Transform>(go, "Radar").gameObject;
+            hud.destructionGroup = Child<Transform>(go, "Destruction").gameObject;
+            hud.partialRadarGroup = Child<Transform>(hud.radarGroup, "Partial").gameObject;
+            hud.lbCrashableCrono = Child<TextMeshProUGUI>(hud.destructionGroup, "Crono");
+            hud.lbTotalCrashables = Child<TextMeshProUGUI>(hud.destructionGroup, "Total");
+            hud.lbPartial_radar = Child<TextMeshProUGUI>(hud.partialRadarGroup, "Reading");
+            hud.TimeToClosePartialRadar = 2f;
+
+            hud.Show();
+            hud.ConfigureChallenge(ChallengeID.destruction_1);
+            Assert.True(hud.destructionGroup.activeSelf && !hud.radarGroup.activeSelf);
+            Play(crashable, new List<ChallengeState>());
+            Engine.RunFor(5f);
+            Crash();
+            Crash();
+            Assert.EndsWith(" 2/3", hud.lbTotalCrashables.text);
+            Assert.StartsWith("00:05.", hud.lbCrashableCrono.text);
+
+            hud.ConfigureChallenge(ChallengeID.radar_1);
+            Assert.True(hud.radarGroup.activeSelf && !hud.destructionGroup.activeSelf);
+            Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(indicator.levels, l => l.activeSelf));
+            radar.NewRadarTriggered(90f, 90f, "Radar0");
+            Assert.Equal("+ 90 km/h, Radar0", hud.lbPartial_radar.text);
+            Assert.True(indicator.levels[1].activeSelf);
+            Engine.RunFor(1.5f);
+            radar.NewRadarTriggered(162f, 72f, "Radar1");
+            Engine.RunFor(1.5f);
+            Assert.True(hud.partialRadarGroup.activeSelf);
+            Engine.RunFor(1f);
+            Assert.False(hud.partialRadarGroup.activeSelf);
+
+            hud.Hide();
+            Assert.False(hud.canvas.gameObject.activeSelf);
+            hud.Show();
+            Assert.True(hud.canvas.gameObject.activeSelf);
+        }
     }
 }
