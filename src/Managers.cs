@@ -32,6 +32,7 @@ public class Managers : Singleton<Managers>
     public PerformanceManager performanceManager;
     public ManagerTuningFork managerTuningFork;
     public ManagerRewards managerRewards;
+    public ManagerSeries managerSeries;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
     bool loadComplete;
 
@@ -84,6 +85,7 @@ public class Managers : Singleton<Managers>
         performance.SetActive(true);
         managerTuningFork = Hold(new GameObject(nameof(ManagerTuningFork)).AddComponent<ManagerTuningFork>());
         managerRewards = Hold(ManagerRewards.Instance);
+        managerSeries = Hold(SceneValues(ManagerSeries.Instance));
     }
 
     /// <summary>

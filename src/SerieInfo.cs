@@ -1,5 +1,4 @@
 using System;
-using Security.SaveDataWithPlayerPref;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,7 +18,7 @@ public class SerieInfo
     #region Interface
     public void GetSavedGame()
     {
-        SeriesController seriesController = Service<SeriesController>.Get().GetSavedGame();
+        ManagerSeries seriesController = ManagerSeries.Instance.GetSavedGame();
 
         // Out-of-range or negative IDs (including the default -1) leave completed,
         // seriePersistentData and serie untouched.
@@ -53,9 +52,12 @@ public class SerieInfo
     #endregion
 
     #region Challenge
+    /// <summary>
+    /// The serie to play is this one.
+    /// </summary>
     public void GetChallenge()
     {
-        ChallengeManager challengeManager = Service<ChallengeManager>.Get();
+        ManagerSeries challengeManager = ManagerSeries.Instance;
         challengeManager.GetChallenge(this);
     }
     #endregion

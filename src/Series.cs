@@ -29,4 +29,35 @@ public class Series
     public float two_starsTime;
     public float one_starsTime;
     public int reward;
+
+    [System.NonSerialized]
+    public Series_DAO seriePersistentData;
+
+    public void GetSavedGame(Series_DAO data)
+    {
+        seriePersistentData = data;
+    }
+
+    /// <summary>
+    /// A serie completed for the first time is saved and told to the cars it unlocks.
+    /// </summary>
+    public void SetCompleted()
+    {
+        if (seriePersistentData.completed)
+            return;
+        seriePersistentData.completed = true;
+        ManagerSeries.Instance.SaveGame();
+        ManagerChallenges.SeriesCompleted?.Invoke(serie_id);
+    }
+
+    /// <summary>
+    /// A time is kept only when it beats the saved one (the first always does); the stars only grow.
+    /// </summary>
+    public void SetBestScore(float newScore, int stars)
+    {
+        if (seriePersistentData.bestScore <= 0f || newScore < seriePersistentData.bestScore)
+            seriePersistentData.bestScore = newScore;
+        seriePersistentData.stars = Mathf.Max(seriePersistentData.stars, stars);
+        ManagerSeries.Instance.SaveGame();
+    }
 }

@@ -370,5 +370,66 @@ namespace Security.Tests
             hud.Show();
             Assert.True(hud.canvas.gameObject.activeSelf);
         }
+
+        static UISeriesItem SeriesItem(int serieID)
+        {
+            GameObject go = new GameObject("Serie" + serieID);
+            go.SetActive(false);
+            UISeriesItem item = go.AddComponent<UISeriesItem>();
+            item.serieID = serieID;
+            item.lbTitle = Child<TextMeshProUGUI>(go, "Title");
+            item.stars = new[] { Child<Transform>(go, "Star1").gameObject, Child<Transform>(go, "Star2").gameObject, Child<Transform>(go, "Star3").gameObject };
+            item.locked = Child<Transform>(go, "Locked").gameObject;
+            go.SetActive(true);
+            return item;
+        }
+
+        [Fact]
+        public void SeriesKeepTheirBestTimesAndStarsUnlockInTurnAndTheirStarsClaimTheRewards()
+        {
+            Boot();
+            int currency = ManagerDAO.Instance.PlayerInfo.totalCurrency;
+            var completed = new List<int>();
+            ManagerChallenges.SeriesCompleted = completed.Add;
+            SerieInfo first = ManagerSeries.Instance.series[0];
+            first.SetBestScore(55f, 2);
+            first.SetBestScore(58f, 1);
+            Assert.Equal((55f, 2), (first.seriePersistentData.bestScore, first.seriePersistentData.stars));
+            Assert.True(SeriesItem(1).locked.activeSelf);
+            first.SetCompleted();
+            first.SetCompleted();
+            Assert.Equal(new[] { 0 }, completed);
+
+            GameObject go = new GameObject("Series");
+            UISeriesScreen screen = go.AddComponent<UISeriesScreen>();
+            foreach (string name in new[] { "rewardBody", "allCompleted", "currencyReward", "carReward", "freeModeReward", "claimAvailable", "claimNot", "fadeClaim" })
+                typeof(UISeriesScreen).GetField(name).SetValue(screen, Child<Transform>(go, name).gameObject);
+            screen.lbNextRewardStars = Child<TextMeshProUGUI>(go, "NextStars");
+            screen.lbTotalStars = Child<TextMeshProUGUI>(go, "TotalStars");
+            screen.lbNextRewardInfo = Child<TextMeshProUGUI>(go, "NextInfo");
+            screen.spCar = Child<Image>(go, "Car");
+            screen.ConfigurePreShow(null);
+            Assert.Equal("2/3", screen.lbNextRewardStars.text);
+            Assert.True(screen.claimNot.activeSelf);
+            screen.ClaimReward();
+            Assert.Equal(currency, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+
+            UISeriesItem second = SeriesItem(1);
+            Assert.False(second.locked.activeSelf);
+            ManagerSeries.Instance.series[1].SetBestScore(48f, 3);
+            screen.ConfigurePreShow(null);
+            Assert.True(screen.claimAvailable.activeSelf && screen.currencyReward.activeSelf);
+            screen.ClaimReward();
+            Assert.Equal(currency + 500, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal("5/6", screen.lbNextRewardStars.text);
+            Assert.True(screen.carReward.activeSelf && screen.claimNot.activeSelf);
+
+            NextStart();
+            Boot();
+            UISeriesItem again = SeriesItem(0);
+            Assert.Equal((55f, 2, true), (again.bestTime, again.earnedStars, again.completed));
+            Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(again.stars, s => s.activeSelf));
+            Assert.Equal(6, ManagerSeries.Instance.GetNextReward().stars);
+        }
     }
 }
