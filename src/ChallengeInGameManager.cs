@@ -284,7 +284,6 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 		}
 		if (success && !record.completed)
 		{
-			record.completed = true;
 			if (rewardWithCurrency)
 			{
 				ManagerDAO.Instance.PlayerInfo.totalCurrency += challengeInfo.currencyReward;

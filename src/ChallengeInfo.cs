@@ -22,6 +22,11 @@ public class ChallengeInfo
 	[NonSerialized]
 	public ChallengeInfo_Persistent challengePersistentData;
 
+	public string challengeName
+	{
+		get { return this.ID.ToString(); }
+	}
+
 	public bool IsCompleted
 	{
 		get { return this.IsComplete(); }

@@ -68,6 +68,17 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
         return count;
     }
 
+    /// <summary>
+    /// The car's first pieces, up to amount, are owned and the others not.
+    /// </summary>
+    public void SetBlueprintsAmountOwnedByCarID(CarID carID, int amount)
+    {
+        BlueprintInfo[] carBlueprints = GetBlueprintsInfoByCarID(carID);
+        for (int i = 0; i < carBlueprints.Length; i++)
+            carBlueprints[i].AmountOwned = i < amount ? Math.Max(carBlueprints[i].AmountOwned, 1) : 0;
+        SaveGame();
+    }
+
     public int GetTotalBlueprintsAmount()
     {
         return blueprints.Length;

@@ -262,6 +262,11 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>, IManagerable{
 		}
 	}
 
+	public List<CarInfo> GetCarList()
+	{
+		return carInfoList;
+	}
+
 	public List<CarInfo> GetOrderedActivesCarInfoList()
 	{
 		if (orderedAciveCarList == null) {

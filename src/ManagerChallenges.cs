@@ -40,10 +40,16 @@ public class ManagerChallenges : Singleton<ManagerChallenges>
 	}
 
 	/// <summary>
-	/// Counts a challenge completed for the first time and tells the cars it unlocks.
+	/// Saves a challenge completed (or not); a completed one counts and is told to the cars it
+	/// unlocks.
 	/// </summary>
-	public void SetChallengeCompleted(ChallengeInfo challenge)
+	public void SetChallengeCompleted(ChallengeInfo challenge, bool completed = true)
 	{
+		challenge.challengePersistentData.challengeInfoDAO.completed = completed;
+		challenge.challengePersistentData.SetDataToFileAndCloud();
+		challengeData.challengeStates.RemoveAll(x => x.challengeID == challenge.ID);
+		if (!completed)
+			return;
 		AddCompleted(challenge);
 		ChallengeCompleted?.Invoke(challenge.ID);
 	}

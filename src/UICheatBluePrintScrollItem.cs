@@ -33,9 +33,9 @@ public class UICheatBluePrintScrollItem : MonoBehaviour
         if (_carInfo == null)        
             return;
 
-        string carID = _carInfo.car_id;        
+        CarID carID = _carInfo.carID;        
 
-        int current_bluePrints = PersistenceManager.instance.GetBluePrintCarCount(carID);
+        int current_bluePrints = ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(carID);
         
 
         carIDText.text = "id: " + carID;
@@ -51,12 +51,12 @@ public class UICheatBluePrintScrollItem : MonoBehaviour
         if (_carInfo == null)       
             return;        
         
-        string carID = _carInfo.car_id;        
+        CarID carID = _carInfo.carID;        
 
-        int current_bluePrints = PersistenceManager.instance.GetBluePrintCarCount(carID);
+        int current_bluePrints = ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(carID);
         
         
-        PersistenceManager.instance.SetBluePrintCarCount(carID, current_bluePrints + amount);
+        ManagerBlueprint.Instance.SetBlueprintsAmountOwnedByCarID(carID, current_bluePrints + amount);
 
         UpdateInfo();
     }

@@ -36,7 +36,7 @@ public class UICheatChallengeScrollItem : MonoBehaviour
             return;
         }
 
-        bool isCompleted = PlayerMetricsManager.instance.Metrics.IsChallengeCompleted(_challengeInfo.challengeName);
+        bool isCompleted = _challengeInfo.IsComplete();
         string completedStat = isCompleted ? "COMPLETE" : "INCOMPLETE";
         challengeNameKey.text = "" + _challengeInfo.challengeName;
         completedKey.text = "(" + completedStat + ")";
@@ -44,7 +44,7 @@ public class UICheatChallengeScrollItem : MonoBehaviour
 
     /// <summary>
     /// true records the challenge as completed and false removes it, then the labels are read back
-    /// from the metrics.
+    /// from its saved record.
     /// </summary>
     public void CompleteChallenge(bool isCompleted)
     {
@@ -54,11 +54,7 @@ public class UICheatChallengeScrollItem : MonoBehaviour
             return;
         }
 
-		if(isCompleted){
-		PlayerMetricsManager.instance.Metrics.AddChallengeCompleted(_challengeInfo.challengeName);
-		}else{
-		PlayerMetricsManager.instance.Metrics.RemoveChallengeCompleted(_challengeInfo.challengeName);
-		}
+		ManagerChallenges.Instance.SetChallengeCompleted(_challengeInfo, isCompleted);
         UpdateInfo();
     }
 

@@ -16,7 +16,7 @@ public class UICheatScrollBluePrint : MonoBehaviour
     {
         items = GetComponentsInChildren<UICheatBluePrintScrollItem>(true);
 
-        var source = CarInfoManager.instance.GetCarList();
+        var source = ManagerCarInfo.Instance.GetCarList();
 
         for (int i = 0; i < source.Count; i++)
         {

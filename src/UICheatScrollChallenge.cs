@@ -16,9 +16,9 @@ public class UICheatScrollChallenge : MonoBehaviour
     {
         items = GetComponentsInChildren<UICheatChallengeScrollItem>(true);
         
-        var source = GameDataManager.instance.serieInfo.GetChallenges();
+        var source = ManagerChallenges.Instance.challengeQuery.challenges;
 
-        for (int i = 0; i < source.Count; i++)
+        for (int i = 0; i < source.Length; i++)
         {
             if (i >= items.Length)
             {
@@ -34,7 +34,7 @@ public class UICheatScrollChallenge : MonoBehaviour
         }
 
         // Spare items get null, which clears their name label.
-        for (int i = source.Count; i < items.Length; i++)
+        for (int i = source.Length; i < items.Length; i++)
         {
             items[i].UpdateInfo_ChallengeInfo(null);
         }

@@ -431,5 +431,52 @@ namespace Security.Tests
             Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(again.stars, s => s.activeSelf));
             Assert.Equal(6, ManagerSeries.Instance.GetNextReward().stars);
         }
+
+        [Fact]
+        public void CheatListsCompleteChallengesAndSetACarsBlueprints()
+        {
+            Boot();
+            GameObject challenges = new GameObject("CheatChallenges");
+            challenges.SetActive(false);
+            for (int i = 0; i < 4; i++)
+            {
+                UICheatChallengeScrollItem row = Child<UICheatChallengeScrollItem>(challenges, "Row" + i);
+                row.challengeNameKey = Child<Text>(row.gameObject, "Name");
+                row.completedKey = Child<Text>(row.gameObject, "Completed");
+            }
+            challenges.AddComponent<UICheatScrollChallenge>();
+            challenges.SetActive(true);
+            Engine.Step();
+            UICheatChallengeScrollItem[] rows = challenges.GetComponentsInChildren<UICheatChallengeScrollItem>();
+            Assert.Equal(new[] { "radar_1", "destruction_1", "trial_1", "" }, System.Array.ConvertAll(rows, r => r.challengeNameKey.text));
+            var completed = new List<ChallengeID>();
+            ManagerChallenges.ChallengeCompleted = completed.Add;
+            rows[1].CompleteChallenge(true);
+            Assert.Equal("(COMPLETE)", rows[1].completedKey.text);
+            Assert.Equal(new[] { ChallengeID.destruction_1 }, completed);
+            rows[1].CompleteChallenge(false);
+            Assert.Equal("(INCOMPLETE)", rows[1].completedKey.text);
+            Assert.Empty(ManagerChallenges.Instance.GetChallengeData().challengeStates);
+
+            GameObject cars = new GameObject("CheatBlueprints");
+            cars.SetActive(false);
+            for (int i = 0; i < 4; i++)
+            {
+                UICheatBluePrintScrollItem row = Child<UICheatBluePrintScrollItem>(cars, "Row" + i);
+                row.carIDText = Child<Text>(row.gameObject, "Car");
+                row.totalBluePrintsText = Child<Text>(row.gameObject, "Total");
+            }
+            cars.AddComponent<UICheatScrollBluePrint>();
+            cars.SetActive(true);
+            Engine.Step();
+            UICheatBluePrintScrollItem car001 = cars.GetComponentsInChildren<UICheatBluePrintScrollItem>()[1];
+            Assert.Equal("id: car_001", car001.carIDText.text);
+            car001.AddBluePrint(3);
+            car001.AddBluePrint(-1);
+            Assert.Equal("2", car001.totalBluePrintsText.text);
+            NextStart();
+            Boot();
+            Assert.Equal(2, ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(CarID.car_001));
+        }
     }
 }
