@@ -8,17 +8,22 @@ public class EntryPointGroup : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        ActionPhaseLogic current = ActionPhaseLogicHolder.GetCurrent();
+        ActionPhaseLogic current = ActionPhaseLogic.activeInstance;
         current.OnGameStateChange += OnNewGameState;
     }
 
     private void OnDisable()
     {
-        ActionPhaseLogic current = ActionPhaseLogicHolder.GetCurrent();
+        ActionPhaseLogic current = ActionPhaseLogic.activeInstance;
         current.OnGameStateChange -= OnNewGameState;
     }
 
+    /// <summary>
+    /// The entry points are hidden while a challenge is played.
+    /// </summary>
     private void OnNewGameState(ActionPhaseLogic.GameState gameState)
     {
+        foreach (Transform entryPoint in transform)
+            entryPoint.gameObject.SetActive(gameState != ActionPhaseLogic.GameState.ChallengeMode);
     }
 }

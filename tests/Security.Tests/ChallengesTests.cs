@@ -129,9 +129,11 @@ namespace Security.Tests
             var completed = new List<ChallengeID>();
             ManagerChallenges.ChallengeCompleted = completed.Add;
             var states = new List<ChallengeState>();
+            GameObject marker = Child<Transform>(Child<EntryPointGroup>(new GameObject("Markers"), "Group").gameObject, "Marker").gameObject;
             Engine.Step();
             Crash();
             Play(crashable, states);
+            Assert.False(marker.activeSelf);
             Engine.RunFor(4f);
             Crash();
             Crash();
@@ -140,7 +142,7 @@ namespace Security.Tests
 
             Assert.Equal(new[] { 0, 1, 2, 3 }, counted);
             Assert.Equal(new[] { ChallengeState.TravellingCam, ChallengeState.PreChallenge, ChallengeState.WaitForGas, ChallengeState.Playing, ChallengeState.PostChallenge }, states);
-            Assert.True(logic.challengeEntryPointGroup.activeSelf);
+            Assert.True(logic.challengeEntryPointGroup.activeSelf && marker.activeSelf);
             Assert.Equal(new[] { ChallengeID.destruction_1 }, completed);
             Assert.Equal(currency + 100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
             Engine.RunFor(1.5f);
