@@ -434,22 +434,27 @@ namespace Security.Tests
             Assert.Equal(6, ManagerSeries.Instance.GetNextReward().stars);
         }
 
+        // A cheat list with four rows, each with its two labels, started.
+        static TRow[] CheatList<TList, TRow>(System.Action<TRow, Text, Text> labels) where TList : Component where TRow : Component
+        {
+            GameObject list = new GameObject(typeof(TList).Name);
+            list.SetActive(false);
+            for (int i = 0; i < 4; i++)
+            {
+                TRow row = Child<TRow>(list, "Row" + i);
+                labels(row, Child<Text>(row.gameObject, "A"), Child<Text>(row.gameObject, "B"));
+            }
+            list.AddComponent<TList>();
+            list.SetActive(true);
+            Engine.Step();
+            return list.GetComponentsInChildren<TRow>();
+        }
+
         [Fact]
         public void CheatListsCompleteChallengesAndSetACarsBlueprints()
         {
             Boot();
-            GameObject challenges = new GameObject("CheatChallenges");
-            challenges.SetActive(false);
-            for (int i = 0; i < 4; i++)
-            {
-                UICheatChallengeScrollItem row = Child<UICheatChallengeScrollItem>(challenges, "Row" + i);
-                row.challengeNameKey = Child<Text>(row.gameObject, "Name");
-                row.completedKey = Child<Text>(row.gameObject, "Completed");
-            }
-            challenges.AddComponent<UICheatScrollChallenge>();
-            challenges.SetActive(true);
-            Engine.Step();
-            UICheatChallengeScrollItem[] rows = challenges.GetComponentsInChildren<UICheatChallengeScrollItem>();
+            UICheatChallengeScrollItem[] rows = CheatList<UICheatScrollChallenge, UICheatChallengeScrollItem>((row, a, b) => { row.challengeNameKey = a; row.completedKey = b; });
             Assert.Equal(new[] { "radar_1", "destruction_1", "trial_1", "" }, System.Array.ConvertAll(rows, r => r.challengeNameKey.text));
             var completed = new List<ChallengeID>();
             ManagerChallenges.ChallengeCompleted = completed.Add;
@@ -460,18 +465,7 @@ namespace Security.Tests
             Assert.Equal("(INCOMPLETE)", rows[1].completedKey.text);
             Assert.Empty(ManagerChallenges.Instance.GetChallengeData().challengeStates);
 
-            GameObject cars = new GameObject("CheatBlueprints");
-            cars.SetActive(false);
-            for (int i = 0; i < 4; i++)
-            {
-                UICheatBluePrintScrollItem row = Child<UICheatBluePrintScrollItem>(cars, "Row" + i);
-                row.carIDText = Child<Text>(row.gameObject, "Car");
-                row.totalBluePrintsText = Child<Text>(row.gameObject, "Total");
-            }
-            cars.AddComponent<UICheatScrollBluePrint>();
-            cars.SetActive(true);
-            Engine.Step();
-            UICheatBluePrintScrollItem car001 = cars.GetComponentsInChildren<UICheatBluePrintScrollItem>()[1];
+            UICheatBluePrintScrollItem car001 = CheatList<UICheatScrollBluePrint, UICheatBluePrintScrollItem>((row, a, b) => { row.carIDText = a; row.totalBluePrintsText = b; })[1];
             Assert.Equal("id: car_001", car001.carIDText.text);
             car001.AddBluePrint(3);
             car001.AddBluePrint(-1);
