@@ -178,11 +178,31 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 		this.DoEndTravelling();
 	}
 
+	/// <summary>
+	/// The challenge's intro shows (when the scene's navigation holds it) and the challenge goes on
+	/// once it is hidden.
+	/// </summary>
 	private void DoEndTravelling()
 	{
 		this.SetState(ChallengeState.PreChallenge);
 		this.ConfigureHUD();
-		this.DoPreStartChallenge();
+		UIChallengeIntro intro = this.navigationManager ? this.navigationManager.ShowPopUp<UIChallengeIntro>() : null;
+		if (intro == null)
+		{
+			this.DoPreStartChallenge();
+			return;
+		}
+		intro.SetupIntro(this.challengeType);
+		UINavigationManager.PopUpHidden += this.OnIntroHidden;
+	}
+
+	private void OnIntroHidden(NavPopUp popUp)
+	{
+		if (popUp is UIChallengeIntro)
+		{
+			UINavigationManager.PopUpHidden -= this.OnIntroHidden;
+			this.DoPreStartChallenge();
+		}
 	}
 
 	/// <summary>

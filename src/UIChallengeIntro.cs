@@ -1,16 +1,19 @@
 using System;
+using System.Collections;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using Audio.ManagerAudio;
 
 /// <summary>
 /// Challenge intro popup: sets title, icon and start sound by type, then runs a coroutine that
-/// closes it and opens the pre-challenge step.
+/// closes it; the challenge's manager goes on to its start once it is hidden.
 /// </summary>
 public class UIChallengeIntro : NavPopUp
 {
 	public override void ConfigurePreShow(Action<NavPopUp> callback)
 	{
+		callback?.Invoke(this);
 	}
 
 	public void SetupIntroChallengeType(ChallengeType type)
@@ -24,24 +27,24 @@ public class UIChallengeIntro : NavPopUp
 		switch (type)
 		{
 		case ChallengeType.trial:
-			this.challengeName.text = FunctionsFromRepo.Translates(GameConstants.Challenges.TRIAL_SELECT_TITLE);
+			this.challengeName.text = LocalizationManager.GetTranslation("TRIAL_SELECT_TITLE");
 			this.spChallenge.sprite = this.trialSprite;
-			ObjectHolder.Instance.PlaySoundAndDefault("sfx_challenge_trial_start", SoundDesignDefinition.Tags.sfx_tribunal, ObjectHolder.AutoDefaultTimeout.NO_TIMEOUT);
+			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Notification_Progress_IN);
 			break;
 		case ChallengeType.radar:
-			this.challengeName.text = FunctionsFromRepo.Translates(GameConstants.Challenges.RADAR_SELECT_TITLE);
+			this.challengeName.text = LocalizationManager.GetTranslation("RADAR_SELECT_TITLE");
 			this.spChallenge.sprite = this.radarSprite;
-			ObjectHolder.Instance.PlaySoundAndDefault("sfx_challenge_select", SoundDesignDefinition.Tags.sfx_tribunal, ObjectHolder.AutoDefaultTimeout.TIMEOUT);
+			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Notification_Progress_IN);
 			break;
 		case ChallengeType.destruction:
-			this.challengeName.text = FunctionsFromRepo.Translates(GameConstants.Challenges.DESTRUCTION_SELECT_TITLE);
+			this.challengeName.text = LocalizationManager.GetTranslation("DESTRUCTION_SELECT_TITLE");
 			this.spChallenge.sprite = this.destructionSprite;
-			ObjectHolder.Instance.PlaySoundAndDefault("sfx_challenge_destruction_start", SoundDesignDefinition.Tags.sfx_tribunal, ObjectHolder.AutoDefaultTimeout.NO_TIMEOUT);
+			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Notification_Progress_IN);
 			break;
 		case ChallengeType.transporter:
-			this.challengeName.text = FunctionsFromRepo.Translates(GameConstants.Challenges.TRANSPORTER_SELECT_TITLE);
+			this.challengeName.text = LocalizationManager.GetTranslation("TRANSPORTER_SELECT_TITLE");
 			this.spChallenge.sprite = this.transporterSprite;
-			ObjectHolder.Instance.PlaySoundAndDefault("sfx_challenge_select", SoundDesignDefinition.Tags.sfx_tribunal, ObjectHolder.AutoDefaultTimeout.TIMEOUT);
+			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Notification_Progress_IN);
 			break;
 		default:
 			// None is allowed and leaves the text and sprite as they were; any other unlisted type
@@ -65,6 +68,18 @@ public class UIChallengeIntro : NavPopUp
 	{
 		ClosePopup();
 	}
+
+	/// <summary>
+	/// The intro stays up for introTime, then closes; the challenge goes on once it is hidden.
+	/// </summary>
+	private IEnumerator CloseIntroAndOpenPreChallenge()
+	{
+		yield return new WaitForSeconds(this.introTime);
+		this.closeCoroutine = null;
+		this.CloseIntro();
+	}
+
+	public float introTime = 2f;
 
 	public Image spChallenge;
 

@@ -320,6 +320,29 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void TakenChallengeShowsItsIntroAndWaitsForGasOnceTheIntroCloses()
+        {
+            PlayScene();
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+            UIChallengeIntro intro = Child<UIChallengeIntro>(root, "ChallengeIntro");
+            intro.challengeName = Child<TextMeshProUGUI>(intro.gameObject, "Name");
+            intro.spChallenge = Child<Image>(intro.gameObject, "Icon");
+            root.AddComponent<UINavigationManager>();
+            var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
+            Engine.Step();
+
+            crashable.InitClick();
+            Engine.RunFrames(2);
+            Assert.Equal(ChallengeState.PreChallenge, crashable.GetState());
+            Assert.True(intro.IsShowed());
+            Assert.Equal(LocalizationManager.GetTranslation("DESTRUCTION_SELECT_TITLE"), intro.challengeName.text);
+            Assert.NotEmpty(intro.challengeName.text);
+            Engine.RunFor(5f);
+            Assert.False(intro.IsShowed());
+            Assert.Equal(ChallengeState.WaitForGas, crashable.GetState());
+        }
+
+        [Fact]
         public void ChallengeHudCountsCrashedPropsShowsTheClockAndTheRadarReadings()
         {
             PlayScene();
