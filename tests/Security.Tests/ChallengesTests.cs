@@ -1,0 +1,501 @@
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class ChallengesTests : EngineTest
+    {
+        static void Boot()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+        }
+
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.GetComponent<T>() ?? go.AddComponent<T>();
+        }
+
+        static Collider Player()
+        {
+            return new GameObject("Player") { tag = Tags.PLAYER }.AddComponent<BoxCollider>();
+        }
+
+        // The scene's blueprint toast, held by the navigation.
+        static UIBlueprintToast BlueprintToast()
+        {
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+            UIBlueprintToast toast = Child<UIBlueprintToast>(root, "BlueprintToast");
+            toast.spCar = Child<Image>(toast.gameObject, "Car");
+            toast.lbValue = Child<TextMeshProUGUI>(toast.gameObject, "Value");
+            root.AddComponent<UINavigationManager>();
+            return toast;
+        }
+
+        static Blueprint Pickup(BlueprintID id)
+        {
+            Blueprint pickup = new GameObject("Blueprint", typeof(BoxCollider)).AddComponent<Blueprint>();
+            pickup.blueprint = id;
+            Engine.Step();
+            return pickup;
+        }
+
+        [Fact]
+        public void PickedBlueprintIsShownCountedForItsCarAndSaved()
+        {
+            Boot();
+            UIBlueprintToast toast = BlueprintToast();
+            Blueprint pickup = Pickup(BlueprintID.car_010_03);
+            pickup.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<BoxCollider>());
+            Assert.Equal(0, ManagerBlueprint.Instance.GetBlueprintsAmountOwned());
+
+            pickup.SendMessage("OnTriggerEnter", Player());
+            Assert.False(pickup.gameObject.activeSelf);
+            Assert.Equal("1/10", toast.lbValue.text);
+            // The same piece picked again is one more copy but still one piece of its car.
+            Pickup(BlueprintID.car_010_03).SendMessage("OnTriggerEnter", Player());
+            Assert.Equal(1, ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(CarID.car_001));
+
+            NextStart();
+            Boot();
+            Assert.Equal(2, ManagerBlueprint.Instance.GetBlueprintInfoByID(BlueprintID.car_010_03).AmountOwned);
+            Assert.Equal(1, ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(CarID.car_001));
+        }
+
+        ActionPhaseLogic logic;
+
+        // The booted game and the play scene: ActionPhaseLogic with the player's car already in it and the entry points.
+        void PlayScene()
+        {
+            Boot();
+            GameObject car = new GameObject("PlayerCar", typeof(Rigidbody), typeof(BoxCollider), typeof(AIM_CarInput)) { tag = Tags.PLAYER };
+            car.AddComponent<CarStatus_ActionPhase>().wheelCollidersToWatch = new WheelCollider[0];
+            GameObject scene = new GameObject("ActionPhaseLogic");
+            scene.SetActive(false);
+            logic = scene.AddComponent<ActionPhaseLogic>();
+            logic.challengeEntryPointGroup = Child<Transform>(scene, "EntryPoints").gameObject;
+            scene.SetActive(true);
+            Engine.Step();
+        }
+
+        // The challenge of the scene, with its start point.
+        T Challenge<T>(ChallengeID id, ChallengeType type) where T : ChallengeInGameManager
+        {
+            GameObject go = new GameObject(id.ToString());
+            go.SetActive(false);
+            T manager = go.AddComponent<T>();
+            manager.challengeID = id;
+            manager.type = type;
+            typeof(ChallengeInGameManager).GetField("startPoint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(manager, Child<Transform>(go, "Start"));
+            manager.transform.Find("Start").position = new Vector3(5f, 0f, 5f);
+            go.SetActive(true);
+            return manager;
+        }
+
+        // Takes the challenge at its entry point and gives gas once the car waits at the start.
+        void Play(ChallengeInGameManager manager, List<ChallengeState> states)
+        {
+            ChallengeInGameManager.ChallangeStateChanged = (id, state) => states.Add(state);
+            manager.InitClick();
+            Assert.False(logic.challengeEntryPointGroup.activeSelf);
+            Engine.RunFor(2.5f);
+            Assert.Equal(ChallengeState.WaitForGas, manager.GetState());
+            Assert.Equal(new Vector3(5f, 0f, 5f), logic.PlayerCar.transform.position);
+            logic.currentCarInput.accelerate = 1f;
+            Engine.RunFrames(2);
+            Assert.Equal(ChallengeState.Playing, manager.GetState());
+        }
+
+        static void Crash()
+        {
+            AIM_CrashableObject_ConnectedParent.CrashableTriggered(new GameObject("Prop").AddComponent<AIM_CrashableObject_ConnectedParent>());
+        }
+
+        [Fact]
+        public void DestructionWonByCrashingEnoughPropsIsSavedPaidAndCountsForItsCar()
+        {
+            PlayScene();
+            int currency = ManagerDAO.Instance.PlayerInfo.totalCurrency;
+            var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
+            crashable.minCrashables = 3;
+            crashable.maxTime = 30;
+            var counted = new List<int>();
+            crashable.TotalCrashedChanged = counted.Add;
+            var completed = new List<ChallengeID>();
+            ManagerChallenges.ChallengeCompleted = completed.Add;
+            var states = new List<ChallengeState>();
+            GameObject marker = Child<Transform>(Child<EntryPointGroup>(new GameObject("Markers"), "Group").gameObject, "Marker").gameObject;
+            Engine.Step();
+            Crash();
+            Play(crashable, states);
+            Assert.False(marker.activeSelf);
+            Engine.RunFor(4f);
+            Crash();
+            Crash();
+            Crash();
+            Engine.RunFrames(2);
+
+            Assert.Equal(new[] { 0, 1, 2, 3 }, counted);
+            Assert.Equal(new[] { ChallengeState.TravellingCam, ChallengeState.PreChallenge, ChallengeState.WaitForGas, ChallengeState.Playing, ChallengeState.PostChallenge }, states);
+            Assert.True(logic.challengeEntryPointGroup.activeSelf && marker.activeSelf);
+            Assert.Equal(new[] { ChallengeID.destruction_1 }, completed);
+            Assert.Equal(currency + 100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Engine.RunFor(1.5f);
+            Assert.Equal(ChallengeState.CarStationary, crashable.GetState());
+
+            NextStart();
+            Boot();
+            ChallengeInfo saved = ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1);
+            Assert.True(saved.IsComplete());
+            Assert.InRange(saved.challengePersistentData.challengeInfoDAO.score, 4f, 4.2f);
+            Assert.Contains(ManagerChallenges.Instance.GetChallengeData().challengeStates, s => s.challengeID == ChallengeID.destruction_1);
+        }
+
+        [Fact]
+        public void DestructionLostWhenTimeRunsOutAndABestTimeIsKeptOnlyWhenBeaten()
+        {
+            PlayScene();
+            var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
+            crashable.minCrashables = 2;
+            crashable.maxTime = 10;
+            var states = new List<ChallengeState>();
+            Play(crashable, states);
+            Crash();
+            Engine.RunFor(10.5f);
+            Assert.Equal(ChallengeState.PostChallenge, states[states.Count - 1]);
+            ChallengeInfo info = ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1);
+            Assert.False(info.IsComplete());
+            Assert.False(crashable.IsRecord);
+
+            foreach (float time in new[] { 3f, 6f, 2f })
+            {
+                Engine.RunFor(1.5f);
+                Play(crashable, states);
+                Engine.RunFor(time);
+                Crash();
+                Crash();
+                Engine.RunFrames(2);
+                Assert.Equal(time != 6f, crashable.IsRecord);
+            }
+            Assert.InRange(info.challengePersistentData.challengeInfoDAO.score, 2f, 2.2f);
+        }
+
+        [Fact]
+        public void RadarsReadTheCarsSpeedInTheirOrderAndTheFinalWaypointEndsTheRunWhichUnlocksTheCar()
+        {
+            PlayScene();
+            var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            radar.radars = new RadarTrigger[2];
+            for (int i = 0; i < 2; i++)
+            {
+                radar.radars[i] = Child<RadarTrigger>(radar.gameObject, "Radar" + i);
+                radar.radars[i].toggleGroup = new[] { Child<Transform>(radar.radars[i].gameObject, "Gate").gameObject };
+            }
+            radar.finalTrigger = Child<AIM_WaypointFinal>(radar.gameObject, "Final");
+            var current = new List<string>();
+            radar.CurrentRadarChanged = t => current.Add(t.name);
+            radar.radars[0].transform.position = new Vector3(0f, 0f, 100f);
+            radar.radars[1].transform.position = new Vector3(100f, 0f, 0f);
+            logic.vehicleCamera = new GameObject("VehicleCamera").AddComponent<VehicleCamera>();
+            UIRadarArrow arrow = new GameObject("RadarArrow").AddComponent<UIRadarArrow>();
+            var readings = new List<string>();
+            radar.NewRadarTriggered = (total, speed, name) => readings.Add(total + " " + speed + " " + name);
+            ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1));
+            Engine.Step();
+            Play(radar, new List<ChallengeState>());
+
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+            car.gameObject.layer = LayerMask.NameToLayer("Player");
+            logic.PlayerCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 25f);
+            radar.radars[1].SendMessage("OnTriggerEnter", car);
+            Assert.Empty(readings);
+            Engine.Step();
+            Assert.True(Vector3.Angle(Vector3.forward, arrow.transform.forward) < 1f);
+            radar.radars[0].SendMessage("OnTriggerEnter", car);
+            Engine.Step();
+            Assert.True(Vector3.Angle(Vector3.right, arrow.transform.forward) < 1f);
+            logic.PlayerCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 20f);
+            radar.radars[1].SendMessage("OnTriggerEnter", car);
+            Assert.Equal(new[] { "90 90 Radar0", "162 72 Radar1" }, readings);
+            Assert.Equal(new[] { "Radar0", "Radar1", "Final" }, current);
+            Assert.False(radar.radars[0].toggleGroup[0].activeSelf);
+
+            radar.finalTrigger.SendMessage("OnTriggerEnter", car);
+            Assert.Equal(ChallengeState.PostChallenge, radar.GetState());
+            Assert.True(ManagerChallenges.Instance.GetChallenge(ChallengeID.radar_1).IsComplete());
+            Assert.True(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_002).CheckUnlockingCondition());
+        }
+
+        [Fact]
+        public void TrialWonByPassingTheCheckpointsInOrderWithinItsTimeAndLostWhenTheTimeRunsOut()
+        {
+            PlayScene();
+            var trial = Challenge<TrialInGameManager>(ChallengeID.trial_1, ChallengeType.trial);
+            GameObject group = Child<Transform>(trial.gameObject, "Checkpoints").gameObject;
+            group.SetActive(false);
+            var checkpoints = new Checkpoint[3];
+            for (int i = 0; i < 3; i++)
+            {
+                checkpoints[i] = Child<Checkpoint>(group, "Checkpoint" + i);
+                checkpoints[i].order = i;
+            }
+            trial.checkpointController = group.AddComponent<CheckpointController>();
+            trial.checkpointController.checkpoints = checkpoints;
+            group.SetActive(true);
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+
+            Play(trial, new List<ChallengeState>());
+            checkpoints[0].SendMessage("OnTriggerEnter", car);
+            Engine.RunFor(91f);
+            Assert.Equal(ChallengeState.PostChallenge, trial.GetState());
+            Assert.False(ManagerChallenges.Instance.GetChallenge(ChallengeID.trial_1).IsComplete());
+
+            Engine.RunFor(1.5f);
+            Play(trial, new List<ChallengeState>());
+            checkpoints[0].SendMessage("OnTriggerEnter", car);
+            checkpoints[1].SendMessage("OnTriggerEnter", car);
+            checkpoints[0].SendMessage("OnTriggerEnter", car);
+            Engine.RunFor(20f);
+            Assert.Equal(ChallengeState.Playing, trial.GetState());
+            checkpoints[2].SendMessage("OnTriggerEnter", car);
+            Engine.RunFrames(2);
+            Assert.True(trial.IsRecord);
+            Assert.True(ManagerChallenges.Instance.GetChallenge(ChallengeID.trial_1).IsComplete());
+            // A new run starts with no checkpoint passed.
+            Engine.RunFor(1.5f);
+            Play(trial, new List<ChallengeState>());
+            Engine.RunFrames(2);
+            Assert.Equal(ChallengeState.Playing, trial.GetState());
+        }
+
+        [Fact]
+        public void EnteringAnEntryPointShowsItsChallengeToastWhoseButtonTakesTheChallenge()
+        {
+            PlayScene();
+            var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            radar.radars = new RadarTrigger[0];
+            radar.finalTrigger = Child<AIM_WaypointFinal>(radar.gameObject, "Final");
+            GameObject hud = new GameObject("ChallengeToast", typeof(RectTransform));
+            UIChallengeToast toast = hud.AddComponent<UIChallengeToast>();
+            toast.challengeIcon = Child<Image>(hud, "Icon");
+            toast.radarSprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100f);
+            toast.lbTrial = Child<TextMeshProUGUI>(hud, "Trial");
+            toast.header = Child<Transform>(hud, "Header").gameObject;
+            toast.recordContainer = Child<Transform>(hud, "Record").gameObject;
+            var entry = Child<ChallengeEntryPointTrigger>(logic.challengeEntryPointGroup, "EntryPoint");
+            entry.challenge = ChallengeID.radar_1;
+            entry.waitToHideToast = 2f;
+            ChallengeEntryPointTrigger inside = null;
+            ChallengeEntryPointTrigger.InsideChallengeEntryPoint = e => inside = e;
+            Engine.Step();
+
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+            entry.SendMessage("OnTriggerEnter", car);
+            Assert.Null(inside);
+            car.gameObject.layer = LayerMask.NameToLayer("Player");
+            entry.SendMessage("OnTriggerEnter", car);
+            Assert.Same(entry, inside);
+            Assert.True(toast.showed);
+            Assert.Equal("0 / 60", toast.lbTrial.text);
+            Assert.Same(toast.radarSprite, toast.challengeIcon.sprite);
+
+            entry.SendMessage("OnTriggerExit", car);
+            Engine.RunFor(1f);
+            entry.SendMessage("OnTriggerEnter", car);
+            Engine.RunFor(1.5f);
+            Assert.True(toast.showed);
+            entry.SendMessage("OnTriggerExit", car);
+            Engine.RunFor(2.1f);
+            Assert.False(toast.showed);
+
+            entry.SendMessage("OnTriggerEnter", car);
+            toast.ClickEntryButton();
+            Assert.Equal(ChallengeState.WaitForGas, radar.GetState());
+            Assert.False(logic.challengeEntryPointGroup.activeSelf);
+        }
+
+        [Fact]
+        public void TakenChallengeShowsItsIntroAndWaitsForGasOnceTheIntroCloses()
+        {
+            PlayScene();
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+            UIChallengeIntro intro = Child<UIChallengeIntro>(root, "ChallengeIntro");
+            intro.challengeName = Child<TextMeshProUGUI>(intro.gameObject, "Name");
+            intro.spChallenge = Child<Image>(intro.gameObject, "Icon");
+            root.AddComponent<UINavigationManager>();
+            var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
+            Engine.Step();
+
+            crashable.InitClick();
+            Engine.RunFrames(2);
+            Assert.Equal(ChallengeState.PreChallenge, crashable.GetState());
+            Assert.True(intro.IsShowed());
+            Assert.Equal(LocalizationManager.GetTranslation("DESTRUCTION_SELECT_TITLE"), intro.challengeName.text);
+            Assert.NotEmpty(intro.challengeName.text);
+            Engine.RunFor(5f);
+            Assert.False(intro.IsShowed());
+            Assert.Equal(ChallengeState.WaitForGas, crashable.GetState());
+        }
+
+        [Fact]
+        public void ChallengeHudCountsCrashedPropsShowsTheClockAndTheRadarReadings()
+        {
+            PlayScene();
+            var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
+            crashable.minCrashables = 3;
+            crashable.maxTime = 30;
+            GameObject levels = new GameObject("RadarIndicators");
+            CrossSectionRadar indicator = Child<CrossSectionRadar>(levels, "CrossSection");
+            levels.AddComponent<UIRadarIndicators>().radar = indicator;
+            indicator.levels = new[] { Child<Transform>(levels, "L1").gameObject, Child<Transform>(levels, "L2").gameObject, Child<Transform>(levels, "L3").gameObject };
+            GameObject go = new GameObject("HUD");
+            UIActionPhaseChallenge hud = go.AddComponent<UIActionPhaseChallenge>();
+            hud.canvas = Child<Canvas>(go, "Canvas");
+            hud.graphicRaycaster = hud.canvas.gameObject.AddComponent<GraphicRaycaster>();
+            hud.trialGroup = Child<Transform>(go, "Trial").gameObject;
+            hud.radarGroup = Child<Transform>(go, "Radar").gameObject;
+            hud.destructionGroup = Child<Transform>(go, "Destruction").gameObject;
+            hud.partialRadarGroup = Child<Transform>(hud.radarGroup, "Partial").gameObject;
+            hud.lbCrashableCrono = Child<TextMeshProUGUI>(hud.destructionGroup, "Crono");
+            hud.lbTotalCrashables = Child<TextMeshProUGUI>(hud.destructionGroup, "Total");
+            hud.lbPartial_radar = Child<TextMeshProUGUI>(hud.partialRadarGroup, "Reading");
+            hud.TimeToClosePartialRadar = 2f;
+
+            hud.Show();
+            hud.ConfigureChallenge(ChallengeID.destruction_1);
+            Assert.True(hud.destructionGroup.activeSelf && !hud.radarGroup.activeSelf);
+            Play(crashable, new List<ChallengeState>());
+            Engine.RunFor(5f);
+            Crash();
+            Crash();
+            Assert.EndsWith(" 2/3", hud.lbTotalCrashables.text);
+            Assert.StartsWith("00:05.", hud.lbCrashableCrono.text);
+
+            hud.ConfigureChallenge(ChallengeID.radar_1);
+            Assert.True(hud.radarGroup.activeSelf && !hud.destructionGroup.activeSelf);
+            Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(indicator.levels, l => l.activeSelf));
+            radar.NewRadarTriggered(90f, 90f, "Radar0");
+            Assert.Equal("+ 90 km/h, Radar0", hud.lbPartial_radar.text);
+            Assert.True(indicator.levels[1].activeSelf);
+            Engine.RunFor(1.5f);
+            radar.NewRadarTriggered(162f, 72f, "Radar1");
+            Engine.RunFor(1.5f);
+            Assert.True(hud.partialRadarGroup.activeSelf);
+            Engine.RunFor(1f);
+            Assert.False(hud.partialRadarGroup.activeSelf);
+
+            hud.Hide();
+            Assert.False(hud.canvas.gameObject.activeSelf);
+            hud.Show();
+            Assert.True(hud.canvas.gameObject.activeSelf);
+        }
+
+        static UISeriesItem SeriesItem(int serieID)
+        {
+            GameObject go = new GameObject("Serie" + serieID);
+            go.SetActive(false);
+            UISeriesItem item = go.AddComponent<UISeriesItem>();
+            item.serieID = serieID;
+            item.lbTitle = Child<TextMeshProUGUI>(go, "Title");
+            item.stars = new[] { Child<Transform>(go, "Star1").gameObject, Child<Transform>(go, "Star2").gameObject, Child<Transform>(go, "Star3").gameObject };
+            item.locked = Child<Transform>(go, "Locked").gameObject;
+            go.SetActive(true);
+            return item;
+        }
+
+        [Fact]
+        public void SeriesKeepTheirBestTimesAndStarsUnlockInTurnAndTheirStarsClaimTheRewards()
+        {
+            Boot();
+            int currency = ManagerDAO.Instance.PlayerInfo.totalCurrency;
+            var completed = new List<int>();
+            ManagerChallenges.SeriesCompleted = completed.Add;
+            SerieInfo first = ManagerSeries.Instance.series[0];
+            first.SetBestScore(55f, 2);
+            first.SetBestScore(58f, 1);
+            Assert.Equal((55f, 2), (first.seriePersistentData.bestScore, first.seriePersistentData.stars));
+            Assert.True(SeriesItem(1).locked.activeSelf);
+            first.SetCompleted();
+            first.SetCompleted();
+            Assert.Equal(new[] { 0 }, completed);
+
+            GameObject go = new GameObject("Series");
+            UISeriesScreen screen = go.AddComponent<UISeriesScreen>();
+            foreach (string name in new[] { "rewardBody", "allCompleted", "currencyReward", "carReward", "freeModeReward", "claimAvailable", "claimNot", "fadeClaim" })
+                typeof(UISeriesScreen).GetField(name).SetValue(screen, Child<Transform>(go, name).gameObject);
+            screen.lbNextRewardStars = Child<TextMeshProUGUI>(go, "NextStars");
+            screen.lbTotalStars = Child<TextMeshProUGUI>(go, "TotalStars");
+            screen.lbNextRewardInfo = Child<TextMeshProUGUI>(go, "NextInfo");
+            screen.spCar = Child<Image>(go, "Car");
+            screen.ConfigurePreShow(null);
+            Assert.Equal("2/3", screen.lbNextRewardStars.text);
+            Assert.True(screen.claimNot.activeSelf);
+            screen.ClaimReward();
+            Assert.Equal(currency, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+
+            UISeriesItem second = SeriesItem(1);
+            Assert.False(second.locked.activeSelf);
+            ManagerSeries.Instance.series[1].SetBestScore(48f, 3);
+            screen.ConfigurePreShow(null);
+            Assert.True(screen.claimAvailable.activeSelf && screen.currencyReward.activeSelf);
+            screen.ClaimReward();
+            Assert.Equal(currency + 500, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal("5/6", screen.lbNextRewardStars.text);
+            Assert.True(screen.carReward.activeSelf && screen.claimNot.activeSelf);
+
+            NextStart();
+            Boot();
+            UISeriesItem again = SeriesItem(0);
+            Assert.Equal((55f, 2, true), (again.bestTime, again.earnedStars, again.completed));
+            Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(again.stars, s => s.activeSelf));
+            Assert.Equal(6, ManagerSeries.Instance.GetNextReward().stars);
+        }
+
+        // A cheat list with four rows, each with its two labels, started.
+        static TRow[] CheatList<TList, TRow>(System.Action<TRow, Text, Text> labels) where TList : Component where TRow : Component
+        {
+            GameObject list = new GameObject(typeof(TList).Name);
+            list.SetActive(false);
+            for (int i = 0; i < 4; i++)
+            {
+                TRow row = Child<TRow>(list, "Row" + i);
+                labels(row, Child<Text>(row.gameObject, "A"), Child<Text>(row.gameObject, "B"));
+            }
+            list.AddComponent<TList>();
+            list.SetActive(true);
+            Engine.Step();
+            return list.GetComponentsInChildren<TRow>();
+        }
+
+        [Fact]
+        public void CheatListsCompleteChallengesAndSetACarsBlueprints()
+        {
+            Boot();
+            UICheatChallengeScrollItem[] rows = CheatList<UICheatScrollChallenge, UICheatChallengeScrollItem>((row, a, b) => { row.challengeNameKey = a; row.completedKey = b; });
+            Assert.Equal(new[] { "radar_1", "destruction_1", "trial_1", "" }, System.Array.ConvertAll(rows, r => r.challengeNameKey.text));
+            var completed = new List<ChallengeID>();
+            ManagerChallenges.ChallengeCompleted = completed.Add;
+            rows[1].CompleteChallenge(true);
+            Assert.Equal("(COMPLETE)", rows[1].completedKey.text);
+            Assert.Equal(new[] { ChallengeID.destruction_1 }, completed);
+            rows[1].CompleteChallenge(false);
+            Assert.Equal("(INCOMPLETE)", rows[1].completedKey.text);
+            Assert.Empty(ManagerChallenges.Instance.GetChallengeData().challengeStates);
+
+            UICheatBluePrintScrollItem car001 = CheatList<UICheatScrollBluePrint, UICheatBluePrintScrollItem>((row, a, b) => { row.carIDText = a; row.totalBluePrintsText = b; })[1];
+            Assert.Equal("id: car_001", car001.carIDText.text);
+            car001.AddBluePrint(3);
+            car001.AddBluePrint(-1);
+            Assert.Equal("2", car001.totalBluePrintsText.text);
+            NextStart();
+            Boot();
+            Assert.Equal(2, ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(CarID.car_001));
+        }
+    }
+}
