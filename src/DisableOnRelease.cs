@@ -1,11 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Awake has an empty body, so this component has no effect at run time.
+/// Turns its object off in a release (non-debug) build.
 /// </summary>
 public class DisableOnRelease : MonoBehaviour
 {
 	private void Awake()
 	{
+		if (!Debug.isDebugBuild)
+			gameObject.SetActive(false);
 	}
 }

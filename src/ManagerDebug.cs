@@ -1,7 +1,6 @@
 using System;
 using WELDALOR;
 using UnityEngine;
-using Utils;
 
 public class ManagerDebug : Singleton<ManagerDebug>, IManagerable
 {
@@ -30,6 +29,7 @@ public class ManagerDebug : Singleton<ManagerDebug>, IManagerable
     /// </summary>
     public void Initialize(Action onInitialize)
     {
+        debugFeatures = so;
         onInitialize();
        
     }

@@ -33,6 +33,7 @@ public class Managers : Singleton<Managers>
     public PerformanceManager performanceManager;
     public ManagerTuningFork managerTuningFork;
     public ManagerRewards managerRewards;
+    public ManagerDebug managerDebug;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
     bool loadComplete;
 
@@ -87,6 +88,8 @@ public class Managers : Singleton<Managers>
         performance.SetActive(true);
         managerTuningFork = Hold(new GameObject(nameof(ManagerTuningFork)).AddComponent<ManagerTuningFork>());
         managerRewards = Hold(ManagerRewards.Instance);
+        managerDebug = Hold(ManagerDebug.Instance);
+        managerDebug.so = Resources.Load<BuildCreatorProperties>(nameof(BuildCreatorProperties));
     }
 
     /// <summary>

@@ -4,6 +4,6 @@
 public class UIExit : NavPopUp {
 
     public void AcceptButton() {
-
+        UnityEngine.Application.Quit();
     }
 }

@@ -58,6 +58,7 @@ public class UI_AIM_IngameLog : MonoBehaviour
     void OnEnable()
     {
         AIM_IngameLog.NewLog += OnNewLog;
+        inGameLog = FindObjectOfType<AIM_IngameLog>();
         CreateTextsFromLog();
     }
 
