@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using UnityEngine;
 
 /// <summary>
 /// Per-mode config that pairs a game mode with its order and unlock distance.
@@ -25,7 +27,20 @@ public class GameModesQuery
     /// </summary>
     private GameModesConfig[] gameModesOrder;
 
-    public int GetGameModePosition(GameMode gameMode) { return default; }
+    public GameModesQuery(EconomyData economy)
+    {
+        gameModesOrder = economy.game_modes_order.Select(row => new GameModesConfig { gameMode = (GameMode)Enum.Parse(typeof(GameMode), row.game_mode_button), order = row.order, metersToUnlock = row.meters_to_unlock }).ToArray();
+    }
 
-    public int GetGameModeMetersToUnlock(GameMode gameMode) { return default; }
+    /// <summary>
+    /// The table as the game ships it (Resources/GameModesQuery.json).
+    /// </summary>
+    public static GameModesQuery Load()
+    {
+        return new GameModesQuery(JsonUtility.FromJson<EconomyData>(Resources.Load<TextAsset>(nameof(GameModesQuery)).text));
+    }
+
+    public int GetGameModePosition(GameMode gameMode) { return Array.Find(gameModesOrder, config => config.gameMode == gameMode).order; }
+
+    public int GetGameModeMetersToUnlock(GameMode gameMode) { return Array.Find(gameModesOrder, config => config.gameMode == gameMode).metersToUnlock; }
 }

@@ -72,6 +72,19 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
     {
         return blueprints.Length;
     }
+
+    /// <summary>
+    /// True once every blueprint is owned.
+    /// </summary>
+    public static bool allBlueprintsUnlocked => Array.TrueForAll(Instance.blueprints, item => item.AmountOwned > 0);
+
+    /// <summary>
+    /// Fewer than half of the blueprints are owned.
+    /// </summary>
+    public static bool LowNumberOfBlueprints()
+    {
+        return Array.FindAll(Instance.blueprints, item => item.AmountOwned > 0).Length * 2 < Instance.blueprints.Length;
+    }
     #endregion
 
     #region BluePrints Actions and general

@@ -16,8 +16,13 @@ public class ShowInitialPanels : MonoBehaviour {
 
     private bool alreadyChecked;
 
+    /// <summary>
+    /// The main menu opens first, at once if the managers have already loaded, else once they have.
+    /// </summary>
     private void Start() {
-
+        firstScreen_type = typeof(UIMainMenu);
+        if (Managers.Instance.IsInitialized)
+            InitMainMenu();
     }
 
     private void ShowGarageCar(Scenes scene) {
@@ -31,15 +36,15 @@ public class ShowInitialPanels : MonoBehaviour {
     }
 
     private void InitMainMenu() {
-
+        UINavigationManager.Instance.ShowScreen(firstScreen_type);
     }
 
     private void OnEnable() {
-
+        Managers.OnLoadComplete += InitMainMenu;
     }
 
     private void OnDisable() {
-
+        Managers.OnLoadComplete -= InitMainMenu;
     }
 
     private void DebugCheckVipReward(float timePassed) {

@@ -49,7 +49,19 @@ public class UIGameMode : NavScreen
 		callback(this, new NavTopBar[] { });
 	}
 
-	public override void ConfigurePreShow(Action<NavScreen> callback) { callback(this); }
+	/// <summary>
+	/// Fills the collection counts (cars, challenges, blueprints) and sets up the mode buttons.
+	/// </summary>
+	public override void ConfigurePreShow(Action<NavScreen> callback)
+	{
+		carCollectionCountText.text = string.Format(countFormat, ManagerCarInfo.Instance.GetNumOfCarsUnlockeds(), ManagerCarInfo.Instance.GetTotalNumOfFreeRoamCars());
+		var challenges = ManagerChallenges.Instance.GetChallengeData().challengeStates;
+		challengesCountText.text = string.Format(countFormat, challenges.FindAll(challenge => challenge.state == ManagerChallengeData.ChallengeState.COMPLETED).Count, challenges.Count);
+		blueprintsCountText.text = string.Format(countFormat, ManagerBlueprint.Instance.GetBlueprintsAmountOwned(), ManagerBlueprint.Instance.GetTotalBlueprintsAmount());
+		foreach (UIGameModeButton button in gameModeButtons)
+			button.Setup();
+		callback(this);
+	}
 
 	public override void ConfigurePostShow(Action<NavScreen> callback) { callback(this); }
 
@@ -98,7 +110,7 @@ public class UIGameMode : NavScreen
 			// With every blueprint unlocked, map selection is shown. Otherwise, few blueprints
 			// lead to mission selection, and the remaining case goes to traffic selection without
 			// loading a default scene.
-			if (ManagerBlueprints.allBlueprintsUnlocked)
+			if (ManagerBlueprint.allBlueprintsUnlocked)
 			{
 				SetDefaultSpawnPoint();
 				SelectionManager.Instance.madeCurrentSelection = true;
@@ -107,7 +119,7 @@ public class UIGameMode : NavScreen
 			}
 			else
 			{
-				if (ManagerBlueprints.LowNumberOfBlueprints())
+				if (ManagerBlueprint.LowNumberOfBlueprints())
 				{
 					SetDefaultSpawnPoint();
 					SelectionManager.Instance.madeCurrentSelection = true;
@@ -163,7 +175,7 @@ public class UIGameMode : NavScreen
 
 	private void LoadGame()
 	{
-		SceneManager.LoadScene("Game");
+		SceneManager.LoadScene(Scenes.LV_02Game.ToString());
 	}
 
 	/// <summary>

@@ -17,8 +17,19 @@ public class UIGameModeButton : MonoBehaviour
 
 	public Material material;
 
+	/// <summary>
+	/// Puts the button at its mode's place; it stays locked (the lock, the metres driven of those
+	/// needed, the locked material) until the player has driven the mode's metres.
+	/// </summary>
 	public void Setup()
 	{
-
+		GameModesQuery query = GameModesQuery.Load();
+		int meters = query.GetGameModeMetersToUnlock(gameMode);
+		float driven = ManagerDAO.Instance.PlayerInfo.totalMetersDriven;
+		bool locked = driven < meters;
+		lockRoot.SetActive(locked);
+		progressLabel.text = locked ? string.Format("{0}/{1}", (int)driven, meters) : "";
+		button.material = locked ? material : null;
+		transform.SetSiblingIndex(query.GetGameModePosition(gameMode));
 	}
 }

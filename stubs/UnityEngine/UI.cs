@@ -18,6 +18,7 @@ namespace UnityEngine.UI
 
         public virtual Color color { get { return graphicColor; } set { graphicColor = value; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
+        public Material material { get; set; }
     }
 
     public abstract class MaskableGraphic : Graphic { }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -6,6 +8,91 @@ namespace Security.Tests
 {
     public class MenuTests : EngineTest
     {
+        // The menu canvas as its scene holds it: the navigation canvas with its screens, each with
+        // its own canvas and raycaster; the manager comes last, as it gathers its screens on Awake.
+        readonly GameObject canvas;
+
+        public MenuTests() { canvas = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup)); }
+
+        T Screen<T>() where T : NavScreen
+        {
+            GameObject go = new GameObject(typeof(T).Name, typeof(Canvas), typeof(GraphicRaycaster));
+            go.transform.SetParent(canvas.transform);
+            return go.AddComponent<T>();
+        }
+
+        static T Child<T>(Component parent, string name) where T : Component
+        {
+            T child = new GameObject(name).AddComponent<T>();
+            child.transform.SetParent(parent.transform);
+            return child;
+        }
+
+        static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
+        }
+
+        UIMainMenu MainMenu()
+        {
+            UIMainMenu menu = Screen<UIMainMenu>();
+            menu.freeModeLocked = new GameObject("locked");
+            menu.freeModeUnlocked = new GameObject("unlocked");
+            menu.lbDistanceUnlock = Child<TextMeshProUGUI>(menu, "lbDistanceUnlock");
+            return menu;
+        }
+
+        UIGameMode GameModes()
+        {
+            UIGameMode modes = Screen<UIGameMode>();
+            foreach (string label in new[] { "carCollectionCountText", "challengesCountText", "blueprintsCountText" })
+                Set(modes, label, Child<TextMeshProUGUI>(modes, label));
+            var buttons = new List<UIGameModeButton>();
+            foreach (GameMode mode in new[] { GameMode.Free, GameMode.Traffic })
+            {
+                UIGameModeButton button = Child<UIGameModeButton>(modes, mode.ToString());
+                button.gameMode = mode;
+                button.lockRoot = new GameObject("lock");
+                button.progressLabel = Child<TextMeshProUGUI>(button, "progress");
+                button.button = button.gameObject.AddComponent<Image>();
+                button.material = new Material((Shader)null);
+                buttons.Add(button);
+            }
+            Set(modes, "gameModeButtons", buttons.ToArray());
+            return modes;
+        }
+
+        // The game boots, the main menu opens first, and its game-modes button opens the mode screen
+        // with the collection counts and the modes locked until their metres are driven.
+        [Fact]
+        public void BootOpensTheMainMenuAndItsGameModes()
+        {
+            Managers boot = Managers.Instance;
+            UIMainMenu menu = MainMenu();
+            UIGameMode modes = GameModes();
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            new GameObject("ShowInitialPanels").AddComponent<ShowInitialPanels>();
+            RunUntil(() => nav.GetCurrentScreen() == menu);
+            Assert.Same(menu, nav.GetCurrentScreen());
+            Assert.Equal(1, UIMainMenu.numMainMenuOpened);
+            Assert.True(menu.freeModeLocked.activeSelf);
+            Assert.False(menu.freeModeUnlocked.activeSelf);
+            Assert.Equal("5000m", menu.lbDistanceUnlock.text);
+
+            ManagerDAO.Instance.PlayerInfo.totalMetersDriven = 1200;
+            menu.GoToGameModes();
+            Engine.RunFrames(3);
+            Assert.Same(modes, nav.GetCurrentScreen());
+            // The buttons stand in the table's order: traffic first, free last.
+            UIGameModeButton traffic = modes.GetComponentsInChildren<UIGameModeButton>()[0];
+            UIGameModeButton free = modes.GetComponentsInChildren<UIGameModeButton>()[1];
+            Assert.Equal((GameMode.Traffic, GameMode.Free), (traffic.gameMode, free.gameMode));
+            Assert.True(free.lockRoot.activeSelf);
+            Assert.Equal("1200/5000", free.progressLabel.text);
+            Assert.Same(free.material, free.button.material);
+            Assert.False(traffic.lockRoot.activeSelf);
+            Assert.Equal("0/" + ManagerBlueprint.Instance.GetTotalBlueprintsAmount(), modes.transform.Find("blueprintsCountText").GetComponent<TextMeshProUGUI>().text);
+        }
         [Fact]
         public void ExitPopUpAcceptEndsTheGame()
         {
