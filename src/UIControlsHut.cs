@@ -14,8 +14,13 @@ public class UIControlsHut : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The chosen control is kept in the player record.
+	/// </summary>
 	public void SelectControl(ControlType control)
 	{
+		ManagerDAO.Instance.PlayerInfo.controlType = control;
+		ManagerDAO.Instance.SavePlayerInfo();
 		foreach (UIControl uicontrol in this.controls)
 		{
 			// Each icon is faded by whether it matches, so a type with no icon leaves all dimmed.

@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Audio;
-using Lean;
-using Lean.Localization;
-using Metrics;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,50 +19,47 @@ public class UISettings : NavScreen
 		UnlockExecution();
 	}
 
+	/// <summary>
+	/// The settings bar goes back to the screen the settings came from.
+	/// </summary>
 	public override void ConfigureTopBars()
 	{
-		base.ConfigureTopBars();
-		topBars[0].ShowPrevious(true);
-		topBars[0].ShowNext(false);
-		topBars[0].ShowClose(false);
-		topBars[1].ShowPrevious(false);
-		topBars[1].ShowNext(false);
-		topBars[1].ShowClose(false);
-		// With one screen or fewer on the navigation stack there is nothing to go back to, so the
-		// back button is hidden again after being shown above.
-		if (NavigationController.GetInstance().CurrentStack.Count <= 1)
+		UITopbar topBar = UINavigationManager.Instance.GetTopBar<UITopbar>();
+		if (topBar != null)
 		{
-			topBars[0].ShowPrevious(false);
+			topBars = new NavTopBar[] { topBar };
+			topBar.ConfigureTopBar(UIStore.Placement.undefined, UITopbar.TopLeftButtonState.BACK, false, false, "UI_SETTINGS");
 		}
-		UIUtils.Instance.ShowTopBarPlayerWalletAndGems(topBars[0]);
 	}
 
 	public override void ConfigureScreen(Action<NavScreen, NavTopBar[]> callback)
 	{
-		base.ConfigureScreen(null);
 		veilBehaviour.gameObject.SetActive(false);
-		// The graphics dropdown only exists when a RenderingController is present; its options are
-		// filled from that controller's variants.
-		graphicsDropdown.gameObject.SetActive(RenderingController.GetInstance() != null);
-		if (RenderingController.GetInstance() != null)
+		// The graphics dropdown only exists when a performance manager is present; its options are
+		// that manager's profiles.
+		PerformanceManager performance = Managers.Instance.performanceManager;
+		graphicsDropdown.gameObject.SetActive(performance != null);
+		if (performance != null)
 		{
-			graphicsDropdown.options = RenderingController.GetInstance().GetGraphicVariants();
+			graphicsDropdown.options = performance.performanceTable.profiles.ConvertAll(profile => new TMP_Dropdown.OptionData(profile.nameId));
 		}
-		restorePurchasesButton.gameObject.SetActive(PlatformSpecific.GetInstance().URL.ShouldShowRestorePurchase());
-		rateUsButton.SetActive(UIUtils.Instance.ShouldDisplayRateUsButton());
-		// Removing before adding keeps exactly one wallet listener registered even when
-		// ConfigureScreen runs more than once.
-		PlayerData.RemoveListener(OnPlayerWalletUpdated);
-		PlayerData.AddListener(OnPlayerWalletUpdated);
-		AppMetrics.TrackScreen(AppMetrics.Screen.SETTINGS);
+		ConfigureGraphics();
+		unitsDropdown.onValueChanged.RemoveAllListeners();
+		unitsDropdown.onValueChanged.AddListener(SetUnits);
+		languageDropdown.onValueChanged.RemoveAllListeners();
+		languageDropdown.onValueChanged.AddListener(SetLanguage);
+		restorePurchasesButton.gameObject.SetActive(Application.platform == RuntimePlatform.IPhonePlayer);
+		rateUsButton.SetActive(PlayerPrefs.GetInt("RATED_GAME", 0) == 0);
+		ManagerAnalytics.Instance.FireScreenView("Settings");
 		// ConfigurePreShow is called directly here, so the first configuration also resets tabs
 		// and values.
 		ConfigurePreShow(null);
+		base.ConfigureScreen(callback);
 	}
 
 	public override void ConfigurePreShow(Action<NavScreen> callback)
 	{
-		base.ConfigurePreShow(null);
+		base.ConfigurePreShow(callback);
 		// locked is raised around the tab and value setup that follows.
 		locked = true;
 		// SetIsOnWithoutNotify selects the main tab without firing its toggle callbacks; the game
@@ -83,21 +76,20 @@ public class UISettings : NavScreen
 
 	public override void ConfigurePostShow(Action<NavScreen> callback)
 	{
-		base.ConfigurePostShow(null);
+		base.ConfigurePostShow(callback);
 	}
 
 	public override void ConfigurePreHide(Action<NavScreen> callback)
 	{
-		base.ConfigurePreHide(null);
 		UnlockExecution();
 		// Volume changes made on this screen are persisted only here, when the screen starts to
 		// hide.
 		SaveAudioSettings();
+		base.ConfigurePreHide(callback);
 	}
 
 	/// <summary>
-	/// Callback for the tracking library; the tracking flag and error message are ignored and the
-	/// label shows whatever id arrives.
+	/// The tracking flag and error message are ignored and the label shows whatever id arrives.
 	/// </summary>
 	private void SetUserIdentifier(string id, bool trackingEnabled, string errorMsg)
 	{
@@ -107,10 +99,10 @@ public class UISettings : NavScreen
 
 	private void UpdateUserId()
 	{
-		userIdLabel.text = string.Format("{0} {1}", LeanLocalization.GetTranslationText("str_settings_user_id"), userId);
+		userIdLabel.text = string.Format("{0} {1}", LocalizationManager.GetTranslation(USER_ID_KEY), userId);
 	}
 
-	private void SetGameSettings(bool enable)
+	public void SetGameSettings(bool enable)
 	{
 		gameSettingsScreen.SetActive(enable);
 		// The tab title goes black when active and grey (66,66,66) when inactive.
@@ -120,16 +112,15 @@ public class UISettings : NavScreen
 			SetCurrentControl();
 			SetCurrentUnits();
 			SetCurrentLanguage();
-			userIdLabel.gameObject.SetActive(PlatformSpecific.GetInstance().URL.ShouldShowTrackingId());
-			// The user id is only requested when the platform shows the tracking id label.
+			// The user id is only asked for when the scene shows its label.
 			if (userIdLabel.gameObject.activeSelf)
 			{
-				TrackingLibraryController.GetInstance().GetUserIdentifier(SetUserIdentifier);
+				SetUserIdentifier(ManagerSocial.Instance.GetUserID(), true, null);
 			}
 		}
 	}
 
-	private void SetGraphicsAndSoundSettings(bool enable)
+	public void SetGraphicsAndSoundSettings(bool enable)
 	{
 		graphicsAndSoundSettingsScreen.SetActive(enable);
 		graphicsAndSoundSettingsTitle.color = ((!enable) ? labelDisabledColor : labelEnabledColor);
@@ -140,7 +131,7 @@ public class UISettings : NavScreen
 		}
 	}
 
-	private void SetSyncSettings(bool enable)
+	public void SetSyncSettings(bool enable)
 	{
 		syncSettingsScreen.SetActive(enable);
 		syncSettingsTitle.color = ((!enable) ? labelDisabledColor : labelEnabledColor);
@@ -148,20 +139,18 @@ public class UISettings : NavScreen
 
 	private void SetCurrentControl()
 	{
-		// currentControlStyle is stored as an int and cast to SimpleData.Control; a value outside
-		// the three cases leaves all toggles unchanged.
-		SimpleData simpleData = (SimpleData)PlayerData.GetPersistentMainData();
-		switch ((SimpleData.Control)simpleData.currentControlStyle)
+		// A value outside the three cases leaves all toggles unchanged.
+		switch (ManagerDAO.Instance.PlayerInfo.controlType)
 		{
-		case SimpleData.Control.BUTTONS:
+		case ControlType.Buttons:
 			SetControlArrows(true);
 			break;
-		case SimpleData.Control.TILT_WHEEL:
+		case ControlType.Wheel:
 			SetControlWheel(true);
 			// With the tilt-wheel style the graphics section is hidden.
 			graphicsSection.SetActive(false);
 			break;
-		case SimpleData.Control.GYRO:
+		case ControlType.Accelerometer:
 			SetControlGyro(true);
 			break;
 		}
@@ -184,68 +173,67 @@ public class UISettings : NavScreen
 
 	private void SetCurrentUnits()
 	{
-		ExtraData extraData = (ExtraData)PlayerData.GetPersistentExtra();
 		// The stored units value is used directly as the dropdown index, so its order must match
 		// the stored values.
-		unitsDropdown.SetValueWithoutNotify(extraData.units);
+		unitsDropdown.SetValueWithoutNotify((int)ManagerDAO.Instance.PlayerInfo.units);
 	}
 
 	private void SetUnits(int value)
 	{
-		ExtraData extraData = (ExtraData)PlayerData.GetPersistentExtra();
-		extraData.units = value;
-		PlayerData.SetPersistentExtra(extraData);
+		ManagerDAO.Instance.PlayerInfo.units = (BrireVio.Utils.UnitSystem)value;
+		ManagerDAO.Instance.SavePlayerInfo();
 	}
 
 	private void SetCurrentLanguage()
 	{
-		SimpleData simpleData = (SimpleData)PlayerData.GetPersistentMainData();
 		// The stored language value is the dropdown index as well.
-		languageDropdown.SetValueWithoutNotify(simpleData.language);
+		languageDropdown.SetValueWithoutNotify((int)ManagerDAO.Instance.PlayerInfo.currentLanguage);
 	}
 
 	private void SetLanguage(int value)
 	{
-		SimpleData simpleData = (SimpleData)PlayerData.GetPersistentMainData();
-		simpleData.language = value;
-		PlayerData.SetPersistentMainData(simpleData);
+		// The localization keeps the choice in the player record and saves it.
+		Managers.Instance.localizationManager.SetLanguage((LocalizationManager.Language)value);
 	}
 
 	private void ConfigureVolume()
 	{
-		volumeConfiguration = new ManagerAudio.VolumeConfiguration(sfxVolumeSlider, musicVolumeSlider, uiSfxVolumeSlider, sfxVolumeValue, musicVolumeValue, uiSfxVolumeValue, SetGameplaySfxVolume, SetMusicVolume, SetUiSfxVolume);
+		// Each slider sets its volume in the player record, which the audio manager follows.
+		sfxVolumeSlider.onValueChanged.RemoveAllListeners();
+		sfxVolumeSlider.onValueChanged.AddListener(SetGameplaySfxVolume);
+		musicVolumeSlider.onValueChanged.RemoveAllListeners();
+		musicVolumeSlider.onValueChanged.AddListener(SetMusicVolume);
+		uiSfxVolumeSlider.onValueChanged.RemoveAllListeners();
+		uiSfxVolumeSlider.onValueChanged.AddListener(SetUiSfxVolume);
 	}
 
 	private void SetCurrentVolumes()
 	{
-		// Without an audio manager the sliders keep whatever values they had.
-		if (!(ManagerAudio.Instance != null))
-		{
-			return;
-		}
-		ManagerAudio.Instance.Configure(ManagerAudio.Instance.GetVolumeConfiguration());
-		SimpleData simpleData = (SimpleData)PlayerData.GetPersistentMainData();
-		// The sliders take the stored volumes, which appear to use the 0..1 slider range.
-		sfxVolumeSlider.SetValueWithoutNotify(simpleData.volume);
-		musicVolumeSlider.SetValueWithoutNotify(simpleData.musicVolume);
-		uiSfxVolumeSlider.SetValueWithoutNotify(simpleData.uiSFXVolume);
+		PlayerInfo_DAO playerInfo = ManagerDAO.Instance.PlayerInfo;
+		// The sliders take the stored volumes, in the 0..1 slider range.
+		sfxVolumeSlider.SetValueWithoutNotify(playerInfo.SfxVolume);
+		musicVolumeSlider.SetValueWithoutNotify(playerInfo.musicVolume);
+		uiSfxVolumeSlider.SetValueWithoutNotify(playerInfo.UiSfxVolume);
 	}
 
 	public void SetGameplaySfxVolume(float value)
 	{
-		// Slider values in 0..1 become whole percents by truncation, for example 0.456 gives 45
+		// Slider values in 0..1 show as whole percents by truncation, for example 0.456 gives 45
 		// and 1.0 gives 100.
-		volumeConfiguration.SfxVolume = (int)(value * 100f);
+		ManagerDAO.Instance.PlayerInfo.SfxVolume = value;
+		sfxVolumeValue.text = ((int)(value * 100f)).ToString();
 	}
 
 	public void SetMusicVolume(float value)
 	{
-		volumeConfiguration.MusicVolume = (int)(value * 100f);
+		ManagerDAO.Instance.PlayerInfo.musicVolume = value;
+		musicVolumeValue.text = ((int)(value * 100f)).ToString();
 	}
 
 	public void SetUiSfxVolume(float value)
 	{
-		volumeConfiguration.UiSfxVolume = (int)(value * 100f);
+		ManagerDAO.Instance.PlayerInfo.UiSfxVolume = value;
+		uiSfxVolumeValue.text = ((int)(value * 100f)).ToString();
 	}
 
 	private void ConfigureGraphics()
@@ -257,135 +245,60 @@ public class UISettings : NavScreen
 
 	private void SetCurrentGraphics()
 	{
-		if (RenderingController.GetInstance() != null)
+		if (Managers.Instance.performanceManager != null)
 		{
-			graphicsDropdown.SetValueWithoutNotify(RenderingController.GetInstance().GetActiveQuality());
+			graphicsDropdown.SetValueWithoutNotify(Managers.Instance.performanceManager.GetActualProfileIndex());
 		}
 	}
 
+	/// <summary>
+	/// The chosen profile is applied and kept in the player record.
+	/// </summary>
 	public void SetGraphics(int value)
 	{
+		Managers.Instance.performanceManager.SetManualProfile(value);
 	}
 
 	private void SetAccountStatus()
 	{
-		// The login button is clickable only when a service exists and is logged in; with no
-		// service the button text is null.
-		bool enabled = accountService != null && accountService.isLoggedIn;
+		// The login button is clickable only when logged in.
+		bool enabled = ManagerSocial.Instance.IsUserAuthenticated();
 		accountLoginButton.enabled = enabled;
-		string text = ((accountService != null) ? ManagerLocalization.GetText(accountService.isLoggedIn ? "str_mobile_login_account_linked" : "str_mobile_login_screen_button") : null);
-		UIUtils.Instance.SetButtonText(accountLoginButton, text);
+		string text = LocalizationManager.GetTranslation(enabled ? "str_mobile_login_account_linked" : "str_mobile_login_screen_button");
+		accountLoginButton.GetComponentInChildren<TextMeshProUGUI>().text = text;
 	}
 
 	/// <summary>
-	/// Clears this screen's veil and turns on the navigation controller's veil.
+	/// Clears this screen's veil.
 	/// </summary>
 	private void UnlockExecution()
 	{
 		veilBehaviour.Activate(false);
-		NavigationController.GetInstance().veilBehaviour.Activate(true);
 	}
 
 	private void SendMetric()
 	{
-		AppMetrics.LogEvent(AppMetrics.Events.LOGIN_CLICKED, new EventMetricData
-		{
-			originId = AppMetrics.Sources.SETTINGS,
-			data = new EventMetricDataContent
-			{
-				loginOption = "google_play"
-			}
-		});
+		ManagerAnalytics.Instance.FireLogInSocial(ManagerAnalytics.LoginSocialPlacement.settings_alert_off);
 	}
 
+	/// <summary>
+	/// Without an internet connection nothing happens here. A signed-in player only sees the
+	/// button's state again; otherwise the sign-in runs and the button follows a success.
+	/// </summary>
 	public void TryLogin()
 	{
-		// Without an internet connection nothing happens here; VerifyInternetConnection is given
-		// the SETTINGS source.
-		if (!UIUtils.Instance.VerifyInternetConnection(AppMetrics.Sources.SETTINGS))
+		if (Application.internetReachability == NetworkReachability.NotReachable)
 		{
 			return;
 		}
-		if (accountService == null)
+		if (ManagerSocial.Instance.IsUserAuthenticated())
 		{
+			SetAccountStatus();
 			return;
 		}
-		if (accountService.isLoggedIn)
-		{
-			NavigationController.GetInstance().Push(new ShowOptionsDialogParams
-			{
-				dialogId = "account_linked",
-				dialogTitle = ManagerLocalization.GetText("str_mobile_login_account_linked_title"),
-				dialogMessage = ManagerLocalization.GetText("str_mobile_login_account_linked_prompt"),
-				titleImageID = ID_IMAGE.POP_UP_LOGIN,
-				options = new IOptionWrapper[1]
-				{
-					new PopUpCancelWrapper("str_ok", 72, 24)
-				},
-				closeOnBackgroundClick = true,
-				closeGameObject = veilBehaviour.gameObject
-			});
-		}
-		else
-		{
-			NavigationController.GetInstance().Push(new ShowAccountServiceLoginDialogParams
-			{
-				dialogId = "mobile_login_options",
-				dialogTitle = ManagerLocalization.GetText("str_mobile_login_google_play_font"),
-				dialogMessage = ManagerLocalization.GetText("str_mobile_login_google_play_sign_in_message"),
-				titleImageID = ID_IMAGE.MOBILE_LOGIN_GOOGLE_PLAY_ICON,
-				wrappers = new PopUpYesNoWrapper[1]
-				{
-					new PopUpYesNoWrapper(null, () =>
-					{
-						// The sign-in wrapper returns true straight away, before the interactive
-						// login reports back; closePopUp is false, so the dialog stays open while
-						// the login runs.
-						accountService.LoginInteractive(delegate(Dictionary<string, object> data)
-						{
-							// Any result containing an "errorMessage" key counts as failure and
-							// its text is shown as it stands.
-							if (data.ContainsKey("errorMessage"))
-							{
-								NavigationController.GetInstance().Push(new ShowOptionsDialogParams
-								{
-									dialogId = "account_linked_error",
-									dialogTitle = ManagerLocalization.GetText("str_mobile_login_account_linked_title"),
-									dialogMessage = data["errorMessage"].ToString(),
-									titleImageID = ID_IMAGE.POP_UP_LOGIN,
-									options = new IOptionWrapper[1]
-									{
-										new PopUpCancelWrapper("str_ok", 72, 24)
-									}
-								});
-							}
-							else
-							{
-								NavigationController.GetInstance().Push(new ShowOptionsDialogParams
-								{
-									dialogId = "account_linked",
-									dialogTitle = ManagerLocalization.GetText("str_mobile_login_account_linked_title"),
-									dialogMessage = ManagerLocalization.GetText("str_mobile_login_account_linked_prompt"),
-									titleImageID = ID_IMAGE.POP_UP_LOGIN,
-									options = new IOptionWrapper[1]
-									{
-										new PopUpCancelWrapper("str_ok", 72, 24)
-									},
-									closeOnBackgroundClick = true,
-									closeGameObject = veilBehaviour.gameObject
-								});
-								// The button state is refreshed only after a login that succeeds.
-								SetAccountStatus();
-							}
-						});
-						return true;
-					}, "str_mobile_login_sign_in_button", "str_mobile_login_button_cancel", 168, 0, 24, 24, closePopUp: false)
-				},
-				closeGameObject = veilBehaviour.gameObject,
-				closeOnBackgroundClick = true,
-				customOnCancelEvent = UnlockExecution
-			});
-		}
+		ManagerSocial.OnUserAuthenticated -= SetAccountStatus;
+		ManagerSocial.OnUserAuthenticated += SetAccountStatus;
+		ManagerSocial.Instance.Login();
 	}
 
 	private void SetRestorePurchases()
@@ -395,27 +308,23 @@ public class UISettings : NavScreen
 
 	public void ShowPrivacy()
 	{
-		PopUpWebURL.ShowURLPopUp(GameConstants.PATH_URL_POLICY);
+		Application.OpenURL(GameConstants.PATH_URL_POLICY);
 	}
 
 	public void ShowTerms()
 	{
-		PopUpWebURL.ShowURLPopUp(GameConstants.PATH_URL_TERM);
+		Application.OpenURL(GameConstants.PATH_URL_TERM);
 	}
 
 	public void RateUs()
 	{
-		AppMetrics.LogEvent(AppMetrics.Events.RATE_US_CLICKED, new EventMetricData
-		{
-			originId = AppMetrics.Sources.SETTINGS,
-			data = new EventMetricDataContent()
-		});
-		UIUtils.Instance.RateUsPlatformSpecific();
+		Application.OpenURL(PlatformTools.RateAppUrl);
+		PlayerPrefs.SetInt("RATED_GAME", 1);
 	}
 
 	private void SaveAudioSettings()
 	{
-		PlayerData.Save();
+		ManagerDAO.Instance.SavePlayerInfo();
 	}
 
 	public UISettings()
@@ -513,8 +422,6 @@ public class UISettings : NavScreen
 	private static readonly Color32 labelEnabledColor;
 
 	private static readonly Color32 labelDisabledColor;
-
-	private ManagerAudio.VolumeConfiguration volumeConfiguration;
 
 	private bool locked;
 }

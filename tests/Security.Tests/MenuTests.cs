@@ -10,7 +10,7 @@ namespace Security.Tests
     {
         // The menu canvas as its scene holds it: the navigation canvas with its screens, each with
         // its own canvas and raycaster; the manager comes last, as it gathers its screens on Awake.
-        readonly GameObject canvas;
+        GameObject canvas;
 
         public MenuTests() { canvas = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup)); }
 
@@ -31,6 +31,22 @@ namespace Security.Tests
         static void Set(object target, string field, object value)
         {
             target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
+        }
+
+        // Gives each of the screen's unset public widgets an object of its own, as its scene would.
+        static T Widgets<T>(T screen) where T : Component
+        {
+            foreach (var field in typeof(T).GetFields())
+                if (typeof(Object).IsAssignableFrom(field.FieldType) && field.GetValue(screen) as Object == null)
+                    field.SetValue(screen, field.FieldType == typeof(GameObject) ? new GameObject(field.Name) : (object)Child<Component>(screen, field.Name, field.FieldType));
+            return screen;
+        }
+
+        static Component Child<T>(Component parent, string name, System.Type type) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.AddComponent(type);
         }
 
         UIMainMenu MainMenu()
@@ -93,6 +109,48 @@ namespace Security.Tests
             Assert.False(traffic.lockRoot.activeSelf);
             Assert.Equal("0/" + ManagerBlueprint.Instance.GetTotalBlueprintsAmount(), modes.transform.Find("blueprintsCountText").GetComponent<TextMeshProUGUI>().text);
         }
+        // The settings chosen on the screen are saved when it hides and shown again after a restart.
+        [Fact]
+        public void SettingsAreKeptAcrossARestart()
+        {
+            for (int start = 0; start < 2; start++)
+            {
+                if (start == 1)
+                {
+                    NextStart();
+                    canvas = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup));
+                }
+                Managers boot = Managers.Instance;
+                UISettings settings = Widgets(Screen<UISettings>());
+                Child<TextMeshProUGUI>(settings.accountLoginButton, "label");
+                UIBlankScreen other = Screen<UIBlankScreen>();
+                UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+                RunUntil(() => boot.IsInitialized);
+                nav.ShowScreen<UISettings>();
+                Engine.RunFrames(2);
+                Assert.Equal(3, settings.graphicsDropdown.options.Count);
+                if (start == 0)
+                {
+                    settings.musicVolumeSlider.value = 0.3f;
+                    settings.unitsDropdown.value = (int)BrireVio.Utils.UnitSystem.Imperial;
+                    settings.languageDropdown.value = (int)LocalizationManager.Language.DE;
+                    settings.graphicsDropdown.value = 1;
+                    Assert.Equal("30", settings.musicVolumeValue.text);
+                    Assert.Equal("Hauptmenü", LocalizationManager.GetTranslation("UI_MAIN_MENU"));
+                    nav.ShowScreen<UIBlankScreen>();
+                    Engine.RunFrames(2);
+                    continue;
+                }
+                Assert.Equal(0.3f, ManagerDAO.Instance.PlayerInfo.musicVolume, 3);
+                settings.SetGraphicsAndSoundSettings(true);
+                Assert.Equal(0.3f, settings.musicVolumeSlider.value, 3);
+                Assert.Equal((int)BrireVio.Utils.UnitSystem.Imperial, settings.unitsDropdown.value);
+                Assert.Equal((int)LocalizationManager.Language.DE, settings.languageDropdown.value);
+                Assert.Equal(1, settings.graphicsDropdown.value);
+                Assert.Equal("Hauptmenü", LocalizationManager.GetTranslation("UI_MAIN_MENU"));
+            }
+        }
+
         [Fact]
         public void ExitPopUpAcceptEndsTheGame()
         {
