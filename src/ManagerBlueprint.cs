@@ -179,7 +179,7 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
     /// <summary>
     /// Writes the owned counts to the saved collection that LoadSavedGame reads.
     /// </summary>
-    private void SaveGame()
+    public void SaveGame()
     {
         UserData_BlueprintCollectionsList collections = new UserData_BlueprintCollectionsList();
         foreach (BlueprintInfo blueprint in blueprints)

@@ -9,7 +9,6 @@ public class UIPauseButtonsAdjustement : MonoBehaviour
 	{
 		// The designed size is captured once and treated as the four-button layout.
 		this.panelSize = ((RectTransform)base.transform).sizeDelta;
-		// Counted once in Awake, so buttons toggled later are not reflected in the width.
 		this.CheckActiveButtonsCount();
 	}
 
@@ -30,6 +29,8 @@ public class UIPauseButtonsAdjustement : MonoBehaviour
 
 	public void RelocateButtons()
 	{
+		// Counted again here, so buttons toggled since are reflected in the width.
+		this.CheckActiveButtonsCount();
 		// Each button above or below four widens or narrows the panel by widthIndexOffset; with 6
 		// buttons and an offset of 100 it grows by 200.
 		Vector2 vector = this.panelSize + new Vector2((float)(this.activeButtons - 4) * this.widthIndexOffset, 0f);

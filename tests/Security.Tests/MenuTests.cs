@@ -151,6 +151,53 @@ namespace Security.Tests
             }
         }
 
+        // The cheats grant currency, distance, every blueprint and every car, and the grants stay
+        // saved after a restart; the tabs show one canvas at a time.
+        [Fact]
+        public void CheatsChangeSavedProgress()
+        {
+            Managers boot = Managers.Instance;
+            UICheats cheats = Widgets(Screen<UICheats>());
+            UIBlueprintToast toast = new GameObject("UIBlueprintToast", typeof(Canvas), typeof(GraphicRaycaster)).AddComponent<UIBlueprintToast>();
+            toast.transform.SetParent(canvas.transform);
+            Widgets(toast);
+            canvas.AddComponent<UINavigationManager>();
+            RunUntil(() => boot.IsInitialized);
+            Assert.True(cheats.generalCanvas.enabled && !cheats.bluePrintCanvas.enabled);
+            cheats.ChallengeTab();
+            Assert.True(cheats.challengeCanvas.enabled && !cheats.generalCanvas.enabled);
+
+            int currency = ManagerDAO.Instance.PlayerInfo.totalCurrency;
+            cheats.AddCurrency(500);
+            cheats.AddDistance(2500);
+            cheats.UnlockAndClaimAll();
+            Assert.Equal("2.5", cheats.kilometersText.text);
+
+            NextStart();
+            boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Assert.Equal(currency + 500, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal(2500f, ManagerDAO.Instance.PlayerInfo.totalMetersDriven);
+            Assert.True(ManagerBlueprint.allBlueprintsUnlocked);
+            Assert.All(ManagerCarInfo.Instance.GetOrderedActivesCarInfoList(), car => Assert.True(car.IsOwned(), car.carID.ToString()));
+        }
+
+        // A pause button hidden after the bar was built narrows the bar when it is laid out again.
+        [Fact]
+        public void PauseButtonBarFitsItsActiveButtons()
+        {
+            var bar = new GameObject("buttons", typeof(RectTransform));
+            ((RectTransform)bar.transform).sizeDelta = new Vector2(400, 100);
+            for (int i = 0; i < 4; i++)
+                new GameObject("button" + i, typeof(RectTransform)).transform.SetParent(bar.transform);
+            var adjustement = bar.AddComponent<UIPauseButtonsAdjustement>();
+            adjustement.widthIndexOffset = 100;
+            bar.transform.GetChild(1).gameObject.SetActive(false);
+            adjustement.RelocateButtons();
+            Assert.Equal(300f, ((RectTransform)bar.transform).sizeDelta.x);
+            Assert.Equal(200f, bar.transform.GetChild(2).localPosition.x);
+        }
+
         [Fact]
         public void ExitPopUpAcceptEndsTheGame()
         {
