@@ -83,6 +83,19 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
     {
         return blueprints.Length;
     }
+
+    /// <summary>
+    /// True once every blueprint is owned.
+    /// </summary>
+    public static bool allBlueprintsUnlocked => Array.TrueForAll(Instance.blueprints, item => item.AmountOwned > 0);
+
+    /// <summary>
+    /// Fewer than half of the blueprints are owned.
+    /// </summary>
+    public static bool LowNumberOfBlueprints()
+    {
+        return Array.FindAll(Instance.blueprints, item => item.AmountOwned > 0).Length * 2 < Instance.blueprints.Length;
+    }
     #endregion
 
     #region BluePrints Actions and general
@@ -177,7 +190,7 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>, IManagerable
     /// <summary>
     /// Writes the owned counts to the saved collection that LoadSavedGame reads.
     /// </summary>
-    private void SaveGame()
+    public void SaveGame()
     {
         UserData_BlueprintCollectionsList collections = new UserData_BlueprintCollectionsList();
         foreach (BlueprintInfo blueprint in blueprints)

@@ -34,6 +34,7 @@ public class Managers : Singleton<Managers>
     public ManagerTuningFork managerTuningFork;
     public ManagerRewards managerRewards;
     public ManagerSeries managerSeries;
+    public ManagerDebug managerDebug;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
     bool loadComplete;
 
@@ -89,6 +90,8 @@ public class Managers : Singleton<Managers>
         managerTuningFork = Hold(new GameObject(nameof(ManagerTuningFork)).AddComponent<ManagerTuningFork>());
         managerRewards = Hold(ManagerRewards.Instance);
         managerSeries = Hold(SceneValues(ManagerSeries.Instance));
+        managerDebug = Hold(ManagerDebug.Instance);
+        managerDebug.so = Resources.Load<BuildCreatorProperties>(nameof(BuildCreatorProperties));
     }
 
     /// <summary>

@@ -1,0 +1,239 @@
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class MenuTests : EngineTest
+    {
+        // The menu canvas as its scene holds it: the navigation canvas with its screens, each with
+        // its own canvas and raycaster; the manager comes last, as it gathers its screens on Awake.
+        GameObject canvas;
+
+        public MenuTests() { canvas = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup)); }
+
+        T Screen<T>() where T : NavScreen
+        {
+            GameObject go = new GameObject(typeof(T).Name, typeof(Canvas), typeof(GraphicRaycaster));
+            go.transform.SetParent(canvas.transform);
+            return go.AddComponent<T>();
+        }
+
+        static T Child<T>(Component parent, string name) where T : Component
+        {
+            T child = new GameObject(name).AddComponent<T>();
+            child.transform.SetParent(parent.transform);
+            return child;
+        }
+
+        static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
+        }
+
+        // Gives each of the screen's unset public widgets an object of its own, as its scene would.
+        static T Widgets<T>(T screen) where T : Component
+        {
+            foreach (var field in typeof(T).GetFields())
+                if (typeof(Object).IsAssignableFrom(field.FieldType) && field.GetValue(screen) as Object == null)
+                    field.SetValue(screen, field.FieldType == typeof(GameObject) ? new GameObject(field.Name) : (object)Child<Component>(screen, field.Name, field.FieldType));
+            return screen;
+        }
+
+        static Component Child<T>(Component parent, string name, System.Type type) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.AddComponent(type);
+        }
+
+        UIMainMenu MainMenu()
+        {
+            UIMainMenu menu = Screen<UIMainMenu>();
+            menu.freeModeLocked = new GameObject("locked");
+            menu.freeModeUnlocked = new GameObject("unlocked");
+            menu.lbDistanceUnlock = Child<TextMeshProUGUI>(menu, "lbDistanceUnlock");
+            return menu;
+        }
+
+        UIGameMode GameModes()
+        {
+            UIGameMode modes = Screen<UIGameMode>();
+            foreach (string label in new[] { "carCollectionCountText", "challengesCountText", "blueprintsCountText" })
+                Set(modes, label, Child<TextMeshProUGUI>(modes, label));
+            var buttons = new List<UIGameModeButton>();
+            foreach (GameMode mode in new[] { GameMode.Free, GameMode.Traffic })
+            {
+                UIGameModeButton button = Child<UIGameModeButton>(modes, mode.ToString());
+                button.gameMode = mode;
+                button.lockRoot = new GameObject("lock");
+                button.progressLabel = Child<TextMeshProUGUI>(button, "progress");
+                button.button = button.gameObject.AddComponent<Image>();
+                button.material = new Material((Shader)null);
+                buttons.Add(button);
+            }
+            Set(modes, "gameModeButtons", buttons.ToArray());
+            return modes;
+        }
+
+        // The game boots, the main menu opens first, and its game-modes button opens the mode screen
+        // with the collection counts and the modes locked until their metres are driven.
+        [Fact]
+        public void BootOpensTheMainMenuAndItsGameModes()
+        {
+            Managers boot = Managers.Instance;
+            UIMainMenu menu = MainMenu();
+            UIGameMode modes = GameModes();
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            new GameObject("ShowInitialPanels").AddComponent<ShowInitialPanels>();
+            RunUntil(() => nav.GetCurrentScreen() == menu);
+            Assert.Same(menu, nav.GetCurrentScreen());
+            Assert.Equal(1, UIMainMenu.numMainMenuOpened);
+            Assert.True(menu.freeModeLocked.activeSelf);
+            Assert.False(menu.freeModeUnlocked.activeSelf);
+            Assert.Equal("5000m", menu.lbDistanceUnlock.text);
+
+            ManagerDAO.Instance.PlayerInfo.totalMetersDriven = 1200;
+            menu.GoToGameModes();
+            Engine.RunFrames(3);
+            Assert.Same(modes, nav.GetCurrentScreen());
+            // The buttons stand in the table's order: traffic first, free last.
+            UIGameModeButton traffic = modes.GetComponentsInChildren<UIGameModeButton>()[0];
+            UIGameModeButton free = modes.GetComponentsInChildren<UIGameModeButton>()[1];
+            Assert.Equal((GameMode.Traffic, GameMode.Free), (traffic.gameMode, free.gameMode));
+            Assert.True(free.lockRoot.activeSelf);
+            Assert.Equal("1200/5000", free.progressLabel.text);
+            Assert.Same(free.material, free.button.material);
+            Assert.False(traffic.lockRoot.activeSelf);
+            Assert.Equal("0/" + ManagerBlueprint.Instance.GetTotalBlueprintsAmount(), modes.transform.Find("blueprintsCountText").GetComponent<TextMeshProUGUI>().text);
+        }
+        // The settings chosen on the screen are saved when it hides and shown again after a restart.
+        [Fact]
+        public void SettingsAreKeptAcrossARestart()
+        {
+            for (int start = 0; start < 2; start++)
+            {
+                if (start == 1)
+                {
+                    NextStart();
+                    canvas = new GameObject("UINavigation", typeof(Canvas), typeof(CanvasGroup));
+                }
+                Managers boot = Managers.Instance;
+                UISettings settings = Widgets(Screen<UISettings>());
+                Child<TextMeshProUGUI>(settings.accountLoginButton, "label");
+                UIBlankScreen other = Screen<UIBlankScreen>();
+                UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+                RunUntil(() => boot.IsInitialized);
+                nav.ShowScreen<UISettings>();
+                Engine.RunFrames(2);
+                Assert.Equal(3, settings.graphicsDropdown.options.Count);
+                if (start == 0)
+                {
+                    settings.musicVolumeSlider.value = 0.3f;
+                    settings.unitsDropdown.value = (int)BrireVio.Utils.UnitSystem.Imperial;
+                    settings.languageDropdown.value = (int)LocalizationManager.Language.DE;
+                    settings.graphicsDropdown.value = 1;
+                    Assert.Equal("30", settings.musicVolumeValue.text);
+                    Assert.Equal("Hauptmenü", LocalizationManager.GetTranslation("UI_MAIN_MENU"));
+                    nav.ShowScreen<UIBlankScreen>();
+                    Engine.RunFrames(2);
+                    continue;
+                }
+                Assert.Equal(0.3f, ManagerDAO.Instance.PlayerInfo.musicVolume, 3);
+                settings.SetGraphicsAndSoundSettings(true);
+                Assert.Equal(0.3f, settings.musicVolumeSlider.value, 3);
+                Assert.Equal((int)BrireVio.Utils.UnitSystem.Imperial, settings.unitsDropdown.value);
+                Assert.Equal((int)LocalizationManager.Language.DE, settings.languageDropdown.value);
+                Assert.Equal(1, settings.graphicsDropdown.value);
+                Assert.Equal("Hauptmenü", LocalizationManager.GetTranslation("UI_MAIN_MENU"));
+            }
+        }
+
+        // The cheats grant currency, distance, every blueprint and every car, and the grants stay
+        // saved after a restart; the tabs show one canvas at a time.
+        [Fact]
+        public void CheatsChangeSavedProgress()
+        {
+            Managers boot = Managers.Instance;
+            UICheats cheats = Widgets(Screen<UICheats>());
+            UIBlueprintToast toast = new GameObject("UIBlueprintToast", typeof(Canvas), typeof(GraphicRaycaster)).AddComponent<UIBlueprintToast>();
+            toast.transform.SetParent(canvas.transform);
+            Widgets(toast);
+            canvas.AddComponent<UINavigationManager>();
+            RunUntil(() => boot.IsInitialized);
+            Assert.True(cheats.generalCanvas.enabled && !cheats.bluePrintCanvas.enabled);
+            cheats.ChallengeTab();
+            Assert.True(cheats.challengeCanvas.enabled && !cheats.generalCanvas.enabled);
+
+            int currency = ManagerDAO.Instance.PlayerInfo.totalCurrency;
+            cheats.AddCurrency(500);
+            cheats.AddDistance(2500);
+            cheats.UnlockAndClaimAll();
+            Assert.Equal("2.5", cheats.kilometersText.text);
+
+            NextStart();
+            boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Assert.Equal(currency + 500, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal(2500f, ManagerDAO.Instance.PlayerInfo.totalMetersDriven);
+            Assert.True(ManagerBlueprint.allBlueprintsUnlocked);
+            Assert.All(ManagerCarInfo.Instance.GetOrderedActivesCarInfoList(), car => Assert.True(car.IsOwned(), car.carID.ToString()));
+        }
+
+        // A pause button hidden after the bar was built narrows the bar when it is laid out again.
+        [Fact]
+        public void PauseButtonBarFitsItsActiveButtons()
+        {
+            var bar = new GameObject("buttons", typeof(RectTransform));
+            ((RectTransform)bar.transform).sizeDelta = new Vector2(400, 100);
+            for (int i = 0; i < 4; i++)
+                new GameObject("button" + i, typeof(RectTransform)).transform.SetParent(bar.transform);
+            var adjustement = bar.AddComponent<UIPauseButtonsAdjustement>();
+            adjustement.widthIndexOffset = 100;
+            bar.transform.GetChild(1).gameObject.SetActive(false);
+            adjustement.RelocateButtons();
+            Assert.Equal(300f, ((RectTransform)bar.transform).sizeDelta.x);
+            Assert.Equal(200f, bar.transform.GetChild(2).localPosition.x);
+        }
+
+        [Fact]
+        public void ExitPopUpAcceptEndsTheGame()
+        {
+            new GameObject("UIExit").AddComponent<UIExit>().AcceptButton();
+            Assert.True(Engine.quitRequested);
+        }
+
+        [Fact]
+        public void BootCopiesTheBuildsDebugFeatures()
+        {
+            Managers boot = Managers.Instance;
+            boot.managerDebug.so.features = DebugFeatures.Log | DebugFeatures.TestDrive;
+            RunUntil(() => boot.managerDebug.initialized);
+            Assert.True(ManagerDebug.IsDebugModuleActived(DebugFeatures.Log));
+            Assert.False(ManagerDebug.IsDebugModuleActived(DebugFeatures.FPS));
+        }
+
+        [Fact]
+        public void InGameLogWindowShowsLogsAndCountsErrors()
+        {
+            new GameObject("log").AddComponent<AIM_IngameLog>();
+            var go = new GameObject("window");
+            go.SetActive(false);
+            var ui = go.AddComponent<UI_AIM_IngameLog>();
+            Text T(string name) => new GameObject(name).AddComponent<Text>();
+            (ui.logText, ui.errorText, ui.allText, ui.errorAlertText) = (T("log"), T("error"), T("all"), T("alert"));
+            ui.errorAlert = new GameObject("alert").AddComponent<Image>();
+            ui.window = new GameObject("panel");
+            go.SetActive(true);
+            Debug.Log("hello");
+            Debug.LogError("broken");
+            Engine.Step();
+            Assert.Contains("hello", ui.logText.text);
+            Assert.Contains("broken", ui.errorText.text);
+            Assert.Equal("1", ui.errorAlertText.text);
+            Assert.True(ui.errorAlert.enabled);
+        }
+    }
+}
