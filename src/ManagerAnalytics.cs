@@ -579,6 +579,15 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>, IManagerable
 
   public void FireCustomization(Customization.PurchaseItem info)
   {
+    this.FireEvent(EventType.customization, new Dictionary<string, object>
+    {
+      { DataIds.car_id.ToString(), info.carID.ToString() },
+      { DataIds.currency_type.ToString(), info.currencyType.ToString() },
+      { DataIds.price_value.ToString(), info.currency },
+      { DataIds.customization_item.ToString(), info.customizationItem.ToString() },
+      { DataIds.paint_finish.ToString(), info.paintFinish.ToString() },
+      { DataIds.customization_id.ToString(), info.itemID }
+    });
   }
 
   public void FireCustomizationEnter(CarID carID, Customization.CustomizationPlacement placement)

@@ -33,6 +33,7 @@ public class Managers : Singleton<Managers>
     public PerformanceManager performanceManager;
     public ManagerTuningFork managerTuningFork;
     public ManagerRewards managerRewards;
+    public Customization.ManagerCustomization managerCustomization;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
     bool loadComplete;
 
@@ -87,6 +88,7 @@ public class Managers : Singleton<Managers>
         performance.SetActive(true);
         managerTuningFork = Hold(new GameObject(nameof(ManagerTuningFork)).AddComponent<ManagerTuningFork>());
         managerRewards = Hold(ManagerRewards.Instance);
+        managerCustomization = Hold(Customization.ManagerCustomization.Instance);
     }
 
     /// <summary>

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The workshop: the player's selected car, shown in the garage, and the body paint, wheels, wheel
-/// paint and skin tried on it. The tab row hands each chosen item here, which puts it on the car.
+/// paint and skin tried on it. The tab row hands each chosen item here, which buys it for the car (ManagerCustomization:
+/// paid for once, saved on the car's record) and puts it on.
 /// </summary>
 public class UIWorkshopNew : MonoBehaviour
 {
@@ -32,24 +33,24 @@ public class UIWorkshopNew : MonoBehaviour
 	public void SetColor(CarMaterialPreset preset)
 	{
 		currentBodyPreset = preset;
-		Customizator.ApplyCarPresetToMaterial(preset, Car);
+		ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.BODY_COLOR, preset.id, true);
 	}
 
 	public void SetWheels(WheelID wheel)
 	{
 		currentWheel = wheel.ToString();
-		Customizator.ApplyWheelsOnCar(wheel, Car, true);
+		ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.WHEEL, currentWheel, true);
 	}
 
 	public void SetWheels(WheelMaterialPreset preset)
 	{
 		currentWheelPreset = preset;
-		Customizator.ApplyWheelPresetToMaterial(preset, Car);
+		ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.WHEEL_COLOR, preset.id, true);
 	}
 
 	public void SetSkin(SkinPreset preset)
 	{
 		currentSkinPreset = preset;
-		Customizator.ApplySkinToMaterial(preset, Car, true);
+		ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.SKIN, preset.skinID, true);
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Customization
@@ -9,17 +10,19 @@ namespace Customization
 	{
 		public override string Name()
 		{
-			return null;
+			return nameof(Module.BodyModule);
 		}
 
 		protected override List<string> AvailablePresets(PresetDatabase refCustomizationData)
 		{
-			return null;
+			return refCustomizationData.GetBodyColorNames().ToList();
 		}
 
 		protected override CarColor GetFirstAvailableItem(string PresetName, PresetDatabase refCustomizationData)
 		{
-			return null;
+			CarColor item = new CarColor();
+			item.UpdateItemReference(PresetName, refCustomizationData);
+			return item;
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Customization
@@ -12,27 +13,30 @@ namespace Customization
 		{
 			get
 			{
-				return null;
+				return GetValue(key);
 			}
 			set
 			{
+				SetValue(key, value);
 			}
 		}
 
 		public bool IsEmpty()
 		{
-			return default(bool);
+			return ids.Values.All(string.IsNullOrEmpty);
 		}
 
 		private string GetValue(CustomizationModule key)
 		{
-			return null;
+			string value;
+			return ids.TryGetValue(key, out value) ? value : null;
 		}
 
 		private void SetValue(CustomizationModule key, string value)
 		{
+			ids[key] = value;
 		}
 
-		private Dictionary<CustomizationModule, string> ids;
+		private Dictionary<CustomizationModule, string> ids = new Dictionary<CustomizationModule, string>();
 	}
 }

@@ -33,27 +33,22 @@ namespace Customization
         private static void Initialize()
         {
             carInventory = Resources.Load<CarInventory>("CarInventory");
+            carInventory.Init();
         }
-        /// <summary>
-        /// This always returns 0, whatever carCustomizationItems holds.
-        /// </summary>
         public int Count
         {
             get
             {
-                return 0;
+                return carCustomizationItems.Count;
             }
             private set { }
         }
         #endregion
 
         #region Methods
-        /// <summary>
-        /// GetCarList and CarInventoryItem.AddModule always return null, so callers must handle null.
-        /// </summary>
         public List<CarID> GetCarList()
         {
-            return null;
+            return carCustomizationItems.ConvertAll(item => item.id);
         }
         public CarInventoryItem GetInventoryItem(CarID car)
         {
@@ -61,6 +56,7 @@ namespace Customization
         }
         private void Init()
         {
+            if (carCustomizationItems == null) carCustomizationItems = new List<CarInventoryItem>();
         }
 
         #endregion
@@ -80,9 +76,21 @@ namespace Customization
         public SkinModule skinModule;
         #endregion
         #region Methods
+        /// <summary>
+        /// Gives the car the module of that name (a Module member's name) if it has none, with a default item.
+        /// </summary>
         public IModule AddModule(string moduleName, PresetDatabase refCustomizationData)
         {
-            return null;
+            IModule module;
+            switch ((Module)System.Enum.Parse(typeof(Module), moduleName))
+            {
+                case Module.BodyModule: module = bodyModule = bodyModule ?? new BodyModule(); break;
+                case Module.WheelColorModule: module = wheelColorModule = wheelColorModule ?? new WheelColorModule(); break;
+                case Module.WheelModule: module = wheelModule = wheelModule ?? new WheelModule(); break;
+                default: module = skinModule = skinModule ?? new SkinModule(); break;
+            }
+            if (module.IsEmpty()) module.AddDefaultItem(refCustomizationData);
+            return module;
         }
         #endregion
     }
@@ -106,7 +114,7 @@ namespace Customization
         #region Methods
         public override string PresetName()
         {
-            return "";
+            return materialPreset == null ? "" : materialPreset.name;
         }
         #endregion
 
@@ -122,9 +130,13 @@ namespace Customization
         #endregion
 
         #region Overrides
-        public override void UpdateItemReference(string presetName, PresetDatabase refCustomizationData) { }
+        public override void UpdateItemReference(string presetName, PresetDatabase refCustomizationData)
+        {
+            presetID = refCustomizationData.GetBodyColorIDs()[System.Array.IndexOf(refCustomizationData.GetBodyColorNames(), presetName)];
+            UpdateContentsOnLoad(refCustomizationData);
+        }
 
-        public override void UpdateContentsOnLoad(PresetDatabase refCustomizationData) { }
+        public override void UpdateContentsOnLoad(PresetDatabase refCustomizationData) { materialPreset = refCustomizationData.GetBodyColorByID(presetID); }
         #endregion
     }
 
@@ -144,7 +156,7 @@ namespace Customization
         #region Methods
         public override string PresetName()
         {
-            return "";
+            return materialPreset == null ? "" : materialPreset.name;
         }
         #endregion
 
@@ -160,9 +172,13 @@ namespace Customization
         #endregion
 
         #region Overrides
-        public override void UpdateItemReference(string presetName, PresetDatabase refCustomizationData) { }
+        public override void UpdateItemReference(string presetName, PresetDatabase refCustomizationData)
+        {
+            presetID = refCustomizationData.GetWheelColorIDs()[System.Array.IndexOf(refCustomizationData.GetWheelColorNames(), presetName)];
+            UpdateContentsOnLoad(refCustomizationData);
+        }
 
-        public override void UpdateContentsOnLoad(PresetDatabase refCustomizationData) { }
+        public override void UpdateContentsOnLoad(PresetDatabase refCustomizationData) { materialPreset = refCustomizationData.GetWheelColorByID(presetID); }
         #endregion
     }
 }

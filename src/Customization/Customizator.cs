@@ -46,22 +46,43 @@ namespace Customization
 		/// </summary>
 		public static void ApplyWheelsOnCar(string wheelID, CarStatus carStatus, bool dummyCar)
 		{
+			ApplyWheelsOnCar(ConvertWheelID(wheelID), carStatus, dummyCar);
 		}
 
 		public static void ApplyWheelsOnCar(WheelID wheelID, CarStatus carStatus, bool dummyCar)
 		{
+			if (dummyCar)
+				ApplyWheelsOnDummyCar(wheelID, carStatus);
+			else
+				ApplyWheelsOnCar(wheelID, carStatus);
 		}
 
+		/// <summary>
+		/// A garage dummy shows the wheel's model (Resources/Wheels/Dummy/&lt;id&gt;), a drivable car takes the full wheel
+		/// (Resources/Wheels/&lt;id&gt;).
+		/// </summary>
 		private static void ApplyWheelsOnDummyCar(WheelID wheelID, CarStatus carStatus)
 		{
+			InstantiateWheelPrefab(Resources.Load<GameObject>("Wheels/Dummy/" + wheelID), wheelID, carStatus);
 		}
 
 		private static void ApplyWheelsOnCar(WheelID wheelID, CarStatus carStatus)
 		{
+			InstantiateWheelPrefab(Resources.Load<GameObject>("Wheels/" + wheelID), wheelID, carStatus);
 		}
 
+		/// <summary>
+		/// Each wheel of the car drops the model it had and takes a copy of the prefab, named for the wheel.
+		/// </summary>
 		private static void InstantiateWheelPrefab(GameObject wheelPrefab, WheelID wheelID, CarStatus carStatus)
 		{
+			foreach (GameObject wheel in carStatus.references.wheels)
+			{
+				foreach (Transform oldModel in wheel.transform)
+					UnityEngine.Object.Destroy(oldModel.gameObject);
+				GameObject model = UnityEngine.Object.Instantiate(wheelPrefab, wheel.transform);
+				model.name = wheelID.ToString();
+			}
 		}
 
 		public static void ApplyWheelPresetToMaterial(WheelMaterialPreset preset, CarStatus carStatus)
@@ -107,7 +128,7 @@ namespace Customization
 		[Obsolete]
 		public static Color GetComplementaryColor(Color color)
 		{
-			return default(Color);
+			return ColorGenerator.GetComplementaryColor(color, true);
 		}
 	}
 }

@@ -1,6 +1,6 @@
 using WELDALOR;
-using Google.Protobuf;
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Customization
@@ -37,11 +37,16 @@ namespace Customization
 
 		private CarID pendingCarID;
 
+		/// <summary>
+		/// The price of each tier (Resources/PersonalizationQuery).
+		/// </summary>
+		private Query query;
+
 		public bool initialized { get; set; }
 
 		public bool IsCarOwned(CarStatus car)
 		{
-			return default(bool);
+			return ManagerDAO.Instance.GetCarInfo_Data(car.carID).owned;
 		}
 
 		public void Restart()
@@ -50,11 +55,21 @@ namespace Customization
 
 		public bool CanInitialize()
 		{
-			return default(bool);
+			return ManagerDAO.Instance.initialized;
 		}
 
 		public void Initialize(Action onInitialize)
 		{
+			if (!CanInitialize())
+			{
+				pendingOnInitialize = true;
+				onInitializeAction = onInitialize;
+				return;
+			}
+			pendingOnInitialize = false;
+			query = new Query(JsonUtility.FromJson<EconomyData>(Resources.Load<TextAsset>("PersonalizationQuery").text));
+			initialized = true;
+			onInitialize?.Invoke();
 		}
 
 		public void ApplicationPause()
@@ -67,23 +82,63 @@ namespace Customization
 
 		private void Update()
 		{
+			if (pendingOnInitialize && CanInitialize())
+				Initialize(onInitializeAction);
+			if (pendingOnCustomizationSetBroadcast && !pause)
+			{
+				pendingOnCustomizationSetBroadcast = false;
+				OnCustomizationSet?.Invoke(pendingCarID);
+			}
 		}
 
 		public void LoadAndApplyCarCustomization(CarStatus car, bool dummycar)
 		{
+			CarCustomizationSet set = GetSavedData(car);
+			if (!set.IsEmpty())
+				ApplyCustomizationToCar(car, set, dummycar);
 		}
 
+		/// <summary>
+		/// The car's record holds one id per module.
+		/// </summary>
 		public CarCustomizationSet GetSavedData(CarStatus car)
 		{
-			return null;
+			CarInfo_DAO record = ManagerDAO.Instance.GetCarInfo_Data(car.carID);
+			CarCustomizationSet set = new CarCustomizationSet();
+			set[CustomizationModule.BODY_COLOR] = record.fullBodyPaintID;
+			set[CustomizationModule.WHEEL] = record.wheelID;
+			set[CustomizationModule.WHEEL_COLOR] = record.wheelPaintID;
+			set[CustomizationModule.SKIN] = record.skinID;
+			return set;
 		}
 
 		public void SaveData(CarStatus car, CarCustomizationSet set)
 		{
+			CarInfo_DAO record = ManagerDAO.Instance.GetCarInfo_Data(car.carID);
+			record.fullBodyPaintID = set[CustomizationModule.BODY_COLOR];
+			record.wheelID = set[CustomizationModule.WHEEL];
+			record.wheelPaintID = set[CustomizationModule.WHEEL_COLOR];
+			record.skinID = set[CustomizationModule.SKIN];
+			ManagerDAO.Instance.Save();
+			CarInfo_DAO.CarCustomized?.Invoke(car.carID);
 		}
 
+		/// <summary>
+		/// A skin covers the body, wheel paint and wheel, so it goes on last.
+		/// </summary>
 		public void ApplyCustomizationToCar(CarStatus car, CarCustomizationSet set, bool dummyCar)
 		{
+			PresetDatabase database = PresetDatabase.presetDatabase;
+			if (!string.IsNullOrEmpty(set[CustomizationModule.BODY_COLOR]))
+				Customizator.ApplyCarPresetToMaterial(database.GetBodyColorByID(set[CustomizationModule.BODY_COLOR]), car);
+			if (!string.IsNullOrEmpty(set[CustomizationModule.WHEEL]))
+				Customizator.ApplyWheelsOnCar(set[CustomizationModule.WHEEL], car, dummyCar);
+			if (!string.IsNullOrEmpty(set[CustomizationModule.WHEEL_COLOR]))
+				Customizator.ApplyWheelPresetToMaterial(database.GetWheelColorByID(set[CustomizationModule.WHEEL_COLOR]), car);
+			if (!string.IsNullOrEmpty(set[CustomizationModule.SKIN]))
+				Customizator.ApplySkinToMaterial(database.GetSkinByID(set[CustomizationModule.SKIN]), car, dummyCar);
+			pendingCarID = car.carID;
+			pendingOnCustomizationSetBroadcast = true;
 		}
 
 		/// <summary>
@@ -91,11 +146,63 @@ namespace Customization
 		/// </summary>
 		public Query.Price GetItemPrice(CarStatus car, CustomizationModule module, string itemID)
 		{
-			return default(Query.Price);
+			CarInventoryItem sheet = CarInventory.carInventory.GetInventoryItem(car.carID);
+			IModule items = module == CustomizationModule.BODY_COLOR ? sheet.bodyModule : module == CustomizationModule.WHEEL ? sheet.wheelModule
+				: module == CustomizationModule.WHEEL_COLOR ? (IModule)sheet.wheelColorModule : sheet.skinModule;
+			Item item = items.GetItems(PresetDatabase.presetDatabase).Find(entry => entry.PresetID == itemID);
+			if (IsItemOwned(car, module, itemID))
+				return new Query.Price { tier = item.tier, type = Query.Type.by_default };
+			return query.GetPriceByTier(item.tier);
 		}
 
+		/// <summary>
+		/// The car's own item, or a skin it bought, is owned.
+		/// </summary>
+		private bool IsItemOwned(CarStatus car, CustomizationModule module, string itemID)
+		{
+			CarInfo_DAO record = ManagerDAO.Instance.GetCarInfo_Data(car.carID);
+			return GetSavedData(car)[module] == itemID
+				|| (module == CustomizationModule.SKIN && record.purchasedSkins != null && Array.IndexOf(record.purchasedSkins, itemID) != -1);
+		}
+
+		/// <summary>
+		/// Buys the item for the car (its price taken from the player's currency; too little, or a VIP item, refuses),
+		/// saves it as the car's and puts it on. Another item of another module takes the skin off.
+		/// </summary>
 		public void PaintItem(CarStatus car, CustomizationModule module, string itemID, bool dummyCar)
 		{
+			Query.Price price = GetItemPrice(car, module, itemID);
+			PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+			bool owned = IsItemOwned(car, module, itemID);
+			if (price.type == Query.Type.vip || price.currencyAmount > player.totalCurrency)
+			{
+				Debug.Log("ManagerCustomization: " + itemID + " not bought for " + car.carID);
+				return;
+			}
+			if (!owned)
+			{
+				player.totalCurrency -= price.currencyAmount;
+				ManagerDAO.Instance.SavePlayerInfo();
+				CarInfo_DAO record = ManagerDAO.Instance.GetCarInfo_Data(car.carID);
+				if (module == CustomizationModule.SKIN)
+					record.purchasedSkins = (record.purchasedSkins ?? new string[0]).Concat(new[] { itemID }).ToArray();
+				ManagerAnalytics.Instance.FireCustomization(new PurchaseItem
+				{
+					carID = car.carID,
+					currency = price.currencyAmount,
+					paintFinish = module == CustomizationModule.BODY_COLOR ? PresetDatabase.presetDatabase.GetBodyColorByID(itemID).paintFinish : PaintFinish.none,
+					currencyType = price.currencyAmount > 0 ? InAppsManager.CurrencyType.currency : InAppsManager.CurrencyType.owned,
+					customizationItem = module == CustomizationModule.BODY_COLOR ? CustomizationItem.body : module == CustomizationModule.WHEEL ? CustomizationItem.tire_type
+						: module == CustomizationModule.WHEEL_COLOR ? CustomizationItem.tire_color : CustomizationItem.skin,
+					itemID = itemID
+				});
+			}
+			CarCustomizationSet set = GetSavedData(car);
+			if (module != CustomizationModule.SKIN && set[module] != itemID)
+				set[CustomizationModule.SKIN] = null;
+			set[module] = itemID;
+			SaveData(car, set);
+			ApplyCustomizationToCar(car, set, dummyCar);
 		}
 	}
 

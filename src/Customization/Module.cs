@@ -25,27 +25,28 @@ namespace Customization
 		/// </summary>
 		public int Count()
 		{
-			return default(int);
+			return items == null ? 0 : items.Count;
 		}
 
 		public int SavedCount()
 		{
-			return default(int);
+			return savedItems == null ? 0 : savedItems.Length;
 		}
 
 		public bool IsEmpty()
 		{
-			return default(bool);
+			return (items == null ? SavedCount() : Count()) == 0;
 		}
 
 		public List<Item> GetItems(PresetDatabase refCustomizationData)
 		{
-			return null;
+			Init(refCustomizationData);
+			return items.ConvertAll(item => (Item)item);
 		}
 
 		public List<Item> GetSavedItems()
 		{
-			return null;
+			return new List<Item>(savedItems ?? new T[0]);
 		}
 
 		public List<string> GetItemIDs()
@@ -55,40 +56,60 @@ namespace Customization
 
 		public void RemoveItem(string presetName)
 		{
+			items.RemoveAll(item => item.PresetName() == presetName);
 		}
 
 		public void SwapItems(PresetDatabase refCustomizationData, int firstIndex, int secondIndex)
 		{
+			Init(refCustomizationData);
+			T first = items[firstIndex];
+			items[firstIndex] = items[secondIndex];
+			items[secondIndex] = first;
 		}
 
 		public void Clear()
 		{
+			items = new List<T>();
+			initialized = true;
 		}
 
+		/// <summary>
+		/// The presets no other item of the module holds, refItem's own included.
+		/// </summary>
 		public string[] SelectableList(PresetDatabase refCustomizationData, Item refItem)
 		{
-			return null;
+			Init(refCustomizationData);
+			return AvailablePresets(refCustomizationData).FindAll(preset => !items.Exists(item => item != refItem && item.PresetName() == preset)).ToArray();
 		}
 
 		public void AddDefaultItem(PresetDatabase refCustomizationData)
 		{
+			string[] selectable = SelectableList(refCustomizationData, null);
+			if (selectable.Length > 0)
+				AddItem(refCustomizationData, GetFirstAvailableItem(selectable[0], refCustomizationData));
 		}
 
 		public void AddItem(PresetDatabase refCustomizationData, T anItem)
 		{
+			Init(refCustomizationData);
+			items.Add(anItem);
 		}
 
 		public void RemoveItem(T anItem)
 		{
+			items.Remove(anItem);
 		}
 
 		public void SaveItems(List<T> newItems)
 		{
+			items = newItems;
+			initialized = true;
+			SaveChanges();
 		}
 
 		public T GetDefaultItem()
 		{
-			return null;
+			return SavedCount() == 0 ? null : savedItems[0];
 		}
 
 		/// <summary>
@@ -97,10 +118,17 @@ namespace Customization
 		/// </summary>
 		protected void Init(PresetDatabase refCustomizationData)
 		{
+			if (initialized)
+				return;
+			items = new List<T>(savedItems ?? new T[0]);
+			items.ForEach(item => item.UpdateContentsOnLoad(refCustomizationData));
+			initialized = true;
 		}
 
 		public void SaveChanges()
 		{
+			savedItems = items.ToArray();
+			StoreItemsAsset();
 		}
 
 		private void StoreItemsAsset()

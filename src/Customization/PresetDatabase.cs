@@ -206,8 +206,14 @@ namespace Customization {
         Query.Price[] prices;
         PersonalizationIF[] personalizationIF;
 
-        void Init() {
+        public Query(EconomyData economy) {
+            personalizationIF = economy.personalization;
+            Init();
+        }
 
+        void Init() {
+            prices = Array.ConvertAll(personalizationIF, row => new Price {
+                tier = (Tier)Enum.Parse(typeof(Tier), row.tier), type = (Type)Enum.Parse(typeof(Type), row.price_type), currencyAmount = row.price });
         }
 
         public enum Type {

@@ -31,15 +31,18 @@ namespace Customization
 
 		public override string PresetName()
 		{
-			return null;
+			return skinPreset ? skinPreset.name : "";
 		}
 
 		public override void UpdateContentsOnLoad(PresetDatabase refCustomizationData)
 		{
+			skinPreset = refCustomizationData.GetSkinByID(presetID);
 		}
 
 		public override void UpdateItemReference(string presetName, PresetDatabase refCustomizationData)
 		{
+			presetID = refCustomizationData.GetSkinIDs()[Array.IndexOf(refCustomizationData.GetSkinNames(), presetName)];
+			UpdateContentsOnLoad(refCustomizationData);
 		}
 	}
 }

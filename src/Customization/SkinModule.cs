@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Customization
@@ -9,17 +10,19 @@ namespace Customization
 	{
 		public override string Name()
 		{
-			return null;
+			return nameof(Module.SkinModule);
 		}
 
 		protected override List<string> AvailablePresets(PresetDatabase refCustomizationData)
 		{
-			return null;
+			return refCustomizationData.GetSkinNames().ToList();
 		}
 
 		protected override Skin GetFirstAvailableItem(string PresetName, PresetDatabase refCustomizationData)
 		{
-			return null;
+			Skin item = new Skin();
+			item.UpdateItemReference(PresetName, refCustomizationData);
+			return item;
 		}
 	}
 }

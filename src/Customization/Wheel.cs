@@ -14,7 +14,7 @@ namespace Customization
 
 		public override string PresetName()
 		{
-			return null;
+			return wheel.ToString();
 		}
 
 		public override string PresetID
@@ -39,6 +39,7 @@ namespace Customization
 
 		public override void UpdateItemReference(string presetName, PresetDatabase refCustomizationData)
 		{
+			PresetID = presetName;
 		}
 
 		public override void UpdateContentsOnLoad(PresetDatabase refCustomizationData)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Customization
 {
@@ -8,17 +9,19 @@ namespace Customization
 	{
 		public override string Name()
 		{
-			return null;
+			return nameof(Module.WheelColorModule);
 		}
 
 		protected override List<string> AvailablePresets(PresetDatabase refCustomizationData)
 		{
-			return null;
+			return refCustomizationData.GetWheelColorNames().ToList();
 		}
 
 		protected override WheelColor GetFirstAvailableItem(string PresetName, PresetDatabase refCustomizationData)
 		{
-			return null;
+			WheelColor item = new WheelColor();
+			item.UpdateItemReference(PresetName, refCustomizationData);
+			return item;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Customization
@@ -9,17 +10,19 @@ namespace Customization
 	{
 		public override string Name()
 		{
-			return null;
+			return nameof(Module.WheelModule);
 		}
 
 		protected override List<string> AvailablePresets(PresetDatabase refCustomizationData)
 		{
-			return null;
+			return Enum.GetNames(typeof(WheelID)).ToList();
 		}
 
 		protected override Wheel GetFirstAvailableItem(string PresetName, PresetDatabase refCustomizationData)
 		{
-			return null;
+			Wheel item = new Wheel();
+			item.UpdateItemReference(PresetName, refCustomizationData);
+			return item;
 		}
 	}
 }

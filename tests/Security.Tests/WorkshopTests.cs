@@ -23,6 +23,7 @@ namespace Security.Tests
             Managers boot = Managers.Instance;
             RunUntil(() => boot.IsInitialized);
             ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_001;
+            ManagerDAO.Instance.PlayerInfo.totalCurrency = 5000;
             record = ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001);
 
             car = new GameObject("car_001").AddComponent<CarStatus>();
@@ -164,9 +165,17 @@ namespace Security.Tests
             tabs.SetCurrentCarID(CarID.car_001);
             tabs.SetActiveTab(CustomizationModule.BODY_COLOR, true);
 
+            // The saved skin is put on: a body paint with stickers and a wheel paint.
+            buttons[CustomizationModule.SKIN].button.onClick.Invoke();
+            Assert.Equal("skin_racing", Assert.Single(Row()).GetComponent<UIColorButton>().skinPreset.skinID);
+            Assert.Equal("skin_racing", workshop.currentSkinPreset.skinID);
+            Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Body.color);
+            Assert.Equal(0.5f, Body.GetFloat("_StickersCutout"));
+            Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Rim.GetColor("_TintG"));
+
             buttons[CustomizationModule.WHEEL_COLOR].button.onClick.Invoke();
             Engine.Step();
-            Assert.True(buttons[CustomizationModule.BODY_COLOR].button.interactable);
+            Assert.True(buttons[CustomizationModule.SKIN].button.interactable);
             Assert.False(buttons[CustomizationModule.WHEEL_COLOR].button.interactable);
             List<UIItemIcon> row = Row();
             Assert.Equal(new[] { "wheel_silver", "wheel_black" }, row.Select(icon => ((WheelMaterialPreset)icon.presetData).id));
@@ -182,13 +191,6 @@ namespace Security.Tests
             Assert.Equal(Vector3.one * 0.5f, row[1].transform.localScale);
             Assert.Equal("WHEEL_002", workshop.currentWheel);
 
-            // The saved skin is put on: a body paint with stickers and a wheel paint.
-            buttons[CustomizationModule.SKIN].button.onClick.Invoke();
-            Assert.Equal("skin_racing", Assert.Single(Row()).GetComponent<UIColorButton>().skinPreset.skinID);
-            Assert.Equal("skin_racing", workshop.currentSkinPreset.skinID);
-            Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Body.color);
-            Assert.Equal(0.5f, Body.GetFloat("_StickersCutout"));
-            Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Rim.GetColor("_TintG"));
 
             // Back on the paints, the row is made of the same icons again.
             Assert.Equal(9, tabs.pool.instances.Count);

@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using Customization;
+using UnityEngine;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class CustomizationTests : EngineTest
+    {
+        static void Boot()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+        }
+
+        // A car as its prefab holds it: a painted body and a wheel node holding its model.
+        static CarStatus Car()
+        {
+            var car = new GameObject("car_001").AddComponent<CarStatus>();
+            car.carID = CarID.car_001;
+            var body = new GameObject("body").AddComponent<MeshRenderer>();
+            body.transform.SetParent(car.transform);
+            body.sharedMaterial = new Material((Shader)null);
+            var wheel = new GameObject("wheel");
+            wheel.transform.SetParent(car.transform);
+            var rim = new GameObject("rim").AddComponent<MeshRenderer>();
+            rim.transform.SetParent(wheel.transform);
+            rim.sharedMaterial = new Material((Shader)null);
+            car.references = new CarStatus.CarReferences { body = new Renderer[] { body }, wheels = new[] { wheel } };
+            return car;
+        }
+
+        static ManagerCustomization Customization { get { return ManagerCustomization.Instance; } }
+
+        static CarInfo_DAO Record { get { return ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001); } }
+
+        [Fact]
+        public void AnItemIsBoughtOnceAtItsTiersPriceSavedOnTheCarAndPutOnTooLittleCurrencyRefuses()
+        {
+            Boot();
+            Assert.Same(Customization, Managers.Instance.managerCustomization);
+            ManagerDAO.Instance.PlayerInfo.totalCurrency = 500;
+            CarStatus car = Car();
+
+            Query.Price price = Customization.GetItemPrice(car, CustomizationModule.BODY_COLOR, "metallic_blue");
+            Assert.Equal((Query.Type.currency_or_video, 400), (price.type, price.currencyAmount));
+            Customization.PaintItem(car, CustomizationModule.BODY_COLOR, "metallic_blue", true);
+            Assert.Equal(100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal("metallic_blue", Record.fullBodyPaintID);
+            Assert.Equal(new Color(0.1f, 0.2f, 0.8f, 1f), car.references.body[0].material.color);
+
+            // Owned, it costs nothing.
+            Assert.Equal(0, Customization.GetItemPrice(car, CustomizationModule.BODY_COLOR, "metallic_blue").currencyAmount);
+
+            // Too little currency: nothing taken, saved or put on.
+            Customization.PaintItem(car, CustomizationModule.BODY_COLOR, "matte_black", true);
+            Assert.Equal(100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal("metallic_blue", Record.fullBodyPaintID);
+            Assert.Equal(new Color(0.1f, 0.2f, 0.8f, 1f), car.references.body[0].material.color);
+
+            // The first tier is free.
+            Customization.PaintItem(car, CustomizationModule.BODY_COLOR, "solid_white", true);
+            Assert.Equal(100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal("solid_white", Record.fullBodyPaintID);
+        }
+
+        [Fact]
+        public void ABoughtSkinIsKeptAnotherPaintTakesItOffAndItGoesBackOnForNothing()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.totalCurrency = 1500;
+            CarStatus car = Car();
+
+            Customization.PaintItem(car, CustomizationModule.SKIN, "skin_racing", true);
+            Assert.Equal(500, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal(new[] { "skin_racing" }, Record.purchasedSkins);
+            Assert.Equal(0.5f, car.references.body[0].material.GetFloat("_StickersCutout"));
+
+            Customization.PaintItem(car, CustomizationModule.WHEEL_COLOR, "wheel_black", true);
+            Assert.Null(Record.skinID);
+            Assert.Equal(400, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+
+            Customization.PaintItem(car, CustomizationModule.SKIN, "skin_racing", true);
+            Assert.Equal("skin_racing", Record.skinID);
+            Assert.Equal(400, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+        }
+
+        [Fact]
+        public void TheSavedCustomizationIsPutOnTheCarAtTheNextStart()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.totalCurrency = 1000;
+            Customization.PaintItem(Car(), CustomizationModule.WHEEL, "WHEEL_002", false);
+            Customization.PaintItem(Car(), CustomizationModule.WHEEL_COLOR, "wheel_black", false);
+            Customization.PaintItem(Car(), CustomizationModule.BODY_COLOR, "solid_red", false);
+            Assert.Equal(1000 - 250 - 100 - 100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+
+            NextStart();
+            Boot();
+            var customized = new List<CarID>();
+            ManagerCustomization.OnCustomizationSet = id => customized.Add(id);
+            CarStatus car = Car();
+            Customization.LoadAndApplyCarCustomization(car, false);
+            Engine.Step();
+
+            Transform wheel = car.references.wheels[0].transform;
+            Assert.Equal("WHEEL_002", wheel.GetChild(wheel.childCount - 1).name);
+            Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), car.references.body[0].material.color);
+            Assert.Equal(new[] { CarID.car_001 }, customized);
+        }
+    }
+}
