@@ -48,6 +48,8 @@ public class CarStatus : MonoBehaviour
     private void ApplyCustomization()
     {
         carInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(carID);
+        // The car driven (the play scene's) takes its full wheels; the garage's cars are dummies.
+        Customization.ManagerCustomization.Instance.LoadAndApplyCarCustomization(this, !(this is CarStatus_ActionPhase));
 
         SceneManager.sceneLoaded -= OnSceneLoaded;
         SceneManager.sceneLoaded += OnSceneLoaded;

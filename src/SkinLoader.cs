@@ -1,19 +1,19 @@
-using CustomizationTypeProvider;
+using Customization;
 using UnityEngine;
 
 /// <summary>
-/// Loads the skin sheet found for the car type and preset ID.
+/// Loads the skin of the preset ID on the car.
 /// </summary>
 public class SkinLoader : PresetLoader
 {
 	public override string GetSavedItemID(Customization.CarInventoryItem carSheet, CarStatus car)
 	{
-		return carSheet.v1.skinID;
+		return ManagerCustomization.Instance.GetSavedData(car)[CustomizationModule.SKIN];
 	}
 
 	public override void ApplyPreset(string presetID, CarStatus car, Customization.PresetDatabase presetDatabase)
 	{
-		car.LoadSkin(presetDatabase.GetSkinSheet((CarType)car.carData.id, presetID));
+		Customizator.ApplySkinToMaterial(presetDatabase.GetSkinByID(presetID), car, false);
 	}
 
 	public SkinLoader()

@@ -91,11 +91,29 @@ namespace Customization
 			}
 		}
 
+		/// <summary>
+		/// A garage dummy takes the saved set; the car driven takes each saved item through its module's loader, the skin
+		/// last.
+		/// </summary>
 		public void LoadAndApplyCarCustomization(CarStatus car, bool dummycar)
 		{
 			CarCustomizationSet set = GetSavedData(car);
-			if (!set.IsEmpty())
-				ApplyCustomizationToCar(car, set, dummycar);
+			if (set.IsEmpty())
+				return;
+			if (dummycar)
+			{
+				ApplyCustomizationToCar(car, set, true);
+				return;
+			}
+			CarInventoryItem sheet = CarInventory.carInventory.GetInventoryItem(car.carID);
+			foreach (PresetLoader loader in new PresetLoader[] { new BodyColorLoader(), new WheelLoader(), new WheelColorLoader(), new SkinLoader() })
+			{
+				string presetID = loader.GetSavedItemID(sheet, car);
+				if (!string.IsNullOrEmpty(presetID))
+					loader.ApplyPreset(presetID, car, PresetDatabase.presetDatabase);
+			}
+			pendingCarID = car.carID;
+			pendingOnCustomizationSetBroadcast = true;
 		}
 
 		/// <summary>

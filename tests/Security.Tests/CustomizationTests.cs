@@ -13,10 +13,12 @@ namespace Security.Tests
             RunUntil(() => boot.IsInitialized);
         }
 
-        // A car as its prefab holds it: a painted body and a wheel node holding its model.
-        static CarStatus Car()
+        // A car as its prefab holds it: a painted body and a wheel node holding its model, its values given before it wakes.
+        static T Car<T>() where T : CarStatus
         {
-            var car = new GameObject("car_001").AddComponent<CarStatus>();
+            var go = new GameObject("car_001");
+            go.SetActive(false);
+            T car = go.AddComponent<T>();
             car.carID = CarID.car_001;
             var body = new GameObject("body").AddComponent<MeshRenderer>();
             body.transform.SetParent(car.transform);
@@ -27,8 +29,12 @@ namespace Security.Tests
             rim.transform.SetParent(wheel.transform);
             rim.sharedMaterial = new Material((Shader)null);
             car.references = new CarStatus.CarReferences { body = new Renderer[] { body }, wheels = new[] { wheel } };
+            if (car is CarStatus_ActionPhase play) play.wheelCollidersToWatch = new WheelCollider[0];
+            go.SetActive(true);
             return car;
         }
+
+        static CarStatus Car() { return Car<CarStatus>(); }
 
         static ManagerCustomization Customization { get { return ManagerCustomization.Instance; } }
 
@@ -99,13 +105,14 @@ namespace Security.Tests
             Boot();
             var customized = new List<CarID>();
             ManagerCustomization.OnCustomizationSet = id => customized.Add(id);
-            CarStatus car = Car();
-            Customization.LoadAndApplyCarCustomization(car, false);
+            // The play scene's car takes the full wheel, the garage's a dummy; both wear the saved items.
+            foreach (CarStatus car in new CarStatus[] { Car<CarStatus_ActionPhase>(), Car() })
+            {
+                Transform wheel = car.references.wheels[0].transform;
+                Assert.Equal("WHEEL_002", wheel.GetChild(wheel.childCount - 1).name);
+                Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), car.references.body[0].material.color);
+            }
             Engine.Step();
-
-            Transform wheel = car.references.wheels[0].transform;
-            Assert.Equal("WHEEL_002", wheel.GetChild(wheel.childCount - 1).name);
-            Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), car.references.body[0].material.color);
             Assert.Equal(new[] { CarID.car_001 }, customized);
         }
     }
