@@ -24,6 +24,7 @@ public class ColorThumbnail2D : MonoBehaviour
 
         layersMetallicSolid[0].gameObject.SetActive(!matte);
         layersMetallicSolid[1].gameObject.SetActive(!matte);
+        layersMetallicSolid[2].gameObject.SetActive(!matte);
         layersMetallicSolid[3].gameObject.SetActive(!matte);
 
         // Copies colours from the look being hidden into the look now shown, so a swatch keeps its

@@ -1,5 +1,4 @@
 using Customization;
-using CustomizationTypeProvider;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,22 +14,17 @@ public class UIPresetIcon : UIItemIcon
 	private bool isMatte;
 
 	/// <summary>
-	/// With a null preset the icon is set up but never coloured or shown.
+	/// Layer 0 (the background) keeps its own colour; the preset's layers colour the primary, secondary and shine
+	/// layers, the shine being white for metallic finishes.
 	/// </summary>
 	public void Setup(Customization.ThumbnailPreset preset, Customization.PaintFinish paintFinish, UIWorkshopTabs tabsController, int index, string itemID)
 	{
 		base.Setup(tabsController, index, itemID);
-		if (preset != null)
-		{
-			this.SetIsMatteSprites(paintFinish == PaintFinish.Matte);
-			this.SetLayerColor(0, ColorExtensions.FromCssHex(preset.thumbnailBaseColor, global::UnityEngine.ColorSpace.Uninitialized));
-			this.SetLayerColor(1, ColorExtensions.FromCssHex(preset.thumbnailColor1.@base, global::UnityEngine.ColorSpace.Uninitialized));
-			this.SetLayerColor(2, ColorExtensions.FromCssHex(preset.thumbnailColor2.@base, global::UnityEngine.ColorSpace.Uninitialized));
-			// Layer 3 is left alone; layer 4 is white for metallic finishes and takes the third
-			// thumbnail colour otherwise.
-			this.SetLayerColor(4, (paintFinish != PaintFinish.Metallic) ? ColorExtensions.FromCssHex(preset.thumbnailColor3.@base, global::UnityEngine.ColorSpace.Uninitialized) : Color.white);
-			base.GetComponent<UIGenericItem>().Show(false, 0f);
-		}
+		this.SetIsMatteSprites(paintFinish == PaintFinish.Matte);
+		this.SetLayerColor(1, preset.layer1);
+		this.SetLayerColor(2, preset.layer2);
+		this.SetLayerColor(3, (paintFinish != PaintFinish.Metallic) ? preset.layer3 : Color.white);
+		base.GetComponent<UIGenericItem>().Show(false, 0f);
 	}
 
 	protected override void ResetThumbnail()

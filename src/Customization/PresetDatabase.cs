@@ -87,6 +87,7 @@ namespace Customization {
             // this ID sees it.
             var skin = GetSkinByID(skinID);
             skin.thumbnail = thumbnail;
+            CarsThumbnailProvider.RenderQueue.Serve(skinID, thumbnail);
         }
 
         public RenderTexture GetSkinThumbnail(string skinID) {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Customization;
 using UnityEngine;
 using Xunit;
@@ -114,6 +115,59 @@ namespace Security.Tests
             }
             Engine.Step();
             Assert.Equal(new[] { CarID.car_001 }, customized);
+        }
+
+        static T Icon<T>() where T : UIItemIcon
+        {
+            var go = new GameObject(typeof(T).Name, typeof(RectTransform));
+            go.SetActive(false);
+            T icon = go.AddComponent<T>();
+            icon.visualContent = (RectTransform)new GameObject("Visual", typeof(RectTransform)).transform;
+            icon.visualContent.SetParent(go.transform);
+            icon.button = go.AddComponent<UnityEngine.UI.Button>();
+            return icon;
+        }
+
+        // A swatch group: the background, primary, secondary and shine layers.
+        static UnityEngine.UI.Image Layers(Transform parent)
+        {
+            var group = new GameObject("Layers").AddComponent<UnityEngine.UI.Image>();
+            group.transform.SetParent(parent);
+            for (int i = 0; i < 4; i++)
+                new GameObject("Layer" + i).AddComponent<UnityEngine.UI.Image>().transform.SetParent(group.transform);
+            return group;
+        }
+
+        [Fact]
+        public void APaintIconShowsItsPresetsLayersAndASkinIconWaitsForItsPicture()
+        {
+            Boot();
+            UIPresetIcon paint = Icon<UIPresetIcon>();
+            paint.layersMetallicSolid = new[] { Layers(paint.transform) };
+            paint.layersMatte = new[] { Layers(paint.transform) };
+            paint.gameObject.SetActive(true);
+            CarMaterialPreset matte = PresetDatabase.presetDatabase.GetBodyColorByID("matte_black");
+            paint.Setup(matte.thumbnail, PaintFinish.Matte, null, 3, matte.id);
+            Transform shown = paint.layersMatte[0].transform;
+            Assert.True(shown.gameObject.activeSelf);
+            Assert.False(paint.layersMetallicSolid[0].gameObject.activeSelf);
+            Assert.Equal(new[] { matte.thumbnail.layer1, matte.thumbnail.layer2, matte.thumbnail.layer3 },
+                new[] { 1, 2, 3 }.Select(i => shown.GetChild(i).GetComponent<UnityEngine.UI.Image>().color));
+
+            UISkinIcon skin = Icon<UISkinIcon>();
+            skin.image = new GameObject("Image", typeof(RectTransform)).AddComponent<UnityEngine.UI.RawImage>();
+            skin.loadingSpinner = new GameObject("Spinner");
+            skin.yourDesignBcg = new GameObject("YourDesign");
+            skin.yourDesignTag = new GameObject("YourDesignTag");
+            skin.gameObject.SetActive(true);
+            skin.Setup(null, 0, "skin_racing", false);
+            Assert.True(skin.loadingSpinner.activeSelf);
+            Assert.Null(skin.image.texture);
+
+            var picture = new RenderTexture(64, 64, 0) { name = "skin_racing" };
+            PresetDatabase.presetDatabase.SetSkinThumbnail("skin_racing", picture);
+            Assert.Same(picture, skin.image.texture);
+            Assert.False(skin.loadingSpinner.activeSelf);
         }
     }
 }
