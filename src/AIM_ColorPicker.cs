@@ -40,14 +40,14 @@ public class AIM_ColorPicker : MonoBehaviour, IPointerClickHandler, IEventSystem
 			this.image = base.GetComponent<Image>();
 		}
 		this.colorTex = new Texture2D(this.resolution, this.resolution);
+		this.currentColor = Color.white;
 		this.image.sprite = null;
 		this.image.color = Color.white;
 		this.CreateSprite();
 	}
 
 	/// <summary>
-	/// Each pixel gets a shade between white and near-black, picked from the angle between (0.5,
-	/// 0.5) and the pixel's normalised position, with five bands across 180 degrees.
+	/// Each pixel gets the colour of its hue (angle around the centre) and saturation (distance from it).
 	/// </summary>
 	private void CreateSprite()
 	{
@@ -55,7 +55,8 @@ public class AIM_ColorPicker : MonoBehaviour, IPointerClickHandler, IEventSystem
 		{
 			for (int j = 0; j < this.resolution; j++)
 			{
-				this.colorTex.SetPixel(i, j, Color.Lerp(Color.white, Color.Lerp(Color.white, Color.black, 0.95f), Mathf.Repeat(Vector3.Angle((Vector3)new Vector2(0.5f, 0.5f), (Vector3)new Vector2((float)i / (float)this.resolution, (float)j / (float)this.resolution)) / 180f * 5f, 1f)));
+				Vector3 hsv = this.CalculateHSV((float)i / (float)this.resolution, (float)j / (float)this.resolution);
+				this.colorTex.SetPixel(i, j, Color.HSVToRGB(hsv[0] / 360f, Mathf.Clamp01(hsv[1]), Mathf.Clamp01(hsv[2])));
 			}
 		}
 		this.colorTex.Apply();
@@ -91,13 +92,13 @@ public class AIM_ColorPicker : MonoBehaviour, IPointerClickHandler, IEventSystem
 	}
 
 	/// <summary>
-	/// The screen position is mapped into texture coordinates around this transform; the crosshair
-	/// moves there and the pixel at the truncated coordinates becomes the current colour.
+	/// The screen position is mapped into texture coordinates around this transform (the wheel's centre, one pixel
+	/// per texel); the crosshair moves there and the pixel at the truncated coordinates becomes the current colour.
 	/// </summary>
 	private void ChangeColor(Vector2 texturePos)
 	{
-		texturePos = (Vector2)base.transform.position - (Vector2)((Vector3)texturePos - new Vector3(0.5f, 0.5f, 0f)) * (float)this.resolution - Vector2.one * 0.5f;
 		this.crossHair.transform.position = (Vector3)texturePos;
+		texturePos = texturePos - (Vector2)base.transform.position + Vector2.one * ((float)this.resolution * 0.5f);
 		this.currentColor = this.colorTex.GetPixel((int)texturePos.x, (int)texturePos.y);
 		if (this.OnValueChanged != null)
 		{

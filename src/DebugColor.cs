@@ -23,6 +23,7 @@ public class DebugColor : MonoBehaviour
 
 	private void OnValueChanged(Color newColor)
 	{
+		this.mImage.color = newColor;
 	}
 
 	private AIM_ColorPicker colorPicker;

@@ -28,6 +28,17 @@ namespace UnityEngine
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
         }
 
+        // Hue, saturation and value in 0..1 to an opaque colour.
+        public static Color HSVToRGB(float H, float S, float V)
+        {
+            float h = Mathf.Repeat(H, 1f) * 6f, c = V * S, x = c * (1f - Math.Abs(h % 2f - 1f)), m = V - c;
+            int sector = (int)h;
+            float r = sector == 0 || sector == 5 ? c : sector == 1 || sector == 4 ? x : 0f;
+            float g = sector == 1 || sector == 2 ? c : sector == 0 || sector == 3 ? x : 0f;
+            float b = sector == 3 || sector == 4 ? c : sector == 2 || sector == 5 ? x : 0f;
+            return new Color(r + m, g + m, b + m, 1f);
+        }
+
         public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
         public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
         public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }

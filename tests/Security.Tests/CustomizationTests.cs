@@ -169,5 +169,28 @@ namespace Security.Tests
             Assert.Same(picture, skin.image.texture);
             Assert.False(skin.loadingSpinner.activeSelf);
         }
+
+        [Fact]
+        public void TheColourWheelGivesTheColourUnderThePointerToItsListener()
+        {
+            var wheel = new GameObject("ColorPicker", typeof(RectTransform));
+            wheel.AddComponent<UnityEngine.UI.Image>();
+            var picker = wheel.AddComponent<AIM_ColorPicker>();
+            picker.resolution = 64;
+            picker.crossHair = new GameObject("CrossHair").AddComponent<UnityEngine.UI.Image>();
+            wheel.transform.position = new Vector3(200f, 100f, 0f);
+            var swatch = new GameObject("DebugColor").AddComponent<UnityEngine.UI.Image>();
+            swatch.gameObject.AddComponent<DebugColor>();
+            Engine.Step();
+
+            // Right of the centre: a hue at full saturation; at the centre: white.
+            picker.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(230f, 100f) });
+            Color picked = picker.GetCurrentColor();
+            Assert.Equal(Color.HSVToRGB(0.25f, 30f / 32f, 1f), picked);
+            Assert.Equal(picked, swatch.color);
+            Assert.Equal(new Vector3(230f, 100f, 0f), picker.crossHair.transform.position);
+            picker.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(200f, 100f) });
+            Assert.Equal(Color.white, swatch.color);
+        }
     }
 }
