@@ -35,6 +35,7 @@ public class Managers : Singleton<Managers>
     public ManagerRewards managerRewards;
     public ManagerSeries managerSeries;
     public ManagerDebug managerDebug;
+    public Customization.ManagerCustomization managerCustomization;
     readonly HashSet<IManagerable> initializing = new HashSet<IManagerable>();
     bool loadComplete;
 
@@ -92,6 +93,7 @@ public class Managers : Singleton<Managers>
         managerSeries = Hold(SceneValues(ManagerSeries.Instance));
         managerDebug = Hold(ManagerDebug.Instance);
         managerDebug.so = Resources.Load<BuildCreatorProperties>(nameof(BuildCreatorProperties));
+        managerCustomization = Hold(Customization.ManagerCustomization.Instance);
     }
 
     /// <summary>

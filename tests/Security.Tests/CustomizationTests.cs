@@ -1,0 +1,196 @@
+using System.Collections.Generic;
+using System.Linq;
+using Customization;
+using UnityEngine;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class CustomizationTests : EngineTest
+    {
+        static void Boot()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+        }
+
+        // A car as its prefab holds it: a painted body and a wheel node holding its model, its values given before it wakes.
+        static T Car<T>() where T : CarStatus
+        {
+            var go = new GameObject("car_001");
+            go.SetActive(false);
+            T car = go.AddComponent<T>();
+            car.carID = CarID.car_001;
+            var body = new GameObject("body").AddComponent<MeshRenderer>();
+            body.transform.SetParent(car.transform);
+            body.sharedMaterial = new Material((Shader)null);
+            var wheel = new GameObject("wheel");
+            wheel.transform.SetParent(car.transform);
+            var rim = new GameObject("rim").AddComponent<MeshRenderer>();
+            rim.transform.SetParent(wheel.transform);
+            rim.sharedMaterial = new Material((Shader)null);
+            car.references = new CarStatus.CarReferences { body = new Renderer[] { body }, wheels = new[] { wheel } };
+            if (car is CarStatus_ActionPhase play) play.wheelCollidersToWatch = new WheelCollider[0];
+            go.SetActive(true);
+            return car;
+        }
+
+        static CarStatus Car() { return Car<CarStatus>(); }
+
+        static ManagerCustomization Customization { get { return ManagerCustomization.Instance; } }
+
+        static CarInfo_DAO Record { get { return ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001); } }
+
+        [Fact]
+        public void AnItemIsBoughtOnceAtItsTiersPriceSavedOnTheCarAndPutOnTooLittleCurrencyRefuses()
+        {
+            Boot();
+            Assert.Same(Customization, Managers.Instance.managerCustomization);
+            ManagerDAO.Instance.PlayerInfo.totalCurrency = 500;
+            CarStatus car = Car();
+
+            Query.Price price = Customization.GetItemPrice(car, CustomizationModule.BODY_COLOR, "metallic_blue");
+            Assert.Equal((Query.Type.currency_or_video, 400), (price.type, price.currencyAmount));
+            Customization.PaintItem(car, CustomizationModule.BODY_COLOR, "metallic_blue", true);
+            Assert.Equal(100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal("metallic_blue", Record.fullBodyPaintID);
+            Assert.Equal(new Color(0.1f, 0.2f, 0.8f, 1f), car.references.body[0].material.color);
+
+            // Owned, it costs nothing.
+            Assert.Equal(0, Customization.GetItemPrice(car, CustomizationModule.BODY_COLOR, "metallic_blue").currencyAmount);
+
+            // Too little currency: nothing taken, saved or put on.
+            Customization.PaintItem(car, CustomizationModule.BODY_COLOR, "matte_black", true);
+            Assert.Equal(100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal("metallic_blue", Record.fullBodyPaintID);
+            Assert.Equal(new Color(0.1f, 0.2f, 0.8f, 1f), car.references.body[0].material.color);
+
+            // The first tier is free.
+            Customization.PaintItem(car, CustomizationModule.BODY_COLOR, "solid_white", true);
+            Assert.Equal(100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal("solid_white", Record.fullBodyPaintID);
+        }
+
+        [Fact]
+        public void ABoughtSkinIsKeptAnotherPaintTakesItOffAndItGoesBackOnForNothing()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.totalCurrency = 1500;
+            CarStatus car = Car();
+
+            Customization.PaintItem(car, CustomizationModule.SKIN, "skin_racing", true);
+            Assert.Equal(500, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Assert.Equal(new[] { "skin_racing" }, Record.purchasedSkins);
+            Assert.Equal(0.5f, car.references.body[0].material.GetFloat("_StickersCutout"));
+
+            Customization.PaintItem(car, CustomizationModule.WHEEL_COLOR, "wheel_black", true);
+            Assert.Null(Record.skinID);
+            Assert.Equal(400, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+
+            Customization.PaintItem(car, CustomizationModule.SKIN, "skin_racing", true);
+            Assert.Equal("skin_racing", Record.skinID);
+            Assert.Equal(400, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+        }
+
+        [Fact]
+        public void TheSavedCustomizationIsPutOnTheCarAtTheNextStart()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.totalCurrency = 1000;
+            Customization.PaintItem(Car(), CustomizationModule.WHEEL, "WHEEL_002", false);
+            Customization.PaintItem(Car(), CustomizationModule.WHEEL_COLOR, "wheel_black", false);
+            Customization.PaintItem(Car(), CustomizationModule.BODY_COLOR, "solid_red", false);
+            Assert.Equal(1000 - 250 - 100 - 100, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+
+            NextStart();
+            Boot();
+            var customized = new List<CarID>();
+            ManagerCustomization.OnCustomizationSet = id => customized.Add(id);
+            // The play scene's car takes the full wheel, the garage's a dummy; both wear the saved items.
+            foreach (CarStatus car in new CarStatus[] { Car<CarStatus_ActionPhase>(), Car() })
+            {
+                Transform wheel = car.references.wheels[0].transform;
+                Assert.Equal("WHEEL_002", wheel.GetChild(wheel.childCount - 1).name);
+                Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), car.references.body[0].material.color);
+            }
+            Engine.Step();
+            Assert.Equal(new[] { CarID.car_001 }, customized);
+        }
+
+        static T Icon<T>() where T : UIItemIcon
+        {
+            var go = new GameObject(typeof(T).Name, typeof(RectTransform));
+            go.SetActive(false);
+            T icon = go.AddComponent<T>();
+            icon.visualContent = (RectTransform)new GameObject("Visual", typeof(RectTransform)).transform;
+            icon.visualContent.SetParent(go.transform);
+            icon.button = go.AddComponent<UnityEngine.UI.Button>();
+            return icon;
+        }
+
+        // A swatch group: the background, primary, secondary and shine layers.
+        static UnityEngine.UI.Image Layers(Transform parent)
+        {
+            var group = new GameObject("Layers").AddComponent<UnityEngine.UI.Image>();
+            group.transform.SetParent(parent);
+            for (int i = 0; i < 4; i++)
+                new GameObject("Layer" + i).AddComponent<UnityEngine.UI.Image>().transform.SetParent(group.transform);
+            return group;
+        }
+
+        [Fact]
+        public void APaintIconShowsItsPresetsLayersAndASkinIconWaitsForItsPicture()
+        {
+            Boot();
+            UIPresetIcon paint = Icon<UIPresetIcon>();
+            paint.layersMetallicSolid = new[] { Layers(paint.transform) };
+            paint.layersMatte = new[] { Layers(paint.transform) };
+            paint.gameObject.SetActive(true);
+            CarMaterialPreset matte = PresetDatabase.presetDatabase.GetBodyColorByID("matte_black");
+            paint.Setup(matte.thumbnail, PaintFinish.Matte, null, 3, matte.id);
+            Transform shown = paint.layersMatte[0].transform;
+            Assert.True(shown.gameObject.activeSelf);
+            Assert.False(paint.layersMetallicSolid[0].gameObject.activeSelf);
+            Assert.Equal(new[] { matte.thumbnail.layer1, matte.thumbnail.layer2, matte.thumbnail.layer3 },
+                new[] { 1, 2, 3 }.Select(i => shown.GetChild(i).GetComponent<UnityEngine.UI.Image>().color));
+
+            UISkinIcon skin = Icon<UISkinIcon>();
+            skin.image = new GameObject("Image", typeof(RectTransform)).AddComponent<UnityEngine.UI.RawImage>();
+            skin.loadingSpinner = new GameObject("Spinner");
+            skin.yourDesignBcg = new GameObject("YourDesign");
+            skin.yourDesignTag = new GameObject("YourDesignTag");
+            skin.gameObject.SetActive(true);
+            skin.Setup(null, 0, "skin_racing", false);
+            Assert.True(skin.loadingSpinner.activeSelf);
+            Assert.Null(skin.image.texture);
+
+            var picture = new RenderTexture(64, 64, 0) { name = "skin_racing" };
+            PresetDatabase.presetDatabase.SetSkinThumbnail("skin_racing", picture);
+            Assert.Same(picture, skin.image.texture);
+            Assert.False(skin.loadingSpinner.activeSelf);
+        }
+
+        [Fact]
+        public void TheColourWheelGivesTheColourUnderThePointerToItsListener()
+        {
+            var wheel = new GameObject("ColorPicker", typeof(RectTransform));
+            wheel.AddComponent<UnityEngine.UI.Image>();
+            var picker = wheel.AddComponent<AIM_ColorPicker>();
+            picker.resolution = 64;
+            picker.crossHair = new GameObject("CrossHair").AddComponent<UnityEngine.UI.Image>();
+            wheel.transform.position = new Vector3(200f, 100f, 0f);
+            var swatch = new GameObject("DebugColor").AddComponent<UnityEngine.UI.Image>();
+            swatch.gameObject.AddComponent<DebugColor>();
+            Engine.Step();
+
+            // Right of the centre: a hue at full saturation; at the centre: white.
+            picker.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(230f, 100f) });
+            Color picked = picker.GetCurrentColor();
+            Assert.Equal(Color.HSVToRGB(0.25f, 30f / 32f, 1f), picked);
+            Assert.Equal(picked, swatch.color);
+            Assert.Equal(new Vector3(230f, 100f, 0f), picker.crossHair.transform.position);
+            picker.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(200f, 100f) });
+            Assert.Equal(Color.white, swatch.color);
+        }
+    }
+}
