@@ -11,5 +11,10 @@ public class DAO_ApplicationData : DAO
 
 	public bool isStarterPackActive;
 
+	/// <summary>
+	/// When the starter-pack offer began, by the game clock; unset until the clock first runs.
+	/// </summary>
+	public DateTime starterPackStartTime;
+
 	public bool isSetDirty;
 }

@@ -23,6 +23,19 @@ public class TimeDataInfo
 		return result;
 	}
 
+	/// <summary>
+	/// The offer starts the first time the game clock runs and lasts GetOfferSecons() from then.
+	/// </summary>
+	public void SetCurrentTime(DateTime now)
+	{
+		if (this.persistentData.starterPackStartTime == default(DateTime))
+		{
+			this.persistentData.starterPackStartTime = now;
+			this.persistentData.isStarterPackActive = true;
+		}
+		this.seconds = this.GetOfferSecons() - (int)(now - this.persistentData.starterPackStartTime).TotalSeconds;
+	}
+
 	public int GetOfferSecons()
 	{
 		// One day: 24 × 60 × 60 = 86400 seconds.

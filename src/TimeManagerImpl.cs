@@ -25,9 +25,24 @@ public class TimeManagerImpl : TimeManager, IManagerable
 		onInitialize?.Invoke();
 	}
 
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		OnElapsedTime += OnElapsedTimeCallback;
+	}
+
 	protected override void OnDisable()
 	{
 		base.OnDisable();
+		OnElapsedTime -= OnElapsedTimeCallback;
+	}
+
+	/// <summary>
+	/// The starter-pack offer counts down with the clock, before the screens that show it hear the tick.
+	/// </summary>
+	private void OnElapsedTimeCallback(float elapsedTime)
+	{
+		timeDataInfo.SetCurrentTime(currentDateTime);
 	}
 
 	/// <summary>

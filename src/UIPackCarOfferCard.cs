@@ -29,11 +29,11 @@ public class UIPackCarOfferCard : UIEconomyScrollElement
 	private StringBuilder counterFormatted;
 
 	/// <summary>
-	/// The card offers the starter pack until it is bought.
+	/// The card offers the starter pack until it is bought or the offer's time runs out.
 	/// </summary>
 	public override bool IsActive()
 	{
-		return !ManagerDAO.Instance.PlayerInfo.starterPackConsumed;
+		return !ManagerDAO.Instance.PlayerInfo.starterPackConsumed && TimeManagerImpl.instance.timeDataInfo.IsStartPackActive();
 	}
 
 	protected override void OnEnable()

@@ -25,6 +25,7 @@ namespace Security.Tests
         public StoreTests()
         {
             CarInfo_DAO.CarOwned = null; // a garage of an earlier test listens still
+            new ApplicationData_Persistent { applicationDataDAO = new DAO_ApplicationData { currentDateTime = new System.DateTime(2030, 1, 1, 12, 0, 0) } }.SetDataToFileAndCloud();
             Managers boot = Managers.Instance;
             RunUntil(() => boot.IsInitialized);
             inApps = boot.inAppsManager;
@@ -171,7 +172,7 @@ namespace Security.Tests
             button.ClickAction();
             Engine.RunFrames(5);
             Assert.True(starterPopUp.IsShowed());
-            Assert.Equal(("$1.99", "$3.99", 5000.ToString("N0"), "00:00:00"), (starterPopUp.lbPrice.text, starterPopUp.lbPriceOld.text, starterPopUp.lbCurrency.text, starterPopUp.lbTimer.text));
+            Assert.Equal(("$1.99", "$3.99", 5000.ToString("N0"), "24:00:00"), (starterPopUp.lbPrice.text, starterPopUp.lbPriceOld.text, starterPopUp.lbCurrency.text, starterPopUp.lbTimer.text));
 
             UnityPurchasing.ApproveNextPurchase();
             starterPopUp.PurchasePack();
@@ -363,6 +364,33 @@ namespace Security.Tests
             starterPopUp.PurchasePack();
             Engine.RunFrames(5);
             Assert.False(card.IsActive());
+        }
+    
+
+        // The starter-pack offer runs a day from the game clock's first run: it counts down with the
+        // clock, and a start a day later finds it over.
+        [Fact]
+        public void TheStarterPackOfferCountsDownFromItsStartAndEndsADayLater()
+        {
+            Engine.RunFor(2f);
+            nav.ShowPopUp<UIStarterPackPopUp>().Setup(InAppsManager.Placements_Purchase.scroll_main_menu);
+            Engine.RunFrames(2);
+            System.TimeSpan left = System.TimeSpan.Parse(starterPopUp.lbTimer.text);
+            Engine.RunFor(3f);
+            Assert.Equal((left - System.TimeSpan.FromSeconds(3)).ToString(), starterPopUp.lbTimer.text);
+
+            var saved = new ApplicationData_Persistent { applicationDataDAO = new DAO_ApplicationData() };
+            saved.GetDataFromFile();
+            saved.applicationDataDAO.currentDateTime = saved.applicationDataDAO.currentDateTime.AddDays(1);
+            saved.SetDataToFileAndCloud();
+            NextStart();
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Engine.Step();
+            GameObject go = new GameObject("card");
+            go.SetActive(false);
+            Assert.False(go.AddComponent<UIPackCarOfferCard>().IsActive());
+            Assert.False(TimeManagerImpl.instance.timeDataInfo.persistentData.isStarterPackActive);
         }
     }
 }
