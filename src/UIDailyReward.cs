@@ -88,8 +88,9 @@ public class UIDailyReward : NavPopUp
     // Token: 0x060013B6 RID: 5046
     public void ClaimReward(bool doubleReward)
     {
-        // Unity's overloaded bool check also treats a destroyed element as absent.
-        if (!this.currentDailyReward)
+        // Unity's overloaded bool check also treats a destroyed element as absent; a day that
+        // cannot be claimed gives nothing, so no reward pop-up either.
+        if (!this.currentDailyReward || !this.currentDailyReward.dailyRewardInfo.CanBeClaimed())
             return;
         this.currentDailyReward.ClaimThisReward(doubleReward);
         // All three buttons are hidden right after claiming, so a second tap cannot claim again.

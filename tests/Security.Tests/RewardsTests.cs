@@ -100,6 +100,8 @@ namespace Security.Tests
             Assert.True(complete.gameObject.activeSelf);
             complete.RewardsSuccessPopUP_OkButton();
             Assert.False(complete.gameObject.activeSelf);
+            popUp.Refresh();
+            Assert.Equal((100, false), (Credits, complete.gameObject.activeSelf));
 
             // The same day: nothing more to claim, from the pop-up or the manager.
             popUp.Setup();
