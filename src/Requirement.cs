@@ -26,6 +26,14 @@ public class Requirement
     }
 
     /// <summary>
+    /// The name of the car this requirement unlocks (its prefab's short name).
+    /// </summary>
+    public string GetCarName()
+    {
+        return ManagerCarInfo.Instance.GetCarInfoByCarID(carID)?.directionalIdentifier.prefabShortName;
+    }
+
+    /// <summary>
     /// A challenge is completed or not, so its progress is all or nothing.
     /// </summary>
     public float GetProgressPercent() { return IsCompleted() ? 1f : 0f; }

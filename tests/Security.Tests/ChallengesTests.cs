@@ -497,5 +497,34 @@ namespace Security.Tests
             Boot();
             Assert.Equal(2, ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(CarID.car_001));
         }
+
+        [Fact]
+        public void ACarWonByItsChallengesShowsItsWinScreenWhoseCloseLetsTheNextOneShowAtOnce()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.hasDrivenACar = true;
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+#pragma warning disable CS0612
+            UIChallengeUnlockReward win = Child<UIChallengeUnlockReward>(root, "ChallengeUnlockReward");
+#pragma warning restore CS0612
+            win.spCarIconRaw = Child<RawImage>(win.gameObject, "Car");
+            win.requirements = Child<UIGarageRequirements>(win.gameObject, "Requirements");
+            win.requirements.lbDistance = Child<TextMeshProUGUI>(win.requirements.gameObject, "Distance");
+            win.requirements.lbChallenges = Child<TextMeshProUGUI>(win.requirements.gameObject, "Challenges");
+            root.AddComponent<UINavigationManager>();
+            Engine.Step();
+
+            foreach (ChallengeID id in new[] { ChallengeID.radar_1, ChallengeID.destruction_1 })
+                ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(id));
+            Engine.RunFrames(2);
+            Assert.True(win.IsShowed());
+            Assert.True(WELDALOR_UIController.Instance.winChallengeActive);
+            Assert.Equal("radar_1, destruction_1", win.requirements.lbChallenges.text);
+
+            win.ClosePopup();
+            Engine.RunFor(1f);
+            Assert.False(win.IsShowed());
+            Assert.False(WELDALOR_UIController.Instance.winChallengeActive);
+        }
     }
 }
