@@ -526,5 +526,35 @@ namespace Security.Tests
             Assert.False(win.IsShowed());
             Assert.False(WELDALOR_UIController.Instance.winChallengeActive);
         }
+
+        [Fact]
+        public void RadarResetPutsTheCarBackAtTheStartAloneWithTheRadarsAnew()
+        {
+            PlayScene();
+            var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            radar.radars = new[] { Child<RadarTrigger>(radar.gameObject, "Radar0"), Child<RadarTrigger>(radar.gameObject, "Radar1") };
+            foreach (RadarTrigger trigger in radar.radars)
+                trigger.toggleGroup = new[] { Child<Transform>(trigger.gameObject, "Gate").gameObject };
+            radar.finalTrigger = Child<AIM_WaypointFinal>(radar.gameObject, "Final");
+            logic.PlayerCar.AddComponent<EVP.VehicleController>();
+            GameObject traffic = new GameObject("TrafficCar", typeof(EVP.VehicleController));
+            Engine.Step();
+            Play(radar, new List<ChallengeState>());
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+            car.gameObject.layer = LayerMask.NameToLayer("Player");
+            logic.PlayerCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 10f);
+            radar.radars[0].SendMessage("OnTriggerEnter", car);
+            Assert.Equal(36f, radar.TotalVelocity);
+            logic.PlayerCar.transform.position = new Vector3(50f, 0f, 50f);
+
+            radar.ConfigureSpawnPoint_ResetChallenge();
+            Engine.RunFrames(2);
+            Assert.Equal(new Vector3(5f, 0f, 5f), logic.PlayerCar.transform.position);
+            Assert.True(traffic == null);
+            Assert.NotNull(logic.PlayerCar);
+            Assert.Same(radar.radars[0], radar.GetCurentRadar());
+            Assert.True(radar.radars[0].toggleGroup[0].activeSelf);
+            Assert.Equal(0f, radar.TotalVelocity);
+        }
     }
 }
