@@ -22,8 +22,7 @@ public class ManagerBluePrint_Original
     }
 
     /// <summary>
-    /// Values repeat per car group, so several names share one value; lookups here go by name
-    /// position, not by value.
+    /// Values repeat per car group, so several names share one value.
     /// </summary>
     public enum BlueprintID_Original
     {
@@ -102,9 +101,8 @@ public class ManagerBluePrint_Original
 
     public static BluePrintType_Original GetBluePrintType_Original(BlueprintID blueprintID)
     {
-        // Uses the BlueprintID value as an index into this enum's names in declaration order, so
-        // both enums must list pieces in the same order; an index past the last name throws.
-        string fString = System.Enum.GetNames(typeof(BlueprintID_Original))[(int)blueprintID];
+        // The piece's own name, e.g. "car_015_03".
+        string fString = blueprintID.ToString();
         int dashPos = fString.IndexOf("_");
 
         int dashPos2 = fString.IndexOf("_", dashPos + 1);
@@ -133,7 +131,7 @@ public class ManagerBluePrint_Original
 
     public static int GetBluePrintID_Original(BlueprintID _blueprintID)
     {
-        string fString = System.Enum.GetNames(typeof(BlueprintID_Original))[(int)_blueprintID];
+        string fString = _blueprintID.ToString();
         // Reads two characters from position 8, e.g. "car_010_07" gives "07" and so 7; relies on
         // names keeping this exact layout.
         string stringId = fString.Substring(8, 2);

@@ -556,5 +556,17 @@ namespace Security.Tests
             Assert.True(radar.radars[0].toggleGroup[0].activeSelf);
             Assert.Equal(0f, radar.TotalVelocity);
         }
+
+        [Fact]
+        public void LegacyBlueprintFormatKnowsEachPieceByItsCarAndNumber()
+        {
+            var legacy = new ManagerBluePrint_Original();
+            legacy.AddBlueprint(BlueprintID.car_015_03);
+            Assert.True(legacy.IsOwned_Blueprint(BlueprintID.car_015_03));
+            Assert.False(legacy.IsOwned_Blueprint(BlueprintID.car_010_03));
+            Assert.Equal(ManagerBluePrint_Original.BluePrintType_Original.Traptor, ManagerBluePrint_Original.GetBluePrintType_Original(BlueprintID.car_015_00));
+            Assert.Equal(0, ManagerBluePrint_Original.GetBluePrintID_Original(BlueprintID.car_015_00));
+            Assert.Equal(ManagerBluePrint_Original.BluePrintType_Original.Rubito, ManagerBluePrint_Original.GetBluePrintType_Original(BlueprintID.car_005_09));
+        }
     }
 }
