@@ -162,7 +162,6 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 	/// </summary>
 	public void InitClick()
 	{
-		this.instanceCompleted = ManagerChallenges.Instance.GetChallenge(this.challengeID).IsComplete();
 		this.SetState(ChallengeState.TravellingCam);
 		this.actionPhaseLogic.gameState = ActionPhaseLogic.GameState.ChallengeMode;
 		ActionPhaseLogic.NewGameState?.Invoke(ActionPhaseLogic.GameState.ChallengeMode);
