@@ -347,6 +347,7 @@ namespace Security.Tests
         {
             PlayScene();
             var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            radar.radars = new RadarTrigger[0];
             var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
             crashable.minCrashables = 3;
             crashable.maxTime = 30;
