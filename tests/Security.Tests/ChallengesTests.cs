@@ -347,6 +347,7 @@ namespace Security.Tests
         {
             PlayScene();
             var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            radar.radars = new RadarTrigger[0];
             var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
             crashable.minCrashables = 3;
             crashable.maxTime = 30;
@@ -496,6 +497,77 @@ namespace Security.Tests
             NextStart();
             Boot();
             Assert.Equal(2, ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(CarID.car_001));
+        }
+
+        [Fact]
+        public void ACarWonByItsChallengesShowsItsWinScreenWhoseCloseLetsTheNextOneShowAtOnce()
+        {
+            Boot();
+            ManagerDAO.Instance.PlayerInfo.hasDrivenACar = true;
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+#pragma warning disable CS0612
+            UIChallengeUnlockReward win = Child<UIChallengeUnlockReward>(root, "ChallengeUnlockReward");
+#pragma warning restore CS0612
+            win.spCarIconRaw = Child<RawImage>(win.gameObject, "Car");
+            win.requirements = Child<UIGarageRequirements>(win.gameObject, "Requirements");
+            win.requirements.lbDistance = Child<TextMeshProUGUI>(win.requirements.gameObject, "Distance");
+            win.requirements.lbChallenges = Child<TextMeshProUGUI>(win.requirements.gameObject, "Challenges");
+            root.AddComponent<UINavigationManager>();
+            Engine.Step();
+
+            foreach (ChallengeID id in new[] { ChallengeID.radar_1, ChallengeID.destruction_1 })
+                ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(id));
+            Engine.RunFrames(2);
+            Assert.True(win.IsShowed());
+            Assert.True(WELDALOR_UIController.Instance.winChallengeActive);
+            Assert.Equal("radar_1, destruction_1", win.requirements.lbChallenges.text);
+
+            win.ClosePopup();
+            Engine.RunFor(1f);
+            Assert.False(win.IsShowed());
+            Assert.False(WELDALOR_UIController.Instance.winChallengeActive);
+        }
+
+        [Fact]
+        public void RadarResetPutsTheCarBackAtTheStartAloneWithTheRadarsAnew()
+        {
+            PlayScene();
+            var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
+            radar.radars = new[] { Child<RadarTrigger>(radar.gameObject, "Radar0"), Child<RadarTrigger>(radar.gameObject, "Radar1") };
+            foreach (RadarTrigger trigger in radar.radars)
+                trigger.toggleGroup = new[] { Child<Transform>(trigger.gameObject, "Gate").gameObject };
+            radar.finalTrigger = Child<AIM_WaypointFinal>(radar.gameObject, "Final");
+            logic.PlayerCar.AddComponent<EVP.VehicleController>();
+            GameObject traffic = new GameObject("TrafficCar", typeof(EVP.VehicleController));
+            Engine.Step();
+            Play(radar, new List<ChallengeState>());
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+            car.gameObject.layer = LayerMask.NameToLayer("Player");
+            logic.PlayerCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 10f);
+            radar.radars[0].SendMessage("OnTriggerEnter", car);
+            Assert.Equal(36f, radar.TotalVelocity);
+            logic.PlayerCar.transform.position = new Vector3(50f, 0f, 50f);
+
+            radar.ConfigureSpawnPoint_ResetChallenge();
+            Engine.RunFrames(2);
+            Assert.Equal(new Vector3(5f, 0f, 5f), logic.PlayerCar.transform.position);
+            Assert.True(traffic == null);
+            Assert.NotNull(logic.PlayerCar);
+            Assert.Same(radar.radars[0], radar.GetCurentRadar());
+            Assert.True(radar.radars[0].toggleGroup[0].activeSelf);
+            Assert.Equal(0f, radar.TotalVelocity);
+        }
+
+        [Fact]
+        public void LegacyBlueprintFormatKnowsEachPieceByItsCarAndNumber()
+        {
+            var legacy = new ManagerBluePrint_Original();
+            legacy.AddBlueprint(BlueprintID.car_015_03);
+            Assert.True(legacy.IsOwned_Blueprint(BlueprintID.car_015_03));
+            Assert.False(legacy.IsOwned_Blueprint(BlueprintID.car_010_03));
+            Assert.Equal(ManagerBluePrint_Original.BluePrintType_Original.Traptor, ManagerBluePrint_Original.GetBluePrintType_Original(BlueprintID.car_015_00));
+            Assert.Equal(0, ManagerBluePrint_Original.GetBluePrintID_Original(BlueprintID.car_015_00));
+            Assert.Equal(ManagerBluePrint_Original.BluePrintType_Original.Rubito, ManagerBluePrint_Original.GetBluePrintType_Original(BlueprintID.car_005_09));
         }
     }
 }
