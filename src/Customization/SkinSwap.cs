@@ -56,7 +56,14 @@ namespace Customization {
             SetPreviews(origCStatus, orig, nextCStatus, next);
         }
 
+        /// <summary>
+        /// Stops the animation where it is, with no end raised, and hides the dummies.
+        /// </summary>
         public void CancelTransition() {
+            animActive = false;
+            animEndNotified = true;
+            if (origDummy) origDummy.SetActive(false);
+            if (nextDummy) nextDummy.SetActive(false);
         }
 
         private void Update() {
@@ -116,7 +123,7 @@ namespace Customization {
         void ShowCars(CarStatus origCStatus, CarStatus nextCStatus) {
             //Inicializamos los CarDatabase
             void check(CarID ID, CarStatus from, out CarStatus to) {
-                to = ProjectContext.carDatabase.GetCarByID(ID);
+                to = FindObjectOfType<GarageDummiesReferences>().GetCarStatusByID(ID);
             }
 
             // A car status is resolved only once; later transitions keep reusing the first
@@ -136,8 +143,8 @@ namespace Customization {
             CloneTransform(nextCStatus, nextCarStatus);
 
             //Igualamos los ángulos de las ruedas de los dummys a los de la cache
-            SetWheelsAngle(origCStatus.wheelAssets, origCarStatus.wheelAssets);
-            SetWheelsAngle(nextCStatus.wheelAssets, nextCarStatus.wheelAssets);
+            SetWheelsAngle(origCStatus.references.wheels, origCarStatus.references.wheels);
+            SetWheelsAngle(nextCStatus.references.wheels, nextCarStatus.references.wheels);
 
             //Cargamos los materiales a aplicar en los next meshes
             PrepareMaterials();
@@ -150,27 +157,21 @@ namespace Customization {
         /// Clona el transform de los coches de las cachés
         /// </summary>
         void CloneTransform(CarStatus original, CarStatus copy) {
-            original.transform.SetPositionAndRotation(copy.transform.position, copy.transform.rotation);
-            original.transform.localScale = copy.transform.localScale;
+            copy.transform.SetPositionAndRotation(original.transform.position, original.transform.rotation);
+            copy.transform.localScale = original.transform.localScale;
 
             // Copying the bounds keeps the transformed car culled like the cached one.
-            original.mainRenderer.proceduralLocalBounds = copy.mainRenderer.proceduralLocalBounds;
+            copy.references.body[0].localBounds = original.references.body[0].localBounds;
         }
 
         /// <summary>
-        /// Swaps the wheel and child rotations between the two cars, not just copying them one way.
+        /// Copies the wheel and child rotations of the original onto the copy.
         /// Both arrays must be the same length, with each wheel having a child at index 0.
         /// </summary>
         void SetWheelsAngle(GameObject[] original, GameObject[] copy) {
             for (int i = 0; i < original.Length; i++) {
-                Quaternion rot = original[i].transform.localRotation;
-                Quaternion orientation = original[i].transform.GetChild(0).localRotation;
-
-                original[i].transform.localRotation = copy[i].transform.localRotation;
-                original[i].transform.GetChild(0).localRotation = copy[i].transform.GetChild(0).localRotation;
-
-                copy[i].transform.localRotation = rot;
-                copy[i].transform.GetChild(0).localRotation = orientation;
+                copy[i].transform.localRotation = original[i].transform.localRotation;
+                copy[i].transform.GetChild(0).localRotation = original[i].transform.GetChild(0).localRotation;
             }
         }
 
@@ -204,8 +205,17 @@ namespace Customization {
         /// Esta función aplicará los skins registrados previamente a los previews.
         /// </summary>
         void ApplySkinsToPreview() {
-            origCarStatus.ApplyMaterials(origPreview.skinPresetID);
-            nextCarStatus.ApplyMaterials(nextPreview.skinPresetID);
+            ApplyMaterials(origCarStatus, origPreview.skinPresetID);
+            ApplyMaterials(nextCarStatus, nextPreview.skinPresetID);
+        }
+
+        /// <summary>
+        /// A preview wears the car's saved customization with the skin of its state (none for a null id).
+        /// </summary>
+        static void ApplyMaterials(CarStatus car, string skinPresetID) {
+            CarCustomizationSet set = ManagerCustomization.Instance.GetSavedData(car);
+            set[CustomizationModule.SKIN] = skinPresetID;
+            ManagerCustomization.Instance.ApplyCustomizationToCar(car, set, true);
         }
 
         void PrepareMaterials() {
@@ -222,11 +232,11 @@ namespace Customization {
 
             // The list ends up with body materials first and then those of the first wheel
             // renderer; AnimState expects at least 3 entries.
-            GetTransitionMaterials(origCarStatus.CarSkin.bodyRenderer.sharedMaterials.ToList(), out origMaterials);
-            GetTransitionMaterials(nextCarStatus.CarSkin.bodyRenderer.sharedMaterials.ToList(), out nextMaterials);
+            GetTransitionMaterials(origCarStatus.references.body[0].sharedMaterials.ToList(), out origMaterials);
+            GetTransitionMaterials(nextCarStatus.references.body[0].sharedMaterials.ToList(), out nextMaterials);
 
-            GetTransitionMaterials(origCarStatus.CarSkin.wheels.renderers[0].sharedMaterials.ToList(), out List<Material> origW);
-            GetTransitionMaterials(nextCarStatus.CarSkin.wheels.renderers[0].sharedMaterials.ToList(), out List<Material> nextW);
+            GetTransitionMaterials(origCarStatus.references.wheels[0].GetComponentInChildren<Renderer>().sharedMaterials.ToList(), out List<Material> origW);
+            GetTransitionMaterials(nextCarStatus.references.wheels[0].GetComponentInChildren<Renderer>().sharedMaterials.ToList(), out List<Material> nextW);
 
             origMaterials.AddRange(origW);
             nextMaterials.AddRange(nextW);
@@ -244,7 +254,7 @@ namespace Customization {
                     orig[j].enableInstancing = canonical;
 
                     if (j == 2)//Necesitamos que el cristal se quede con sus parámetros para que se conserve su forma en la falsa captura
-                        nextCarStatus.CarSkin.glassRenderer.sharedMaterial = orig[j];
+                        nextCarStatus.references.glass[0].sharedMaterial = orig[j];
                 }
                 rends[i].materials = orig;
             }
@@ -261,11 +271,11 @@ namespace Customization {
             if (frontRenderQueue) {
                 // The car in the transparent-front queue draws over the opaque one;
                 // frontRenderQueue decides which car is in front.
-                origMaterials[resultingIndex].renderQueue = (int)Utils.RenderingLayer.Opaque;
-                nextMaterials[resultingIndex].renderQueue = (int)Utils.RenderingLayer.TransparentFront;
+                origMaterials[resultingIndex].renderQueue = (int)BrireVio.Utils.Utils.RenderingLayer.Opaque;
+                nextMaterials[resultingIndex].renderQueue = (int)BrireVio.Utils.Utils.RenderingLayer.TransparentFront;
             } else {
-                nextMaterials[resultingIndex].renderQueue = (int)Utils.RenderingLayer.Opaque;
-                origMaterials[resultingIndex].renderQueue = (int)Utils.RenderingLayer.TransparentFront;
+                nextMaterials[resultingIndex].renderQueue = (int)BrireVio.Utils.Utils.RenderingLayer.Opaque;
+                origMaterials[resultingIndex].renderQueue = (int)BrireVio.Utils.Utils.RenderingLayer.TransparentFront;
             }
 
             origMaterials[resultingIndex].SetFloat("_IsTransitionOrigin", isTransitionOrigin ? 1 : 0);

@@ -178,14 +178,22 @@ namespace UnityEngine
             }
             return copy;
         }
-        static void Remap(Component c, Dictionary<Object, Object> map)
+        // A serialized class held by a component (not an engine object) is copied with it, as Unity's serializer does.
+        static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+        static void Remap(object c, Dictionary<Object, Object> map)
         {
-            for (Type t = c.GetType(); t != null && t != typeof(Object); t = t.BaseType)
+            for (Type t = c.GetType(); t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.Name == "<gameObject>k__BackingField" || f.Name == "parentTransform" || f.Name == "children") continue;
                     object v = f.GetValue(c);
                     if (v is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(c, mapped);
+                    else if (v != null && !(v is Object) && f.FieldType.IsClass && f.FieldType.IsSerializable && !(v is string) && !(v is Array) && !(v is IList) && !(v is Delegate))
+                    {
+                        object copy = memberwiseClone.Invoke(v, null);
+                        Remap(copy, map);
+                        f.SetValue(c, copy);
+                    }
                     // Listeners added by code are not copied with the component, as in Unity.
                     else if (v is UnityEngine.Events.UnityEventBase) f.SetValue(c, Activator.CreateInstance(v.GetType()));
                     else if (v is Array arr && !f.FieldType.GetElementType().IsValueType)

@@ -128,6 +128,7 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
         public int lightmapIndex { get; set; } = -1;
+        public Bounds localBounds { get; set; }
 
         public Material sharedMaterial
         {

@@ -192,5 +192,55 @@ namespace Security.Tests
             picker.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(200f, 100f) });
             Assert.Equal(Color.white, swatch.color);
         }
+
+        [Fact]
+        public void ASkinTransitionShowsDummiesPosedAsTheCachedCarsAndLeavesTheCarsWhereTheyAre()
+        {
+            Boot();
+            var caches = new CarStatus[2];
+            for (int i = 0; i < 2; i++)
+            {
+                caches[i] = Car();
+                caches[i].references.body[0].sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null) };
+                caches[i].transform.position = new Vector3(3f, 0.5f, i);
+                caches[i].references.wheels[0].transform.localRotation = Quaternion.Euler(0f, 20f, 0f);
+            }
+            var swap = new GameObject("SkinSwap").AddComponent<SkinSwap>();
+            int ended = 0;
+            swap.AnimationEnded = () => ended++;
+            Engine.Step();
+            ended = 0;
+
+            swap.StartTransition(caches[0], new PreviewState { carID = CarID.car_001 }, caches[1], new PreviewState { carID = CarID.car_001, skinPresetID = "skin_racing" }, 1f);
+
+            Assert.Equal(2, swap.transform.childCount);
+            for (int i = 0; i < 2; i++)
+            {
+                Transform dummy = swap.transform.GetChild(i);
+                Assert.True(dummy.gameObject.activeSelf);
+                Assert.NotNull(dummy.GetComponent<PreviewCache>());
+                Assert.Equal(new Vector3(3f, 0.5f, i), caches[i].transform.position);
+                Assert.Equal(caches[i].transform.position, dummy.position);
+                Assert.Equal(Quaternion.Euler(0f, 20f, 0f), dummy.GetComponent<CarStatus>().references.wheels[0].transform.localRotation);
+            }
+            // The next dummy wears the skin; the cached cars keep their own look.
+            Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), swap.transform.GetChild(1).GetComponent<CarStatus>().references.body[0].material.color);
+            Assert.NotEqual(new Color(1f, 0.85f, 0.1f, 1f), caches[1].references.body[0].material.color);
+
+            Engine.RunFor(1.5f);
+            Assert.Equal(1, ended);
+
+            // A cancelled transition hides its dummies and never ends.
+            var cancelled = new GameObject("SkinSwap").AddComponent<SkinSwap>();
+            Engine.Step();
+            cancelled.AnimationEnded = () => ended++;
+            cancelled.StartTransition(caches[0], new PreviewState { carID = CarID.car_001 }, caches[1], new PreviewState { carID = CarID.car_001, skinPresetID = "skin_racing" }, 1f);
+            Engine.RunFor(0.5f);
+            cancelled.CancelTransition();
+            Engine.RunFor(1.5f);
+            Assert.Equal(1, ended);
+            Assert.False(cancelled.transform.GetChild(0).gameObject.activeSelf);
+            Assert.False(cancelled.transform.GetChild(1).gameObject.activeSelf);
+        }
     }
 }

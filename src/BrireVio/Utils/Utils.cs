@@ -7,6 +7,11 @@ namespace BrireVio.Utils
 #endif
 
 	public static class Utils {
+		/// <summary>
+		/// Render queues: opaque geometry, and transparent geometry drawn in front of the rest.
+		/// </summary>
+		public enum RenderingLayer { Opaque = 2000, TransparentFront = 3100 }
+
 		public static void ShuffleList<T>( this IList<T> list ) {
 			int n = list.Count;
 			while ( n > 1 ) {
