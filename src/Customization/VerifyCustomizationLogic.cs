@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CarStatus;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -44,15 +43,15 @@ namespace Customization
 		{
 			this.carList = new List<CarID>
 			{
-				(CarID)this.customizationInventory.GetFirstCar().GetID(),
-				(CarID)this.customizationInventory.GetSecondCar().GetID(),
-				(CarID)this.customizationInventory.GetThirdCar().GetID()
+				(CarID)this.customizationInventory.GetCarList()[0],
+				(CarID)this.customizationInventory.GetCarList()[1],
+				(CarID)this.customizationInventory.GetCarList()[2]
 			};
 		}
 
 		private void PrepareScene()
 		{
-			EnvironmentObject.Clean(EnvironmentObject.Mode.EDITOR);
+			this.CleanScene();
 		}
 
 		private void UpdateCarChange()
@@ -69,59 +68,61 @@ namespace Customization
 
 		private void CleanScene()
 		{
-			GameObjectPooler instance = GameObjectPooler.Instance;
-			instance.Clean(typeof(CarID), "", null);
+			if (this.currentCar != null)
+				Object.Destroy(this.currentCar);
 		}
 
 		private void LoadCar()
 		{
-			this.currentCar = default;
-			this.currentCarCustomizator = this.currentCar.GetComponent<CarReferences>();
-			this.currentCarCustomizator.Mode = CustomizationMode.VERIFICATION;
-			this.currentCarCustomizator.VisualCustomization.gameObject.SetActive(true);
+			// The car is a copy of the garage's, at the spawn point.
+			CarID carID = this.carList[this.carIndex];
+			this.currentCar = Object.Instantiate(Object.FindObjectOfType<GarageDummiesReferences>().GetCarStatusByID(carID).gameObject, this.SpawnPoint);
+			this.currentCar.SetActive(true);
+			this.currentCarCustomizator = this.currentCar.GetComponent<CarStatus>();
+			this.currentCarProfile = this.customizationInventory.GetInventoryItem(carID);
+			this.CarName.text = carID.ToString().ToUpper();
 		}
 
 		private void LoadWheel()
 		{
-			this.currentCarCustomizator = this.currentCar.GetComponent<CarReferences>();
-			this.currentCarCustomizator.Mode = CustomizationMode.VERIFICATION;
-			this.currentWheel = default;
+			WheelID wheel = (WheelID)this.wheelIndex;
+			Customizator.ApplyWheelsOnCar(wheel, this.currentCarCustomizator, true);
+			this.currentWheel = this.currentCarCustomizator.references.wheels[0].transform.Find(wheel.ToString()).gameObject;
+			this.WheelName.text = wheel.ToString();
 		}
 
 		private void ApplyCarColor()
 		{
 			// bodyColorIndex stays in 0..Count-1 through the modulo in Next/PreviousBodyColor;
 			// reset to 0 it still needs at least one preset.
-			CarMaterialPreset carMaterialPreset = this.customizationData.carBodyPresets.presets[this.bodyColorIndex];
+			CarMaterialPreset carMaterialPreset = this.customizationData.colorsFile.bodyColors[this.bodyColorIndex];
 			this.ApplyHUDBodyColorPreview(carMaterialPreset);
-			this.currentCarCustomizator.ApplyCarColor(carMaterialPreset, this.currentCarProfile.BlockMaterialApplication);
+			Customizator.ApplyCarPresetToMaterial(carMaterialPreset, this.currentCarCustomizator);
 		}
 
 		private void ApplyHUDBodyColorPreview(CarMaterialPreset preset)
 		{
-			this.CarColorThumbnail.SetPrimaryColor(preset.PrimaryColor);
-			this.CarColorThumbnail.SetSecondaryColor(preset.SecondaryColor);
-			this.CarColorThumbnail.SetTertiaryColor(preset.TertiaryColor);
+			this.CarColorThumbnail.SetIsMatteSprites(preset.paintFinish == PaintFinish.Matte);
+			this.CarColorThumbnail.SetLayerColor(1, preset.thumbnail.layer1);
+			this.CarColorThumbnail.SetLayerColor(2, preset.thumbnail.layer2);
 			// Metallic presets show full shine on the swatch, every other mode shows none.
-			float shineAmount = (preset.TransformationMode == TransformationMode.METALLIC) ? 1f : 0f;
-			this.CarColorThumbnail.SetShineActive(shineAmount);
+			float shineAmount = (preset.paintFinish == PaintFinish.Metallic) ? 1f : 0f;
+			this.CarColorThumbnail.SetLayerColor(3, preset.thumbnail.layer3 * shineAmount);
 			this.BodyColorName.text = preset.name.ToUpper();
 		}
 
 		private void ApplyWheelColor()
 		{
-			WheelMaterialPreset wheelMaterialPreset = this.customizationData.wheelColorPresets.presets[this.wheelColorIndex];
+			WheelMaterialPreset wheelMaterialPreset = this.customizationData.colorsFile.wheelColors[this.wheelColorIndex];
 			this.ApplyHUDWheelColorPreview(wheelMaterialPreset);
-			this.currentCarCustomizator.ApplyWheelColor(wheelMaterialPreset, this.currentCarProfile.BlockMaterialApplication);
+			Customizator.ApplyWheelPresetToMaterial(wheelMaterialPreset, this.currentCarCustomizator);
 		}
 
 		private void ApplyHUDWheelColorPreview(WheelMaterialPreset preset)
 		{
-			this.WheelColorThumbnail.SetPrimaryColor(preset.PrimaryColor);
-			this.WheelColorThumbnail.SetSecondaryColor(preset.SecondaryColor);
-			this.WheelColorThumbnail.SetTertiaryColor(preset.TertiaryColor);
-			float shineAmount = (preset.TransformationMode == TransformationMode.METALLIC) ? 1f : 0f;
-			this.WheelColorThumbnail.SetShineActive(shineAmount);
+			this.WheelColorThumbnail.SetLayerColor(1, preset.tintR);
+			this.WheelColorThumbnail.SetLayerColor(2, preset.tintG);
+			this.WheelColorThumbnail.SetLayerColor(3, preset.tintB);
 			this.WheelColorName.text = preset.name.ToUpper();
 		}
 
@@ -145,7 +146,7 @@ namespace Customization
 		{
 			// Count is read on each press so the wrap follows the preset list as it is now; an
 			// empty list makes the modulo divide by zero.
-			int count = this.customizationData.carBodyPresets.presets.Count;
+			int count = this.customizationData.colorsFile.bodyColors.Length;
 			this.bodyColorIndex++;
 			this.bodyColorIndex %= count;
 			this.ApplyCarColor();
@@ -153,7 +154,7 @@ namespace Customization
 
 		public void PreviousBodyColor()
 		{
-			int count = this.customizationData.carBodyPresets.presets.Count;
+			int count = this.customizationData.colorsFile.bodyColors.Length;
 			// Adding Count-1 steps back one and keeps the index non-negative; with 5 presets, 0 ->
 			// 4.
 			this.bodyColorIndex += count - 1;
@@ -179,7 +180,7 @@ namespace Customization
 
 		public void NextWheelColor()
 		{
-			int count = this.customizationData.wheelColorPresets.presets.Count;
+			int count = this.customizationData.colorsFile.wheelColors.Length;
 			this.wheelColorIndex++;
 			this.wheelColorIndex %= count;
 			this.ApplyWheelColor();
@@ -187,7 +188,7 @@ namespace Customization
 
 		public void PreviousWheelColor()
 		{
-			int count = this.customizationData.wheelColorPresets.presets.Count;
+			int count = this.customizationData.colorsFile.wheelColors.Length;
 			this.wheelColorIndex += count - 1;
 			this.wheelColorIndex %= count;
 			this.ApplyWheelColor();
@@ -208,9 +209,9 @@ namespace Customization
 
 		public TextMeshProUGUI WheelColorName;
 
-		public VerifyColorThumbnail2D CarColorThumbnail;
+		public ColorThumbnail2D CarColorThumbnail;
 
-		public VerifyColorThumbnail2D WheelColorThumbnail;
+		public ColorThumbnail2D WheelColorThumbnail;
 
 		[SerializeField]
 		private CarInventory customizationInventory;
@@ -232,7 +233,7 @@ namespace Customization
 
 		private GameObject currentWheel;
 
-		private CarReferences currentCarCustomizator;
+		private CarStatus currentCarCustomizator;
 
 		private CarInventoryItem currentCarProfile;
 	}

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CarStatus;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -35,15 +34,15 @@ namespace Customization
 		{
 			this.carList = new List<CarID>
 			{
-				(CarID)this.customizationInventory.GetFirstCar().GetID(),
-				(CarID)this.customizationInventory.GetSecondCar().GetID(),
-				(CarID)this.customizationInventory.GetThirdCar().GetID()
+				(CarID)this.customizationInventory.GetCarList()[0],
+				(CarID)this.customizationInventory.GetCarList()[1],
+				(CarID)this.customizationInventory.GetCarList()[2]
 			};
 		}
 
 		private void PrepareScene()
 		{
-			EnvironmentObject.Clean(EnvironmentObject.Mode.EDITOR);
+			this.CleanScene();
 		}
 
 		private void UpdateCarChange()
@@ -56,19 +55,19 @@ namespace Customization
 
 		private void CleanScene()
 		{
-			GameObjectPooler instance = GameObjectPooler.Instance;
-			instance.Clean(typeof(CarID), "", null);
+			if (this.currentCar != null)
+				Object.Destroy(this.currentCar);
 		}
 
 		private void LoadCar()
 		{
-			this.currentCar = default;
-			// Both easter-egg mask objects are hidden on each load so they do not carry over from
-			// another car.
-			EnvironmentObject.Instance.EasterEggMask2.SetActive(false);
-			EnvironmentObject.Instance.EasterEggMask2Outline.SetActive(false);
-			this.currentCarCustomizator = this.currentCar.GetComponent<CarReferences>();
-			this.currentCarCustomizator.Mode = CustomizationMode.VERIFICATION;
+			// The car is a copy of the garage's, at the spawn point.
+			CarID carID = this.carList[this.carIndex];
+			this.currentCar = Object.Instantiate(Object.FindObjectOfType<GarageDummiesReferences>().GetCarStatusByID(carID).gameObject, this.SpawnPoint);
+			this.currentCar.SetActive(true);
+			this.currentCarCustomizator = this.currentCar.GetComponent<CarStatus>();
+			this.currentCarProfile = this.customizationInventory.GetInventoryItem(carID);
+			this.CarName.text = carID.ToString().ToUpper();
 		}
 
 		private void ApplySkin()
@@ -76,16 +75,15 @@ namespace Customization
 			// carIndex picks from carList, so InitData must have run first; the indices stay in
 			// 0..2.
 			CarID carID = this.carList[this.carIndex];
-			this.currentCarCustomizator = this.currentCar.GetComponent<CarReferences>();
-			this.currentCarCustomizator.Mode = CustomizationMode.VERIFICATION;
-			this.currentCarCustomizator.SkinsCustomization.ApplySkin(this.currentCar, carID, this.skinIndex);
-			CarSkin carSkin = EnvironmentObject.Instance.SCRIPTABLE_DATA.GetCarSkin(carID, this.skinIndex);
+			SkinPreset carSkin = this.customizationData.GetSkinByID(this.currentCarProfile.skinModule.GetItemIDs()[this.skinIndex]);
+			Customizator.ApplySkinToMaterial(carSkin, this.currentCarCustomizator, true);
 			// The on-screen name comes from the skin data lookup, not from the applied object.
-			this.SkinName.text = carSkin.identifier.ToUpper();
+			this.SkinName.text = carSkin.name.ToUpper();
 		}
 
 		public void ApplyWheelsOnCar(WheelID wheelID)
 		{
+			Customizator.ApplyWheelsOnCar(wheelID, this.currentCarCustomizator, true);
 		}
 
 		public void NextCar()
@@ -145,7 +143,7 @@ namespace Customization
 
 		private GameObject currentWheel;
 
-		private CarReferences currentCarCustomizator;
+		private CarStatus currentCarCustomizator;
 
 		private CarInventoryItem currentCarProfile;
 	}

@@ -15,12 +15,12 @@ namespace Security.Tests
         }
 
         // A car as its prefab holds it: a painted body and a wheel node holding its model, its values given before it wakes.
-        static T Car<T>() where T : CarStatus
+        static T Car<T>(CarID id = CarID.car_001) where T : CarStatus
         {
-            var go = new GameObject("car_001");
+            var go = new GameObject(id.ToString());
             go.SetActive(false);
             T car = go.AddComponent<T>();
-            car.carID = CarID.car_001;
+            car.carID = id;
             var body = new GameObject("body").AddComponent<MeshRenderer>();
             body.transform.SetParent(car.transform);
             body.sharedMaterial = new Material((Shader)null);
@@ -241,6 +241,94 @@ namespace Security.Tests
             Assert.Equal(1, ended);
             Assert.False(cancelled.transform.GetChild(0).gameObject.activeSelf);
             Assert.False(cancelled.transform.GetChild(1).gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TheCheckScenesStepThroughTheFirstThreeCarsTheirSkinsAndEveryPreset()
+        {
+            Boot();
+            Transform spawn = CheckScene();
+
+            var skinsScene = new GameObject("VerifySkins");
+            skinsScene.SetActive(false);
+            var skins = skinsScene.AddComponent<VerifyCustomizationLogicSkins>();
+            skins.SpawnPoint = spawn;
+            skins.CarName = new GameObject("CarName").AddComponent<TMPro.TextMeshProUGUI>();
+            skins.SkinName = new GameObject("SkinName").AddComponent<TMPro.TextMeshProUGUI>();
+            SceneAssets(skins);
+            skinsScene.SetActive(true);
+            Assert.Equal("CAR_000", skins.CarName.text);
+            Assert.Equal(1, spawn.childCount);
+
+            skins.NextSkin();
+            Assert.Equal("STRIPES", skins.SkinName.text);
+            Assert.Equal(new Color(0.1f, 0.5f, 0.2f, 1f), spawn.GetChild(0).GetComponent<CarStatus>().references.body[0].material.color);
+            skins.PreviousCar();
+            Engine.Step();
+            Assert.Equal("CAR_002", skins.CarName.text);
+            Assert.Equal(1, spawn.childCount);
+            Assert.Equal(new Color(0.1f, 0.5f, 0.2f, 1f), spawn.GetChild(0).GetComponent<CarStatus>().references.body[0].material.color);
+            skins.PreviousSkin();
+            skins.PreviousSkin();
+            Assert.Equal("CAMO", skins.SkinName.text);
+            skins.GoToPresetsScene();
+            Assert.Equal("Presets Scene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            skinsScene.SetActive(false);
+            Engine.Step();
+            Assert.Equal(0, spawn.childCount);
+            spawn = CheckScene();
+
+            var presetsScene = new GameObject("VerifyPresets");
+            presetsScene.SetActive(false);
+            var presets = presetsScene.AddComponent<VerifyCustomizationLogic>();
+            presets.SpawnPoint = spawn;
+            presets.CarName = new GameObject("CarName").AddComponent<TMPro.TextMeshProUGUI>();
+            presets.BodyColorName = new GameObject("BodyColorName").AddComponent<TMPro.TextMeshProUGUI>();
+            presets.WheelName = new GameObject("WheelName").AddComponent<TMPro.TextMeshProUGUI>();
+            presets.WheelColorName = new GameObject("WheelColorName").AddComponent<TMPro.TextMeshProUGUI>();
+            presets.CarColorThumbnail = Swatch();
+            presets.WheelColorThumbnail = Swatch();
+            SceneAssets(presets);
+            presetsScene.SetActive(true);
+            presets.NextCar();
+            Assert.Equal("CAR_001", presets.CarName.text);
+            CarStatus car = spawn.GetChild(spawn.childCount - 1).GetComponent<CarStatus>();
+
+            // Back from the first paint to the last one of the list: matte black, shown on the swatch's matte look.
+            presets.PreviousBodyColor();
+            Assert.Equal("MATTE BLACK", presets.BodyColorName.text);
+            Assert.Equal(new Color(0.08f, 0.08f, 0.08f, 1f), car.references.body[0].material.color);
+            Assert.True(presets.CarColorThumbnail.layersMatte[1].gameObject.activeSelf);
+            Assert.Equal(new Color(0.08f, 0.08f, 0.08f, 1f), presets.CarColorThumbnail.layersMatte[1].color);
+            presets.NextWheel();
+            Assert.Equal("WHEEL_001", presets.WheelName.text);
+            presets.NextWheelColor();
+            Assert.Equal("BLACK", presets.WheelColorName.text);
+            Assert.Equal(new Color(0.05f, 0.05f, 0.05f, 1f), presets.WheelColorThumbnail.layersMetallicSolid[1].color);
+        }
+
+        // A check scene: the garage's first three cars and the spawn point.
+        static Transform CheckScene()
+        {
+            var garage = new GameObject("Garage").AddComponent<GarageDummiesReferences>();
+            garage.carsPool = new[] { Car<CarStatus>(CarID.car_000), Car<CarStatus>(CarID.car_001), Car<CarStatus>(CarID.car_002) };
+            return new GameObject("SpawnPoint").transform;
+        }
+
+        // The scene's inventory and preset assets.
+        static void SceneAssets(MonoBehaviour scene)
+        {
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            scene.GetType().GetField("customizationInventory", flags).SetValue(scene, CarInventory.carInventory);
+            scene.GetType().GetField("customizationData", flags).SetValue(scene, PresetDatabase.presetDatabase);
+        }
+
+        static ColorThumbnail2D Swatch()
+        {
+            var swatch = new GameObject("Swatch").AddComponent<ColorThumbnail2D>();
+            swatch.layersMetallicSolid = Enumerable.Range(0, 4).Select(i => new GameObject("Layer" + i).AddComponent<SpriteRenderer>()).ToArray();
+            swatch.layersMatte = Enumerable.Range(0, 4).Select(i => new GameObject("MatteLayer" + i).AddComponent<SpriteRenderer>()).ToArray();
+            return swatch;
         }
     }
 }

@@ -167,7 +167,7 @@ namespace Security.Tests
 
             // The saved skin is put on: a body paint with stickers and a wheel paint.
             buttons[CustomizationModule.SKIN].button.onClick.Invoke();
-            Assert.Equal("skin_racing", Assert.Single(Row()).GetComponent<UIColorButton>().skinPreset.skinID);
+            Assert.Equal(new[] { "skin_racing", "skin_stripes", "skin_camo" }, Row().Select(icon => icon.GetComponent<UIColorButton>().skinPreset.skinID));
             Assert.Equal("skin_racing", workshop.currentSkinPreset.skinID);
             Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Body.color);
             Assert.Equal(0.5f, Body.GetFloat("_StickersCutout"));
@@ -193,10 +193,10 @@ namespace Security.Tests
 
 
             // Back on the paints, the row is made of the same icons again.
-            Assert.Equal(9, tabs.pool.instances.Count);
+            Assert.Equal(11, tabs.pool.instances.Count);
             buttons[CustomizationModule.BODY_COLOR].button.onClick.Invoke();
             Assert.Equal(4, Row().Count);
-            Assert.Equal(9, tabs.pool.instances.Count);
+            Assert.Equal(11, tabs.pool.instances.Count);
         }
 
         [Fact]
