@@ -16,7 +16,7 @@ public class SerializableColor
 
 	public static SerializableColor DefaultValue()
 	{
-		return null;
+		return _DefaultValue ?? (_DefaultValue = new SerializableColor());
 	}
 
 	public void SerializeColor(Color color)

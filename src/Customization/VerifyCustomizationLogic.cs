@@ -74,13 +74,21 @@ namespace Customization
 
 		private void LoadCar()
 		{
-			// The car is a copy of the garage's, at the spawn point.
 			CarID carID = this.carList[this.carIndex];
-			this.currentCar = Object.Instantiate(Object.FindObjectOfType<GarageDummiesReferences>().GetCarStatusByID(carID).gameObject, this.SpawnPoint);
-			this.currentCar.SetActive(true);
+			this.currentCar = SpawnCar(carID, this.SpawnPoint);
 			this.currentCarCustomizator = this.currentCar.GetComponent<CarStatus>();
 			this.currentCarProfile = this.customizationInventory.GetInventoryItem(carID);
 			this.CarName.text = carID.ToString().ToUpper();
+		}
+
+		/// <summary>
+		/// The car is a copy of the garage's, at the spawn point.
+		/// </summary>
+		internal static GameObject SpawnCar(CarID carID, Transform spawnPoint)
+		{
+			GameObject car = Object.Instantiate(Object.FindObjectOfType<GarageDummiesReferences>().GetCarStatusByID(carID).gameObject, spawnPoint);
+			car.SetActive(true);
+			return car;
 		}
 
 		private void LoadWheel()

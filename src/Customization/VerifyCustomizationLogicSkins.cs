@@ -61,10 +61,8 @@ namespace Customization
 
 		private void LoadCar()
 		{
-			// The car is a copy of the garage's, at the spawn point.
 			CarID carID = this.carList[this.carIndex];
-			this.currentCar = Object.Instantiate(Object.FindObjectOfType<GarageDummiesReferences>().GetCarStatusByID(carID).gameObject, this.SpawnPoint);
-			this.currentCar.SetActive(true);
+			this.currentCar = VerifyCustomizationLogic.SpawnCar(carID, this.SpawnPoint);
 			this.currentCarCustomizator = this.currentCar.GetComponent<CarStatus>();
 			this.currentCarProfile = this.customizationInventory.GetInventoryItem(carID);
 			this.CarName.text = carID.ToString().ToUpper();
