@@ -14,6 +14,8 @@ public class AIM_Time : MonoBehaviour
 
 	public Action<DayNightManager.DayNightState> onCycleChanged;
 
+	public Action<DayNightManagerHD.DayNightState> onCycleChangedHD;
+
 	private DayNightManager cycle;
 
 	private void Awake()
@@ -25,11 +27,13 @@ public class AIM_Time : MonoBehaviour
 	private void OnEnable()
 	{
 		DayNightManager.StateChanged += OnStateChanged;
+		DayNightManagerHD.StateChanged += OnStateChangedHD;
 	}
 
 	private void OnDisable()
 	{
 		DayNightManager.StateChanged -= OnStateChanged;
+		DayNightManagerHD.StateChanged -= OnStateChangedHD;
 	}
 
 	private void Update()
@@ -40,5 +44,18 @@ public class AIM_Time : MonoBehaviour
 	private void OnStateChanged(DayNightManager.DayNightState state)
 	{
 		onCycleChanged?.Invoke(state);
+	}
+
+	private void OnStateChangedHD(DayNightManagerHD.DayNightState state)
+	{
+		onCycleChangedHD?.Invoke(state);
+	}
+
+	/// <summary>
+	/// The label of a state of the HD cycle.
+	/// </summary>
+	public string NextStateToStr(DayNightManagerHD.DayNightState state)
+	{
+		return state.ToString();
 	}
 }

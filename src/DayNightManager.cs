@@ -59,6 +59,22 @@ public class DayNightManager
 		StateChanged?.Invoke(state);
 	}
 
+	/// <summary>
+	/// The state that follows the current one.
+	/// </summary>
+	public static DayNightState GetNextState()
+	{
+		return (DayNightState)(((int)state + 1) % 4);
+	}
+
+	/// <summary>
+	/// The label of a state.
+	/// </summary>
+	public static string NextStateToStr(DayNightState state)
+	{
+		return state.ToString();
+	}
+
 	public static Action<DayNightState> StateChanged;
 
 	/// <summary>

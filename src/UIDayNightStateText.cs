@@ -14,14 +14,14 @@ public class UIDayNightStateText : MonoBehaviour
 	{
 		// Subscribed on enable and removed on disable so a disabled text never receives cycle
 		// events; both flavours of the cycle event share this one text.
-		Singleton<ActionPhaseLogic>.Instance.aim_time.onCycleChanged += this.OnDayNightStateChaned;
-		Singleton<ActionPhaseLogic>.Instance.aim_time.onCycleChangedHD += this.OnDayNightStateChanedHD;
+		ActionPhaseLogic.Instance.aim_time.onCycleChanged += this.OnDayNightStateChaned;
+		ActionPhaseLogic.Instance.aim_time.onCycleChangedHD += this.OnDayNightStateChanedHD;
 	}
 
 	private void OnDisable()
 	{
-		Singleton<ActionPhaseLogic>.Instance.aim_time.onCycleChanged -= this.OnDayNightStateChaned;
-		Singleton<ActionPhaseLogic>.Instance.aim_time.onCycleChangedHD -= this.OnDayNightStateChanedHD;
+		ActionPhaseLogic.Instance.aim_time.onCycleChanged -= this.OnDayNightStateChaned;
+		ActionPhaseLogic.Instance.aim_time.onCycleChangedHD -= this.OnDayNightStateChanedHD;
 	}
 
 	private void OnDayNightStateChaned(DayNightManager.DayNightState state)
@@ -57,7 +57,7 @@ public class UIDayNightStateText : MonoBehaviour
 		floatTween.Setup(this.cycle_text.color.a, 0f, 0.5f, new FloatTween.ProgressCallback(this.TweenText), null);
 		floatTween.AddOnCompletedCallback(delegate(ITween key)
 		{
-			this.cycle_text.text = Singleton<ActionPhaseLogic>.Instance.aim_time.NextStateToStr(state);
+			this.cycle_text.text = ActionPhaseLogic.Instance.aim_time.NextStateToStr(state);
 		});
 		floatTween.AddOnCompletedCallback(delegate(ITween key)
 		{
@@ -75,6 +75,16 @@ public class UIDayNightStateText : MonoBehaviour
 	public void NextCycle()
 	{
 		this.cycle_text.text = DayNightManager.NextStateToStr(DayNightManager.GetNextState());
+	}
+
+	/// <summary>
+	/// A fade's progress: the text's alpha.
+	/// </summary>
+	private void TweenText(float alpha)
+	{
+		Color color = this.cycle_text.color;
+		color.a = alpha;
+		this.cycle_text.color = color;
 	}
 
 	public Text cycle_text;

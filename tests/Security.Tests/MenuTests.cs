@@ -198,6 +198,27 @@ namespace Security.Tests
             Assert.Equal(200f, bar.transform.GetChild(2).localPosition.x);
         }
 
+        // Each new day/night state of the play scene's clock fades its name in on the label, and
+        // out again a few seconds later.
+        [Fact]
+        public void DayNightLabelShowsEachNewState()
+        {
+            GameObject clock = new GameObject("Time");
+            clock.SetActive(false);
+            AIM_Time time = clock.AddComponent<AIM_Time>();
+            time.statesDuration = new[] { 1f, 10f, 10f, 10f };
+            new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>().aim_time = time;
+            clock.SetActive(true);
+            Text label = new GameObject("label").AddComponent<Text>();
+            label.color = new Color(1, 1, 1, 0);
+            new GameObject("cycle").AddComponent<UIDayNightStateText>().cycle_text = label;
+            Engine.RunFor(2.2f);
+            Assert.Equal("DayToNight", label.text);
+            Assert.True(label.color.a > 0.9f);
+            Engine.RunFor(3f);
+            Assert.Equal(0f, label.color.a, 2);
+        }
+
         [Fact]
         public void ExitPopUpAcceptEndsTheGame()
         {
