@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using EVP;
+using WELDALOR;
 
 namespace TestDrive
 {
@@ -13,8 +14,12 @@ namespace TestDrive
 		public GameObject recordButton;
 		TestDriveToolMain testDriveMain;
 
+		/// <summary>
+		/// Recording is a debug feature of the build.
+		/// </summary>
 		void Start()
 		{
+			recordButton.SetActive(ManagerDebug.IsDebugModuleActived(DebugFeatures.TestDrive));
 		}
 		public void StartDemoDrivingStartBrake()
 		{
@@ -26,11 +31,10 @@ namespace TestDrive
 			{
 				TestDriveToolMain testDrive = GameManager.instance.vehicleController.gameObject.AddComponent<TestDriveToolMain>();
 				testDrive.vehicleController = GameManager.instance.vehicleController;
-				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<DRATAVIO_CarInput_Edys>();
+				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<AIM_CarInput>();
 				testDriveMain = testDrive;
 			}
-			// testDriveMain is only assigned when this button creates the component. If another
-			// instance already exists, this field stays null.
+			testDriveMain = FindObjectOfType<TestDriveToolMain>();
 			testDriveMain.StartPlayingStepsStartBrake();
 		}
 		public void StartDemoDriving90Turn()
@@ -41,9 +45,10 @@ namespace TestDrive
 			{
 				TestDriveToolMain testDrive = GameManager.instance.vehicleController.gameObject.AddComponent<TestDriveToolMain>();
 				testDrive.vehicleController = GameManager.instance.vehicleController;
-				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<DRATAVIO_CarInput_Edys>();
+				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<AIM_CarInput>();
 				testDriveMain = testDrive;
 			}
+			testDriveMain = FindObjectOfType<TestDriveToolMain>();
 			testDriveMain.StartPlayingSteps90Turn();
 		}
 		public void StartDemoDriving180Turn()
@@ -54,9 +59,10 @@ namespace TestDrive
 			{
 				TestDriveToolMain testDrive = GameManager.instance.vehicleController.gameObject.AddComponent<TestDriveToolMain>();
 				testDrive.vehicleController = GameManager.instance.vehicleController;
-				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<DRATAVIO_CarInput_Edys>();
+				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<AIM_CarInput>();
 				testDriveMain = testDrive;
 			}
+			testDriveMain = FindObjectOfType<TestDriveToolMain>();
 			testDriveMain.StartPlayingSteps180Turn();
 		}
 		public void StartDemoDrivingZigZag()
@@ -67,9 +73,10 @@ namespace TestDrive
 			{
 				TestDriveToolMain testDrive = GameManager.instance.vehicleController.gameObject.AddComponent<TestDriveToolMain>();
 				testDrive.vehicleController = GameManager.instance.vehicleController;
-				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<DRATAVIO_CarInput_Edys>();
+				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<AIM_CarInput>();
 				testDriveMain = testDrive;
 			}
+			testDriveMain = FindObjectOfType<TestDriveToolMain>();
 			testDriveMain.StartPlayingStepsZigZag();
 		}
 
@@ -81,9 +88,10 @@ namespace TestDrive
 			{
 				TestDriveToolMain testDrive = GameManager.instance.vehicleController.gameObject.AddComponent<TestDriveToolMain>();
 				testDrive.vehicleController = GameManager.instance.vehicleController;
-				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<DRATAVIO_CarInput_Edys>();
+				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<AIM_CarInput>();
 				testDriveMain = testDrive;
 			}
+			testDriveMain = FindObjectOfType<TestDriveToolMain>();
 			testDriveMain.StartRecording();
 		}
 
@@ -102,9 +110,10 @@ namespace TestDrive
 			{
 				TestDriveToolMain testDrive = GameManager.instance.vehicleController.gameObject.AddComponent<TestDriveToolMain>();
 				testDrive.vehicleController = GameManager.instance.vehicleController;
-				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<DRATAVIO_CarInput_Edys>();
+				testDrive.carInput = GameManager.instance.vehicleController.gameObject.GetComponent<AIM_CarInput>();
 				testDriveMain = testDrive;
 			}
+			testDriveMain = FindObjectOfType<TestDriveToolMain>();
 			testDriveMain.ResetCar();
 		}
 	}
@@ -119,7 +128,7 @@ namespace TestDrive
 		private TestDriveToolData CurrentTestDriveData;
 
 		public EVP.AIM_VehicleControllerCustom vehicleController;
-		public DRATAVIO_CarInput_Edys carInput;
+		public AIM_CarInput carInput;
 		public bool testThat;
 
 		public bool recording;
@@ -135,6 +144,19 @@ namespace TestDrive
 
 		void Start()
 		{
+		}
+
+		/// <summary>
+		/// Created in code without its data: the recording starts empty and each demo is read from
+		/// Resources/TestDrive&lt;demo&gt;.json.
+		/// </summary>
+		void Awake()
+		{
+			ControlSteepsRec = ControlSteepsRec ?? ScriptableObject.CreateInstance<TestDriveToolData>();
+			ControlSteepsStartBrake = ControlSteepsStartBrake ?? Resources.Load<TestDriveToolData>("TestDriveStartBrake");
+			ControlSteeps90Turn = ControlSteeps90Turn ?? Resources.Load<TestDriveToolData>("TestDrive90Turn");
+			ControlSteeps180Turn = ControlSteeps180Turn ?? Resources.Load<TestDriveToolData>("TestDrive180Turn");
+			ControlSteepsZigZag = ControlSteepsZigZag ?? Resources.Load<TestDriveToolData>("TestDriveZigZag");
 		}
 
 		/// <summary>
@@ -185,11 +207,11 @@ namespace TestDrive
 			if (stepIndex < CurrentTestDriveData.inputSteps.Count)
 			{
 				currentStep = CurrentTestDriveData.inputSteps[stepIndex];
-				carInput.verticalValue = currentStep.accelerate;
-				carInput.horizontalValue = currentStep.steering;
-				// Recorded buttons are stored as 1 or 0; any other value counts as released.
-				carInput.spaceValue = currentStep.handbrake == 1 ? true : false;
-				carInput.leftShiftValue = currentStep.nitrusFire == 1 ? true : false;
+				carInput.accelerate = currentStep.accelerate;
+				carInput.steer = currentStep.steering;
+				// Recorded buttons are stored as 1 or 0; any other value counts as released. The
+				// car's input has no nitro, so nitrusFire is kept but not replayed.
+				carInput.handbrake = currentStep.handbrake == 1 ? true : false;
 
 				stepIndex++;
 			}
@@ -255,6 +277,7 @@ namespace TestDrive
 
 		public void StopPlaying()
 		{
+			playing = false;
 		}
 
 		public void StartRecording()

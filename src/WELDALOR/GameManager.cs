@@ -17,6 +17,14 @@ namespace WELDALOR
 		public GameProgress Progress = new GameProgress();
 		public GameTutorial Tutorial = new GameTutorial();
 		public PopupsQuery Popups;
+		/// <summary>
+		/// The test-drive demo's canvas (scene value), hidden while a demo plays.
+		/// </summary>
+		public GameObject DemoCanvas;
+		/// <summary>
+		/// The player's car in the play scene, for the test-drive tool.
+		/// </summary>
+		public EVP.AIM_VehicleControllerCustom vehicleController => ActionPhaseLogic.Instance != null && ActionPhaseLogic.Instance.PlayerCar != null ? ActionPhaseLogic.Instance.PlayerCar.GetComponent<EVP.AIM_VehicleControllerCustom>() : null;
 
 		public override void Awake()
 		{

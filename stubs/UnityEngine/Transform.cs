@@ -94,10 +94,11 @@ namespace UnityEngine
         public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
         public bool IsChildOf(Transform parent) { for (Transform t = this; t != null; t = t.parentTransform) if (t == parent) return true; return false; }
 
+        // Unity skips an empty part of the path, such as a trailing slash.
         public Transform Find(string n)
         {
             Transform t = this;
-            foreach (string part in n.Split('/'))
+            foreach (string part in n.Split('/', System.StringSplitOptions.RemoveEmptyEntries))
             {
                 t = t.children.FirstOrDefault(c => c.name == part);
                 if (t == null) return null;

@@ -14,7 +14,7 @@ namespace Security.Tests
         protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "security-tests-" + Guid.NewGuid().ToString("N"));
 
         // Classes whose statics the game sets once per process: each test starts them anew.
-        static readonly Type[] processStatics = { typeof(CrashlyticsInit), typeof(CarInfo_DAO), typeof(FirebaseRemoteConfig), typeof(Firebase.RemoteConfig.FirebaseRemoteConfig), typeof(ManagerResourcesRemoteConfig), typeof(ManagerSocial), typeof(UIMainMenuEvents) };
+        static readonly Type[] processStatics = { typeof(CrashlyticsInit), typeof(CarInfo_DAO), typeof(FirebaseRemoteConfig), typeof(Firebase.RemoteConfig.FirebaseRemoteConfig), typeof(ManagerResourcesRemoteConfig), typeof(ManagerSocial), typeof(UIMainMenuEvents), typeof(ManagerDebug) };
 
         protected EngineTest()
         {

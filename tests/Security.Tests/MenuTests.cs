@@ -219,6 +219,43 @@ namespace Security.Tests
             Assert.Equal(0f, label.color.a, 2);
         }
 
+        // A demo drive puts the player's car at its first step and replays its input step by step,
+        // hiding the demo canvas; the car goes back where it was on reset; a recording keeps a step
+        // per physics step.
+        [Fact]
+        public void TestDriveReplaysADemoAndRecords()
+        {
+            GameObject car = new GameObject("PlayerCar", typeof(Rigidbody), typeof(EVP.AIM_VehicleControllerCustom), typeof(AIM_CarInput));
+            car.transform.position = new Vector3(5, 0, 5);
+            new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>().PlayerCar = car;
+            WELDALOR.GameManager.Instance.DemoCanvas = new GameObject("DemoCanvas");
+            var button = new GameObject("TestDrive").AddComponent<TestDrive.TestDriveToolButton>();
+            button.recordButton = new GameObject("record");
+            Transform parent = button.transform;
+            Child<Image>(button, "TestDriveBtn");
+            foreach (string name in new[] { "MenuOptions", "Options", "TestDrivePannel", "SnakeButton", "CheckMark" })
+                parent = Child<Image>(parent, name).transform;
+            Engine.Step();
+            Assert.False(button.recordButton.activeSelf);
+
+            button.StartDemoDriving90Turn();
+            Assert.Equal(new Vector3(0, 0.5f, 0), car.transform.position);
+            Assert.False(WELDALOR.GameManager.Instance.DemoCanvas.activeSelf);
+            AIM_CarInput input = car.GetComponent<AIM_CarInput>();
+            var steering = new List<float>();
+            for (int i = 0; i < 4; i++) { Engine.Step(Time.fixedDeltaTime); steering.Add(input.steer); }
+            Assert.Equal(new[] { 0f, 1f, 1f, 0f }, steering);
+            TestDrive.TestDriveToolMain main = car.GetComponent<TestDrive.TestDriveToolMain>();
+            Engine.Step(Time.fixedDeltaTime);
+            Assert.False(main.playing);
+            button.ResetCar();
+            Assert.Equal(new Vector3(5, 0, 5), car.transform.position);
+
+            button.StarRecordingDemoDriving();
+            for (int i = 0; i < 3; i++) Engine.Step(Time.fixedDeltaTime);
+            Assert.Equal(3, main.ControlSteepsRec.inputSteps.Count);
+        }
+
         [Fact]
         public void ExitPopUpAcceptEndsTheGame()
         {
