@@ -198,6 +198,64 @@ namespace Security.Tests
             Assert.Equal(200f, bar.transform.GetChild(2).localPosition.x);
         }
 
+        // Each new day/night state of the play scene's clock fades its name in on the label, and
+        // out again a few seconds later.
+        [Fact]
+        public void DayNightLabelShowsEachNewState()
+        {
+            GameObject clock = new GameObject("Time");
+            clock.SetActive(false);
+            AIM_Time time = clock.AddComponent<AIM_Time>();
+            time.statesDuration = new[] { 1f, 10f, 10f, 10f };
+            new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>().aim_time = time;
+            clock.SetActive(true);
+            Text label = new GameObject("label").AddComponent<Text>();
+            label.color = new Color(1, 1, 1, 0);
+            new GameObject("cycle").AddComponent<UIDayNightStateText>().cycle_text = label;
+            Engine.RunFor(2.2f);
+            Assert.Equal("DayToNight", label.text);
+            Assert.True(label.color.a > 0.9f);
+            Engine.RunFor(3f);
+            Assert.Equal(0f, label.color.a, 2);
+        }
+
+        // A demo drive puts the player's car at its first step and replays its input step by step,
+        // hiding the demo canvas; the car goes back where it was on reset; a recording keeps a step
+        // per physics step.
+        [Fact]
+        public void TestDriveReplaysADemoAndRecords()
+        {
+            GameObject car = new GameObject("PlayerCar", typeof(Rigidbody), typeof(EVP.AIM_VehicleControllerCustom), typeof(AIM_CarInput));
+            car.transform.position = new Vector3(5, 0, 5);
+            new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>().PlayerCar = car;
+            WELDALOR.GameManager.Instance.DemoCanvas = new GameObject("DemoCanvas");
+            var button = new GameObject("TestDrive").AddComponent<TestDrive.TestDriveToolButton>();
+            button.recordButton = new GameObject("record");
+            Transform parent = button.transform;
+            Child<Image>(button, "TestDriveBtn");
+            foreach (string name in new[] { "MenuOptions", "Options", "TestDrivePannel", "SnakeButton", "CheckMark" })
+                parent = Child<Image>(parent, name).transform;
+            Engine.Step();
+            Assert.False(button.recordButton.activeSelf);
+
+            button.StartDemoDriving90Turn();
+            Assert.Equal(new Vector3(0, 0.5f, 0), car.transform.position);
+            Assert.False(WELDALOR.GameManager.Instance.DemoCanvas.activeSelf);
+            AIM_CarInput input = car.GetComponent<AIM_CarInput>();
+            var steering = new List<float>();
+            for (int i = 0; i < 4; i++) { Engine.Step(Time.fixedDeltaTime); steering.Add(input.steer); }
+            Assert.Equal(new[] { 0f, 1f, 1f, 0f }, steering);
+            TestDrive.TestDriveToolMain main = car.GetComponent<TestDrive.TestDriveToolMain>();
+            Engine.Step(Time.fixedDeltaTime);
+            Assert.False(main.playing);
+            button.ResetCar();
+            Assert.Equal(new Vector3(5, 0, 5), car.transform.position);
+
+            button.StarRecordingDemoDriving();
+            for (int i = 0; i < 3; i++) Engine.Step(Time.fixedDeltaTime);
+            Assert.Equal(3, main.ControlSteepsRec.inputSteps.Count);
+        }
+
         [Fact]
         public void ExitPopUpAcceptEndsTheGame()
         {
