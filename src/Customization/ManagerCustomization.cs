@@ -74,21 +74,23 @@ namespace Customization
 
 		public void ApplicationPause()
 		{
+			pause = true;
 		}
 
 		public void ApplicationResume()
 		{
+			pause = false;
+			if (pendingOnCustomizationSetBroadcast)
+			{
+				pendingOnCustomizationSetBroadcast = false;
+				OnCustomizationSet?.Invoke(pendingCarID);
+			}
 		}
 
 		private void Update()
 		{
 			if (pendingOnInitialize && CanInitialize())
 				Initialize(onInitializeAction);
-			if (pendingOnCustomizationSetBroadcast && !pause)
-			{
-				pendingOnCustomizationSetBroadcast = false;
-				OnCustomizationSet?.Invoke(pendingCarID);
-			}
 		}
 
 		/// <summary>
@@ -112,8 +114,7 @@ namespace Customization
 				if (!string.IsNullOrEmpty(presetID))
 					loader.ApplyPreset(presetID, car, PresetDatabase.presetDatabase);
 			}
-			pendingCarID = car.carID;
-			pendingOnCustomizationSetBroadcast = true;
+			BroadcastCustomizationSet(car.carID);
 		}
 
 		/// <summary>
@@ -155,8 +156,21 @@ namespace Customization
 				Customizator.ApplyWheelPresetToMaterial(database.GetWheelColorByID(set[CustomizationModule.WHEEL_COLOR]), car);
 			if (!string.IsNullOrEmpty(set[CustomizationModule.SKIN]))
 				Customizator.ApplySkinToMaterial(database.GetSkinByID(set[CustomizationModule.SKIN]), car, dummyCar);
-			pendingCarID = car.carID;
-			pendingOnCustomizationSetBroadcast = true;
+			BroadcastCustomizationSet(car.carID);
+		}
+
+		/// <summary>
+		/// Tells of the set now, or on resume while the game is paused.
+		/// </summary>
+		private void BroadcastCustomizationSet(CarID carID)
+		{
+			if (pause)
+			{
+				pendingCarID = carID;
+				pendingOnCustomizationSetBroadcast = true;
+			}
+			else
+				OnCustomizationSet?.Invoke(carID);
 		}
 
 		/// <summary>

@@ -113,8 +113,14 @@ namespace Security.Tests
                 Assert.Equal("WHEEL_002", wheel.GetChild(wheel.childCount - 1).name);
                 Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), car.references.body[0].material.color);
             }
-            Engine.Step();
-            Assert.Equal(new[] { CarID.car_001 }, customized);
+            Assert.Equal(new[] { CarID.car_001, CarID.car_001 }, customized);
+
+            // While the game is paused a set is told on resume.
+            Managers.Instance.SendMessage("OnApplicationPause", true);
+            Car();
+            Assert.Equal(2, customized.Count);
+            Managers.Instance.SendMessage("OnApplicationPause", false);
+            Assert.Equal(3, customized.Count);
         }
 
         static T Icon<T>() where T : UIItemIcon
