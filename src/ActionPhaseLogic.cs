@@ -14,7 +14,7 @@ using UnityEngine;
 /// Scene-wide controller for play state: spawning and respawning the player's car, pausing, the
 /// paint garage, challenge objects and blueprints.
 /// </summary>
-public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
+public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 {
 	public ActionPhaseLogic.GameState gameState { get; set; }
 
@@ -187,7 +187,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		yield break;
 	}
 
-	private void SetPlayerCar(GameObject car)
+	public void SetPlayerCar(GameObject car)
 	{
 		this.PlayerCar = car;
 		this.currentCarInput = car.GetComponentInChildren<AIM_CarInput>();

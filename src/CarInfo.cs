@@ -272,6 +272,21 @@ public class CarInfo
     }
 
     public bool IsReadyToClaim() => carPersistentData.readyToClaim;
+
+    /// <summary>A car bought with currency.</summary>
+    public bool IsCashCar => buyMethod == BuyMethod.Money;
+
+    /// <summary>Challenges of this car's list that are won.</summary>
+    public int VictoriesCount => managerChallengedata == null ? 0 : managerChallengedata.challengeStates.Count(x => x.state == ManagerChallengeData.ChallengeState.COMPLETED && carPrice.challenge_list.Contains(x.challengeID));
+
+    /// <summary>The top speed the car keeps when it carries cargo, if it has one.</summary>
+    public float transporterTopSpeed_MS;
+
+    public void SetTransporterStats()
+    {
+        if (transporterTopSpeed_MS > 0f)
+            topSpeed_MS = transporterTopSpeed_MS;
+    }
     public bool IsOwned() => carPersistentData.owned;
 
     public void UnlockCar()

@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 
 public class Chronometer
@@ -83,6 +84,34 @@ public class Chronometer
 		this.lastTime = current; 
 	}
 	
+	/// <summary>
+	/// Counts down from time; onTimeOut runs when it reaches zero. show turns the display on or off.
+	/// </summary>
+	public void StartChronometer(float time, System.Action onTimeOut, bool show)
+	{
+		Start();
+		backwards = true;
+		elapsedTime = time;
+		if (gameObject)
+		{
+			gameObject.SetActive(show);
+		}
+		timeOut = DG.Tweening.DOVirtual.DelayedCall(time, () => onTimeOut(), false);
+	}
+
+	public void StopChronometer()
+	{
+		Stop();
+		timeOut?.Kill();
+		timeOut = null;
+	}
+
+	/// <summary>
+	/// The chronometer's display, when it has one.
+	/// </summary>
+	public UnityEngine.GameObject gameObject;
+	public bool toggelLossHighlight;
+	private DG.Tweening.Tween timeOut;
 	public float elapsedTime;
 	private float lastTime;
 	private float timer;

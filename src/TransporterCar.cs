@@ -32,14 +32,14 @@ public class TransporterCar : MonoBehaviour
 		// the controller's own carSFX.
 		component.carSFX.brokenSFX = GetComponentInChildren<CarSFX>().brokenSFX;
 		component.carParticlesHolder = component.carSFX.brokenVFX;
-		CarInfo component2 = component.gameObject.GetComponent<CarInfo>();
+		CarInfo component2 = component.gameObject.GetComponent<CarStatus>()?.carInfo;
 		if (component2 != null)
 		{
 			component2.SetTransporterStats();
 		}
 		// Turns on the truck's radar addon, which is hidden on the prefab by default.
 		component.transform.Find("ParsedRenderer/AddonTransporter/Radar-Transporter").gameObject.SetActive(true);
-		PlayerInformation.Instance.SetPlayerCar(component.gameObject);
+		ActionPhaseLogic.activeInstance.SetPlayerCar(component.gameObject);
 	}
 
 	/// <summary>

@@ -28,7 +28,7 @@ public class TransporterItem : MonoBehaviour
 		TransporterManager.Instance.chronometer.StopChronometer();
 		if (!TransporterManager.Instance.inChallenge)
 		{
-			StartNewMission newMission = ChallengeManager.Instance.GetNewMission();
+			StartNewMission newMission = ChallengeInGameManager.Instance.GetNewMission();
 			TransporterManager.Instance.logValue = newMission.logValue;
 			TransporterManager.Instance.BoxValue = newMission.boxValue;
 			TransporterManager.Instance.BarrelValue = newMission.barrelValue;

@@ -1,8 +1,8 @@
 using System.Collections;
 using DG.Tweening;
-using Google.Protobuf.Collections;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public partial class TransporterManager : Singleton<TransporterManager>
@@ -131,6 +131,7 @@ public partial class TransporterManager : Singleton<TransporterManager>
 	private void Start()
 	{
 		actionPhaseLogic = FindObjectOfType<ActionPhaseLogic>();
+		incrementRT = incrementCanvasGroup.GetComponent<RectTransform>();
 	}
 
 	/// <summary>
@@ -147,6 +148,7 @@ public partial class TransporterManager : Singleton<TransporterManager>
 		// Looks the canvas up only once; later calls keep the cached value.
 		canvasItem = canvasItem ?? actionPhaseLogic.pickUpPack.transform.parent.GetComponent<Canvas>();
 		chronometer.toggelLossHighlight = false;
+		WatchMission();
 		packInstance.GetComponent<TransporterPackController>().InitPacks();
 	}
 
@@ -155,16 +157,16 @@ public partial class TransporterManager : Singleton<TransporterManager>
 		// Only the barrel series fails on a flip, and only while lastVelocity is below
 		// actualRotation. The check runs every frame, so OnReset must leave this state or the
 		// failure repeats.
-		if (selectedType == transporterPack.BarrelSerie && PlayerInformation.Instance.PlayerCarController.isFlipped && PlayerInformation.Instance.PlayerCarController.lastVelocity < PlayerInformation.Instance.PlayerCarController.actualRotation)
+		if (selectedType == transporterPack.BarrelSerie && ActionPhaseLogic.activeInstance.PlayerCarController.isFlipped && ActionPhaseLogic.activeInstance.PlayerCarController.lastVelocity < ActionPhaseLogic.activeInstance.PlayerCarController.actualRotation)
 		{
 			UIManager.Instance.ShowBanner(UIManager.Instance.Playmode + "_CHALLENGE_FAILED_CARGO_OUT");
 			// Temporarily puts clip 4 into slot 1 so the failedChallengeAlt event plays it, then
 			// restores the original clip.
-			AudioClip failedChallengeClip = Audio.ManagerAudio.instance.challengeStateFXClips[1].clip;
-			Audio.ManagerAudio.instance.challengeStateFXClips[1].clip = Audio.ManagerAudio.instance.challengeStateFXClips[4].clip;
-			Audio.ManagerAudio.instance.PlayEventChallengeStateFX(Audio.ManagerAudio.ChallengeStateFX_AudioEvent.failedChallengeAlt);
-			Audio.ManagerAudio.instance.challengeStateFXClips[1].clip = failedChallengeClip;
-			ChallengeManager.Instance.OnReset(ChallengeResult.Failed);
+			AudioClip failedChallengeClip = Audio.ManagerAudio.ManagerAudio.Instance.challengeStateFXClips[1].clip;
+			Audio.ManagerAudio.ManagerAudio.Instance.challengeStateFXClips[1].clip = Audio.ManagerAudio.ManagerAudio.Instance.challengeStateFXClips[4].clip;
+			Audio.ManagerAudio.ManagerAudio.Instance.PlayEventChallengeStateFX(Audio.ManagerAudio.ChallengeStateFX_AudioEvent.failedChallengeAlt);
+			Audio.ManagerAudio.ManagerAudio.Instance.challengeStateFXClips[1].clip = failedChallengeClip;
+			ChallengeInGameManager.Instance.OnReset(ChallangeResult_Original.fail);
 		}
 	}
 
@@ -174,21 +176,21 @@ public partial class TransporterManager : Singleton<TransporterManager>
 	/// </summary>
 	public void SetTransporterCar(SpawnCarType type)
 	{
-		CarController component = PlayerInformation.Instance.SpawnCar("59da6057-b45d-4c59-bba5-e3498a8e6bb9", "53f149d1-c13c-46fc-8b37-9e07f94997d3", "0dd601e6-8007-4081-84e2-06d0bf911da7").GetComponent<CarController>();
-		CarInfo value;
+		CarController component = ActionPhaseLogic.activeInstance.SpawnTransporterCar().GetComponent<CarController>();
+		CarInfo value = ManagerCarInfo.Instance.GetCarInfoByCarID(ManagerDAO.Instance.PlayerInfo.selectedCar);
 		// Applies the car template only for a known car that is not a cash car, using that car's
 		// victory count.
-		if (PlayerInformation.Instance.CarInfoDictionary.TryGetValue(PlayerInformation.Instance.currentCarId, out value) && !value.IsCashCar)
+		if (value != null && !value.IsCashCar)
 		{
-			ChallengeManager.Instance.ApplyCarTemplate.Invoke(value.AchievementInfo.VictoriesCount);
+			ChallengeInGameManager.Instance.ApplyCarTemplate.Invoke(value.VictoriesCount);
 		}
 		component.gameObject.AddComponent<TransporterCar>();
 		component.carSFX.brokenSFX = component.GetComponent<CarSFX>().brokenSFX;
 		component.carParticlesHolder = component.carSFX.brokenVFX;
-		component.gameObject.GetComponent<CarInfo>()?.SetTransporterStats();
+		component.gameObject.GetComponent<CarStatus>()?.carInfo.SetTransporterStats();
 		component.transform.Find("ParsedRenderer/AddonTransporter/Radar-Transporter").gameObject.SetActive(true);
-		PlayerInformation.Instance.PlayerCarController.brokenWheel = PlayerInformation.Instance.PlayerCarController.transform.Find("ParsedRenderer/WHEEL_REAR_R_BROKEN").gameObject;
-		PlayerInformation.Instance.SetPlayerCar(component.gameObject);
+		ActionPhaseLogic.activeInstance.SetPlayerCar(component.gameObject);
+		ActionPhaseLogic.activeInstance.PlayerCarController.brokenWheel = ActionPhaseLogic.activeInstance.PlayerCarController.transform.Find("ParsedRenderer/WHEEL_REAR_R_BROKEN").gameObject;
 	}
 
 	public void LoadThings()
@@ -221,7 +223,7 @@ public partial class TransporterManager : Singleton<TransporterManager>
 			logQuantity = 0;
 			barrelQuantity = 0;
 			boxQuantity = 2;
-			char[] packs4 = actionPhaseLogic.territoryDict[SceneNavigator.Instance.currentSceneUUID].packs;
+			char[] packs4 = actionPhaseLogic.territoryDict[SceneManager.GetActiveScene().name].packs;
 			if (packs4[4] == '1')
 			{
 				boxQuantity++;
@@ -256,7 +258,7 @@ public partial class TransporterManager : Singleton<TransporterManager>
 			logQuantity = 0;
 			boxQuantity = 0;
 			barrelQuantity = 1;
-			char[] packs3 = actionPhaseLogic.territoryDict[SceneNavigator.Instance.currentSceneUUID].packs;
+			char[] packs3 = actionPhaseLogic.territoryDict[SceneManager.GetActiveScene().name].packs;
 			if (packs3[4] == '1')
 			{
 				boxQuantity++;
@@ -287,7 +289,7 @@ public partial class TransporterManager : Singleton<TransporterManager>
 		case PlayModes.TransporterChallenge:
 		case PlayModes.TransporterBonus:
 		{
-			char[] packs2 = actionPhaseLogic.territoryDict[SceneNavigator.Instance.currentSceneUUID].packs;
+			char[] packs2 = actionPhaseLogic.territoryDict[SceneManager.GetActiveScene().name].packs;
 			logQuantity = 0;
 			barrelQuantity = 0;
 			boxQuantity = 0;
@@ -377,15 +379,15 @@ public partial class TransporterManager : Singleton<TransporterManager>
 		case PlayModes.Normal:
 			break;
 		}
-		ChallengeManager.Instance.ApplyCarTemplate.Invoke(0);
+		ChallengeInGameManager.Instance.ApplyCarTemplate.Invoke(0);
 	}
 
 	private IEnumerator ShowBeacon()
 	{
 		// The beacon shows for 5 seconds and is then removed.
-		Singleton<BeaconManager>.Instance.AddNewBeacon(beacon);
+		BeaconManager.instance.RegisterExistingBeacon(null, beacon);
 		yield return new WaitForSeconds(5f);
-		Singleton<BeaconManager>.Instance.RemoveBeacon(beacon.ID);
+		BeaconManager.instance.UnRegisterBeacon(beacon);
 	}
 
 	/// <summary>
@@ -394,7 +396,7 @@ public partial class TransporterManager : Singleton<TransporterManager>
 	/// </summary>
 	public void UnloadThings()
 	{
-		PlayerInformation.Instance.PlayerCarController.brokenWheel = GameObject.FindGameObjectWithTag("Player").transform.Find("ParsedRenderer/WHEEL_REAR_R_BROKEN").gameObject;
+		ActionPhaseLogic.activeInstance.PlayerCarController.brokenWheel = GameObject.FindGameObjectWithTag("Player").transform.Find("ParsedRenderer/WHEEL_REAR_R_BROKEN").gameObject;
 		chronometer.gameObject.SetActive(value: false);
 		hudCanvas.gameObject.SetActive(value: false);
 		packInstance.GetComponent<TransporterPackController>().HidePacks();
@@ -404,15 +406,16 @@ public partial class TransporterManager : Singleton<TransporterManager>
 		lbChrono.transform.parent.gameObject.SetActive(value: false);
 		actionPhaseLogic.exitStageFlare.SetActive(value: true);
 		packInstance.SetActive(value: false);
-		Singleton<BeaconManager>.Instance.RemoveBeacon(beacon.ID);
+		BeaconManager.instance.UnRegisterBeacon(beacon);
 	}
 
 	/// <summary>
-	/// Timeout teardown passed to the chronometer; packInstance and the beacon stay in place.
+	/// Timeout teardown passed to the chronometer; packInstance and the beacon stay in place. Then
+	/// the mission is lost where the scene loses it on cargo loss.
 	/// </summary>
 	public void LoseTHings()
 	{
-		PlayerInformation.Instance.PlayerCarController.brokenWheel = GameObject.FindGameObjectWithTag("Player").transform.Find("ParsedRenderer/WHEEL_REAR_R_BROKEN").gameObject;
+		ActionPhaseLogic.activeInstance.PlayerCarController.brokenWheel = GameObject.FindGameObjectWithTag("Player").transform.Find("ParsedRenderer/WHEEL_REAR_R_BROKEN").gameObject;
 		chronometer.gameObject.SetActive(value: false);
 		hudCanvas.gameObject.SetActive(value: false);
 		packInstance.GetComponent<TransporterPackController>().HidePacks();
@@ -421,6 +424,7 @@ public partial class TransporterManager : Singleton<TransporterManager>
 		cargoLost.gameObject.SetActive(value: false);
 		lbChrono.transform.parent.gameObject.SetActive(value: false);
 		actionPhaseLogic.exitStageFlare.SetActive(value: true);
+		TimeCompleted();
 	}
 
 	/// <summary>
@@ -493,18 +497,18 @@ public partial class TransporterManager : Singleton<TransporterManager>
 		if (DailyChallenge.GetPerformedMissionsCount(GameDataManager.Instance.currDailyChallengeInfo) != 0)
 		{
 			LoadThings();
-			StartNewMission newMission = ChallengeManager.Instance.GetNewMission();
+			StartNewMission newMission = ChallengeInGameManager.Instance.GetNewMission();
 			logValue = newMission.logValue;
 			BoxValue = newMission.boxValue;
 			BarrelValue = newMission.barrelValue;
-			PlayerInformation.Instance.SpawnPlayerCar(transform, PlayerInformation.Instance.currentCarId);
+			ActionPhaseLogic.activeInstance.SpawnSecureCar(ManagerDAO.Instance.PlayerInfo.selectedCar, transform.position, transform.rotation);
 		}
 		yield return null;
-		if (PlayerInformation.Instance.PlayerCarController.GetComponent<CarController>().carSFX.engineSFX.isPlaying)
+		if (ActionPhaseLogic.activeInstance.PlayerCarController.GetComponent<CarController>().carSFX.engineSFX.isPlaying)
 		{
-			PlayerInformation.Instance.PlayerCarController.GetComponent<CarController>().carSFX.engineSFX.Stop();
-			PlayerInformation.Instance.PlayerCarController.GetComponent<CarController>().carSFX.engineSFX.time = 0f;
-			PlayerInformation.Instance.PlayerCarController.GetComponent<CarController>().carSFX.engineSFX.Play();
+			ActionPhaseLogic.activeInstance.PlayerCarController.GetComponent<CarController>().carSFX.engineSFX.Stop();
+			ActionPhaseLogic.activeInstance.PlayerCarController.GetComponent<CarController>().carSFX.engineSFX.time = 0f;
+			ActionPhaseLogic.activeInstance.PlayerCarController.GetComponent<CarController>().carSFX.engineSFX.Play();
 		}
 		BigHead.Instance.OnControlsUnlockEvent();
 	}
@@ -563,38 +567,38 @@ public partial class TransporterManager : Singleton<TransporterManager>
 	/// </summary>
 	private IEnumerator BreakeCar()
 	{
-		if (PlayerInformation.Instance.PlayerCarController != null)
+		if (ActionPhaseLogic.activeInstance.PlayerCarController != null)
 		{
 			// Stores the drag so UnbrakeCar can restore it; calling this twice without UnbrakeCar
 			// would store 1 instead.
-			carDragSaved = PlayerInformation.Instance.PlayerCarController.MotorizedRigidbody.dragCoefficient;
-			PlayerInformation.Instance.PlayerCarController.MotorizedRigidbody.dragCoefficient = 1f;
-			_ = PlayerInformation.Instance.PlayerCarController.moveAxleStates;
+			carDragSaved = ActionPhaseLogic.activeInstance.PlayerCarController.MotorizedRigidbody.drag;
+			ActionPhaseLogic.activeInstance.PlayerCarController.MotorizedRigidbody.drag = 1f;
+			_ = ActionPhaseLogic.activeInstance.PlayerCarController.moveAxleStates;
 		}
 		yield return new WaitForSeconds(1.2f);
-		if (PlayerInformation.Instance.PlayerCarController != null)
+		if (ActionPhaseLogic.activeInstance.PlayerCarController != null)
 		{
-			PlayerInformation.Instance.PlayerCarController.isHerBroken = true;
-			PlayerInformation.Instance.PlayerCarController.body.enabled = false;
+			ActionPhaseLogic.activeInstance.PlayerCarController.isHerBroken = true;
+			ActionPhaseLogic.activeInstance.PlayerCarController.body.enabled = false;
 		}
 		DOVirtual.DelayedCall(1.2f, OnBrakeDelayCompleted);
 		lbIncrement.DOFade(0f, 0.5f);
 		if (inChallenge && !actionPhaseLogic.transporterInfo.IsWin)
 		{
 			UIManager.Instance.ShowBanner(UIManager.Instance.Playmode + "_CHALLENGE_FAILED_CARGO_OUT");
-			AudioClip failedChallengeClip = Audio.ManagerAudio.instance.challengeStateFXClips[1].clip;
-			Audio.ManagerAudio.instance.challengeStateFXClips[1].clip = Audio.ManagerAudio.instance.challengeStateFXClips[4].clip;
-			Audio.ManagerAudio.instance.PlayEventChallengeStateFX(Audio.ManagerAudio.ChallengeStateFX_AudioEvent.failedChallengeAlt);
-			Audio.ManagerAudio.instance.challengeStateFXClips[1].clip = failedChallengeClip;
+			AudioClip failedChallengeClip = Audio.ManagerAudio.ManagerAudio.Instance.challengeStateFXClips[1].clip;
+			Audio.ManagerAudio.ManagerAudio.Instance.challengeStateFXClips[1].clip = Audio.ManagerAudio.ManagerAudio.Instance.challengeStateFXClips[4].clip;
+			Audio.ManagerAudio.ManagerAudio.Instance.PlayEventChallengeStateFX(Audio.ManagerAudio.ChallengeStateFX_AudioEvent.failedChallengeAlt);
+			Audio.ManagerAudio.ManagerAudio.Instance.challengeStateFXClips[1].clip = failedChallengeClip;
 		}
 	}
 
 	public void UnbrakeCar()
 	{
-		PlayerInformation.Instance.PlayerCarController.brokenWheel = GameObject.FindGameObjectWithTag("Player").transform.Find("ParsedRenderer/WHEEL_REAR_R_BROKEN").gameObject;
-		if (PlayerInformation.Instance.PlayerCarController != null)
+		if (ActionPhaseLogic.activeInstance.PlayerCarController != null)
 		{
-			PlayerInformation.Instance.PlayerCarController.MotorizedRigidbody.dragCoefficient = carDragSaved;
+			ActionPhaseLogic.activeInstance.PlayerCarController.brokenWheel = GameObject.FindGameObjectWithTag("Player").transform.Find("ParsedRenderer/WHEEL_REAR_R_BROKEN").gameObject;
+			ActionPhaseLogic.activeInstance.PlayerCarController.MotorizedRigidbody.drag = carDragSaved;
 		}
 	}
 }

@@ -78,7 +78,7 @@ public class TransporterPack : MonoBehaviour
 		component.Play();
 		// Four small packs or two big ones reach exactly 1.0, which starts a new mission below.
 		TransporterManager.Instance.hudFill.fillAmount += (base.gameObject.tag.Contains("Big") ? 0.5f : 0.25f);
-		AudioClip[] array = ((packType == TransporterManager.transporterPack.BoxSmall || packType == TransporterManager.transporterPack.BoxBig) ? Audio.ManagerAudio.instance.objectiveStateFXClips[4].clipSet : ((packType != TransporterManager.transporterPack.BarrelSmall && packType != TransporterManager.transporterPack.BarrelBig) ? Audio.ManagerAudio.instance.objectiveStateFXClips[6].clipSet : Audio.ManagerAudio.instance.objectiveStateFXClips[5].clipSet));
+		AudioClip[] array = ((packType == TransporterManager.transporterPack.BoxSmall || packType == TransporterManager.transporterPack.BoxBig) ? Audio.ManagerAudio.ManagerAudio.Instance.objectiveStateFXClips[4].clipSet : ((packType != TransporterManager.transporterPack.BarrelSmall && packType != TransporterManager.transporterPack.BarrelBig) ? Audio.ManagerAudio.ManagerAudio.Instance.objectiveStateFXClips[6].clipSet : Audio.ManagerAudio.ManagerAudio.Instance.objectiveStateFXClips[5].clipSet));
 		int num;
 		// Limits the number of voices to 32.
 		if (!(array.Length > 32))
@@ -95,19 +95,19 @@ public class TransporterPack : MonoBehaviour
 		{
 			// Sources always come from the box clip entry, index 4, whatever clip set was chosen
 			// above.
-			if (Audio.ManagerAudio.instance.objectiveStateFXClips[4].source[0] != null)
+			if (Audio.ManagerAudio.ManagerAudio.Instance.objectiveStateFXClips[4].source[0] != null)
 			{
-				array2[i] = Audio.ManagerAudio.instance.objectiveStateFXClips[4].source[i];
+				array2[i] = Audio.ManagerAudio.ManagerAudio.Instance.objectiveStateFXClips[4].source[i];
 			}
-			else if (Audio.ManagerAudio.instance.objectiveStateFXClips[4].source[i] == null)
+			else if (Audio.ManagerAudio.ManagerAudio.Instance.objectiveStateFXClips[4].source[i] == null)
 			{
-				Debug.LogWarning("There is no source assigned to " + base.name + " setting it to PlayerInformation.Instance.GOPlayerCar.transform.position as default");
-				array2[i].transform.position = PlayerInformation.Instance.GOPlayerCar.transform.position;
+				Debug.LogWarning("There is no source assigned to " + base.name + " setting it to ActionPhaseLogic.activeInstance.PlayerCar.transform.position as default");
+				array2[i].transform.position = ActionPhaseLogic.activeInstance.PlayerCar.transform.position;
 				array2[i].Play();
 			}
 		}
 		// Uses the first source's transform as the sound position.
-		Audio.ManagerAudio.instance.PlayEventObjectiveStateFX(Audio.ManagerAudio.ObjectiveStateFX_AudioEvent.pack, 0, array2[0].transform);
+		Audio.ManagerAudio.ManagerAudio.Instance.PlayEventObjectiveStateFX(Audio.ManagerAudio.ObjectiveStateFX_AudioEvent.pack, 0, array2[0].transform);
 		if (TransporterManager.Instance.amount > TransporterManager.Instance.amountToComplete)
 		{
 			TransporterManager.Instance.amount = TransporterManager.Instance.amountToComplete;
@@ -116,7 +116,7 @@ public class TransporterPack : MonoBehaviour
 		if (TransporterManager.Instance.hudFill.fillAmount == 1f && !TransporterManager.Instance.inChallenge)
 		{
 			TransporterManager.Instance.missionAmount--;
-			StartNewMission newMission = ChallengeManager.Instance.GetNewMission();
+			StartNewMission newMission = ChallengeInGameManager.Instance.GetNewMission();
 			TransporterManager.Instance.logValue = newMission.logValue;
 			TransporterManager.Instance.BoxValue = newMission.boxValue;
 			TransporterManager.Instance.BarrelValue = newMission.barrelValue;

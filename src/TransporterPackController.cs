@@ -25,45 +25,45 @@ public class TransporterPackController : MonoBehaviour
 	/// </summary>
 	public void ShowPacks()
 	{
-		if (TransporterManager.Instance.logQuantity > 0 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1") != null)
+		if (TransporterManager.Instance.logQuantity > 0 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: true);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: true);
 		}
-		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1") != null)
+		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: false);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: false);
 		}
-		if (TransporterManager.Instance.logQuantity > 1 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2") != null)
+		if (TransporterManager.Instance.logQuantity > 1 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: true);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: true);
 		}
-		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2") != null)
+		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: false);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: false);
 		}
-		if (TransporterManager.Instance.boxQuantity > 0 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1") != null)
+		if (TransporterManager.Instance.boxQuantity > 0 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: true);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: true);
 		}
-		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1") != null)
+		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: false);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: false);
 		}
-		if (TransporterManager.Instance.boxQuantity > 1 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2") != null)
+		if (TransporterManager.Instance.boxQuantity > 1 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: true);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: true);
 		}
-		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2") != null)
+		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: false);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: false);
 		}
-		if (TransporterManager.Instance.barrelQuantity <= 0 && PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
+		if (TransporterManager.Instance.barrelQuantity <= 0 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: false);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: false);
 		}
-		else if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
+		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
 		{
-			PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: true);
+			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: true);
 		}
 	}
 
@@ -72,27 +72,27 @@ public class TransporterPackController : MonoBehaviour
 	/// </summary>
 	public void HidePacks()
 	{
-		if (PlayerInformation.Instance != null && PlayerInformation.Instance.GOPlayerCarRender != null)
+		if (ActionPhaseLogic.activeInstance != null && ActionPhaseLogic.activeInstance.GOPlayerCarRender != null)
 		{
-			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1") != null)
+			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1") != null)
 			{
-				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: false);
+				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: false);
 			}
-			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2") != null)
+			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2") != null)
 			{
-				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: false);
+				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: false);
 			}
-			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1") != null)
+			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1") != null)
 			{
-				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: false);
+				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: false);
 			}
-			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2") != null)
+			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2") != null)
 			{
-				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: false);
+				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: false);
 			}
-			if (PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
+			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
 			{
-				PlayerInformation.Instance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: false);
+				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: false);
 			}
 		}
 	}
