@@ -6,7 +6,10 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class UIEnterFreeCameraClickable : MonoBehaviour, IPointerDownHandler, IEventSystemHandler {
 
+    /// <summary>
+    /// Opens the photo mode.
+    /// </summary>
     public void OnPointerDown(PointerEventData eventData) {
-
+        UINavigationManager.Instance.ShowScreen<UIFreeCamMode>();
     }
 }

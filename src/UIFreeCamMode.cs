@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 using System.Collections;
+using System.IO;
 using TMPro;
 
 public class UIFreeCamMode : NavScreen {
@@ -52,22 +53,34 @@ public class UIFreeCamMode : NavScreen {
     }
 
     private void GetExternalReferences() {
-
+        rotateArea = GetComponentInChildren<PhotoModeRotateArea>(true);
+        garageDummies = FindObjectOfType<GarageDummiesReferences>();
     }
 
     protected override void Start() {
-
+        GetExternalReferences();
     }
 
     public override void ConfigureTopBars() {
-
+        topBars = new NavTopBar[0];
     }
 
+    /// <summary>
+    /// The photo camera comes with the screen, which opens on its simple controls at the cycle's
+    /// time of day.
+    /// </summary>
     public override void ConfigurePreShow(Action<NavScreen> callback) {
+        photoModeGameObjectInstance = Instantiate(photoModePrefab, photoModeCreation.transform, false);
+        photoModeGameObjectInstance.SetActive(true);
+        actualDayNightTime = DayNightManagerHD.GetDayNightTime();
+        timeSlider.SetValueWithoutNotify(actualDayNightTime);
+        ChangeTimeUI(actualDayNightTime);
+        ShowSimple();
         base.ConfigurePreShow(callback);
     }
 
     public override void ConfigurePreHide(Action<NavScreen> callback) {
+        Destroy(photoModeGameObjectInstance);
         base.ConfigurePreHide(callback);
     }
 
@@ -79,25 +92,54 @@ public class UIFreeCamMode : NavScreen {
     }
 
     public void ShowAdvanceClick() {
-
+        ShowControls(advanceMode, simpleMode);
+        advanceSequence.Play();
     }
 
     public void ShowSimple() {
+        ShowControls(simpleMode, advanceMode);
+        simpleSequence.Play();
+    }
 
+    private static void ShowControls(CanvasGroup shown, CanvasGroup hidden) {
+        shown.alpha = 1f;
+        shown.interactable = shown.blocksRaycasts = true;
+        hidden.alpha = 0f;
+        hidden.interactable = hidden.blocksRaycasts = false;
     }
 
     public void ShareClick() {
-
+        StartCoroutine(_ShareClick());
     }
 
-    private IEnumerator _ShareClick() { return null; }
+    /// <summary>
+    /// The shot is read once the frame is drawn without the screen's controls and ads, and saved
+    /// as photo.jpg; each shot overwrites the last.
+    /// </summary>
+    private IEnumerator _ShareClick() {
+        simpleMode.alpha = advanceMode.alpha = 0f;
+        addsGroup.SetActive(false);
+        yield return new WaitForEndOfFrame();
+        Texture2D shot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+        shot.ReadPixels(new Rect(0f, 0f, Screen.width, Screen.height), 0, 0);
+        shot.Apply();
+        filePath = Path.Combine(Application.persistentDataPath, "photo.jpg");
+        File.WriteAllBytes(filePath, shot.EncodeToJPG());
+        Destroy(shot);
+        addsGroup.SetActive(true);
+        ShowSimple();
+    }
 
+    /// <summary>
+    /// The slider's time of day, 0..1.
+    /// </summary>
     public void ChangeTime(float time) {
-
+        actualDayNightTime = time;
+        ChangeTimeUI(time);
     }
 
     private void ChangeTimeUI(float time) {
-
+        hourText.text = string.Format("{0:00}:00", Mathf.FloorToInt(time * 24f) % 24);
     }
 
     /// <summary>

@@ -256,6 +256,37 @@ namespace Security.Tests
             Assert.Equal(3, main.ControlSteepsRec.inputSteps.Count);
         }
 
+        // Touching the free-camera area opens the photo mode with its camera; a shot is saved without
+        // the controls, which then come back; leaving takes the camera away.
+        [Fact]
+        public void PhotoModeTakesAShot()
+        {
+            UIFreeCamMode photo = Widgets(Screen<UIFreeCamMode>());
+            UIBlankScreen game = Screen<UIBlankScreen>();
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            Engine.Step();
+            new GameObject("area").AddComponent<UIEnterFreeCameraClickable>().OnPointerDown(new UnityEngine.EventSystems.PointerEventData(null));
+            Engine.RunFrames(2);
+            Assert.Same(photo, nav.GetCurrentScreen());
+            Transform camera = photo.photoModeCreation.transform.GetChild(0);
+            Assert.Equal((1f, 0f), (photo.simpleMode.alpha, photo.advanceMode.alpha));
+            photo.ShowAdvanceClick();
+            Assert.True(photo.advanceMode.interactable && !photo.simpleMode.interactable);
+            photo.ChangeTime(0.75f);
+            Assert.Equal("18:00", photo.hourText.text);
+
+            photo.ShareClick();
+            Assert.False(photo.addsGroup.activeSelf);
+            Engine.Step();
+            byte[] jpg = System.IO.File.ReadAllBytes(System.IO.Path.Combine(dataPath, "photo.jpg"));
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, jpg[..2]);
+            Assert.True(photo.addsGroup.activeSelf && photo.simpleMode.alpha == 1f);
+
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+            Assert.True(camera == null);
+        }
+
         [Fact]
         public void ExitPopUpAcceptEndsTheGame()
         {
