@@ -23,6 +23,9 @@ namespace EVP
 		{
 			carParticles = GetComponentInChildren<CarParticles>();
 			vehicleTireEffects = GetComponent<VehicleTireEffects>();
+			AIM_TireAdditionalVFX tireAdditionalVFX = GetComponentInChildren<AIM_TireAdditionalVFX>();
+			if (tireAdditionalVFX != null && vehicleTireEffects != null)
+				tireAdditionalVFX.Initialize_TireAdditionalVFX(this, vehicleTireEffects.tireWidth);
 			handlingBiasOriginalValue = handlingBias;
 			originalTire = tireFriction;
 			originalTireBalance = frictionBalance;

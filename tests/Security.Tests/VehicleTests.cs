@@ -522,6 +522,11 @@ namespace Security.Tests
             (vehicle.frontLeftWheel.tire, vehicle.frontRightWheel.tire, vehicle.rearLeftWheel.tire, vehicle.rearRightWheel.tire) = (wheels[0], wheels[1], wheels[2], wheels[3]);
             var status = car.AddComponent<CarStatus_ActionPhase>();
             status.wheelCollidersToWatch = wheels;
+            car.AddComponent<VehicleTireEffects>();
+            var drift = car.AddComponent<AIM_TireAdditionalVFX>();
+            drift.AdditionalWheelVFX = new ParticleSystem[4];
+            for (int i = 0; i < 4; i++)
+                drift.AdditionalWheelVFX[i] = new GameObject("Drift" + i).AddComponent<ParticleSystem>();
             GameObject scene = new GameObject("ActionPhaseLogic");
             scene.SetActive(false);
             var smoke = scene.AddComponent<AIM_TireSmoke>();
@@ -541,6 +546,11 @@ namespace Security.Tests
             Engine.RunFor(0.5f);
             int smoked = smoke.m_particles_Smoke.particleCount;
             Assert.True(smoked > 0);
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.True(drift.AdditionalWheelVFX[i].isPlaying);
+                Assert.Same(wheels[i].transform, drift.AdditionalWheelVFX[i].transform.parent);
+            }
 
             var mud = new GameObject("MudZone").AddComponent<AIM_TerrainsBehaviour>();
             mud.terrainType = AIM_TerrainsBehaviour.TerrainType.MUD;
@@ -556,6 +566,7 @@ namespace Security.Tests
             Engine.RunFor(0.5f);
             Assert.Equal(thrown, smoke.m_particles_Mud.particleCount);
             Assert.False(status.CheckAnyGroundedWheels());
+            Assert.False(drift.AdditionalWheelVFX[0].isPlaying);
         }
     }
 }
