@@ -7,18 +7,45 @@ using UnityEngine;
 [ExecuteInEditMode]
 public class AIM_Projector : MonoBehaviour
 {
-    private void Awake() { }
+    private void Awake() { Init(); }
 
-    private void OnEnable() { }
+    private void OnEnable()
+    {
+        Init();
+        if (projector == ProjectorIndex.Projector_A_Ortho)
+            shadow_instance = this;
+        else if (projector == ProjectorIndex.Projector_B_Persp)
+            lightB_instance = this;
+    }
 
-    private void OnDisable() { }
+    private void OnDisable()
+    {
+        if (shadow_instance == this)
+            shadow_instance = null;
+        if (lightB_instance == this)
+            lightB_instance = null;
+    }
 
-    private void OnDestroy() { }
+    private void OnDestroy() { OnDisable(); }
 
-    private void Init() { }
+    private void Init()
+    {
+        orthographic = projector == ProjectorIndex.Projector_A_Ortho;
+        ProjMatrix_A_ID = Shader.PropertyToID("_ProjMatrix_A");
+        ProjMatrix_B_ID = Shader.PropertyToID("_ProjMatrix_B");
+    }
 
+    /// <summary>
+    /// The projector looks down its forward axis, as a camera does: world to its clip space.
+    /// </summary>
     private void Update()
     {
+        projectionMatrix = orthographic ? Matrix4x4.Ortho(-orthoSize * aspect, orthoSize * aspect, -orthoSize, orthoSize, near, far) : Matrix4x4.Perspective(fov, aspect, near, far);
+        m = projectionMatrix * Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix;
+        if (projector == ProjectorIndex.Projector_A_Ortho)
+            Shader.SetGlobalMatrix(ProjMatrix_A_ID, m);
+        else if (projector == ProjectorIndex.Projector_B_Persp)
+            Shader.SetGlobalMatrix(ProjMatrix_B_ID, m);
     }
 
     public static AIM_Projector shadow_instance;

@@ -41,6 +41,8 @@ namespace UnityEngine
         public static void SetGlobalFloat(int nameID, float value) { globals[nameID] = value; }
         public static void SetGlobalColor(int nameID, Color value) { globals[nameID] = value; }
         public static void SetGlobalVector(int nameID, Vector4 value) { globals[nameID] = value; }
+        public static void SetGlobalMatrix(int nameID, Matrix4x4 value) { globals[nameID] = value; }
+        public static Matrix4x4 GetGlobalMatrix(int nameID) { return globals.TryGetValue(nameID, out object value) ? (Matrix4x4)value : default(Matrix4x4); }
         public static float GetGlobalFloat(string name) { return globals.TryGetValue(PropertyToID(name), out object value) ? (float)value : 0f; }
         public static Color GetGlobalColor(string name) { return globals.TryGetValue(PropertyToID(name), out object value) ? (Color)value : default(Color); }
     }

@@ -568,5 +568,43 @@ namespace Security.Tests
             Assert.False(status.CheckAnyGroundedWheels());
             Assert.False(drift.AdditionalWheelVFX[0].isPlaying);
         }
+    
+        [Fact]
+        public void TheShadowAndLightProjectorsHandTheShadersTheirMatricesFromWhereTheyStand()
+        {
+            AIM_Projector Projector(AIM_Projector.ProjectorIndex index, Vector3 position)
+            {
+                GameObject go = new GameObject(index.ToString());
+                go.SetActive(false);
+                go.transform.SetPositionAndRotation(position, Quaternion.Euler(90f, 0f, 0f));
+                AIM_Projector p = go.AddComponent<AIM_Projector>();
+                (p.projector, p.orthoSize, p.fov, p.aspect, p.near, p.far) = (index, 5f, 90f, 1f, 0.1f, 20f);
+                go.SetActive(true);
+                return p;
+            }
+            // Where a world point falls across the projection, -1..1 from side to side.
+            float Across(string matrix, Vector3 v)
+            {
+                Matrix4x4 m = Shader.GetGlobalMatrix(Shader.PropertyToID(matrix));
+                return (m.m00 * v.x + m.m01 * v.y + m.m02 * v.z + m.m03) / (m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33);
+            }
+            AIM_Projector shadow = Projector(AIM_Projector.ProjectorIndex.Projector_A_Ortho, new Vector3(0f, 10f, 0f));
+            AIM_Projector light = Projector(AIM_Projector.ProjectorIndex.Projector_B_Persp, new Vector3(0f, 10f, 0f));
+            Engine.RunFrames(1);
+            Assert.Same(shadow, AIM_Projector.shadow_instance);
+            Assert.Same(light, AIM_Projector.lightB_instance);
+            Assert.Equal(1f, Across("_ProjMatrix_A", new Vector3(5f, 0f, 3f)), 3);
+            Assert.Equal(-0.4f, Across("_ProjMatrix_B", new Vector3(-4f, 0f, 0f)), 3);
+
+            shadow.transform.position = new Vector3(1f, 10f, 0f);
+            Engine.RunFrames(1);
+            Assert.Equal(0.8f, Across("_ProjMatrix_A", new Vector3(5f, 0f, 3f)), 3);
+
+            shadow.gameObject.SetActive(false);
+            Assert.Null(AIM_Projector.shadow_instance);
+            Object.Destroy(light.gameObject);
+            Engine.RunFrames(1);
+            Assert.Null(AIM_Projector.lightB_instance);
+        }
     }
 }
