@@ -522,6 +522,11 @@ namespace Security.Tests
             (vehicle.frontLeftWheel.tire, vehicle.frontRightWheel.tire, vehicle.rearLeftWheel.tire, vehicle.rearRightWheel.tire) = (wheels[0], wheels[1], wheels[2], wheels[3]);
             var status = car.AddComponent<CarStatus_ActionPhase>();
             status.wheelCollidersToWatch = wheels;
+            car.AddComponent<VehicleTireEffects>();
+            var drift = car.AddComponent<AIM_TireAdditionalVFX>();
+            drift.AdditionalWheelVFX = new ParticleSystem[4];
+            for (int i = 0; i < 4; i++)
+                drift.AdditionalWheelVFX[i] = new GameObject("Drift" + i).AddComponent<ParticleSystem>();
             GameObject scene = new GameObject("ActionPhaseLogic");
             scene.SetActive(false);
             var smoke = scene.AddComponent<AIM_TireSmoke>();
@@ -541,6 +546,11 @@ namespace Security.Tests
             Engine.RunFor(0.5f);
             int smoked = smoke.m_particles_Smoke.particleCount;
             Assert.True(smoked > 0);
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.True(drift.AdditionalWheelVFX[i].isPlaying);
+                Assert.Same(wheels[i].transform, drift.AdditionalWheelVFX[i].transform.parent);
+            }
 
             var mud = new GameObject("MudZone").AddComponent<AIM_TerrainsBehaviour>();
             mud.terrainType = AIM_TerrainsBehaviour.TerrainType.MUD;
@@ -556,6 +566,45 @@ namespace Security.Tests
             Engine.RunFor(0.5f);
             Assert.Equal(thrown, smoke.m_particles_Mud.particleCount);
             Assert.False(status.CheckAnyGroundedWheels());
+            Assert.False(drift.AdditionalWheelVFX[0].isPlaying);
+        }
+    
+        [Fact]
+        public void TheShadowAndLightProjectorsHandTheShadersTheirMatricesFromWhereTheyStand()
+        {
+            AIM_Projector Projector(AIM_Projector.ProjectorIndex index, Vector3 position)
+            {
+                GameObject go = new GameObject(index.ToString());
+                go.SetActive(false);
+                go.transform.SetPositionAndRotation(position, Quaternion.Euler(90f, 0f, 0f));
+                AIM_Projector p = go.AddComponent<AIM_Projector>();
+                (p.projector, p.orthoSize, p.fov, p.aspect, p.near, p.far) = (index, 5f, 90f, 1f, 0.1f, 20f);
+                go.SetActive(true);
+                return p;
+            }
+            // Where a world point falls across the projection, -1..1 from side to side.
+            float Across(string matrix, Vector3 v)
+            {
+                Matrix4x4 m = Shader.GetGlobalMatrix(Shader.PropertyToID(matrix));
+                return (m.m00 * v.x + m.m01 * v.y + m.m02 * v.z + m.m03) / (m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33);
+            }
+            AIM_Projector shadow = Projector(AIM_Projector.ProjectorIndex.Projector_A_Ortho, new Vector3(0f, 10f, 0f));
+            AIM_Projector light = Projector(AIM_Projector.ProjectorIndex.Projector_B_Persp, new Vector3(0f, 10f, 0f));
+            Engine.RunFrames(1);
+            Assert.Same(shadow, AIM_Projector.shadow_instance);
+            Assert.Same(light, AIM_Projector.lightB_instance);
+            Assert.Equal(1f, Across("_ProjMatrix_A", new Vector3(5f, 0f, 3f)), 3);
+            Assert.Equal(-0.4f, Across("_ProjMatrix_B", new Vector3(-4f, 0f, 0f)), 3);
+
+            shadow.transform.position = new Vector3(1f, 10f, 0f);
+            Engine.RunFrames(1);
+            Assert.Equal(0.8f, Across("_ProjMatrix_A", new Vector3(5f, 0f, 3f)), 3);
+
+            shadow.gameObject.SetActive(false);
+            Assert.Null(AIM_Projector.shadow_instance);
+            Object.Destroy(light.gameObject);
+            Engine.RunFrames(1);
+            Assert.Null(AIM_Projector.lightB_instance);
         }
     }
 }
