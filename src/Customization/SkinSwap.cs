@@ -146,11 +146,12 @@ namespace Customization {
             SetWheelsAngle(origCStatus.references.wheels, origCarStatus.references.wheels);
             SetWheelsAngle(nextCStatus.references.wheels, nextCarStatus.references.wheels);
 
-            //Cargamos los materiales a aplicar en los next meshes
-            PrepareMaterials();
-
             //Aplicamos materiales
             ApplySkinsToPreview();
+
+            //Cargamos los materiales a aplicar en los next meshes
+            PrepareMaterials();
+            SetTransitionMaterials();
         }
 
         /// <summary>
@@ -240,6 +241,26 @@ namespace Customization {
 
             origMaterials.AddRange(origW);
             nextMaterials.AddRange(nextW);
+        }
+
+        /// <summary>
+        /// Each dummy wears its transition materials, slot by slot as PrepareMaterials lists them: its body, then the
+        /// first renderer of each wheel. Going to a skin, the next car is drawn in front and shows; going back to
+        /// none (inverted), the origin car is in front and carries the transition as it goes.
+        /// </summary>
+        void SetTransitionMaterials() {
+            bool inverted = nextPreview.skinPresetID == null;
+            for (int i = 0; i < origMaterials.Count; i++)
+                CreateSetTransitionMaterial(origMaterials[i], i, !inverted, inverted);
+
+            void Wear(CarStatus car, List<Material> materials) {
+                int bodySlots = car.references.body[0].sharedMaterials.Length;
+                car.references.body[0].sharedMaterials = materials.Take(bodySlots).ToArray();
+                foreach (GameObject wheel in car.references.wheels)
+                    wheel.GetComponentInChildren<Renderer>().sharedMaterials = materials.Skip(bodySlots).ToArray();
+            }
+            Wear(origCarStatus, origMaterials);
+            Wear(nextCarStatus, nextMaterials);
         }
 
         void AssignMaterials(Renderer[] rends, Material material) {

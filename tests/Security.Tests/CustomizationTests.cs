@@ -230,8 +230,17 @@ namespace Security.Tests
                 Assert.Equal(Quaternion.Euler(0f, 20f, 0f), dummy.GetComponent<CarStatus>().references.wheels[0].transform.localRotation);
             }
             // The next dummy wears the skin; the cached cars keep their own look.
-            Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), swap.transform.GetChild(1).GetComponent<CarStatus>().references.body[0].material.color);
             Assert.NotEqual(new Color(1f, 0.85f, 0.1f, 1f), caches[1].references.body[0].material.color);
+            // Going to a skin, the next dummy is drawn in front of the origin one and the timer runs up on both.
+            Material[] origBody = swap.transform.GetChild(0).GetComponent<CarStatus>().references.body[0].sharedMaterials;
+            Material[] nextBody = swap.transform.GetChild(1).GetComponent<CarStatus>().references.body[0].sharedMaterials;
+            Material origWheel = swap.transform.GetChild(0).GetComponent<CarStatus>().references.wheels[0].GetComponentInChildren<Renderer>().sharedMaterial;
+            Engine.RunFor(0.25f);
+            Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), nextBody[0].color);
+            Assert.Equal((2, 2000, 3100, 2000), (nextBody.Length, origBody[1].renderQueue, nextBody[1].renderQueue, origWheel.renderQueue));
+            Assert.Equal(0f, nextBody[0].GetFloat("_IsTransitionOrigin"));
+            Assert.InRange(nextBody[0].GetFloat("_Timer"), 0.2f, 0.3f);
+            Assert.InRange(origWheel.GetFloat("_Timer"), 0.2f, 0.3f);
 
             Engine.RunFor(1.5f);
             Assert.Equal(1, ended);
@@ -240,8 +249,13 @@ namespace Security.Tests
             var cancelled = new GameObject("SkinSwap").AddComponent<SkinSwap>();
             Engine.Step();
             cancelled.AnimationEnded = () => ended++;
-            cancelled.StartTransition(caches[0], new PreviewState { carID = CarID.car_001 }, caches[1], new PreviewState { carID = CarID.car_001, skinPresetID = "skin_racing" }, 1f);
-            Engine.RunFor(0.5f);
+            cancelled.StartTransition(caches[1], new PreviewState { carID = CarID.car_001, skinPresetID = "skin_racing" }, caches[0], new PreviewState { carID = CarID.car_001 }, 1f);
+            // Back to no skin, the origin dummy is in front and carries the transition, its timer running down.
+            Material origPaint = cancelled.transform.GetChild(0).GetComponent<CarStatus>().references.body[0].sharedMaterial;
+            Engine.RunFor(0.25f);
+            Assert.Equal((3100, 1f), (origPaint.renderQueue, origPaint.GetFloat("_IsTransitionOrigin")));
+            Assert.InRange(origPaint.GetFloat("_Timer"), 0.7f, 0.8f);
+            Engine.RunFor(0.25f);
             cancelled.CancelTransition();
             Engine.RunFor(1.5f);
             Assert.Equal(1, ended);
