@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The workshop: the player's selected car, shown in the garage, and the body paint, wheels, wheel
 /// paint and skin tried on it. The tab row hands each chosen item here, which buys it for the car (ManagerCustomization:
-/// paid for once, saved on the car's record) and puts it on.
+/// paid for once, saved on the car's record) and puts it on; each says whether the car took it.
 /// </summary>
 public class UIWorkshopNew : MonoBehaviour
 {
@@ -30,27 +30,31 @@ public class UIWorkshopNew : MonoBehaviour
 		get { return FindObjectOfType<GarageDummiesReferences>().GetCarStatusByID(currentCarID); }
 	}
 
-	public void SetColor(CarMaterialPreset preset)
+	public bool SetColor(CarMaterialPreset preset)
 	{
+		if (!ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.BODY_COLOR, preset.id, true)) return false;
 		currentBodyPreset = preset;
-		ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.BODY_COLOR, preset.id, true);
+		return true;
 	}
 
-	public void SetWheels(WheelID wheel)
+	public bool SetWheels(WheelID wheel)
 	{
+		if (!ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.WHEEL, wheel.ToString(), true)) return false;
 		currentWheel = wheel.ToString();
-		ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.WHEEL, currentWheel, true);
+		return true;
 	}
 
-	public void SetWheels(WheelMaterialPreset preset)
+	public bool SetWheels(WheelMaterialPreset preset)
 	{
+		if (!ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.WHEEL_COLOR, preset.id, true)) return false;
 		currentWheelPreset = preset;
-		ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.WHEEL_COLOR, preset.id, true);
+		return true;
 	}
 
-	public void SetSkin(SkinPreset preset)
+	public bool SetSkin(SkinPreset preset)
 	{
+		if (!ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.SKIN, preset.skinID, true)) return false;
 		currentSkinPreset = preset;
-		ManagerCustomization.Instance.PaintItem(Car, CustomizationModule.SKIN, preset.skinID, true);
+		return true;
 	}
 }

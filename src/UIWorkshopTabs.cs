@@ -228,22 +228,22 @@ public class UIWorkshopTabs : MonoBehaviour
 		if (activeTab == CustomizationModule.BODY_COLOR)
 		{
 			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Custom_Paint);
-			workshop.SetColor(currentItems[index].presetData as CarMaterialPreset);
+			if (!workshop.SetColor(currentItems[index].presetData as CarMaterialPreset)) return;
 		}
 		else if (activeTab == CustomizationModule.WHEEL)
 		{
 			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Custom_Tire);
-			workshop.SetWheels((WheelID) currentItems[index].presetData);
+			if (!workshop.SetWheels((WheelID) currentItems[index].presetData)) return;
 		}
 		else if (activeTab == CustomizationModule.WHEEL_COLOR)
 		{
 			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Custom_Paint);
-			workshop.SetWheels(currentItems[index].presetData as WheelMaterialPreset);
+			if (!workshop.SetWheels(currentItems[index].presetData as WheelMaterialPreset)) return;
 		}
 		else if (activeTab == CustomizationModule.SKIN)
 		{
 			ManagerAudio.Instance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.SFX_Custom_Paint);
-			workshop.SetSkin(currentItems[index].presetData as SkinPreset);
+			if (!workshop.SetSkin(currentItems[index].presetData as SkinPreset)) return;
 		}
 
 

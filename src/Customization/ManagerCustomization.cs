@@ -199,9 +199,9 @@ namespace Customization
 
 		/// <summary>
 		/// Buys the item for the car (its price taken from the player's currency; too little, or a VIP item, refuses),
-		/// saves it as the car's and puts it on. Another item of another module takes the skin off.
+		/// saves it as the car's and puts it on (true when the car took it). Another item of another module takes the skin off.
 		/// </summary>
-		public void PaintItem(CarStatus car, CustomizationModule module, string itemID, bool dummyCar)
+		public bool PaintItem(CarStatus car, CustomizationModule module, string itemID, bool dummyCar)
 		{
 			Query.Price price = GetItemPrice(car, module, itemID);
 			PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
@@ -209,7 +209,7 @@ namespace Customization
 			if (price.type == Query.Type.vip || price.currencyAmount > player.totalCurrency)
 			{
 				Debug.Log("ManagerCustomization: " + itemID + " not bought for " + car.carID);
-				return;
+				return false;
 			}
 			if (!owned)
 			{
@@ -235,6 +235,7 @@ namespace Customization
 			set[module] = itemID;
 			SaveData(car, set);
 			ApplyCustomizationToCar(car, set, dummyCar);
+			return true;
 		}
 	}
 

@@ -154,6 +154,12 @@ namespace Security.Tests
             Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), Body.color);
             Assert.Equal(ColorGenerator.GetComplementaryColor(new Color(0.8f, 0.1f, 0.1f, 1f), true), Body.GetColor("_ColorB"));
             Assert.Equal(CarID.car_001, workshop.currentCarID);
+
+            // A paint the player cannot pay for is refused: the pick stays the car's paint.
+            ManagerDAO.Instance.PlayerInfo.totalCurrency = 0;
+            Row()[2].button.onClick.Invoke();
+            Assert.Equal(("solid_red", "solid_red"), (workshop.currentBodyPreset.id, record.fullBodyPaintID));
+            Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), Body.color);
         }
 
         [Fact]
