@@ -76,7 +76,7 @@ public class AIM_ColorPicker : MonoBehaviour, IPointerClickHandler, IEventSystem
 	{
 		Vector3 vector = Vector3.zero;
 		Vector2 vector2 = new Vector2(0.5f, 0.5f);
-		vector[0] = Mathf.Repeat(Vector3.Angle((Vector3)(new Vector2(x, y) - vector2), Vector3.up), 360f);
+		vector[0] = Mathf.Repeat(Vector3.SignedAngle((Vector3)(new Vector2(x, y) - vector2), Vector3.up, Vector3.forward), 360f);
 		vector[1] = Vector2.Distance(vector2, new Vector2(x, y)) * 2f;
 		vector[2] = this.currentColor.r + this.currentColor.g + this.currentColor.b;
 		return vector;

@@ -195,6 +195,9 @@ namespace Security.Tests
             Assert.Equal(Color.HSVToRGB(0.25f, 30f / 32f, 1f), picked);
             Assert.Equal(picked, swatch.color);
             Assert.Equal(new Vector3(230f, 100f, 0f), picker.crossHair.transform.position);
+            // Left of the centre: the other half of the wheel.
+            picker.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(170f, 100f) });
+            Assert.Equal(Color.HSVToRGB(0.75f, 30f / 32f, 1f), swatch.color);
             picker.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(200f, 100f) });
             Assert.Equal(Color.white, swatch.color);
         }
