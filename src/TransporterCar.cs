@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Component added to the spawned truck; it wires the broken-wheel and damage effects and shows the
-/// cargo model that matches the selected pack.
+/// Component of the transporter truck, whose prefab holds it with the cargo models; it wires the
+/// broken-wheel and damage effects and shows the cargo model that matches the selected pack.
 /// </summary>
 public class TransporterCar : MonoBehaviour
 {

@@ -19,6 +19,7 @@ public partial class TransporterManager
 	private void WatchMission()
 	{
 		missionLost = false;
+		actionPhaseLogic.transporterInfo.IsWin = false;
 		actionPhaseLogic.OnMissionSuccess = MissionSucceeded;
 		actionPhaseLogic.OnMissionLost = MissionLost;
 	}

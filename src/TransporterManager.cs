@@ -184,7 +184,6 @@ public partial class TransporterManager : Singleton<TransporterManager>
 		{
 			ChallengeInGameManager.Instance.ApplyCarTemplate.Invoke(value.VictoriesCount);
 		}
-		component.gameObject.AddComponent<TransporterCar>();
 		component.carSFX.brokenSFX = component.GetComponent<CarSFX>().brokenSFX;
 		component.carParticlesHolder = component.carSFX.brokenVFX;
 		component.gameObject.GetComponent<CarStatus>()?.carInfo.SetTransporterStats();
@@ -559,6 +558,7 @@ public partial class TransporterManager : Singleton<TransporterManager>
 	{
 		LoadThings();
 		StartCoroutine(BreakeCar());
+		ChallengeInGameManager.Instance.EndChallenge();
 	}
 
 	/// <summary>

@@ -458,12 +458,12 @@ namespace Security.Tests
             Assert.Equal(6, ManagerSeries.Instance.GetNextReward().stars);
         }
 
-        // A cheat list with four rows, each with its two labels, started.
+        // A cheat list with five rows, each with its two labels, started.
         static TRow[] CheatList<TList, TRow>(System.Action<TRow, Text, Text> labels) where TList : Component where TRow : Component
         {
             GameObject list = new GameObject(typeof(TList).Name);
             list.SetActive(false);
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < 5; i++)
             {
                 TRow row = Child<TRow>(list, "Row" + i);
                 labels(row, Child<Text>(row.gameObject, "A"), Child<Text>(row.gameObject, "B"));
@@ -479,7 +479,7 @@ namespace Security.Tests
         {
             Boot();
             UICheatChallengeScrollItem[] rows = CheatList<UICheatScrollChallenge, UICheatChallengeScrollItem>((row, a, b) => { row.challengeNameKey = a; row.completedKey = b; });
-            Assert.Equal(new[] { "radar_1", "destruction_1", "trial_1", "" }, System.Array.ConvertAll(rows, r => r.challengeNameKey.text));
+            Assert.Equal(new[] { "radar_1", "destruction_1", "trial_1", "transporter_1", "" }, System.Array.ConvertAll(rows, r => r.challengeNameKey.text));
             var completed = new List<ChallengeID>();
             ManagerChallenges.ChallengeCompleted = completed.Add;
             rows[1].CompleteChallenge(true);

@@ -27,7 +27,8 @@ namespace Security.Tests
         // The booted game in a city scene whose territory holds big and small logs and big boxes; the play scene
         // with its transporter objects, the player's truck (cargo meshes and broken wheel under its render) and the
         // transporter manager with its HUD, as the scene holds them.
-        void PlayScene(PlayModes mode)
+        // With truckAsset the truck is the transporter car's prefab (CarID.ZeroAir) and the player drives an ordinary car.
+        void PlayScene(PlayModes mode, bool truckAsset = false)
         {
             Managers boot = Managers.Instance;
             RunUntil(() => boot.IsInitialized);
@@ -57,6 +58,12 @@ namespace Security.Tests
             logic.exitStageFlare = Child(scene, "ExitFlare");
 
             car = new GameObject("Truck");
+            if (truckAsset)
+            {
+                GameObject assets = new GameObject("Assets");
+                assets.SetActive(false);
+                car.transform.SetParent(assets.transform);
+            }
             car.tag = "Player";
             car.layer = LayerMask.NameToLayer("Player");
             car.AddComponent<Rigidbody>().drag = 0.1f;
@@ -110,6 +117,18 @@ namespace Security.Tests
             beacon = beaconObject.AddComponent<Beacon>();
             transporter.beacon = beacon;
             manager.SetActive(true);
+            if (truckAsset)
+            {
+                SOComponentReferences[] cars = LRAssetAccess.Singleton.playerCarsAddress;
+                System.Array.Resize(ref cars, (int)CarID.ZeroAir + 1);
+                cars[(int)CarID.ZeroAir] = new SOComponentReferences { componentReferencesls = new System.Collections.Generic.List<SOComponentReferences> { new SOComponentReferences { componentName = "ZeroAir_PlayerCar", componentPrefabReference = new UnityEngine.AddressableAssets.AssetReferenceGameObject { Asset = car } } } };
+                LRAssetAccess.Singleton.playerCarsAddress = cars;
+                logic.CityPositionSpawnPoint = Child(scene, "CitySpawn").transform;
+                GameObject own = new GameObject("PlayerCar", typeof(Rigidbody), typeof(AIM_CarInput)) { tag = "Player", layer = LayerMask.NameToLayer("Player") };
+                Child(Child(own, "ParsedRenderer"), "WHEEL_REAR_R_BROKEN");
+                carBody = own.AddComponent<BoxCollider>();
+                logic.SetPlayerCar(own);
+            }
             Engine.Step();
         }
 
@@ -299,6 +318,85 @@ namespace Security.Tests
             Assert.False(car.GetComponent<CarController>().isFlipped);
             Engine.RunFor(2.1f);
             Assert.Equal(1f, Time.timeScale);
+        }
+
+        // The transporter challenge of the scene, its entry point and toast: the player drives in, takes it and gives gas.
+        TransporterInGameManager TakeTransporterChallenge()
+        {
+            PlayScene(PlayModes.Normal, true);
+            logic.cargoLoss = true;
+            transporter.selectedType = TransporterManager.transporterPack.LogBig;
+            MapPack(TransporterManager.transporterPack.LogBig, "LogBig");
+            GameObject go = new GameObject("TransporterChallenge");
+            go.SetActive(false);
+            TransporterInGameManager challenge = go.AddComponent<TransporterInGameManager>();
+            challenge.challengeID = ChallengeID.transporter_1;
+            challenge.type = ChallengeType.transporter;
+            challenge.transporterMissions = new[] { new StartNewMission() };
+            typeof(ChallengeInGameManager).GetField("startPoint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(challenge, transporter.startPoint);
+            go.SetActive(true);
+            logic.challengeEntryPointGroup = Child(logic.gameObject, "EntryPoints");
+            GameObject hud = new GameObject("ChallengeToast", typeof(RectTransform));
+            UIChallengeToast toast = hud.AddComponent<UIChallengeToast>();
+            toast.challengeIcon = Child(hud, "Icon").AddComponent<Image>();
+            toast.lbTrial = Child(hud, "Trial").AddComponent<TextMeshProUGUI>();
+            toast.header = Child(hud, "Header");
+            toast.recordContainer = Child(hud, "Record");
+            ChallengeEntryPointTrigger entry = Child(logic.challengeEntryPointGroup, "EntryPoint").AddComponent<ChallengeEntryPointTrigger>();
+            entry.challenge = ChallengeID.transporter_1;
+            entry.type = ChallengeType.transporter;
+            Engine.Step();
+
+            entry.SendMessage("OnTriggerEnter", carBody);
+            toast.ClickEntryButton();
+            Engine.RunFor(2.5f);
+            Assert.Equal(ChallengeState.WaitForGas, challenge.GetState());
+            car = logic.PlayerCar;
+            Assert.Single(car.GetComponents<TransporterCar>());
+            Assert.Equal(transporter.startPoint.position, car.transform.position);
+            Assert.Equal(3, transporter.logQuantity);
+            Assert.True(transporter.inChallenge);
+            Assert.True(car.GetComponent<AIM_CarInput>().enabled);
+            logic.currentCarInput.accelerate = 1f;
+            Engine.RunFrames(2);
+            Assert.Equal(ChallengeState.Playing, challenge.GetState());
+            Assert.Equal(new[] { false, false, false, true, false, false, false }, System.Array.ConvertAll(cargo, c => car.transform.Find("ParsedRenderer/" + c.name).gameObject.activeSelf));
+            packs.transform.GetChild(0).GetComponent<TransporterPack>().OnTriggerEnter(car.GetComponent<Collider>());
+            return challenge;
+        }
+
+        [Fact]
+        public void TakingATransporterEntryPointLoadsTheCargoOnTheTruckAndADeliveryWinsTheChallengeWithItsRewardSaved()
+        {
+            TransporterInGameManager challenge = TakeTransporterChallenge();
+            int currency = ManagerDAO.Instance.PlayerInfo.totalCurrency;
+            TransporterDeliveryPoint delivery = new GameObject("Delivery").AddComponent<TransporterDeliveryPoint>();
+            Engine.Step();
+            delivery.OnTriggerEnter(car.GetComponent<Collider>());
+
+            Assert.Equal(ChallengeState.PostChallenge, challenge.GetState());
+            Assert.True(logic.challengeEntryPointGroup.activeSelf);
+            Assert.Equal(currency + 500 + 200, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+            Engine.RunFor(4f);
+            Assert.True(logic.transporterInfo.IsWin);
+
+            NextStart();
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Assert.True(ManagerChallenges.Instance.GetChallenge(ChallengeID.transporter_1).IsComplete());
+            Assert.Equal(currency + 700, ManagerDAO.Instance.PlayerInfo.totalCurrency);
+        }
+
+        [Fact]
+        public void ATransporterChallengeWhoseCargoIsLostEndsFailedAndUncompleted()
+        {
+            TransporterInGameManager challenge = TakeTransporterChallenge();
+            Engine.RunFor(3.1f);
+
+            Assert.Equal(ChallengeState.PostChallenge, challenge.GetState());
+            Assert.False(ManagerChallenges.Instance.GetChallenge(ChallengeID.transporter_1).IsComplete());
+            Engine.RunFor(1.3f);
+            Assert.Equal("You lost the cargo!", UIManager.Instance.banner.text);
         }
     }
 }
