@@ -326,6 +326,8 @@ namespace Security.Tests
             PlayScene(PlayModes.Normal, true);
             logic.cargoLoss = true;
             transporter.selectedType = TransporterManager.transporterPack.LogBig;
+            // The truck comes with its controls locked until the delivery waits for gas.
+            car.GetComponent<AIM_CarInput>().enabled = false;
             MapPack(TransporterManager.transporterPack.LogBig, "LogBig");
             GameObject go = new GameObject("TransporterChallenge");
             go.SetActive(false);
