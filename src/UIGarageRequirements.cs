@@ -11,6 +11,11 @@ public class UIGarageRequirements : MonoBehaviour
 	public TextMeshProUGUI lbDistance;
 	public TextMeshProUGUI lbChallenges;
 
+	/// <summary>
+	/// Set by the screen that fills the panel once a ready car's requirements are in it.
+	/// </summary>
+	public bool DataLoaded;
+
 	public void FillRequirements(CarID carID, bool isSelectedCar)
 	{
 		CarPrice price = Array.Find(ManagerDAO.Instance.carsQuery.carPrices, x => x.car_id == carID);

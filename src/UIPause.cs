@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,53 +10,34 @@ public class UIPause : NavScreen
 	public override void ConfigureTopBars()
 	{
 		this.secondsSincePause = 0f;
-		NavTopBar[] array = new NavTopBar[1];
-		// One top bar in the upper right, titled with the main menu text.
-		array[0] = new NavTopBar(NavTopBar.Orientation.UP_RIGHT, delegate(NavScreen n, NavTopBar b)
+		// One top bar, titled with the main menu text; its store is the play scene's.
+		UITopbar topBar = UINavigationManager.Instance.GetTopBar<UITopbar>();
+		if (topBar != null)
 		{
-			b.UpdateTopBarTitle(LocalizationManager.GetTranslation("UI_MAIN_MENU"));
-		});
-		this.topBars = array;
+			this.topBars = new NavTopBar[] { topBar };
+			topBar.ConfigureTopBar(UIStore.Placement.top_bar_action_phase, UITopbar.TopLeftButtonState.SETTINGS, false, true, "UI_MAIN_MENU");
+		}
 	}
 
 	public override void ConfigureScreen(Action<NavScreen, NavTopBar[]> callback)
 	{
 		base.ConfigureScreen(callback);
-		PB_Game_State.CurrentGameState = PB_Game_State.GameState.pause;
-		// The special car is offered at most once per flag: first when it appears (unless all
-		// challenges are done), then once as a first-time dialog.
-		CarInfo unresonatorReward = PB_ProgressionManager.Instance.UnresonatorReward;
-		if (unresonatorReward != null)
+		// Shown again on the way back from a screen opened here: the drive stays paused.
+		if (ActionPhaseLogic.activeInstance.gameState != ActionPhaseLogic.GameState.Paused)
 		{
-			if (!PB_ProgressionManager.Instance.UnresonatorUnlockInitAnimDone)
-			{
-				PB_ProgressionManager.Instance.UnresonatorAppeared(unresonatorReward.CarGroup);
-				if (!PB_ProgressionManager.AllChallengesCompleted())
-				{
-					this.carToUnlock = unresonatorReward;
-					PB_ProgressionManager.Instance.UnresonatorUnlockInitAnimDone = true;
-				}
-			}
-			else if (!PB_ProgressionManager.Instance.UnresonatorFirstTimeDialogShown)
-			{
-				this.carToUnlock = unresonatorReward;
-				PB_ProgressionManager.Instance.UnresonatorFirstTimeDialogShown = true;
-			}
+			ActionPhaseLogic.activeInstance.PauseGame();
 		}
+		// The car offered is the next one that distance unlocks.
+		this.carToUnlock = ManagerCarInfo.Instance.GetNextCarToUnlockByDistance();
 		if (this.carToUnlock != null)
 		{
 			// The unlock requirements panel replaces the stats panel while a car is pending.
 			this.rightPanel.SetActive(false);
-			this.uiGarageRequirements.SetRewardsCar(this.carToUnlock);
 			this.uiGarageRequirements.gameObject.SetActive(true);
 			// Cleared so UpdateRequirements reloads the data for this car.
 			this.uiGarageRequirements.DataLoaded = false;
 			this.spCarToUnlock.transform.parent.gameObject.SetActive(false);
 			this.UpdateRequirements();
-			if (this.carToUnlock.CarGroup == 686)
-			{
-				PB_ProgressionManager.Instance.AnalyticsEventCulver();
-			}
 		}
 		else
 		{
@@ -78,121 +61,131 @@ public class UIPause : NavScreen
 
 	public void GoToGame()
 	{
-		MonoBehaviour.FindObjectOfType<UINavController>().GoToScreen("UIConfirmationScreenQuit");
+		// Back to the drive's screen, and the drive goes on.
+		UINavigationManager.Instance.Back();
+		ActionPhaseLogic.activeInstance.ResumePause();
 	}
 
 	public void GoToStore()
 	{
-		MonoBehaviour.FindObjectOfType<UINavController>().GoToScreen("UIScreenMarketConnectedBack");
+		UINavigationManager.Instance.ShowScreen<UIStore>();
 	}
 
 	public void GoToPhotoMode()
 	{
-		MonoBehaviour.FindObjectOfType<UINavController>().GoToScreen("UIConfirmationScreenPhotoMode");
+		UINavigationManager.Instance.ShowScreen<UIFreeCamMode>();
 	}
 
 	public void GoToMainmenu()
 	{
-		MonoBehaviour.FindObjectOfType<UINavController>().GoToScreen("UIConfirmationScreenMainMenu");
+		ActionPhaseLogic.activeInstance.ResumePause();
+		UINavigationManager.Instance.ShowScreen<UIMainMenu>();
 	}
 
 	public void RateUs()
 	{
-		if (TelemetryManager.Instance != null)
-		{
-			TelemetryManager.Instance.LogTelemetryEvent(TelemetryEvents.RateUsClick, "RATE_US_CLICK", 0);
-		}
 		Application.OpenURL(PlatformTools.RateAppUrl);
 		PlayerPrefs.SetInt("RATED_GAME", 1);
 	}
 
 	public new void GoToActionPhase()
 	{
-		if (this.carToUnlock != null)
-		{
-			JuiceController controllerRef = JuiceController.ControllerRef;
-			bool? flag = (controllerRef != null) ? new bool?(controllerRef.HasJuicedItems()) : null;
-			bool flag2 = true;
-			// Leaving is blocked while a car is pending and juiced items remain.
-			if (flag.GetValueOrDefault() == flag2 & flag != null)
-			{
-				return;
-			}
-		}
 		this.ViewCarInGarage();
 		// Returning from camera mode keeps the challenge and clears the flag; otherwise the
 		// challenge restarts.
-		if (PersistentSettings.GetInt("RESUME_FROM_CAMERA_MODE", 0) == 0)
+		if (PlayerPrefs.GetInt("RESUME_FROM_CAMERA_MODE", 0) == 0)
 		{
-			PB_ProgressionManager.Instance.ResetCurrentChallenge();
+			this.ResetCurrentChallenge();
 		}
 		else
 		{
-			PersistentSettings.SetInt("RESUME_FROM_CAMERA_MODE", 0);
+			PlayerPrefs.SetInt("RESUME_FROM_CAMERA_MODE", 0);
 		}
-		PB_Game_State.CurrentGameState = PB_Game_State.GameState.action_phase;
+		ActionPhaseLogic.activeInstance.ResumePause();
 	}
 
 	public void ResetChallenge()
 	{
-		ControlsInputManager.UnoccupyPauseController();
 		this.spCarToUnlock.transform.parent.gameObject.SetActive(false);
-		// A car waiting to unlock but not yet ready is collected and a reminder is added.
-		if (!PB_ProgressionManager.AllChallengesCompleted() && PB_ProgressionManager.Instance.UnresonatorCarIsWaitingToBeUnlocked() && !this.IsReadyToUnlockCar())
-		{
-			Bank.AddReminder(Bank.ReminderType.CULVER, PB_ProgressionManager.Instance.UnresonatorReward.CarGroup);
-			PB_ProgressionManager.Instance.CollectCar(PB_ProgressionManager.Instance.UnresonatorReward.CarGroup, true, false);
-		}
 		if (!this.IsReadyToUnlockCar())
 		{
-			PB_ProgressionManager.Instance.ManageLoginChallenge();
-			UnityEngine.Object.FindObjectOfType<GameMusicManager>().ResetCurrentMusicTrack();
-			PB_ProgressionManager.Instance.ResetCurrentChallenge();
+			this.ResetCurrentChallenge();
+			UINavigationManager.Instance.Back();
 		}
 		else
 		{
 			this.ViewCarInGarage();
-			PB_Game_State.CurrentGameState = PB_Game_State.GameState.action_phase;
 		}
-		// The state is set to action phase on both branches.
-		PB_Game_State.CurrentGameState = PB_Game_State.GameState.action_phase;
+		// The drive goes on on both branches.
+		ActionPhaseLogic.activeInstance.ResumePause();
+	}
+
+	/// <summary>
+	/// The challenge being played, if any, puts its car back at its start.
+	/// </summary>
+	private void ResetCurrentChallenge()
+	{
+		ChallengeInGameManager challenge = UnityEngine.Object.FindObjectOfType<ChallengeInGameManager>();
+		if (challenge != null)
+		{
+			challenge.ResetChallenge();
+		}
+	}
+
+	private bool IsReadyToUnlockCar()
+	{
+		return this.carToUnlock != null && this.carToUnlock.IsReadyToClaim();
+	}
+
+	/// <summary>
+	/// The reward of the reward tables counted in metres driven.
+	/// </summary>
+	private RewardsInfo DistanceReward
+	{
+		get { return Array.Find(ManagerRewards.Instance.rewardsQuery.GetRewardInfo(), reward => reward.rewardType == RewardType.distance); }
 	}
 
 	private void UpdateInfo()
 	{
 		// Progress is shown as found/total for cars and challenges.
-		this.carCollectionInfo.text = PB_ProgressionManager.Instance.CovertSteelsCounter().ToString() + "/" + PB_ProgressionManager.CarGroupsFound.Count.ToString();
-		this.blueprintsInfo.text = ((int)PB_ProgressionManager.Instance.Health.GetProfileData().exp).ToString();
-		this.challengesInfo.text = PB_ProgressionManager.Instance.ChallengesCompleteStateInt().ToString() + "/" + PB_ProgressionManager.Instance.Challenges.ChallengePool.Length.ToString();
-		// Distance includes the amount still to collect, so the total counts unclaimed distance.
-		this.distanceInfo.text = PB_ProgressionManager.Instance.TotalDistanceString(Units.Length.Kilometre, PB_ProgressionManager.Instance.DistanceTraveled() + PB_ProgressionManager.Instance.DistanceToCollect, false, true);
+		this.carCollectionInfo.text = ManagerCarInfo.Instance.GetNumOfCarsUnlockeds().ToString() + "/" + ManagerCarInfo.Instance.GetTotalNumOfFreeRoamCars().ToString();
+		this.blueprintsInfo.text = ManagerBlueprint.Instance.GetBlueprintsAmountOwned().ToString();
+		List<ManagerChallengeData.ChallengeStateData> challenges = ManagerChallenges.Instance.GetChallengeData().challengeStates;
+		this.challengesInfo.text = challenges.Count(challenge => challenge.state == ManagerChallengeData.ChallengeState.COMPLETED).ToString() + "/" + challenges.Count.ToString();
+		// The distance driven, in kilometres.
+		this.distanceInfo.text = BrireVio.Utils.Conversor.FromMToKm(ManagerDAO.Instance.PlayerInfo.totalMetersDriven).ToString("0.0");
 		this.UpdateDistanceRewardStatus();
 	}
 
 	private void UpdateDistanceRewardStatus()
 	{
 		// With a claimable amount, current shows the collectable distance rounded up.
-		bool flag = PB_ProgressionManager.Instance.DistanceToClaim() > 0;
-		this.distanceRewardGO.SetActive(true);
-		if (flag)
-		{
-			int num = Mathf.CeilToInt(PB_ProgressionManager.Instance.DistanceToCollect);
-			this.distanceRewardCredits.text = PB_ProgressionManager.Instance.DistanceRewardCreditsReward().ToString();
-			this.distanceRewardCurrent.text = num.ToString();
-			this.distanceRewardTotal.text = PB_ProgressionManager.Instance.DistanceToNextReward().ToString();
-			return;
-		}
-		// A next reward of 0 means none remains, so the block is hidden.
-		if (PB_ProgressionManager.Instance.DistanceToNextReward() == 0)
+		RewardsInfo reward = this.DistanceReward;
+		// No distance reward in the tables: the block is hidden.
+		if (reward == null)
 		{
 			this.distanceRewardGO.SetActive(false);
 			return;
 		}
+		DistanceRewardInfo_DAO distance = (DistanceRewardInfo_DAO)reward.rewardsInfo_DAO;
+		bool flag = distance.readyToClaim;
+		this.distanceRewardGO.SetActive(true);
+		if (flag)
+		{
+			// The claim button comes back (and answers again) for each reward ready.
+			this.distanceRewardClaimButton.SetActive(true);
+			this.distanceRewardClaimButton.GetComponent<Button>().interactable = true;
+			int num = Mathf.CeilToInt(reward.condition - distance.distanceLeft);
+			this.distanceRewardCredits.text = reward.reward.ToString();
+			this.distanceRewardCurrent.text = num.ToString();
+			this.distanceRewardTotal.text = reward.condition.ToString();
+			return;
+		}
 		// Otherwise it shows the distance left, e.g. next at 50 after 42.3 travelled shows 8.
 		this.distanceRewardClaimButton.SetActive(false);
-		this.distanceRewardCredits.text = PB_ProgressionManager.Instance.DistanceRewardCreditsReward().ToString();
-		this.distanceRewardCurrent.text = Mathf.CeilToInt(PB_ProgressionManager.Instance.GetTotalDistanceForNextReward() - PB_ProgressionManager.Instance.DistanceTraveled()).ToString();
-		this.distanceRewardTotal.text = PB_ProgressionManager.Instance.DistanceToNextReward().ToString();
+		this.distanceRewardCredits.text = reward.reward.ToString();
+		this.distanceRewardCurrent.text = Mathf.CeilToInt(distance.distanceLeft).ToString();
+		this.distanceRewardTotal.text = reward.condition.ToString();
 	}
 
 	private void UpdateRequirements()
@@ -204,10 +197,7 @@ public class UIPause : NavScreen
 		{
 			return;
 		}
-		PB_ProgressionManager.Instance.configUnresonatorRequirements();
-		this.uiGarageRequirements.SetRequirementInfo(PB_ProgressionManager.Instance.UnresonatorRequirements);
-		PB_ProgressionManager.Instance.configRequiredChallenges();
-		this.uiGarageRequirements.SetChallengeInfo(PB_ProgressionManager.Instance.challengesNotCopleted());
+		this.uiGarageRequirements.FillRequirements(this.carToUnlock.carID, false);
 		if (this.IsReadyToUnlockCar())
 		{
 			this.uiGarageRequirements.DataLoaded = true;
@@ -218,15 +208,16 @@ public class UIPause : NavScreen
 	{
 		// Disabled first so a second tap cannot claim twice before the refresh.
 		this.distanceRewardClaimButton.GetComponent<Button>().interactable = false;
-		PB_ProgressionManager.Instance.CastElement();
+		this.DistanceReward.Claim();
 		// Saved immediately so the claimed reward persists if the game closes.
-		PB_CarProfile.SaveProgress();
+		ManagerDAO.Instance.SavePlayerInfo();
 		this.UpdateInfo();
 	}
 
 	public void ShowWarning()
 	{
-		MonoBehaviour.FindObjectOfType<UINavController>().GoToScreen("UIConfirmationScreenModifiedContent");
+		// Confirming goes to the main menu.
+		UINavigationManager.Instance.ShowPopUp<UIReturnHomeWarningPopup>().SetUpYesButtonCallBack(this.GoToMainmenu);
 	}
 
 	public void ViewCarInGarage()
@@ -237,11 +228,7 @@ public class UIPause : NavScreen
 			// Resumes the main menu group paused elsewhere before opening the garage.
 			instance.Resume(ProcessPause.Groups.MAIN_MENU);
 		}
-		UIMainMenuEvents.OnGoToGarage();
-		UINavController uinavController = UnityEngine.Object.FindObjectOfType<UINavController>();
-		uinavController.GoToScreen("UIScreenGarage");
-		// Navigation is locked once the garage screen is requested.
-		uinavController.SetBlocked(true);
+		UINavigationManager.Instance.ShowScreen<UIGarage>();
 	}
 
 	public float GetSecondsSincePause()

@@ -198,6 +198,55 @@ namespace Security.Tests
             Assert.Equal(200f, bar.transform.GetChild(2).localPosition.x);
         }
 
+        // The pause screen as its scene holds it: the car-to-unlock picture in its holder, the claim
+        // button a button, the rest given their own objects.
+        UIPause Pause()
+        {
+            UIPause pause = Screen<UIPause>();
+            pause.spCarToUnlock = Child<RawImage>(Child<RectTransform>(pause, "carHolder"), "car");
+            pause.distanceRewardClaimButton = Child<Button>(pause, "claim").gameObject;
+            pause.uiGarageRequirements = Widgets(Child<UIGarageRequirements>(pause, "requirements"));
+            return Widgets(pause);
+        }
+
+        // Pausing a drive stops it and resuming goes back to it; returning home after the warning
+        // opens the main menu and the drive's state comes back.
+        [Fact]
+        public void PauseResumesTheDriveOrReturnsHome()
+        {
+            Managers boot = Managers.Instance;
+            UIBlankScreen drive = Screen<UIBlankScreen>();
+            UIPause pause = Pause();
+            UIMainMenu menu = MainMenu();
+            GameObject popUp = new GameObject("UIReturnHomeWarningPopup", typeof(Canvas), typeof(GraphicRaycaster));
+            popUp.transform.SetParent(canvas.transform);
+            UIReturnHomeWarningPopup warning = popUp.AddComponent<UIReturnHomeWarningPopup>();
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            RunUntil(() => boot.IsInitialized);
+            ActionPhaseLogic scene = new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+
+            nav.ShowScreen<UIPause>();
+            Engine.RunFrames(2);
+            Assert.Equal(ActionPhaseLogic.GameState.Paused, scene.gameState);
+            pause.GoToGame();
+            Engine.RunFrames(2);
+            Assert.Same(drive, nav.GetCurrentScreen());
+            Assert.Equal(ActionPhaseLogic.GameState.PlayMode, scene.gameState);
+
+            nav.ShowScreen<UIPause>();
+            Engine.RunFrames(2);
+            pause.ShowWarning();
+            Engine.RunFrames(2);
+            Assert.Equal(1, nav.ActivePopups);
+            warning.YesButton();
+            Engine.RunFrames(3);
+            Assert.Equal(0, nav.ActivePopups);
+            Assert.Same(menu, nav.GetCurrentScreen());
+            Assert.Equal(ActionPhaseLogic.GameState.PlayMode, scene.gameState);
+        }
+
         // Each new day/night state of the play scene's clock fades its name in on the label, and
         // out again a few seconds later.
         [Fact]
