@@ -27,8 +27,8 @@ public class UIPause : NavScreen
 		{
 			ActionPhaseLogic.activeInstance.PauseGame();
 		}
-		// The car offered is the next one that distance unlocks.
-		this.carToUnlock = ManagerCarInfo.Instance.GetNextCarToUnlockByDistance();
+		// The car offered is one ready to claim, else the next one that distance unlocks.
+		this.carToUnlock = ManagerCarInfo.Instance.GetCarList().Find(car => car.IsReadyToClaim()) ?? ManagerCarInfo.Instance.GetNextCarToUnlockByDistance();
 		if (this.carToUnlock != null)
 		{
 			// The unlock requirements panel replaces the stats panel while a car is pending.

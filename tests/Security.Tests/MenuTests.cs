@@ -247,6 +247,45 @@ namespace Security.Tests
             Assert.Equal(ActionPhaseLogic.GameState.PlayMode, scene.gameState);
         }
 
+        // The distance reward's metres driven, the pause screen offers its credits and the claim pays
+        // them; the next time they are driven the claim is offered again. A car ready to claim gets
+        // the garage button.
+        [Fact]
+        public void PauseClaimsTheDistanceRewardEachTimeItIsReached()
+        {
+            Managers boot = Managers.Instance;
+            Screen<UIBlankScreen>();
+            UIPause pause = Pause();
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            RunUntil(() => boot.IsInitialized);
+            new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+            var button = pause.distanceRewardClaimButton;
+            // The reward comes every 5 km; a car's challenges are won before the last pause.
+            foreach (float meters in new[] { 0f, 5000f, 10000f })
+            {
+                player.totalMetersDriven = meters;
+                if (meters == 10000f)
+                    ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002).SetReadyToClaim(true);
+                nav.ShowScreen<UIPause>();
+                Engine.RunFrames(2);
+                Assert.Equal(meters > 0, button.activeSelf && button.GetComponent<Button>().interactable);
+                Assert.Equal(meters == 10000f, pause.garageButton.activeSelf);
+                Assert.Equal("5000", pause.distanceRewardCurrent.text);
+                if (meters > 0)
+                {
+                    int currency = player.totalCurrency;
+                    pause.ClaimDistanceReward();
+                    Assert.Equal(currency + 150, player.totalCurrency);
+                    Assert.False(button.activeSelf);
+                }
+                pause.GoToGame();
+                Engine.RunFrames(2);
+            }
+        }
+
         // Each new day/night state of the play scene's clock fades its name in on the label, and
         // out again a few seconds later.
         [Fact]
