@@ -72,7 +72,12 @@ public class UIFreeCamMode : NavScreen {
     public override void ConfigurePreShow(Action<NavScreen> callback) {
         photoModeGameObjectInstance = Instantiate(photoModePrefab, photoModeCreation.transform, false);
         photoModeGameObjectInstance.SetActive(true);
-        actualDayNightTime = DayNightManagerHD.GetDayNightTime();
+        // The day's eight states share the slider: the state reached and how far it has run.
+        actualDayNightTime = ((int)DayNightManagerHD.situation + DayNightManagerHD.GetDayNightTime()) / 8f;
+        // Whether the cycle ran or was held, to be put back on leaving.
+        DayNightManagerHD cycle = FindObjectOfType<DayNightManagerHD>();
+        if (cycle != null)
+            lastForceCycleMode = cycle.updateRealTime ? DayNightManagerHD.ForceCycleState.Cycle : DayNightManagerHD.ForceCycleState.ManualCycle;
         timeSlider.SetValueWithoutNotify(actualDayNightTime);
         ChangeTimeUI(actualDayNightTime);
         ShowSimple();
@@ -81,6 +86,9 @@ public class UIFreeCamMode : NavScreen {
 
     public override void ConfigurePreHide(Action<NavScreen> callback) {
         Destroy(photoModeGameObjectInstance);
+        DayNightManagerHD cycle = FindObjectOfType<DayNightManagerHD>();
+        if (cycle != null)
+            cycle.ForceCycle(lastForceCycleMode);
         base.ConfigurePreHide(callback);
     }
 
@@ -136,6 +144,11 @@ public class UIFreeCamMode : NavScreen {
     public void ChangeTime(float time) {
         actualDayNightTime = time;
         ChangeTimeUI(time);
+        // The scene's cycle holds the phase of the slider's quarter of the day: day, afternoon,
+        // night, sunrise.
+        DayNightManagerHD cycle = FindObjectOfType<DayNightManagerHD>();
+        if (cycle != null)
+            cycle.ForceCycle((DayNightManagerHD.ForceCycleState)(Mathf.FloorToInt(time * 4f) % 4 * 2));
     }
 
     private void ChangeTimeUI(float time) {

@@ -344,14 +344,17 @@ namespace Security.Tests
             Assert.Equal(3, main.ControlSteepsRec.inputSteps.Count);
         }
 
-        // Touching the free-camera area opens the photo mode with its camera; a shot is saved without
-        // the controls, which then come back; leaving takes the camera away.
+        // Touching the free-camera area opens the photo mode with its camera; its time of day holds
+        // the scene's cycle at that phase; a shot is saved without the controls, which then come
+        // back; leaving takes the camera away and lets the cycle run again.
         [Fact]
         public void PhotoModeTakesAShot()
         {
             UIFreeCamMode photo = Widgets(Screen<UIFreeCamMode>());
             UIBlankScreen game = Screen<UIBlankScreen>();
             UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            DayNightManagerHD cycle = new GameObject("DayNight").AddComponent<DayNightManagerHD>();
+            DayNightManagerHD.ResetState();
             Engine.Step();
             new GameObject("area").AddComponent<UIEnterFreeCameraClickable>().OnPointerDown(new UnityEngine.EventSystems.PointerEventData(null));
             Engine.RunFrames(2);
@@ -362,6 +365,8 @@ namespace Security.Tests
             Assert.True(photo.advanceMode.interactable && !photo.simpleMode.interactable);
             photo.ChangeTime(0.75f);
             Assert.Equal("18:00", photo.hourText.text);
+            Assert.Equal(DayNightManagerHD.DayNightState.Sunrise, DayNightManagerHD.situation);
+            Assert.False(cycle.updateRealTime);
 
             photo.ShareClick();
             Assert.False(photo.addsGroup.activeSelf);
@@ -373,6 +378,7 @@ namespace Security.Tests
             nav.ShowScreen<UIBlankScreen>();
             Engine.RunFrames(2);
             Assert.True(camera == null);
+            Assert.True(cycle.updateRealTime);
         }
 
         [Fact]
