@@ -1,4 +1,3 @@
-using WELDALOR;
 using UnityEngine;
 
 /// <summary>

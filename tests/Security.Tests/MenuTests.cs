@@ -286,6 +286,29 @@ namespace Security.Tests
             }
         }
 
+        // The world and UI objects registered to hide under the UI are hidden while the canvas of
+        // the handler is shown, and come back when it is turned off or goes.
+        [Fact]
+        public void ObjectsHideWhileTheCanvasOverThemIsShown()
+        {
+            Canvas ui = new GameObject("MenuCanvas").AddComponent<Canvas>();
+            ui.gameObject.AddComponent<AIM_CanvasHandler>();
+            GameObject holder = new GameObject("DisableOnUI");
+            holder.SetActive(false);
+            AIM_DisableOnUI item = holder.AddComponent<AIM_DisableOnUI>();
+            item.enviroObjects = new[] { new GameObject("trees") };
+            item.uiObjects = new[] { new GameObject("hud") };
+            holder.SetActive(true);
+            var shown = new List<bool>();
+            foreach (System.Action change in new System.Action[] { () => { }, () => ui.enabled = false, () => ui.enabled = true, () => ui.gameObject.SetActive(false) })
+            {
+                change();
+                Engine.Step();
+                shown.Add(item.enviroObjects[0].activeSelf && item.uiObjects[0].activeSelf);
+            }
+            Assert.Equal(new[] { false, true, false, true }, shown);
+        }
+
         // Each new day/night state of the play scene's clock fades its name in on the label, and
         // out again a few seconds later.
         [Fact]
