@@ -247,6 +247,36 @@ namespace Security.Tests
             Assert.Equal(ActionPhaseLogic.GameState.PlayMode, scene.gameState);
         }
 
+        // A pause during a challenge stays a pause through the photo mode and back, and resuming
+        // goes back to the challenge.
+        [Fact]
+        public void PauseDuringAChallengeResumesTheChallenge()
+        {
+            Managers boot = Managers.Instance;
+            UIBlankScreen drive = Screen<UIBlankScreen>();
+            UIPause pause = Pause();
+            UIFreeCamMode photo = Widgets(Screen<UIFreeCamMode>());
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            RunUntil(() => boot.IsInitialized);
+            ActionPhaseLogic scene = new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            scene.gameState = ActionPhaseLogic.GameState.ChallengeMode;
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+            nav.ShowScreen<UIPause>();
+            Engine.RunFrames(2);
+            pause.GoToPhotoMode();
+            Engine.RunFrames(2);
+            Assert.Same(photo, nav.GetCurrentScreen());
+            nav.Back();
+            Engine.RunFrames(2);
+            Assert.Same(pause, nav.GetCurrentScreen());
+            Assert.Equal(ActionPhaseLogic.GameState.Paused, scene.gameState);
+            pause.GoToGame();
+            Engine.RunFrames(2);
+            Assert.Same(drive, nav.GetCurrentScreen());
+            Assert.Equal(ActionPhaseLogic.GameState.ChallengeMode, scene.gameState);
+        }
+
         // The distance reward's metres driven, the pause screen offers its credits and the claim pays
         // them; the next time they are driven the claim is offered again. A car ready to claim gets
         // the garage button.
