@@ -159,7 +159,6 @@ public class UIPause : NavScreen
 
 	private void UpdateDistanceRewardStatus()
 	{
-		// With a claimable amount, current shows the collectable distance rounded up.
 		RewardsInfo reward = this.DistanceReward;
 		// No distance reward in the tables: the block is hidden.
 		if (reward == null)
@@ -175,6 +174,7 @@ public class UIPause : NavScreen
 			// The claim button comes back (and answers again) for each reward ready.
 			this.distanceRewardClaimButton.SetActive(true);
 			this.distanceRewardClaimButton.GetComponent<Button>().interactable = true;
+			// With a claimable amount, current shows the collected distance rounded up.
 			int num = Mathf.CeilToInt(reward.condition - distance.distanceLeft);
 			this.distanceRewardCredits.text = reward.reward.ToString();
 			this.distanceRewardCurrent.text = num.ToString();
