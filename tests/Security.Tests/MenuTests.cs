@@ -198,6 +198,147 @@ namespace Security.Tests
             Assert.Equal(200f, bar.transform.GetChild(2).localPosition.x);
         }
 
+        // The pause screen as its scene holds it: the car-to-unlock picture in its holder, the claim
+        // button a button, the rest given their own objects.
+        UIPause Pause()
+        {
+            UIPause pause = Screen<UIPause>();
+            pause.spCarToUnlock = Child<RawImage>(Child<RectTransform>(pause, "carHolder"), "car");
+            pause.distanceRewardClaimButton = Child<Button>(pause, "claim").gameObject;
+            pause.uiGarageRequirements = Widgets(Child<UIGarageRequirements>(pause, "requirements"));
+            return Widgets(pause);
+        }
+
+        // Pausing a drive stops it and resuming goes back to it; returning home after the warning
+        // opens the main menu and the drive's state comes back.
+        [Fact]
+        public void PauseResumesTheDriveOrReturnsHome()
+        {
+            Managers boot = Managers.Instance;
+            UIBlankScreen drive = Screen<UIBlankScreen>();
+            UIPause pause = Pause();
+            UIMainMenu menu = MainMenu();
+            GameObject popUp = new GameObject("UIReturnHomeWarningPopup", typeof(Canvas), typeof(GraphicRaycaster));
+            popUp.transform.SetParent(canvas.transform);
+            UIReturnHomeWarningPopup warning = popUp.AddComponent<UIReturnHomeWarningPopup>();
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            RunUntil(() => boot.IsInitialized);
+            ActionPhaseLogic scene = new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+
+            nav.ShowScreen<UIPause>();
+            Engine.RunFrames(2);
+            Assert.Equal(ActionPhaseLogic.GameState.Paused, scene.gameState);
+            pause.GoToGame();
+            Engine.RunFrames(2);
+            Assert.Same(drive, nav.GetCurrentScreen());
+            Assert.Equal(ActionPhaseLogic.GameState.PlayMode, scene.gameState);
+
+            nav.ShowScreen<UIPause>();
+            Engine.RunFrames(2);
+            pause.ShowWarning();
+            Engine.RunFrames(2);
+            Assert.Equal(1, nav.ActivePopups);
+            warning.YesButton();
+            Engine.RunFrames(3);
+            Assert.Equal(0, nav.ActivePopups);
+            Assert.Same(menu, nav.GetCurrentScreen());
+            Assert.Equal(ActionPhaseLogic.GameState.PlayMode, scene.gameState);
+        }
+
+        // A pause during a challenge stays a pause through the photo mode and back, and resuming
+        // goes back to the challenge.
+        [Fact]
+        public void PauseDuringAChallengeResumesTheChallenge()
+        {
+            Managers boot = Managers.Instance;
+            UIBlankScreen drive = Screen<UIBlankScreen>();
+            UIPause pause = Pause();
+            UIFreeCamMode photo = Widgets(Screen<UIFreeCamMode>());
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            RunUntil(() => boot.IsInitialized);
+            ActionPhaseLogic scene = new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            scene.gameState = ActionPhaseLogic.GameState.ChallengeMode;
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+            nav.ShowScreen<UIPause>();
+            Engine.RunFrames(2);
+            pause.GoToPhotoMode();
+            Engine.RunFrames(2);
+            Assert.Same(photo, nav.GetCurrentScreen());
+            nav.Back();
+            Engine.RunFrames(2);
+            Assert.Same(pause, nav.GetCurrentScreen());
+            Assert.Equal(ActionPhaseLogic.GameState.Paused, scene.gameState);
+            pause.GoToGame();
+            Engine.RunFrames(2);
+            Assert.Same(drive, nav.GetCurrentScreen());
+            Assert.Equal(ActionPhaseLogic.GameState.ChallengeMode, scene.gameState);
+        }
+
+        // The distance reward's metres driven, the pause screen offers its credits and the claim pays
+        // them; the next time they are driven the claim is offered again. A car ready to claim gets
+        // the garage button.
+        [Fact]
+        public void PauseClaimsTheDistanceRewardEachTimeItIsReached()
+        {
+            Managers boot = Managers.Instance;
+            Screen<UIBlankScreen>();
+            UIPause pause = Pause();
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            RunUntil(() => boot.IsInitialized);
+            new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+            var button = pause.distanceRewardClaimButton;
+            // The reward comes every 5 km; a car's challenges are won before the last pause.
+            foreach (float meters in new[] { 0f, 5000f, 10000f })
+            {
+                player.totalMetersDriven = meters;
+                if (meters == 10000f)
+                    ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002).SetReadyToClaim(true);
+                nav.ShowScreen<UIPause>();
+                Engine.RunFrames(2);
+                Assert.Equal(meters > 0, button.activeSelf && button.GetComponent<Button>().interactable);
+                Assert.Equal(meters == 10000f, pause.garageButton.activeSelf);
+                Assert.Equal("5000", pause.distanceRewardCurrent.text);
+                if (meters > 0)
+                {
+                    int currency = player.totalCurrency;
+                    pause.ClaimDistanceReward();
+                    Assert.Equal(currency + 150, player.totalCurrency);
+                    Assert.False(button.activeSelf);
+                }
+                pause.GoToGame();
+                Engine.RunFrames(2);
+            }
+        }
+
+        // The world and UI objects registered to hide under the UI are hidden while the canvas of
+        // the handler is shown, and come back when it is turned off or goes.
+        [Fact]
+        public void ObjectsHideWhileTheCanvasOverThemIsShown()
+        {
+            Canvas ui = new GameObject("MenuCanvas").AddComponent<Canvas>();
+            ui.gameObject.AddComponent<AIM_CanvasHandler>();
+            GameObject holder = new GameObject("DisableOnUI");
+            holder.SetActive(false);
+            AIM_DisableOnUI item = holder.AddComponent<AIM_DisableOnUI>();
+            item.enviroObjects = new[] { new GameObject("trees") };
+            item.uiObjects = new[] { new GameObject("hud") };
+            holder.SetActive(true);
+            var shown = new List<bool>();
+            foreach (System.Action change in new System.Action[] { () => { }, () => ui.enabled = false, () => ui.enabled = true, () => ui.gameObject.SetActive(false) })
+            {
+                change();
+                Engine.Step();
+                shown.Add(item.enviroObjects[0].activeSelf && item.uiObjects[0].activeSelf);
+            }
+            Assert.Equal(new[] { false, true, false, true }, shown);
+        }
+
         // Each new day/night state of the play scene's clock fades its name in on the label, and
         // out again a few seconds later.
         [Fact]
@@ -256,14 +397,17 @@ namespace Security.Tests
             Assert.Equal(3, main.ControlSteepsRec.inputSteps.Count);
         }
 
-        // Touching the free-camera area opens the photo mode with its camera; a shot is saved without
-        // the controls, which then come back; leaving takes the camera away.
+        // Touching the free-camera area opens the photo mode with its camera; its time of day holds
+        // the scene's cycle at that phase; a shot is saved without the controls, which then come
+        // back; leaving takes the camera away and lets the cycle run again.
         [Fact]
         public void PhotoModeTakesAShot()
         {
             UIFreeCamMode photo = Widgets(Screen<UIFreeCamMode>());
             UIBlankScreen game = Screen<UIBlankScreen>();
             UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            DayNightManagerHD cycle = new GameObject("DayNight").AddComponent<DayNightManagerHD>();
+            DayNightManagerHD.ResetState();
             Engine.Step();
             new GameObject("area").AddComponent<UIEnterFreeCameraClickable>().OnPointerDown(new UnityEngine.EventSystems.PointerEventData(null));
             Engine.RunFrames(2);
@@ -274,6 +418,8 @@ namespace Security.Tests
             Assert.True(photo.advanceMode.interactable && !photo.simpleMode.interactable);
             photo.ChangeTime(0.75f);
             Assert.Equal("18:00", photo.hourText.text);
+            Assert.Equal(DayNightManagerHD.DayNightState.Sunrise, DayNightManagerHD.situation);
+            Assert.False(cycle.updateRealTime);
 
             photo.ShareClick();
             Assert.False(photo.addsGroup.activeSelf);
@@ -285,6 +431,7 @@ namespace Security.Tests
             nav.ShowScreen<UIBlankScreen>();
             Engine.RunFrames(2);
             Assert.True(camera == null);
+            Assert.True(cycle.updateRealTime);
         }
 
         [Fact]
