@@ -189,6 +189,7 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	public void SetPlayerCar(GameObject car)
 	{
+		bool gameStarted = this.PlayerCar;
 		this.PlayerCar = car;
 		this.currentCarInput = car.GetComponentInChildren<AIM_CarInput>();
 		this.currentActionPhaseCarStatus = car.GetComponentInChildren<CarStatus_ActionPhase>();
@@ -204,6 +205,11 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		if (newCarInput != null)
 		{
 			newCarInput(this.currentCarInput);
+		}
+		// The first car in the scene starts the game.
+		if (!gameStarted)
+		{
+			ActionPhaseLogic.NewGameState?.Invoke(ActionPhaseLogic.GameState.GameStarted);
 		}
 		DRATAVIO.VALVAREX.Gameplay.HitableElements.DRATAVIO_SoundEventHandler.onCarWasInstantiated?.Invoke(car.transform);
 	}
@@ -497,6 +503,7 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	{
 		PlayMode,
 		ChallengeMode,
-		Paused
+		Paused,
+		GameStarted
 	}
 }

@@ -38,10 +38,24 @@ public class ChallengeEntryPointTrigger : MonoBehaviour
 
 	public event Action OnOutsideEntryPoint;
 
+	/// <summary>
+	/// Raised with the entry point's challenge once the entry point is set up.
+	/// </summary>
+	public event Action<ChallengeID> OnEntryPointUnlockInit;
+
+	private bool initialized;
+
 	private void Start()
 	{
 		this.playerLayer = LayerMask.NameToLayer("Player");
 		this.challengePopup = UnityEngine.Object.FindObjectOfType<UIChallengeToast>();
+		this.initialized = true;
+		this.OnEntryPointUnlockInit?.Invoke(this.challenge);
+	}
+
+	public bool GetState()
+	{
+		return this.initialized;
 	}
 
 	private void OnTriggerEnter(Collider other)

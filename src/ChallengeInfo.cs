@@ -19,6 +19,11 @@ public class ChallengeInfo
 
 	public int timer;
 
+	/// <summary>
+	/// How near the entry point the player is taken to be at the challenge's start.
+	/// </summary>
+	public float passWindow;
+
 	[NonSerialized]
 	public ChallengeInfo_Persistent challengePersistentData;
 

@@ -1,4 +1,3 @@
-using Challenges;
 using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.UI;
@@ -85,7 +84,7 @@ public class EntryPointVisualCanvas : MonoBehaviour
         // unlocks arrive through OnEntryPointUnlockInit.
         if (entryPoint.GetState())
         {
-            ConfigureEntryPointVisuals(entryPoint._CICh.GetID());
+            ConfigureEntryPointVisuals(entryPoint.challenge);
         }
     }
 
@@ -97,6 +96,9 @@ public class EntryPointVisualCanvas : MonoBehaviour
 
     private void OnDestroy()
     {
+        entryPoint.OnEntryPointUnlockInit -= ConfigureEntryPointVisuals;
+        if (ActionPhaseLogic.activeInstance)
+            ActionPhaseLogic.activeInstance.carInputManagerCB -= UpdatePlayerCar;
     }
 
     private void Update()
@@ -120,7 +122,7 @@ public class EntryPointVisualCanvas : MonoBehaviour
         float dMag = a.magnitude;
         // Inside the challenge pass window the visuals are turned off and distance updates stop
         // until EnableVisuals runs again.
-        if (UpdateCanvasOnDistance && dMag <= challengeInfo.challengeData.GetPassWindow())
+        if (UpdateCanvasOnDistance && dMag <= challengeInfo.passWindow)
         {
             DisableVisuals();
             UpdateCanvasOnDistance = false;
@@ -130,20 +132,20 @@ public class EntryPointVisualCanvas : MonoBehaviour
 
     public void ConfigureEntryPointVisuals(ChallengeID challengeID)
     {
-        challengeInfo = ChallengesRefs.Get().mapper.MapChallengeInfo(challengeID);
+        challengeInfo = ManagerChallenges.Instance.GetChallenge(challengeID);
         entryPointBlock = new MaterialPropertyBlock();
         colorPropId = Shader.PropertyToID("_Color");
         ChallengeCompleted = challengeInfo.IsComplete();
 
-        switch (challengeID)
+        switch (challengeInfo.Type)
         {
-            case ChallengeID.DRAGRACE:
+            case ChallengeType.radar:
                 challengeIcon.sprite = radarIcon;
                 break;
-            case ChallengeID.DESTRUCTION:
+            case ChallengeType.destruction:
                 challengeIcon.sprite = destructionIcon;
                 break;
-            case ChallengeID.TRIALS:
+            case ChallengeType.trial:
                 challengeIcon.sprite = trialIcon;
                 break;
             default:
@@ -164,11 +166,10 @@ public class EntryPointVisualCanvas : MonoBehaviour
                 entryPointBlock.SetColor(colorPropId, completedColor);
             }
 
-            Assert.IsNotNull(logic.playerManager);
-            // These handlers are added each time this runs and are never removed, so repeated
-            // setup stacks subscriptions.
+            Assert.IsNotNull(logic.PlayerCar);
+            logic.carInputManagerCB -= UpdatePlayerCar;
             logic.carInputManagerCB += UpdatePlayerCar;
-            entryPoint.OnEntryPointTriggered += path =>
+            entryPoint.OnInsideEntryPoint += () =>
             {
                 UpdateCanvasOnDistance = false;
             };
@@ -178,7 +179,7 @@ public class EntryPointVisualCanvas : MonoBehaviour
 
         // The visuals need the running game logic, so their setup waits for GameStarted when a
         // challenge cannot start yet.
-        ActionPhaseLogic current = ActionPhaseLogicHolder.GetCurrent();
+        ActionPhaseLogic current = ActionPhaseLogic.activeInstance;
         if (current.CanStartChallenge())
             current.TriggerMethod(ConfigureVisuals);
         else

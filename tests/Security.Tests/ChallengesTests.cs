@@ -319,6 +319,75 @@ namespace Security.Tests
             Assert.False(logic.challengeEntryPointGroup.activeSelf);
         }
 
+        // An entry point of the scene with its marker, whose canvas holder prefab has its text and sprite roots.
+        static EntryPointVisualCanvas Marker(GameObject group, ChallengeID id, Vector3 position)
+        {
+            var entry = Child<ChallengeEntryPointTrigger>(group, "EntryPoint" + id);
+            entry.challenge = id;
+            entry.transform.position = position;
+            entry.gameObject.SetActive(false);
+            var marker = entry.gameObject.AddComponent<EntryPointVisualCanvas>();
+            GameObject prefab = new GameObject("CanvasHolder");
+            var holder = prefab.AddComponent<Canvas3DHolder>();
+            foreach (string root in new[] { "_Texts", "_Sprites" })
+                typeof(Canvas3DHolder).GetField(root, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(holder, Child<Transform>(prefab, root));
+            marker.CanvasHolderPrefab = holder;
+            marker.CanvasContent = Child<Transform>(entry.gameObject, "Content").gameObject;
+            marker.CanvasContent.transform.position = position;
+            marker.notCompletedChallenge = Child<Transform>(marker.CanvasContent, "NotCompleted").gameObject;
+            marker.challengeIcon = Child<Image>(marker.CanvasContent, "Icon");
+            marker.radarIcon = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100f);
+            marker.trialIcon = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100f);
+            marker.entryPointRenderer = Child<MeshRenderer>(entry.gameObject, "Ring");
+            marker.notCompletedColor = Color.red;
+            marker.completedColor = Color.green;
+            marker.minScale = 1f;
+            marker.maxScale = 3f;
+            marker.minPlayerDistance = 10f;
+            marker.maxPlayerDistance = 50f;
+            entry.gameObject.SetActive(true);
+            return marker;
+        }
+
+        [Fact]
+        public void EntryPointMarkersShowOnceTheCarIsInScaleByItsDistanceHideInsideThePassWindowAndTellACompletedChallenge()
+        {
+            Boot();
+            ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(ChallengeID.trial_1));
+            GameObject scene = new GameObject("ActionPhaseLogic");
+            logic = scene.AddComponent<ActionPhaseLogic>();
+            GameObject group = Child<Transform>(scene, "EntryPoints").gameObject;
+            var radar = Marker(group, ChallengeID.radar_1, new Vector3(0f, 0f, 50f));
+            var trial = Marker(group, ChallengeID.trial_1, new Vector3(0f, 0f, -50f));
+            Engine.Step();
+            GameObject canvas = ((Canvas3DHolder)typeof(EntryPointVisualCanvas).GetField("CanvasHolder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).gameObject;
+            Assert.NotSame(radar.CanvasHolderPrefab.gameObject, canvas);
+            Assert.False(canvas.activeSelf);
+
+            // The game starts with the first car in the scene.
+            GameObject car = new GameObject("PlayerCar", typeof(AIM_CarInput));
+            logic.SetPlayerCar(car);
+            Assert.True(canvas.activeSelf);
+            Assert.Same(radar.radarIcon, radar.challengeIcon.sprite);
+            Assert.True(radar.notCompletedChallenge.activeSelf);
+            Assert.Same(trial.trialIcon, trial.challengeIcon.sprite);
+            Assert.False(trial.notCompletedChallenge.activeSelf);
+
+            Engine.Step();
+            Assert.Equal(1f + 2f * (2500f - 100f) / 2500f, radar.CanvasContent.transform.localScale.x, 3);
+            car.transform.position = new Vector3(0f, 0f, 30f);
+            Engine.Step();
+            Assert.Equal(1f + 2f * (400f - 100f) / 2500f, radar.CanvasContent.transform.localScale.x, 3);
+
+            car.transform.position = new Vector3(0f, 0f, 45f);
+            Engine.Step();
+            Assert.False(canvas.activeSelf);
+
+            // A new car shows the markers again.
+            logic.SetPlayerCar(new GameObject("PlayerCar", typeof(AIM_CarInput)));
+            Assert.True(canvas.activeSelf);
+        }
+
         [Fact]
         public void TakenChallengeShowsItsIntroAndWaitsForGasOnceTheIntroCloses()
         {
