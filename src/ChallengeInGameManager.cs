@@ -200,14 +200,21 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 		if (popUp is UIChallengeIntro)
 		{
 			UINavigationManager.PopUpHidden -= this.OnIntroHidden;
-			this.DoPreStartChallenge();
+			UIPreChallenge preChallenge = this.navigationManager.GetPopUp<UIPreChallenge>();
+			if (preChallenge == null)
+			{
+				this.DoPreStartChallenge();
+				return;
+			}
+			// Its start button goes on with the challenge.
+			this.navigationManager.ShowPopUp(preChallenge);
 		}
 	}
 
 	/// <summary>
 	/// Each challenge type prepares its run in PreStartChallenge; then the car waits for gas.
 	/// </summary>
-	private void DoPreStartChallenge()
+	public void DoPreStartChallenge()
 	{
 		this.PreStartChallenge();
 		base.StartCoroutine(this.WaitForGas());

@@ -29,6 +29,11 @@ public class Series
     public float two_starsTime;
     public float one_starsTime;
     public int reward;
+    /// <summary>
+    /// The serie's title and colour as the pre-challenge screen shows them.
+    /// </summary>
+    public string serieTitle;
+    public string serieColorBackground;
 
     [System.NonSerialized]
     public Series_DAO seriePersistentData;

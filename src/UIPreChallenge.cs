@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 using UnityEngine.UI;
 using TMPro;
 using System;
@@ -25,13 +24,15 @@ public class UIPreChallenge : NavPopUp
 	/// </summary>
 	public void StartClick()
 	{
-		UIController.instance.startingChallenge = true;
+		started = true;
 		// The challenge starts only after the hide completes, so the pop-up is gone before
 		// gameplay begins.
-		UIController.instance.Hide(this, () =>
+		OnCloseCallback = () =>
 		{
-			GameModeController.instance.StartChallenge ();
-		});
+			OnCloseCallback = null;
+			ChallengeInGameManager.Instance.DoPreStartChallenge();
+		};
+		ClosePopup();
 	}
 	bool started;
     public override void ConfigurePreShow(Action<NavPopUp> callback)
@@ -39,15 +40,15 @@ public class UIPreChallenge : NavPopUp
 
 		started = false;
 
-		
-		this.callback = callback;
+		FillInfo();
+		callback?.Invoke(this);
 
 		
     }
 
     public override void ConfigurePostHide(Action<NavPopUp> callback)
     {
-        this.callback = callback;
+        callback?.Invoke(this);
     }
 
 	/// <summary>
@@ -59,31 +60,28 @@ public class UIPreChallenge : NavPopUp
 		lbRecordTitle.gameObject.SetActive(true);
 		lbRecord.gameObject.SetActive(true);
 		lbInfo.gameObject.SetActive(true);
-		ChallengeInfo challengeInfo = GameModeController.instance.GetSelectedChallengeInfo();
+		ChallengeInfo challengeInfo = ManagerChallenges.Instance.GetChallenge(ChallengeInGameManager.Instance.challengeID);
 		challengeIcon.sprite = transporterSprite;
-		lbInfo.text = challengeInfo.objectives;
+		lbInfo.text = LocalizationManager.GetTranslation(challengeInfo.challengeName);
 
-		// Obtener el número de Generals del objetivo actual
-		int generalsToSend = GameModeController.instance.GetCurrentChallengeCheetahs();
-
-		lbRecordTitle.text = Localization.getTradeUICt("p_r_time_limit"); // Get the localized text
-		int localPlayer = BestTimesController.instance.GetTimeTransportChallenge(GameModeController.instance.challengeCodeName);
+		lbRecordTitle.text = LocalizationManager.GetTranslation("p_r_time_limit"); // Get the localized text
+		float localPlayer = challengeInfo.challengePersistentData.challengeInfoDAO.score;
 		// FormatTimeOrNone decides how a missing time is shown; the label gets the result twice
 		// here, with the same value each time.
-		string localPlayerFormated = lbRecord.text = BestTimesController.instance.FormatTimeOrNone(localPlayer);
+		string localPlayerFormated = lbRecord.text = FormatTimeOrNone(localPlayer);
 		lbRecord.text = localPlayerFormated;
 
 
 
 	}
 /// <summary>
-/// Builds the series title in rich text: the part before the first "&lt;color" tag, trimmed, plus a
-/// grey suffix chosen by series type.
+/// Builds the series title in rich text: the part before the first "&lt;color" tag, trimmed, in the
+/// serie's colour.
 /// </summary>
 public void FillInfoSerieTrial(){
-        ChallengeInfo challengeInfo = GameModeController.instance.GetSelectedChallengeInfo();
-        var series = Truchas.entities.series;
-        var color = series.isSanctuary ? PodUI.Instance.GetTrainerColor() : series.serieColorBackground;
+        ChallengeInfo challengeInfo = ManagerChallenges.Instance.GetChallenge(ChallengeInGameManager.Instance.challengeID);
+        Series series = ManagerSeries.Instance.currentSerie.serie;
+        var color = series.serieColorBackground;
 
         var title = new System.Text.StringBuilder(32);
         var t = series.serieTitle;
@@ -91,22 +89,13 @@ public void FillInfoSerieTrial(){
         // A tag at index 0 fails the idx > 0 test, so the whole title is kept; -1 (no tag) also
         // keeps it whole.
         title.Append(idx > 0 ? t.Substring(0, idx).Trim() : t);
-        if (challengeInfo.seriesType == SeriesType.Sanctuary_Challenge)
-            title.Append(" +");
-        // A trailing "SS" is cut, e.g. "Drift SS" becomes "Drift " with its space kept; a
-        // sanctuary title ends in " +" and is never cut.
+        // A trailing "SS" is cut, e.g. "Drift SS" becomes "Drift " with its space kept.
         if (title.Length > 2 && title.ToString(title.Length - 2, 2) == "SS") title.Length -= 2;
-        // Only Unique_Cars, No_Pickups and Sanctuary get a suffix; every other type gets an empty
-        // string.
-        lbInfo.text = string.Format("<color={0}>{1}{2}</color>",
-            color, title.ToString(),
-            challengeInfo.seriesType == SeriesType.Unique_Cars_Challenge ? " <color=#878787>+ ?</color>"
-            : challengeInfo.seriesType == SeriesType.No_Pickups_Challenge ? " <color=#878787>-G</color>"
-            : challengeInfo.seriesType == SeriesType.Sanctuary_Challenge ? " <color=#878787>+S</color>"
-            : "");
-        lbRecordTitle.text = Localization.getTradeUICt("p_r_trial_best_time"); // Get the localized text
-        int localPlayer = BestTimesController.instance.GetTimeTrialChallenge(GameModeController.instance.challengeCodeName);
-        string localPlayerFormated = BestTimesController.instance.FormatTimeOrNone(localPlayer);
+        lbInfo.text = string.Format("<color={0}>{1}</color>",
+            color, title.ToString());
+        lbRecordTitle.text = LocalizationManager.GetTranslation("p_r_trial_best_time"); // Get the localized text
+        float localPlayer = challengeInfo.challengePersistentData.challengeInfoDAO.score;
+        string localPlayerFormated = FormatTimeOrNone(localPlayer);
         lbRecord.text = localPlayerFormated;
  }
 	/// <summary>
@@ -114,33 +103,26 @@ public void FillInfoSerieTrial(){
 	/// of the trial best time.
 	/// </summary>
 	public void FillInfoSerieTransporter(){
-	ChallengeInfo challengeInfo = GameModeController.instance.GetSelectedChallengeInfo();
-	var series = Truchas.entities.series;
-	var color = series.isSanctuary ? PodUI.Instance.GetTrainerColor() : series.serieColorBackground;
+	ChallengeInfo challengeInfo = ManagerChallenges.Instance.GetChallenge(ChallengeInGameManager.Instance.challengeID);
+	Series series = ManagerSeries.Instance.currentSerie.serie;
+	var color = series.serieColorBackground;
 
 	// Construir el título limpio
 	var title = new System.Text.StringBuilder(32);
 	var t = series.serieTitle;
 	int idx = t.IndexOf("<color");
 	title.Append(idx > 0 ? t.Substring(0, idx).Trim() : t);
-	if (challengeInfo.seriesType == SeriesType.Sanctuary_Challenge)
-		title.Append(" +");
 
 	// Limpiar sufijo " SS" si existe
 	if (title.Length > 2 && title.ToString(title.Length - 2, 2) == "SS") title.Length -= 2;
 
-	// Suffix según tipo de desafío — evaluar directamente, sin variable intermedia
-	lbInfo.text = string.Format("<color={0}>{1}{2}</color>",
-		color, title.ToString(),
-		challengeInfo.seriesType == SeriesType.Unique_Cars_Challenge ? " <color=#878787>+ ?</color>"
-		: challengeInfo.seriesType == SeriesType.No_Pickups_Challenge ? " <color=#878787>-G</color>"
-		: challengeInfo.seriesType == SeriesType.Sanctuary_Challenge ? " <color=#878787>+S</color>"
-		: "");
+	lbInfo.text = string.Format("<color={0}>{1}</color>",
+		color, title.ToString());
 
 
-		lbRecordTitle.text = Localization.getTradeUICt("p_r_time_limit"); // Get the localized text
-		int localPlayer = BestTimesController.instance.GetTimeTransportChallenge(GameModeController.instance.challengeCodeName);
-		string localPlayerFormated = BestTimesController.instance.FormatTimeOrNone(localPlayer);
+		lbRecordTitle.text = LocalizationManager.GetTranslation("p_r_time_limit"); // Get the localized text
+		float localPlayer = challengeInfo.challengePersistentData.challengeInfoDAO.score;
+		string localPlayerFormated = FormatTimeOrNone(localPlayer);
 		lbRecord.text = localPlayerFormated;
 
 
@@ -148,6 +130,14 @@ public void FillInfoSerieTrial(){
 
 
 
+
+	/// <summary>
+	/// A time not set yet (none saved) shows as a dash.
+	/// </summary>
+	private static string FormatTimeOrNone(float seconds)
+	{
+		return seconds > 0f ? BrireVio.Utils.Conversor.GetTimerMinutesSecondsMilisecondsFormat(seconds) : "-";
+	}
 
     //this method can be used to refill all UI info without changing screens
     public void FillInfo(ChallengeType type = ChallengeType.none)
@@ -159,8 +149,8 @@ public void FillInfoSerieTrial(){
 		lbRecord.gameObject.SetActive(true);
 		lbInfo.gameObject.SetActive(true);
 
-        types currentType = GameModeController.instance.currentType;
-        ChallengeType challengeType = GameModeController.instance.GetSelectedChallengeType();
+        bool serie = ManagerSeries.Instance.currentSerie != null;
+        ChallengeType challengeType = ChallengeInGameManager.Instance.GetChallengeType();
 
         // An explicit type overrides the selected challenge's type; none means use the selection.
         if (type != ChallengeType.none) challengeType = type;
@@ -169,14 +159,14 @@ public void FillInfoSerieTrial(){
 		// earlier text.
 		if(challengeType == ChallengeType.trial){
 
-			if(currentType == types.challenges){
+			if(serie){
 				FillInfoSerieTrial();
 			}
 		}
 
-		if(challengeType == ChallengeType.transport){
+		if(challengeType == ChallengeType.transporter){
 
-			if(currentType == types.challenges){
+			if(serie){
 				FillInfoSerieTransporter();
 			}else{
 				FillInfoChallengeTransporter();

@@ -412,6 +412,42 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void AfterTheIntroThePreChallengeShowsTheSerieAndItsBestTimeAndItsStartButtonStartsTheChallenge()
+        {
+            PlayScene();
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+            UIChallengeIntro intro = Child<UIChallengeIntro>(root, "ChallengeIntro");
+            intro.challengeName = Child<TextMeshProUGUI>(intro.gameObject, "Name");
+            intro.spChallenge = Child<Image>(intro.gameObject, "Icon");
+            UIPreChallenge pre = Child<UIPreChallenge>(root, "PreChallenge");
+            pre.lbRecordTitle = Child<TextMeshProUGUI>(pre.gameObject, "RecordTitle");
+            pre.lbRecord = Child<TextMeshProUGUI>(pre.gameObject, "Record");
+            pre.lbInfo = Child<TextMeshProUGUI>(pre.gameObject, "Info");
+            pre.challengeIcon = Child<Image>(pre.gameObject, "Icon");
+            root.AddComponent<UINavigationManager>();
+            ManagerSeries.Instance.series[0].GetChallenge();
+            ManagerChallenges.Instance.GetChallenge(ChallengeID.trial_1).challengePersistentData.challengeInfoDAO.score = 75.5f;
+            var trial = Challenge<TrialInGameManager>(ChallengeID.trial_1, ChallengeType.trial);
+            trial.checkpointController = Child<CheckpointController>(trial.gameObject, "Checkpoints");
+            trial.checkpointController.checkpoints = new Checkpoint[0];
+            Engine.Step();
+
+            trial.InitClick();
+            Engine.RunFor(5f);
+            Assert.False(intro.IsShowed());
+            Assert.True(pre.IsShowed());
+            Assert.Equal(ChallengeState.PreChallenge, trial.GetState());
+            Assert.Equal("<color=#3FA34D>Forest</color>", pre.lbInfo.text);
+            Assert.Equal(LocalizationManager.GetTranslation("p_r_trial_best_time"), pre.lbRecordTitle.text);
+            Assert.Equal("01m 15s 500ms", pre.lbRecord.text);
+
+            pre.StartClick();
+            Engine.RunFor(1f);
+            Assert.False(pre.IsShowed());
+            Assert.Equal(ChallengeState.WaitForGas, trial.GetState());
+        }
+
+        [Fact]
         public void ChallengeHudCountsCrashedPropsShowsTheClockAndTheRadarReadings()
         {
             PlayScene();
