@@ -318,7 +318,28 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 			ManagerChallenges.Instance.SetChallengeCompleted(challengeInfo);
 		}
 		challengeInfo.challengePersistentData.SetDataToFileAndCloud();
+		// A serie run won keeps its time and the stars the time earns, and completes the serie.
+		SerieInfo serie = ManagerSeries.Instance.currentSerie;
+		int stars = 0;
+		if (serie != null && success)
+		{
+			stars = score <= serie.serie.three_starsTime ? 3 : score <= serie.serie.two_starsTime ? 2 : score <= serie.serie.one_starsTime ? 1 : 0;
+			serie.SetBestScore(score, stars);
+			serie.SetCompleted();
+		}
 		this.SetState(ChallengeState.PostChallenge);
+		// The result screen, when the scene's navigation holds it.
+		UIPostChallenge result = this.navigationManager ? this.navigationManager.GetPopUp<UIPostChallenge>() : null;
+		if (result)
+		{
+			this.navigationManager.ShowPopUp(result);
+			result.ResetChallenge();
+			result.ConfigurePostChallenge(success);
+			if (serie != null)
+			{
+				result.ConfigurePostChallengeSeries(success, score, stars);
+			}
+		}
 		base.StartCoroutine(this.BreakeCar());
 		this.EndChallengeCallback();
 	}

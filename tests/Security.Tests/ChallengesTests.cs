@@ -274,6 +274,50 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void ASerieRunEndsOnItsResultScreenKeepingItsTimeAndStarsAndALostRunShowsTheFailIcon()
+        {
+            PlayScene();
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+            UIPostChallenge post = Child<UIPostChallenge>(root, "PostChallenge");
+            post.lbRecord = Child<TextMeshProUGUI>(post.gameObject, "Record");
+            post.failIcon = Child<Transform>(post.gameObject, "Fail").gameObject;
+            post.seriePostChallenge = Child<SeriesPostChallenge>(post.gameObject, "Serie");
+            post.seriePostChallenge.stars = new[] { Child<Transform>(post.gameObject, "Star1").gameObject, Child<Transform>(post.gameObject, "Star2").gameObject, Child<Transform>(post.gameObject, "Star3").gameObject };
+            root.AddComponent<UINavigationManager>();
+            SerieInfo serie = ManagerSeries.Instance.series[0];
+            serie.GetChallenge();
+            var trial = Challenge<TrialInGameManager>(ChallengeID.trial_1, ChallengeType.trial);
+            GameObject group = Child<Transform>(trial.gameObject, "Checkpoints").gameObject;
+            group.SetActive(false);
+            trial.checkpointController = group.AddComponent<CheckpointController>();
+            trial.checkpointController.checkpoints = new[] { Child<Checkpoint>(group, "Checkpoint") };
+            group.SetActive(true);
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+
+            Play(trial, new List<ChallengeState>());
+            Engine.RunFor(45f);
+            trial.checkpointController.checkpoints[0].SendMessage("OnTriggerEnter", car);
+            Engine.RunFrames(2);
+            Assert.Equal(ChallengeState.PostChallenge, trial.GetState());
+            Assert.True(post.IsShowed());
+            Assert.False(post.failIcon.activeSelf);
+            Assert.StartsWith("45.", post.lbRecord.text);
+            Assert.EndsWith(" s", post.lbRecord.text);
+            Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(post.seriePostChallenge.stars, star => star.activeSelf));
+            Assert.Equal(45f, serie.seriePersistentData.bestScore, 0);
+            Assert.Equal(2, serie.seriePersistentData.stars);
+            Assert.True(serie.seriePersistentData.completed);
+
+            post.ClosePopup();
+            Engine.RunFor(1.5f);
+            Play(trial, new List<ChallengeState>());
+            Engine.RunFor(91f);
+            Assert.True(post.IsShowed());
+            Assert.True(post.failIcon.activeSelf);
+            Assert.Equal(45f, serie.seriePersistentData.bestScore, 0);
+        }
+
+        [Fact]
         public void EnteringAnEntryPointShowsItsChallengeToastWhoseButtonTakesTheChallenge()
         {
             PlayScene();
