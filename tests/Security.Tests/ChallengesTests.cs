@@ -432,14 +432,21 @@ namespace Security.Tests
             Assert.True(canvas.activeSelf);
         }
 
+        // The scene's challenge intro under its navigation.
+        static UIChallengeIntro Intro(GameObject root)
+        {
+            UIChallengeIntro intro = Child<UIChallengeIntro>(root, "ChallengeIntro");
+            intro.challengeName = Child<TextMeshProUGUI>(intro.gameObject, "Name");
+            intro.spChallenge = Child<Image>(intro.gameObject, "Icon");
+            return intro;
+        }
+
         [Fact]
         public void TakenChallengeShowsItsIntroAndWaitsForGasOnceTheIntroCloses()
         {
             PlayScene();
             GameObject root = new GameObject("Navigation", typeof(Canvas));
-            UIChallengeIntro intro = Child<UIChallengeIntro>(root, "ChallengeIntro");
-            intro.challengeName = Child<TextMeshProUGUI>(intro.gameObject, "Name");
-            intro.spChallenge = Child<Image>(intro.gameObject, "Icon");
+            UIChallengeIntro intro = Intro(root);
             root.AddComponent<UINavigationManager>();
             var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
             Engine.Step();
@@ -460,9 +467,7 @@ namespace Security.Tests
         {
             PlayScene();
             GameObject root = new GameObject("Navigation", typeof(Canvas));
-            UIChallengeIntro intro = Child<UIChallengeIntro>(root, "ChallengeIntro");
-            intro.challengeName = Child<TextMeshProUGUI>(intro.gameObject, "Name");
-            intro.spChallenge = Child<Image>(intro.gameObject, "Icon");
+            UIChallengeIntro intro = Intro(root);
             UIPreChallenge pre = Child<UIPreChallenge>(root, "PreChallenge");
             pre.lbRecordTitle = Child<TextMeshProUGUI>(pre.gameObject, "RecordTitle");
             pre.lbRecord = Child<TextMeshProUGUI>(pre.gameObject, "Record");
