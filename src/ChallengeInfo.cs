@@ -20,9 +20,10 @@ public class ChallengeInfo
 	public int timer;
 
 	/// <summary>
-	/// How near the entry point the player is taken to be at the challenge's start.
+	/// How near the entry point the player is taken to be at the challenge's start (the table may
+	/// give each challenge its own).
 	/// </summary>
-	public float passWindow;
+	public float passWindow = 10f;
 
 	[NonSerialized]
 	public ChallengeInfo_Persistent challengePersistentData;
