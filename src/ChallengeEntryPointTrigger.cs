@@ -58,6 +58,21 @@ public class ChallengeEntryPointTrigger : MonoBehaviour
 		return this.initialized;
 	}
 
+	public ChallengeID ChallengeID
+	{
+		get { return this.challenge; }
+	}
+
+	public ChallengeInfo challengeInfo
+	{
+		get { return ManagerChallenges.Instance.GetChallenge(this.challenge); }
+	}
+
+	public Vector3 GetWorldStartPosition_public()
+	{
+		return this.startPoint.position;
+	}
+
 	private void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.layer != this.playerLayer)

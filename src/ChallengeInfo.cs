@@ -28,6 +28,16 @@ public class ChallengeInfo
 	[NonSerialized]
 	public ChallengeInfo_Persistent challengePersistentData;
 
+	/// <summary>
+	/// Raised when the challenge is open to play again (its completion taken back), and when it is
+	/// completed.
+	/// </summary>
+	[NonSerialized]
+	public ChallengeSignal ChallengeActivated = new ChallengeSignal();
+
+	[NonSerialized]
+	public ChallengeSignal ChallengeCompleted = new ChallengeSignal();
+
 	public string challengeName
 	{
 		get { return this.ID.ToString(); }
@@ -50,5 +60,15 @@ public class ChallengeInfo
 	{
 		this.challengePersistentData = new ChallengeInfo_Persistent(this.ID);
 		this.challengePersistentData.GetDataFromFile();
+	}
+}
+
+public class ChallengeSignal
+{
+	public event Action on;
+
+	public void Raise()
+	{
+		this.on?.Invoke();
 	}
 }

@@ -46,7 +46,7 @@ public class EntryPointVisualCanvas_aux : MonoBehaviour
 		this.challengeInfo.ChallengeCompleted.on += this.DisableVisuals;
 		// Only uncompleted challenges drive visibility and scale from the player's distance each
 		// frame.
-		this.UpdateCanvasOnDistance = this.challengeInfo.state == ChallengeState.Uncompleted;
+		this.UpdateCanvasOnDistance = !this.challengeInfo.IsCompleted;
 		if (this.challengeInfo.IsCompleted)
 		{
 			this.entryPointRenderer.gameObject.SetActive(false);
@@ -58,13 +58,8 @@ public class EntryPointVisualCanvas_aux : MonoBehaviour
 				this.UpdatePlayerCar(car);
 			};
 			// If no player exists yet, the callback runs once one appears; when one exists it is
-			// applied now and also re-applied on season updates.
-			AIM_CarInput aim_CarInput = PlayerUtils.PeekOrWaitForPlayer(action);
-			if (aim_CarInput != null)
-			{
-				this.UpdatePlayerCar(aim_CarInput);
-				Global.gameData.season.CallbackOnSeasonUpdated(action);
-			}
+			// applied now, and again with each new car.
+			ActionPhaseLogic.activeInstance.carInputManagerCB += action;
 		}
 	}
 
@@ -74,7 +69,7 @@ public class EntryPointVisualCanvas_aux : MonoBehaviour
 		{
 			// Reads state from game data rather than the cached challengeInfo, so it reflects the
 			// stored challenge record.
-			this.ChallengeCompleted = (Global.gameData.GetChallenge(this.entryPoint.ChallengeID).state == ChallengeState.Completed);
+			this.ChallengeCompleted = ManagerChallenges.Instance.GetChallenge(this.entryPoint.ChallengeID).IsCompleted;
 		}
 		if (!this.UpdateCanvasOnDistance && !this.ChallengeCompleted)
 		{
@@ -92,12 +87,12 @@ public class EntryPointVisualCanvas_aux : MonoBehaviour
 
 	private void OnDisable()
 	{
-		// Unsubscribes through the off events; OnDestroy repeats this for whichever owner
-		// component the parent holds.
+		// Unsubscribes from the events Awake subscribed to; OnDestroy repeats this for whichever
+		// owner component the parent holds.
 		if (this.challengeInfo != null)
 		{
-			this.challengeInfo.ChallengeActivated.off -= this.EnableVisuals;
-			this.challengeInfo.ChallengeCompleted.off -= this.DisableVisuals;
+			this.challengeInfo.ChallengeActivated.on -= this.EnableVisuals;
+			this.challengeInfo.ChallengeCompleted.on -= this.DisableVisuals;
 		}
 		if (EntryPointVisualCanvas_aux.CanvasHolderAux != null)
 		{
@@ -112,16 +107,16 @@ public class EntryPointVisualCanvas_aux : MonoBehaviour
 		{
 			if (entryPointPositionScaler.component.challengeInfo != null)
 			{
-				entryPointPositionScaler.component.challengeInfo.ChallengeActivated.off -= this.EnableVisuals;
-				entryPointPositionScaler.component.challengeInfo.ChallengeCompleted.off -= this.DisableVisuals;
+				entryPointPositionScaler.component.challengeInfo.ChallengeActivated.on -= this.EnableVisuals;
+				entryPointPositionScaler.component.challengeInfo.ChallengeCompleted.on -= this.DisableVisuals;
 			}
 			return;
 		}
 		MimicEntryPointForPayPerView mimicEntryPointForPayPerView = (MimicEntryPointForPayPerView)this.entryPointRenderer.transform.parent.GetComponent(typeof(MimicEntryPointForPayPerView));
 		if (mimicEntryPointForPayPerView != null && mimicEntryPointForPayPerView.component.challengeInfo != null)
 		{
-			mimicEntryPointForPayPerView.component.challengeInfo.ChallengeActivated.off -= this.EnableVisuals;
-			mimicEntryPointForPayPerView.component.challengeInfo.ChallengeCompleted.off -= this.DisableVisuals;
+			mimicEntryPointForPayPerView.component.challengeInfo.ChallengeActivated.on -= this.EnableVisuals;
+			mimicEntryPointForPayPerView.component.challengeInfo.ChallengeCompleted.on -= this.DisableVisuals;
 		}
 	}
 
@@ -129,9 +124,8 @@ public class EntryPointVisualCanvas_aux : MonoBehaviour
 	{
 		if (this.UpdateCanvasOnDistance)
 		{
-			// Squared distance from the player to the challenge start, the start being offset by
-			// PlayerUtils.PlayerPosition_.
-			this.__distance = UnityEngine.Vector3.SqrMagnitude(this.player.position - (PlayerUtils.PlayerPosition_ + this.entryPoint.GetWorldStartPosition_public()));
+			// Squared distance from the player to the challenge start.
+			this.__distance = UnityEngine.Vector3.SqrMagnitude(this.player.position - this.entryPoint.GetWorldStartPosition_public());
 			bool flag = this.__distance < this.sqrMaxDistance;
 			bool flag2 = this.__distance > this.sqrMinDistance;
 			// Only toggles when the in-range state changes, so the shared canvas is hidden once on
@@ -152,14 +146,14 @@ public class EntryPointVisualCanvas_aux : MonoBehaviour
 			{
 				if (flag2)
 				{
-					// Scaling and the uncompleted tint apply only while racing; otherwise the
-					// marker sits at maxScale with the completed color.
-					flag2 = (RaceController.Instance.state == RaceController.CurrentState.RACE);
+					// Scaling and the uncompleted tint apply only while driving freely; otherwise
+					// the marker sits at maxScale with the completed color.
+					flag2 = (ActionPhaseLogic.activeInstance.gameState == ActionPhaseLogic.GameState.PlayMode);
 				}
 				// Linear scale from minScale at minPlayerDistance to maxScale at
 				// maxPlayerDistance; e.g. min 10, max 50, distance 30 gives halfway. Equal min and
 				// max distances divide by zero.
-				float num = flag2 ? (this.minScale + (1f - (1f - (Mathf.Sqrt(this.__distance) - this.minPlayerDistance) / (this.maxPlayerDistance - this.minPlayerDistance)) * (1f - (float)((RaceController.Instance.state == RaceController.CurrentState.RACE) ? 0 : 1)) * (this.maxScale - this.minScale))) : this.maxScale;
+				float num = flag2 ? (this.minScale + (1f - (1f - (Mathf.Sqrt(this.__distance) - this.minPlayerDistance) / (this.maxPlayerDistance - this.minPlayerDistance)) * (1f - (float)((ActionPhaseLogic.activeInstance.gameState == ActionPhaseLogic.GameState.PlayMode) ? 0 : 1)) * (this.maxScale - this.minScale))) : this.maxScale;
 				// Skips rewriting the transform when the change is within __EPSILON.
 				if (Mathf.Abs(num - (float)this.entryPointRenderer.transform.parent.localScale.x) > this.__EPSILON)
 				{
@@ -190,9 +184,9 @@ public class EntryPointVisualCanvas_aux : MonoBehaviour
 		// Unity's overloaded bool is false once this object is destroyed, which guards the
 		// deferred callback from touching a dead component.
 		if (!this) return;
-		this.UpdateCanvasOnDistance = this.challengeInfo.state == ChallengeState.Uncompleted;
+		this.UpdateCanvasOnDistance = !this.challengeInfo.IsCompleted;
 		this.player = carInput.transform;
-		this.ChallengeCompleted = (Global.gameData.GetChallenge(this.entryPoint.ChallengeID).state == ChallengeState.Completed);
+		this.ChallengeCompleted = ManagerChallenges.Instance.GetChallenge(this.entryPoint.ChallengeID).IsCompleted;
 		if (!this.UpdateCanvasOnDistance && !this.ChallengeCompleted)
 		{
 			this.DisableVisuals();
@@ -205,11 +199,11 @@ public class EntryPointVisualCanvas_aux : MonoBehaviour
 		{
 			EntryPointVisualCanvas_aux.CanvasHolderAux.ShowChild();
 		}
-		if (RaceController.Instance && this.entryPointRenderer.enabled)
+		if (ActionPhaseLogic.activeInstance && this.entryPointRenderer.enabled)
 		{
-			// Keeps the renderer on only for race states below 2; it never re-enables a renderer
-			// that is already off.
-			this.entryPointRenderer.enabled = ((int)RaceController.Instance.state < 2);
+			// Keeps the renderer on only for game states below 2 (not paused); it never re-enables
+			// a renderer that is already off.
+			this.entryPointRenderer.enabled = ((int)ActionPhaseLogic.activeInstance.gameState < 2);
 		}
 	}
 

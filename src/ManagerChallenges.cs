@@ -49,9 +49,13 @@ public class ManagerChallenges : Singleton<ManagerChallenges>
 		challenge.challengePersistentData.SetDataToFileAndCloud();
 		challengeData.challengeStates.RemoveAll(x => x.challengeID == challenge.ID);
 		if (!completed)
+		{
+			challenge.ChallengeActivated.Raise();
 			return;
+		}
 		AddCompleted(challenge);
 		ChallengeCompleted?.Invoke(challenge.ID);
+		challenge.ChallengeCompleted.Raise();
 	}
 
 	private void AddCompleted(ChallengeInfo challenge)

@@ -432,6 +432,74 @@ namespace Security.Tests
             Assert.True(canvas.activeSelf);
         }
 
+        // An entry point with the other marker (its ring under a scaler naming the entry point), whose canvas holder prefab carries the prompt.
+        static EntryPointVisualCanvas_aux MarkerAux(GameObject group, ChallengeID id, Vector3 position)
+        {
+            var entry = Child<ChallengeEntryPointTrigger>(group, "EntryPoint" + id);
+            entry.challenge = id;
+            entry.startPoint = Child<Transform>(entry.gameObject, "Start");
+            entry.startPoint.position = position;
+            var scaler = Child<EntryPointPositionScaler>(entry.gameObject, "Scaler");
+            scaler.component = entry;
+            GameObject go = Child<Transform>(entry.gameObject, "Marker").gameObject;
+            go.SetActive(false);
+            var marker = go.AddComponent<EntryPointVisualCanvas_aux>();
+            GameObject prefab = new GameObject("CanvasHolderAux");
+            var holder = prefab.AddComponent<Canvas3DHolder>();
+            holder.camFakeFollow = Child<UIEntryPointCanvasHelper>(prefab, "Prompt").transform;
+            holder.camFakeFollow.GetComponent<UIEntryPointCanvasHelper>().lbPrompt = Child<TextMeshProUGUI>(holder.camFakeFollow.gameObject, "Text");
+            holder.camFakeFollow.GetComponent<UIEntryPointCanvasHelper>().canvasGroup = holder.camFakeFollow.gameObject.AddComponent<CanvasGroup>();
+            marker.CanvasHolderPrefab = holder;
+            marker.CanvasContent = Child<Transform>(go, "Content").gameObject;
+            marker.entryPointRenderer = Child<MeshRenderer>(scaler.gameObject, "Ring");
+            marker.minScale = 1f;
+            marker.maxScale = 2f;
+            marker.minPlayerDistance = 10f;
+            marker.maxPlayerDistance = 50f;
+            go.SetActive(true);
+            return marker;
+        }
+
+        [Fact]
+        public void OtherEntryPointMarkerShowsInRangeScaledWhileDrivingAndLetsGoOfItsChallengesEventsWhenDisabled()
+        {
+            PlayScene();
+            ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1));
+            var marker = MarkerAux(logic.challengeEntryPointGroup, ChallengeID.radar_1, new Vector3(0f, 0f, 30f));
+            var done = MarkerAux(logic.challengeEntryPointGroup, ChallengeID.destruction_1, new Vector3(0f, 0f, -30f));
+            Assert.False(done.entryPointRenderer.gameObject.activeSelf);
+            Canvas3DHolder holder = marker.CanvasContent.transform.parent.GetComponent<Canvas3DHolder>();
+            Assert.NotSame(marker.CanvasHolderPrefab, holder);
+            Assert.Equal(string.Join("\n", "———", "Challenge", "———"), holder.camFakeFollow.GetComponent<UIEntryPointCanvasHelper>().lbPrompt.text);
+            Assert.Equal(0f, holder.camFakeFollow.GetComponent<CanvasGroup>().alpha);
+
+            Engine.Step();
+            Assert.True(marker.entryPointRenderer.enabled);
+            Assert.True(holder.HaveChilds);
+            Assert.Equal(1.5f, marker.entryPointRenderer.transform.parent.localScale.x, 3);
+
+            logic.PlayerCar.transform.position = new Vector3(0f, 0f, -60f);
+            Engine.Step();
+            Assert.False(marker.entryPointRenderer.enabled);
+            Assert.False(holder.gameObject.activeSelf);
+            logic.PlayerCar.transform.position = Vector3.zero;
+            Engine.Step();
+            Assert.True(holder.gameObject.activeSelf);
+
+            // Paused, the marker stands at its largest and its ring goes.
+            logic.PauseGame();
+            Engine.Step();
+            Assert.Equal(2f, marker.entryPointRenderer.transform.parent.localScale.x, 3);
+            Assert.False(marker.entryPointRenderer.enabled);
+            logic.ResumePause();
+            Engine.Step();
+            Assert.True(marker.entryPointRenderer.enabled);
+
+            marker.enabled = false;
+            ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(ChallengeID.radar_1));
+            Assert.True(marker.entryPointRenderer.enabled);
+        }
+
         // The scene's challenge intro under its navigation.
         static UIChallengeIntro Intro(GameObject root)
         {
