@@ -200,14 +200,21 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 		if (popUp is UIChallengeIntro)
 		{
 			UINavigationManager.PopUpHidden -= this.OnIntroHidden;
-			this.DoPreStartChallenge();
+			UIPreChallenge preChallenge = this.navigationManager.GetPopUp<UIPreChallenge>();
+			if (preChallenge == null)
+			{
+				this.DoPreStartChallenge();
+				return;
+			}
+			// Its start button goes on with the challenge.
+			this.navigationManager.ShowPopUp(preChallenge);
 		}
 	}
 
 	/// <summary>
 	/// Each challenge type prepares its run in PreStartChallenge; then the car waits for gas.
 	/// </summary>
-	private void DoPreStartChallenge()
+	public void DoPreStartChallenge()
 	{
 		this.PreStartChallenge();
 		base.StartCoroutine(this.WaitForGas());
@@ -311,7 +318,28 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 			ManagerChallenges.Instance.SetChallengeCompleted(challengeInfo);
 		}
 		challengeInfo.challengePersistentData.SetDataToFileAndCloud();
+		// A serie run won keeps its time and the stars the time earns, and completes the serie.
+		SerieInfo serie = ManagerSeries.Instance.currentSerie;
+		int stars = 0;
+		if (serie != null && success)
+		{
+			stars = score <= serie.serie.three_starsTime ? 3 : score <= serie.serie.two_starsTime ? 2 : score <= serie.serie.one_starsTime ? 1 : 0;
+			serie.SetBestScore(score, stars);
+			serie.SetCompleted();
+		}
 		this.SetState(ChallengeState.PostChallenge);
+		// The result screen, when the scene's navigation holds it.
+		UIPostChallenge result = this.navigationManager ? this.navigationManager.GetPopUp<UIPostChallenge>() : null;
+		if (result)
+		{
+			this.navigationManager.ShowPopUp(result);
+			result.ResetChallenge();
+			result.ConfigurePostChallenge(success);
+			if (serie != null)
+			{
+				result.ConfigurePostChallengeSeries(success, score, stars);
+			}
+		}
 		base.StartCoroutine(this.BreakeCar());
 		this.EndChallengeCallback();
 	}

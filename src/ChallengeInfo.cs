@@ -19,8 +19,24 @@ public class ChallengeInfo
 
 	public int timer;
 
+	/// <summary>
+	/// How near the entry point the player is taken to be at the challenge's start (the table may
+	/// give each challenge its own).
+	/// </summary>
+	public float passWindow = 10f;
+
 	[NonSerialized]
 	public ChallengeInfo_Persistent challengePersistentData;
+
+	/// <summary>
+	/// Raised when the challenge is open to play again (its completion taken back), and when it is
+	/// completed.
+	/// </summary>
+	[NonSerialized]
+	public ChallengeSignal ChallengeActivated = new ChallengeSignal();
+
+	[NonSerialized]
+	public ChallengeSignal ChallengeCompleted = new ChallengeSignal();
 
 	public string challengeName
 	{
@@ -44,5 +60,15 @@ public class ChallengeInfo
 	{
 		this.challengePersistentData = new ChallengeInfo_Persistent(this.ID);
 		this.challengePersistentData.GetDataFromFile();
+	}
+}
+
+public class ChallengeSignal
+{
+	public event Action on;
+
+	public void Raise()
+	{
+		this.on?.Invoke();
 	}
 }

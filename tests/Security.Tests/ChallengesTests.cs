@@ -274,6 +274,50 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void ASerieRunEndsOnItsResultScreenKeepingItsTimeAndStarsAndALostRunShowsTheFailIcon()
+        {
+            PlayScene();
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+            UIPostChallenge post = Child<UIPostChallenge>(root, "PostChallenge");
+            post.lbRecord = Child<TextMeshProUGUI>(post.gameObject, "Record");
+            post.failIcon = Child<Transform>(post.gameObject, "Fail").gameObject;
+            post.seriePostChallenge = Child<SeriesPostChallenge>(post.gameObject, "Serie");
+            post.seriePostChallenge.stars = new[] { Child<Transform>(post.gameObject, "Star1").gameObject, Child<Transform>(post.gameObject, "Star2").gameObject, Child<Transform>(post.gameObject, "Star3").gameObject };
+            root.AddComponent<UINavigationManager>();
+            SerieInfo serie = ManagerSeries.Instance.series[0];
+            serie.GetChallenge();
+            var trial = Challenge<TrialInGameManager>(ChallengeID.trial_1, ChallengeType.trial);
+            GameObject group = Child<Transform>(trial.gameObject, "Checkpoints").gameObject;
+            group.SetActive(false);
+            trial.checkpointController = group.AddComponent<CheckpointController>();
+            trial.checkpointController.checkpoints = new[] { Child<Checkpoint>(group, "Checkpoint") };
+            group.SetActive(true);
+            Collider car = logic.PlayerCar.GetComponent<Collider>();
+
+            Play(trial, new List<ChallengeState>());
+            Engine.RunFor(45f);
+            trial.checkpointController.checkpoints[0].SendMessage("OnTriggerEnter", car);
+            Engine.RunFrames(2);
+            Assert.Equal(ChallengeState.PostChallenge, trial.GetState());
+            Assert.True(post.IsShowed());
+            Assert.False(post.failIcon.activeSelf);
+            Assert.StartsWith("45.", post.lbRecord.text);
+            Assert.EndsWith(" s", post.lbRecord.text);
+            Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(post.seriePostChallenge.stars, star => star.activeSelf));
+            Assert.Equal(45f, serie.seriePersistentData.bestScore, 0);
+            Assert.Equal(2, serie.seriePersistentData.stars);
+            Assert.True(serie.seriePersistentData.completed);
+
+            post.ClosePopup();
+            Engine.RunFor(1.5f);
+            Play(trial, new List<ChallengeState>());
+            Engine.RunFor(91f);
+            Assert.True(post.IsShowed());
+            Assert.True(post.failIcon.activeSelf);
+            Assert.Equal(45f, serie.seriePersistentData.bestScore, 0);
+        }
+
+        [Fact]
         public void EnteringAnEntryPointShowsItsChallengeToastWhoseButtonTakesTheChallenge()
         {
             PlayScene();
@@ -319,14 +363,158 @@ namespace Security.Tests
             Assert.False(logic.challengeEntryPointGroup.activeSelf);
         }
 
+        // An entry point of the scene with its marker, whose canvas holder prefab has its text and sprite roots.
+        static EntryPointVisualCanvas Marker(GameObject group, ChallengeID id, Vector3 position)
+        {
+            var entry = Child<ChallengeEntryPointTrigger>(group, "EntryPoint" + id);
+            entry.challenge = id;
+            entry.transform.position = position;
+            entry.gameObject.SetActive(false);
+            var marker = entry.gameObject.AddComponent<EntryPointVisualCanvas>();
+            GameObject prefab = new GameObject("CanvasHolder");
+            var holder = prefab.AddComponent<Canvas3DHolder>();
+            foreach (string root in new[] { "_Texts", "_Sprites" })
+                typeof(Canvas3DHolder).GetField(root, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(holder, Child<Transform>(prefab, root));
+            marker.CanvasHolderPrefab = holder;
+            marker.CanvasContent = Child<Transform>(entry.gameObject, "Content").gameObject;
+            marker.CanvasContent.transform.position = position;
+            marker.notCompletedChallenge = Child<Transform>(marker.CanvasContent, "NotCompleted").gameObject;
+            marker.challengeIcon = Child<Image>(marker.CanvasContent, "Icon");
+            marker.radarIcon = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100f);
+            marker.trialIcon = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100f);
+            marker.entryPointRenderer = Child<MeshRenderer>(entry.gameObject, "Ring");
+            marker.notCompletedColor = Color.red;
+            marker.completedColor = Color.green;
+            marker.minScale = 1f;
+            marker.maxScale = 3f;
+            marker.minPlayerDistance = 10f;
+            marker.maxPlayerDistance = 50f;
+            entry.gameObject.SetActive(true);
+            return marker;
+        }
+
+        [Fact]
+        public void EntryPointMarkersShowOnceTheCarIsInScaleByItsDistanceHideInsideThePassWindowAndTellACompletedChallenge()
+        {
+            Boot();
+            ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(ChallengeID.trial_1));
+            GameObject scene = new GameObject("ActionPhaseLogic");
+            logic = scene.AddComponent<ActionPhaseLogic>();
+            GameObject group = Child<Transform>(scene, "EntryPoints").gameObject;
+            var radar = Marker(group, ChallengeID.radar_1, new Vector3(0f, 0f, 50f));
+            var trial = Marker(group, ChallengeID.trial_1, new Vector3(0f, 0f, -50f));
+            Engine.Step();
+            GameObject canvas = ((Canvas3DHolder)typeof(EntryPointVisualCanvas).GetField("CanvasHolder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).gameObject;
+            Assert.NotSame(radar.CanvasHolderPrefab.gameObject, canvas);
+            Assert.False(canvas.activeSelf);
+
+            // The game starts with the first car in the scene.
+            GameObject car = new GameObject("PlayerCar", typeof(AIM_CarInput));
+            logic.SetPlayerCar(car);
+            Assert.True(canvas.activeSelf);
+            Assert.Same(radar.radarIcon, radar.challengeIcon.sprite);
+            Assert.True(radar.notCompletedChallenge.activeSelf);
+            Assert.Same(trial.trialIcon, trial.challengeIcon.sprite);
+            Assert.False(trial.notCompletedChallenge.activeSelf);
+
+            Engine.Step();
+            Assert.Equal(1f + 2f * (2500f - 100f) / 2500f, radar.CanvasContent.transform.localScale.x, 3);
+            car.transform.position = new Vector3(0f, 0f, 30f);
+            Engine.Step();
+            Assert.Equal(1f + 2f * (400f - 100f) / 2500f, radar.CanvasContent.transform.localScale.x, 3);
+
+            car.transform.position = new Vector3(0f, 0f, 45f);
+            Engine.Step();
+            Assert.False(canvas.activeSelf);
+
+            // A new car shows the markers again.
+            logic.SetPlayerCar(new GameObject("PlayerCar", typeof(AIM_CarInput)));
+            Assert.True(canvas.activeSelf);
+        }
+
+        // An entry point with the other marker (its ring under a scaler naming the entry point), whose canvas holder prefab carries the prompt.
+        static EntryPointVisualCanvas_aux MarkerAux(GameObject group, ChallengeID id, Vector3 position)
+        {
+            var entry = Child<ChallengeEntryPointTrigger>(group, "EntryPoint" + id);
+            entry.challenge = id;
+            entry.startPoint = Child<Transform>(entry.gameObject, "Start");
+            entry.startPoint.position = position;
+            var scaler = Child<EntryPointPositionScaler>(entry.gameObject, "Scaler");
+            scaler.component = entry;
+            GameObject go = Child<Transform>(entry.gameObject, "Marker").gameObject;
+            go.SetActive(false);
+            var marker = go.AddComponent<EntryPointVisualCanvas_aux>();
+            GameObject prefab = new GameObject("CanvasHolderAux");
+            var holder = prefab.AddComponent<Canvas3DHolder>();
+            holder.camFakeFollow = Child<UIEntryPointCanvasHelper>(prefab, "Prompt").transform;
+            holder.camFakeFollow.GetComponent<UIEntryPointCanvasHelper>().lbPrompt = Child<TextMeshProUGUI>(holder.camFakeFollow.gameObject, "Text");
+            holder.camFakeFollow.GetComponent<UIEntryPointCanvasHelper>().canvasGroup = holder.camFakeFollow.gameObject.AddComponent<CanvasGroup>();
+            marker.CanvasHolderPrefab = holder;
+            marker.CanvasContent = Child<Transform>(go, "Content").gameObject;
+            marker.entryPointRenderer = Child<MeshRenderer>(scaler.gameObject, "Ring");
+            marker.minScale = 1f;
+            marker.maxScale = 2f;
+            marker.minPlayerDistance = 10f;
+            marker.maxPlayerDistance = 50f;
+            go.SetActive(true);
+            return marker;
+        }
+
+        [Fact]
+        public void OtherEntryPointMarkerShowsInRangeScaledWhileDrivingAndLetsGoOfItsChallengesEventsWhenDisabled()
+        {
+            PlayScene();
+            ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1));
+            var marker = MarkerAux(logic.challengeEntryPointGroup, ChallengeID.radar_1, new Vector3(0f, 0f, 30f));
+            var done = MarkerAux(logic.challengeEntryPointGroup, ChallengeID.destruction_1, new Vector3(0f, 0f, -30f));
+            Assert.False(done.entryPointRenderer.gameObject.activeSelf);
+            Canvas3DHolder holder = marker.CanvasContent.transform.parent.GetComponent<Canvas3DHolder>();
+            Assert.NotSame(marker.CanvasHolderPrefab, holder);
+            Assert.Equal(string.Join("\n", "———", "Challenge", "———"), holder.camFakeFollow.GetComponent<UIEntryPointCanvasHelper>().lbPrompt.text);
+            Assert.Equal(0f, holder.camFakeFollow.GetComponent<CanvasGroup>().alpha);
+
+            Engine.Step();
+            Assert.True(marker.entryPointRenderer.enabled);
+            Assert.True(holder.HaveChilds);
+            Assert.Equal(1.5f, marker.entryPointRenderer.transform.parent.localScale.x, 3);
+
+            logic.PlayerCar.transform.position = new Vector3(0f, 0f, -60f);
+            Engine.Step();
+            Assert.False(marker.entryPointRenderer.enabled);
+            Assert.False(holder.gameObject.activeSelf);
+            logic.PlayerCar.transform.position = Vector3.zero;
+            Engine.Step();
+            Assert.True(holder.gameObject.activeSelf);
+
+            // Paused, the marker stands at its largest and its ring goes.
+            logic.PauseGame();
+            Engine.Step();
+            Assert.Equal(2f, marker.entryPointRenderer.transform.parent.localScale.x, 3);
+            Assert.False(marker.entryPointRenderer.enabled);
+            logic.ResumePause();
+            Engine.Step();
+            Assert.True(marker.entryPointRenderer.enabled);
+
+            marker.enabled = false;
+            ManagerChallenges.Instance.SetChallengeCompleted(ManagerChallenges.Instance.GetChallenge(ChallengeID.radar_1));
+            Assert.True(marker.entryPointRenderer.enabled);
+        }
+
+        // The scene's challenge intro under its navigation.
+        static UIChallengeIntro Intro(GameObject root)
+        {
+            UIChallengeIntro intro = Child<UIChallengeIntro>(root, "ChallengeIntro");
+            intro.challengeName = Child<TextMeshProUGUI>(intro.gameObject, "Name");
+            intro.spChallenge = Child<Image>(intro.gameObject, "Icon");
+            return intro;
+        }
+
         [Fact]
         public void TakenChallengeShowsItsIntroAndWaitsForGasOnceTheIntroCloses()
         {
             PlayScene();
             GameObject root = new GameObject("Navigation", typeof(Canvas));
-            UIChallengeIntro intro = Child<UIChallengeIntro>(root, "ChallengeIntro");
-            intro.challengeName = Child<TextMeshProUGUI>(intro.gameObject, "Name");
-            intro.spChallenge = Child<Image>(intro.gameObject, "Icon");
+            UIChallengeIntro intro = Intro(root);
             root.AddComponent<UINavigationManager>();
             var crashable = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
             Engine.Step();
@@ -340,6 +528,40 @@ namespace Security.Tests
             Engine.RunFor(5f);
             Assert.False(intro.IsShowed());
             Assert.Equal(ChallengeState.WaitForGas, crashable.GetState());
+        }
+
+        [Fact]
+        public void AfterTheIntroThePreChallengeShowsTheSerieAndItsBestTimeAndItsStartButtonStartsTheChallenge()
+        {
+            PlayScene();
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+            UIChallengeIntro intro = Intro(root);
+            UIPreChallenge pre = Child<UIPreChallenge>(root, "PreChallenge");
+            pre.lbRecordTitle = Child<TextMeshProUGUI>(pre.gameObject, "RecordTitle");
+            pre.lbRecord = Child<TextMeshProUGUI>(pre.gameObject, "Record");
+            pre.lbInfo = Child<TextMeshProUGUI>(pre.gameObject, "Info");
+            pre.challengeIcon = Child<Image>(pre.gameObject, "Icon");
+            root.AddComponent<UINavigationManager>();
+            ManagerSeries.Instance.series[0].GetChallenge();
+            ManagerChallenges.Instance.GetChallenge(ChallengeID.trial_1).challengePersistentData.challengeInfoDAO.score = 75.5f;
+            var trial = Challenge<TrialInGameManager>(ChallengeID.trial_1, ChallengeType.trial);
+            trial.checkpointController = Child<CheckpointController>(trial.gameObject, "Checkpoints");
+            trial.checkpointController.checkpoints = new Checkpoint[0];
+            Engine.Step();
+
+            trial.InitClick();
+            Engine.RunFor(5f);
+            Assert.False(intro.IsShowed());
+            Assert.True(pre.IsShowed());
+            Assert.Equal(ChallengeState.PreChallenge, trial.GetState());
+            Assert.Equal("<color=#3FA34D>Forest</color>", pre.lbInfo.text);
+            Assert.Equal(LocalizationManager.GetTranslation("p_r_trial_best_time"), pre.lbRecordTitle.text);
+            Assert.Equal("01m 15s 500ms", pre.lbRecord.text);
+
+            pre.StartClick();
+            Engine.RunFor(1f);
+            Assert.False(pre.IsShowed());
+            Assert.Equal(ChallengeState.WaitForGas, trial.GetState());
         }
 
         [Fact]
