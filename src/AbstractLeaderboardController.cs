@@ -8,7 +8,7 @@ public abstract class AbstractLeaderboardController
 
 	public abstract void PlatformSpecificShowLeaderboards();
 
-	public virtual void ShowLeaderboards(Leaderboard.LeaderboardPlacement placement)
+	public virtual void ShowLeaderboards(Leaderboard.LeaderboardPlacement placement, string key = "1")
 	{
 		// Guards against reentry while a show request is in flight; cleared by CloudChecked or
 		// UnlockExecution.
@@ -18,8 +18,9 @@ public abstract class AbstractLeaderboardController
 		}
 		this.showPlacement = placement;
 		this.locked = true;
-		// Key "1" is the generic id that platform controllers map to their own leaderboard id.
-		this.ShowLeaderboad("1");
+		// Key "1" is the generic id that platform controllers map to their own leaderboard id; a
+		// challenge's leaderboard comes with its own key.
+		this.ShowLeaderboad(key);
 		this.CloudChecked();
 	}
 

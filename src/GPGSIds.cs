@@ -18,7 +18,7 @@ public static class GPGSIds {
     public const string leaderboard_trial_1 = "YOUR_LEADERBOARD_TRIAL_1_ID";
     public const string leaderboard_trial_2 = "YOUR_LEADERBOARD_TRIAL_2_ID";
     public const string leaderboard_trial_3 = "YOUR_LEADERBOARD_TRIAL_3_ID";
-    public const string leaderboard_destruction__3 = "YOUR_LEADERBOARD_DESTRUCTION_3_ID";
+    public const string leaderboard_destruction_3 = "YOUR_LEADERBOARD_DESTRUCTION_3_ID";
     public const string leaderboard_destruction_2 = "YOUR_LEADERBOARD_DESTRUCTION_2_ID";
     public const string leaderboard_destruction_4 = "YOUR_LEADERBOARD_DESTRUCTION_4_ID";
     public const string leaderboard_radar_4 = "YOUR_LEADERBOARD_RADAR_4_ID";

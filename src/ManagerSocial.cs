@@ -6,6 +6,8 @@ public partial class ManagerSocial : Singleton<ManagerSocial>
 {
 	private AbstractSocialController socialController;
 
+	private AbstractLeaderboardController leaderboardController;
+
 	private const string PLAYER_LOGED_ANYTIME = "PlayerLogedAnytime";
 
 	public static Action OnUserAuthenticated;
@@ -38,14 +40,17 @@ public partial class ManagerSocial : Singleton<ManagerSocial>
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			this.socialController = base.gameObject.AddComponent<GooglePlayController>();
+			this.leaderboardController = new GPLeaderboardController();
 		}
 		else if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			this.socialController = base.gameObject.AddComponent<GameCenterController>();
+			this.leaderboardController = new GCLeaderboardController();
 		}
 		else if (Application.platform == RuntimePlatform.WindowsEditor)
 		{
 			this.socialController = base.gameObject.AddComponent<GooglePlayController>();
+			this.leaderboardController = new GPLeaderboardController();
 		}
 		else
 		{
@@ -112,6 +117,23 @@ public partial class ManagerSocial : Singleton<ManagerSocial>
 		{
 			onUserAuthenticationFailed();
 		}
+	}
+
+	/// <summary>
+	/// Shows the leaderboard of a placement on the platform's leaderboards (none without a platform).
+	/// </summary>
+	public void Load(Leaderboard.LeaderboardPlacement placement)
+	{
+		this.leaderboardController?.ShowLeaderboards(placement);
+	}
+
+	/// <summary>
+	/// Shows a challenge's own leaderboard (GPGSIds.leaderboard_&lt;challenge&gt;; with none, the
+	/// platform's list of leaderboards).
+	/// </summary>
+	public void Load(ChallengeInfo challenge)
+	{
+		this.leaderboardController?.ShowLeaderboards(Leaderboard.LeaderboardPlacement.MENUS, (string)typeof(GPGSIds).GetField("leaderboard_" + challenge.challengeName)?.GetValue(null));
 	}
 
 	public string GetUserID()
