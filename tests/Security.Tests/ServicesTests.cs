@@ -219,5 +219,43 @@ namespace Security.Tests
             Assert.Equal("c01", parsed["car"]);
             Assert.Equal(new List<object> { 1, 2 }, parsed["laps"]);
         }
+    
+
+        [Fact]
+        public void TheChallengeButtonShowsTheLeaderboardOfTheEntryPointTheCarIsInAfterTheSignIn()
+        {
+            Application.platform = RuntimePlatform.Android;
+            int failed = 0;
+            ManagerSocial.OnUserAuthenticationFailed += () => failed++;
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Engine.RunFor(6f);
+            GameObject hud = new GameObject("ChallengeToast", typeof(RectTransform));
+            UIChallengeToast toast = hud.AddComponent<UIChallengeToast>();
+            toast.challengeIcon = new GameObject("Icon").AddComponent<Image>();
+            toast.lbTrial = new GameObject("Trial").AddComponent<TMPro.TextMeshProUGUI>();
+            toast.header = new GameObject("Header");
+            toast.recordContainer = new GameObject("Record");
+            toast.header.transform.SetParent(hud.transform);
+            var entry = new GameObject("EntryPoint").AddComponent<ChallengeEntryPointTrigger>();
+            entry.challenge = ChallengeID.radar_1;
+            Button button = new GameObject("Leaderboard", typeof(Button)).AddComponent<UILeaderBoardButton>().GetComponent<Button>();
+            Engine.Step();
+            int waiting = ManagerSocial.OnUserAuthenticated.GetInvocationList().Length;
+
+            button.onClick.Invoke();
+            Assert.Equal(waiting, ManagerSocial.OnUserAuthenticated.GetInvocationList().Length);
+            Collider car = new GameObject("Car") { layer = LayerMask.NameToLayer("Player") }.AddComponent<BoxCollider>();
+            entry.SendMessage("OnTriggerEnter", car);
+            button.onClick.Invoke();
+            entry.SendMessage("OnTriggerExit", car);
+            button.onClick.Invoke();
+
+            System.Delegate[] shows = ManagerSocial.OnUserAuthenticated.GetInvocationList();
+            Assert.Equal(waiting + 1, shows.Length);
+            Assert.Equal(GPGSIds.leaderboard_radar_1, typeof(GPLeaderboardController).GetField("leaderboardID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(shows.Last().Target));
+            Engine.RunFor(6f);
+            Assert.Equal(2, failed);
+        }
     }
 }
