@@ -109,6 +109,43 @@ namespace Security.Tests
             Assert.False(traffic.lockRoot.activeSelf);
             Assert.Equal("0/" + ManagerBlueprint.Instance.GetTotalBlueprintsAmount(), modes.transform.Find("blueprintsCountText").GetComponent<TextMeshProUGUI>().text);
         }
+        // The menu scene after the boot: the main logic reads the player record and, a day of the
+        // calendar being ready, opens the daily reward notice, whose OK opens the daily reward pop-up.
+        [Fact]
+        public void MainLogicShowsTheDailyRewardNoticeOnceTheGameHasLoaded()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            GameObject go = new GameObject("WallOfTextScreen", typeof(Canvas), typeof(GraphicRaycaster));
+            go.transform.SetParent(canvas.transform);
+            WallOfTextScreen notice = go.AddComponent<WallOfTextScreen>();
+            notice.lbTitle = Child<TextMeshProUGUI>(notice, "lbTitle");
+            notice.lbMessage = Child<TextMeshProUGUI>(notice, "lbMessage");
+            UIDailyReward daily = RewardsTests.DailyPopUp(out _);
+            daily.transform.SetParent(canvas.transform);
+            canvas.AddComponent<UINavigationManager>();
+            UIMainMenu.isFirstTimeApp = true;
+            new GameObject("UIMainLogic").AddComponent<UIMainLogic>();
+            RunUntil(() => notice.IsShowed());
+            Assert.Equal("Your Daily Reward is Ready to Claim!Actived", notice.lbTitle.text);
+            Assert.True(UIMainMenu.isFirstTimeApp);
+            Assert.False(daily.IsShowed());
+
+            notice.OkButton();
+            RunUntil(() => daily.IsShowed());
+            Assert.True(daily.IsShowed());
+            Assert.False(notice.IsShowed());
+
+            // With the day claimed, the next start shows no notice and marks the first run as seen.
+            ManagerRewards.Instance.claimDailyReward(0, false);
+            daily.ClosePopup();
+            RunUntil(() => !daily.IsShowed());
+            new GameObject("UIMainLogic").AddComponent<UIMainLogic>();
+            Engine.RunFrames(3);
+            Assert.False(notice.IsShowed());
+            Assert.False(UIMainMenu.isFirstTimeApp);
+        }
+
         // The settings chosen on the screen are saved when it hides and shown again after a restart.
         [Fact]
         public void SettingsAreKeptAcrossARestart()
