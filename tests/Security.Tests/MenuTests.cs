@@ -146,6 +146,52 @@ namespace Security.Tests
             Assert.False(UIMainMenu.isFirstTimeApp);
         }
 
+        // The unlock-progress toast shows a car's progress and closes by itself; a car at 100%
+        // is congratulated and the toast stays until it is closed, then stands as it was.
+        [Fact]
+        public void UnlockProgressToastClosesByItselfUnlessTheCarIsUnlocked()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            GameObject go = new GameObject("UIUnlockProgressToast", typeof(Canvas), typeof(GraphicRaycaster));
+            go.transform.SetParent(canvas.transform);
+            go.SetActive(false);
+#pragma warning disable CS0618
+            UIUnlockProgressToast toast = go.AddComponent<UIUnlockProgressToast>();
+#pragma warning restore CS0618
+            toast.inSequence = Child<AimSequence>(toast, "in");
+            toast.unlockCompleteSequence = Child<AimSequence>(toast, "complete");
+            toast.contents = new[] { Child<RectTransform>(toast, "panel") };
+            toast.contents[0].anchoredPosition = new Vector2(0f, 100f);
+            toast.spRadialFill = Child<Image>(toast, "fill");
+            toast.spCarThumbnail = Child<RawImage>(toast, "thumbnail");
+            toast.lblTitleProgress = Child<CanvasGroup>(toast, "progress");
+            toast.lblTitleCongrats = Child<CanvasGroup>(toast, "congrats");
+            toast.timeToClose = 2f;
+            go.SetActive(true);
+            canvas.AddComponent<UINavigationManager>();
+
+            toast.ConfigureToastAndPlay(CarID.car_002, 0.4f);
+            Engine.RunFrames(2);
+            Assert.True(toast.IsVisible);
+            Assert.Equal(0.4f, toast.spRadialFill.fillAmount);
+            Assert.Equal((1f, 0f), (toast.lblTitleProgress.alpha, toast.lblTitleCongrats.alpha));
+            Engine.RunFor(2.5f);
+            Assert.False(toast.IsVisible);
+
+            toast.ConfigureToastAndPlay(CarID.car_002, 1f);
+            Engine.RunFrames(2);
+            toast.contents[0].anchoredPosition = Vector2.zero;
+            Engine.RunFor(2.5f);
+            Assert.True(toast.IsVisible);
+            Assert.Equal((0f, 1f), (toast.lblTitleProgress.alpha, toast.lblTitleCongrats.alpha));
+            UINavigationManager.Instance.CloseToast(toast);
+            Engine.RunFrames(2);
+            Assert.False(toast.IsVisible);
+            Assert.Equal(new Vector2(0f, 100f), toast.contents[0].anchoredPosition);
+            Assert.Equal(2f, toast.timeToClose);
+        }
+
         // The settings chosen on the screen are saved when it hides and shown again after a restart.
         [Fact]
         public void SettingsAreKeptAcrossARestart()
