@@ -109,6 +109,89 @@ namespace Security.Tests
             Assert.False(traffic.lockRoot.activeSelf);
             Assert.Equal("0/" + ManagerBlueprint.Instance.GetTotalBlueprintsAmount(), modes.transform.Find("blueprintsCountText").GetComponent<TextMeshProUGUI>().text);
         }
+        // The menu scene after the boot: the main logic reads the player record and, a day of the
+        // calendar being ready, opens the daily reward notice, whose OK opens the daily reward pop-up.
+        [Fact]
+        public void MainLogicShowsTheDailyRewardNoticeOnceTheGameHasLoaded()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            GameObject go = new GameObject("WallOfTextScreen", typeof(Canvas), typeof(GraphicRaycaster));
+            go.transform.SetParent(canvas.transform);
+            WallOfTextScreen notice = go.AddComponent<WallOfTextScreen>();
+            notice.lbTitle = Child<TextMeshProUGUI>(notice, "lbTitle");
+            notice.lbMessage = Child<TextMeshProUGUI>(notice, "lbMessage");
+            UIDailyReward daily = RewardsTests.DailyPopUp(out _);
+            daily.transform.SetParent(canvas.transform);
+            canvas.AddComponent<UINavigationManager>();
+            UIMainMenu.isFirstTimeApp = true;
+            new GameObject("UIMainLogic").AddComponent<UIMainLogic>();
+            RunUntil(() => notice.IsShowed());
+            Assert.Equal("Your Daily Reward is Ready to Claim!Actived", notice.lbTitle.text);
+            Assert.True(UIMainMenu.isFirstTimeApp);
+            Assert.False(daily.IsShowed());
+
+            notice.OkButton();
+            RunUntil(() => daily.IsShowed());
+            Assert.True(daily.IsShowed());
+            Assert.False(notice.IsShowed());
+
+            // With the day claimed, the next start shows no notice and marks the first run as seen.
+            ManagerRewards.Instance.claimDailyReward(0, false);
+            daily.ClosePopup();
+            RunUntil(() => !daily.IsShowed());
+            new GameObject("UIMainLogic").AddComponent<UIMainLogic>();
+            Engine.RunFrames(3);
+            Assert.False(notice.IsShowed());
+            Assert.False(UIMainMenu.isFirstTimeApp);
+        }
+
+        // The unlock-progress toast shows a car's progress and closes by itself; a car at 100%
+        // is congratulated and the toast stays until it is closed, then stands as it was.
+        [Fact]
+        public void UnlockProgressToastClosesByItselfUnlessTheCarIsUnlocked()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            GameObject go = new GameObject("UIUnlockProgressToast", typeof(Canvas), typeof(GraphicRaycaster));
+            go.transform.SetParent(canvas.transform);
+            go.SetActive(false);
+#pragma warning disable CS0618
+            UIUnlockProgressToast toast = go.AddComponent<UIUnlockProgressToast>();
+#pragma warning restore CS0618
+            toast.inSequence = Child<AimSequence>(toast, "in");
+            toast.unlockCompleteSequence = Child<AimSequence>(toast, "complete");
+            toast.contents = new[] { Child<RectTransform>(toast, "panel") };
+            toast.contents[0].anchoredPosition = new Vector2(0f, 100f);
+            toast.spRadialFill = Child<Image>(toast, "fill");
+            toast.spCarThumbnail = Child<RawImage>(toast, "thumbnail");
+            toast.lblTitleProgress = Child<CanvasGroup>(toast, "progress");
+            toast.lblTitleCongrats = Child<CanvasGroup>(toast, "congrats");
+            toast.timeToClose = 2f;
+            go.SetActive(true);
+            canvas.AddComponent<UINavigationManager>();
+
+            toast.ConfigureToastAndPlay(CarID.car_002, 0.4f);
+            Engine.RunFrames(2);
+            Assert.True(toast.IsVisible);
+            Assert.Equal(0.4f, toast.spRadialFill.fillAmount);
+            Assert.Equal((1f, 0f), (toast.lblTitleProgress.alpha, toast.lblTitleCongrats.alpha));
+            Engine.RunFor(2.5f);
+            Assert.False(toast.IsVisible);
+
+            toast.ConfigureToastAndPlay(CarID.car_002, 1f);
+            Engine.RunFrames(2);
+            toast.contents[0].anchoredPosition = Vector2.zero;
+            Engine.RunFor(2.5f);
+            Assert.True(toast.IsVisible);
+            Assert.Equal((0f, 1f), (toast.lblTitleProgress.alpha, toast.lblTitleCongrats.alpha));
+            UINavigationManager.Instance.CloseToast(toast);
+            Engine.RunFrames(2);
+            Assert.False(toast.IsVisible);
+            Assert.Equal(new Vector2(0f, 100f), toast.contents[0].anchoredPosition);
+            Assert.Equal(2f, toast.timeToClose);
+        }
+
         // The settings chosen on the screen are saved when it hides and shown again after a restart.
         [Fact]
         public void SettingsAreKeptAcrossARestart()
