@@ -9,6 +9,7 @@ public partial class BlueprintListener : MonoBehaviour {
   }
 
   void OnDisable () {
+    ManagerBlueprint.OnNewBlueprint -= BlueprintPicked;
     // Cleared on disable so a blueprint from before is not laid out again when the object comes
     // back.
     latestBlueprint = null;

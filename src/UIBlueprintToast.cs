@@ -12,6 +12,7 @@ public class UIBlueprintToast : NavToast
     public TextMeshProUGUI lbValue;
 
     private StringBuilder blueprintsValue;
+    private BlueprintID shownBlueprint;
 
     protected override void OnScreenShowed()
     {
@@ -23,6 +24,7 @@ public class UIBlueprintToast : NavToast
 
     public void ConfigureToast(BlueprintID blueprintID)
     {
+        shownBlueprint = blueprintID;
         var blueprint = ManagerBlueprint.Instance.GetBlueprintInfoByID(blueprintID);
         var carBigIcon = ManagerCarInfo.Instance.GetCarInfoByCarID(blueprint.carID).thumbnail;
 
@@ -36,5 +38,13 @@ public class UIBlueprintToast : NavToast
         blueprintsValue.Append("/");
         blueprintsValue.Append(blueprint.amountToUnlock);
         lbValue.text = blueprintsValue.ToString();
+    }
+
+    /// <summary>
+    /// Lays the toast out again for the blueprint it shows, with the counts as they are now.
+    /// </summary>
+    public void BasicLayout()
+    {
+        ConfigureToast(shownBlueprint);
     }
 }

@@ -67,6 +67,25 @@ namespace Security.Tests
             Assert.Equal(1, ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(CarID.car_001));
         }
 
+        [Fact]
+        public void CameraLaysOutTheLatestBlueprintPickedBeforeEachRender()
+        {
+            Boot();
+            UIBlueprintToast toast = BlueprintToast();
+            BlueprintListener listener = new GameObject("Camera", typeof(Camera)).AddComponent<BlueprintListener>();
+            Pickup(BlueprintID.car_010_03).SendMessage("OnTriggerEnter", Player());
+            ManagerBlueprint.Instance.SetBlueprintsAmountOwnedByCarID(CarID.car_001, 3);
+            listener.SendMessage("OnPreCull");
+            Assert.Equal("3/10", toast.lbValue.text);
+
+            // Off, it forgets the blueprint it had.
+            listener.enabled = false;
+            listener.enabled = true;
+            ManagerBlueprint.Instance.SetBlueprintsAmountOwnedByCarID(CarID.car_001, 4);
+            listener.SendMessage("OnPreCull");
+            Assert.Equal("3/10", toast.lbValue.text);
+        }
+
         ActionPhaseLogic logic;
 
         // The booted game and the play scene: ActionPhaseLogic with the player's car already in it and the entry points.
