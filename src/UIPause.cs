@@ -140,7 +140,7 @@ public class UIPause : NavScreen
 	/// <summary>
 	/// The reward of the reward tables counted in metres driven.
 	/// </summary>
-	private RewardsInfo DistanceReward
+	internal static RewardsInfo DistanceReward
 	{
 		get { return Array.Find(ManagerRewards.Instance.rewardsQuery.GetRewardInfo(), reward => reward.rewardType == RewardType.distance); }
 	}
@@ -159,7 +159,7 @@ public class UIPause : NavScreen
 
 	private void UpdateDistanceRewardStatus()
 	{
-		RewardsInfo reward = this.DistanceReward;
+		RewardsInfo reward = DistanceReward;
 		// No distance reward in the tables: the block is hidden.
 		if (reward == null)
 		{
@@ -208,7 +208,7 @@ public class UIPause : NavScreen
 	{
 		// Disabled first so a second tap cannot claim twice before the refresh.
 		this.distanceRewardClaimButton.GetComponent<Button>().interactable = false;
-		this.DistanceReward.Claim();
+		DistanceReward.Claim();
 		// Saved immediately so the claimed reward persists if the game closes.
 		ManagerDAO.Instance.SavePlayerInfo();
 		this.UpdateInfo();

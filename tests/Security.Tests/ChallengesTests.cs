@@ -130,6 +130,52 @@ namespace Security.Tests
             Assert.Equal(ChallengeState.Playing, manager.GetState());
         }
 
+        [Fact]
+        public void PausingAChallengeShowsItsInfoAndResumesItOrPutsTheCarBackAtItsStart()
+        {
+            PlayScene();
+            GameObject root = new GameObject("Navigation", typeof(Canvas));
+            UIBlankScreen hud = Child<UIBlankScreen>(root, "ChallengeHud");
+            UIPauseChallenge pause = Child<UIPauseChallenge>(root, "PauseChallenge");
+            foreach (var field in typeof(UIPauseChallenge).GetFields())
+                if (field.DeclaringType == typeof(UIPauseChallenge))
+                    field.SetValue(pause, field.FieldType == typeof(GameObject) ? new GameObject(field.Name) : new GameObject(field.Name, field.FieldType).GetComponent(field.FieldType));
+            var destruction = Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
+            destruction.maxTime = 30;
+            destruction.minCrashables = 3;
+            ManagerBlueprint.Instance.SetBlueprintsAmountOwnedByCarID(CarID.car_001, 1);
+            Play(destruction, new List<ChallengeState>());
+            UINavigationManager nav = root.AddComponent<UINavigationManager>();
+            nav.ShowScreen<UIBlankScreen>();
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            player.totalMetersDriven = 5000f;
+
+            nav.ShowScreen<UIPauseChallenge>();
+            Engine.RunFrames(2);
+            Assert.Equal(ActionPhaseLogic.GameState.Paused, logic.gameState);
+            Assert.Equal("1/" + ManagerBlueprint.Instance.GetTotalBlueprintsAmount(), pause.blueprintsInfo.text);
+            Assert.Equal("0/" + ManagerChallenges.Instance.GetChallengeData().challengeStates.Count, pause.challengesInfo.text);
+            // The distance reward reached is offered and its claim pays it once.
+            Assert.True(pause.distanceRewardClaimButton.activeSelf);
+            int currency = player.totalCurrency;
+            pause.ClaimDistanceReward();
+            pause.ClaimDistanceReward();
+            Assert.Equal(currency + 150, player.totalCurrency);
+            pause.GoToGame();
+            Engine.RunFrames(2);
+            Assert.Same(hud, nav.GetCurrentScreen());
+            Assert.Equal(ActionPhaseLogic.GameState.ChallengeMode, logic.gameState);
+            Assert.Equal(ChallengeState.Playing, destruction.GetState());
+
+            logic.PlayerCar.transform.position = new Vector3(40f, 0f, 40f);
+            nav.ShowScreen<UIPauseChallenge>();
+            Engine.RunFrames(2);
+            pause.GoToActionPhase();
+            Engine.RunFrames(2);
+            Assert.Same(hud, nav.GetCurrentScreen());
+            Assert.Equal(new Vector3(5f, 0f, 5f), logic.PlayerCar.transform.position);
+        }
+
         static void Crash()
         {
             AIM_CrashableObject_ConnectedParent.CrashableTriggered(new GameObject("Prop").AddComponent<AIM_CrashableObject_ConnectedParent>());
