@@ -20,22 +20,18 @@ public class UIPhotoPreview : NavScreen
 
 	public override void ConfigurePreShow(Action<NavScreen> callback)
 	{
-		NavScreen.AddHideCallback(callback);
-		// Destroys the texture of the previous shot, which this screen owns.
-		UnityEngine.Object.Destroy(this.previewImage.texture);
-		SingletonMonoBehaviour<LoadingScreenManager>.instance.Disable();
-		SingletonMonoBehaviour<PersistentNavbar>.PersistentInstance.Hide();
+		callback(this);
 	}
 
 	public override void ConfigurePreHide(Action<NavScreen> callback)
 	{
-		NavScreen.AddHideCallback(callback);
-		SingletonMonoBehaviour<LoadingScreenManager>.instance.Enable();
-		SingletonMonoBehaviour<PersistentNavbar>.PersistentInstance.Show();
+		callback(this);
 	}
 
 	public void ConfigurePreview(Texture2D previewShot, string filePath)
 	{
+		// Destroys the texture of the previous shot, which this screen owns.
+		UnityEngine.Object.Destroy(this.previewImage.texture);
 		this.previewImage.texture = previewShot;
 		this.filePath = filePath;
 	}
@@ -45,9 +41,9 @@ public class UIPhotoPreview : NavScreen
 		string text = this.inputShareText.text;
 		// A fixed title line comes before the player's text; the input is cleared after sharing.
 		string shareContent = "Zaldenex Highway Photo Mode\n" + text;
-		UICoreMainMenu.ShareGameToSocial(shareContent, this.filePath);
+		NativeShare.Share(shareContent, this.filePath);
 		this.inputShareText.text = string.Empty;
-		UINavigationManager.instance.GoToPreviousScreen();
+		UINavigationManager.Instance.Back();
 	}
 
 	public UIPhotoPreview()
