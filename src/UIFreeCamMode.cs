@@ -72,12 +72,9 @@ public class UIFreeCamMode : NavScreen {
     public override void ConfigurePreShow(Action<NavScreen> callback) {
         photoModeGameObjectInstance = Instantiate(photoModePrefab, photoModeCreation.transform, false);
         photoModeGameObjectInstance.SetActive(true);
-        // The day's eight states share the slider: the state reached and how far it has run.
-        actualDayNightTime = ((int)DayNightManagerHD.situation + DayNightManagerHD.GetDayNightTime()) / 8f;
+        actualDayNightTime = CycleTime();
         // Whether the cycle ran or was held, to be put back on leaving.
-        DayNightManagerHD cycle = FindObjectOfType<DayNightManagerHD>();
-        if (cycle != null)
-            lastForceCycleMode = cycle.updateRealTime ? DayNightManagerHD.ForceCycleState.Cycle : DayNightManagerHD.ForceCycleState.ManualCycle;
+        lastForceCycleMode = CycleMode();
         timeSlider.SetValueWithoutNotify(actualDayNightTime);
         ChangeTimeUI(actualDayNightTime);
         ShowSimple();
@@ -86,9 +83,7 @@ public class UIFreeCamMode : NavScreen {
 
     public override void ConfigurePreHide(Action<NavScreen> callback) {
         Destroy(photoModeGameObjectInstance);
-        DayNightManagerHD cycle = FindObjectOfType<DayNightManagerHD>();
-        if (cycle != null)
-            cycle.ForceCycle(lastForceCycleMode);
+        ForceCycle(lastForceCycleMode);
         base.ConfigurePreHide(callback);
     }
 
@@ -144,11 +139,37 @@ public class UIFreeCamMode : NavScreen {
     public void ChangeTime(float time) {
         actualDayNightTime = time;
         ChangeTimeUI(time);
-        // The scene's cycle holds the phase of the slider's quarter of the day: day, afternoon,
-        // night, sunrise.
+        HoldCycleAt(time);
+    }
+
+    /// <summary>
+    /// The time of day the scene's cycle has reached, 0..1: the day's eight states share it, the
+    /// state reached and how far it has run.
+    /// </summary>
+    public static float CycleTime() {
+        return ((int)DayNightManagerHD.situation + DayNightManagerHD.GetDayNightTime()) / 8f;
+    }
+
+    /// <summary>
+    /// Whether the scene's cycle runs or is held.
+    /// </summary>
+    public static DayNightManagerHD.ForceCycleState CycleMode() {
+        DayNightManagerHD cycle = FindObjectOfType<DayNightManagerHD>();
+        return cycle != null && !cycle.updateRealTime ? DayNightManagerHD.ForceCycleState.ManualCycle : DayNightManagerHD.ForceCycleState.Cycle;
+    }
+
+    /// <summary>
+    /// The scene's cycle holds the phase of the time's quarter of the day: day, afternoon, night,
+    /// sunrise.
+    /// </summary>
+    public static void HoldCycleAt(float time) {
+        ForceCycle((DayNightManagerHD.ForceCycleState)(Mathf.FloorToInt(time * 4f) % 4 * 2));
+    }
+
+    public static void ForceCycle(DayNightManagerHD.ForceCycleState mode) {
         DayNightManagerHD cycle = FindObjectOfType<DayNightManagerHD>();
         if (cycle != null)
-            cycle.ForceCycle((DayNightManagerHD.ForceCycleState)(Mathf.FloorToInt(time * 4f) % 4 * 2));
+            cycle.ForceCycle(mode);
     }
 
     private void ChangeTimeUI(float time) {

@@ -517,6 +517,65 @@ namespace Security.Tests
             Assert.True(cycle.updateRealTime);
         }
 
+        // The photo screen opens with the player's car put back on its wheels where it stands; its
+        // time of day holds the cycle; its shot goes to the preview, which keeps it until the next
+        // shot replaces it and shares it with the player's text; leaving lets the cycle run again.
+        [Fact]
+        public void PhotoScreenRepairsChangesTimeAndSharesThroughThePreview()
+        {
+            Screen<UIBlankScreen>();
+            UIPhotoMode photo = Screen<UIPhotoMode>();
+            photo.photoModePrefab = new GameObject("PhotoRig", typeof(Camera), typeof(PhotoModeCamLogic));
+            photo.photoModePrefab.SetActive(false);
+            Widgets(photo);
+            UIPhotoPreview preview = Widgets(Screen<UIPhotoPreview>());
+            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            Navigation.instance.screens.Add(new Navigation.ScreenEntry { screenID = ScreenID.PhotoPreview, panel = preview });
+            DayNightManagerHD cycle = new GameObject("DayNight").AddComponent<DayNightManagerHD>();
+            DayNightManagerHD.ResetState();
+            ActionPhaseLogic scene = new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
+            GameObject car = new GameObject("PlayerCar", typeof(AIM_CarInput));
+            car.transform.SetPositionAndRotation(new Vector3(5f, 0f, 7f), Quaternion.Euler(0f, 90f, 170f));
+            scene.SetPlayerCar(car);
+            string shared = null;
+            Application.logMessageReceived += (text, stack, type) => { if (text.StartsWith("Share:")) shared = text; };
+            Engine.Step();
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+            nav.ShowScreen<UIPhotoMode>();
+            Engine.RunFrames(2);
+            Assert.Same(photo, nav.GetCurrentScreen());
+            Assert.Equal(new Vector3(5f, 0f, 7f), car.transform.position);
+            Assert.Equal(0f, Vector3.Distance(new Vector3(0f, 90f, 0f), car.transform.eulerAngles), 3);
+            Assert.False(photo.repairButton.interactable);
+            photo.ChangeTime(0.5f);
+            Assert.Equal((DayNightManagerHD.DayNightState.Night, false), (DayNightManagerHD.situation, cycle.updateRealTime));
+
+            photo.ShareClick();
+            Engine.RunFrames(3);
+            Assert.Same(preview, nav.GetCurrentScreen());
+            Texture shot = preview.previewImage.texture;
+            Assert.True(shot != null);
+            string file = System.IO.Path.Combine(dataPath, "screenshot.jpg");
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, System.IO.File.ReadAllBytes(file)[..2]);
+            preview.inputShareText.text = "my car";
+            preview.SendShareClick();
+            Engine.RunFrames(2);
+            Assert.Equal("Share: Zaldenex Highway Photo Mode\nmy car [" + file + "]", shared);
+            Assert.Equal("", preview.inputShareText.text);
+            Assert.Same(photo, nav.GetCurrentScreen());
+            photo.ShareClick();
+            Engine.RunFrames(3);
+            Assert.True(shot == null && preview.previewImage.texture != null);
+
+            nav.Back();
+            Engine.RunFrames(2);
+            nav.ShowScreen<UIBlankScreen>();
+            Engine.RunFrames(2);
+            Assert.Equal((DayNightManagerHD.DayNightState.Day, true), (DayNightManagerHD.situation, cycle.updateRealTime));
+            Assert.Equal(0, photo.photoModeCreation.transform.childCount);
+        }
+
         [Fact]
         public void ExitPopUpAcceptEndsTheGame()
         {
