@@ -11,17 +11,16 @@ public class DebugCarCheats : MonoBehaviour
     }
 
     /// <summary>
-    /// Grants the first garage car every item from the rewards data, replacing its owned part IDs;
+    /// Grants the first garage car every skin of its inventory, replacing its owned skin IDs;
     /// First throws if the garage is empty.
     /// </summary>
     private void ClickButton()
     {
-        var data = StoreJson.GameRewardsJson.GetInstance().GetRewardsData();
-        var items = StoreJson.ItemManager.GetItemsForData(data);
-        var garage = StoreJson.GarageManager.GetInstance().data;
-        var champ = garage.garage.First();
-        champ.ownedParts = items.Select(s => s.serverID).ToArray();
-        // Refreshes the garage without raising its change event.
-        StoreJson.GarageManager.GetInstance().RefreshNoEvent();
+        var garage = ManagerCarInfo.Instance.GetCarList();
+        var champ = ManagerDAO.Instance.GetCarInfo_Data(garage.First().carID);
+        var items = Customization.CarInventory.carInventory.GetInventoryItem(champ.carID).skinModule.GetItems(Customization.PresetDatabase.presetDatabase);
+        champ.purchasedSkins = items.Select(s => s.PresetID).ToArray();
+        // Saves the garage without raising its change event.
+        ManagerDAO.Instance.Save();
     }
 }

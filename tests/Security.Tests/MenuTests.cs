@@ -576,6 +576,24 @@ namespace Security.Tests
             Assert.Equal(0, photo.photoModeCreation.transform.childCount);
         }
 
+        // The car cheat gives the garage's first car every skin of its inventory, kept at the next start.
+        [Fact]
+        public void CarCheatGivesTheFirstCarItsSkins()
+        {
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            CarID first = ManagerCarInfo.Instance.GetCarList()[0].carID;
+            var cheat = new GameObject("DebugCarCheats", typeof(Button)).AddComponent<DebugCarCheats>();
+            Engine.Step();
+            cheat.GetComponent<Button>().onClick.Invoke();
+            NextStart();
+            boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            string[] skins = Customization.CarInventory.carInventory.GetInventoryItem(first).skinModule.GetItems(Customization.PresetDatabase.presetDatabase).ConvertAll(item => item.PresetID).ToArray();
+            Assert.NotEmpty(skins);
+            Assert.Equal(skins, ManagerDAO.Instance.GetCarInfo_Data(first).purchasedSkins);
+        }
+
         [Fact]
         public void ExitPopUpAcceptEndsTheGame()
         {
