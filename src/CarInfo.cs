@@ -276,6 +276,18 @@ public class CarInfo
 
     public bool IsReadyToClaim() => carPersistentData.readyToClaim;
 
+    /// <summary>Whether the player's record meets the car's price of one kind: distance driven, blueprints held, currency.</summary>
+    public bool OfferRequirementPassed(RequirementType type)
+    {
+        switch (type)
+        {
+            case RequirementType.distance: return new MetersReq { valueToFinish = meters }.CheckIfConditionIsFinished(currentPlayerInfo.totalMetersDriven);
+            case RequirementType.blueprints: return new BlueprintReq { valueToFinish = carPrice.GetBluePrintsToUnlock() }.CheckIfConditionIsFinished(ManagerBlueprint.Instance.GetBlueprintsAmountOwned());
+            case RequirementType.currency: return new CurrencyReq { valueToFinish = carPrice.GetCurrencyToUnlock() }.CheckIfConditionIsFinished(currentPlayerInfo.totalCurrency);
+        }
+        return false;
+    }
+
     /// <summary>A car bought with currency.</summary>
     public bool IsCashCar => buyMethod == BuyMethod.Money;
 

@@ -28,7 +28,6 @@ public class UIToUnlockRequirement : MonoBehaviour
 	{
 		if (this.fbParent != null)
 		{
-			this.fbParent.SetActive(ExtendedData.Instance.HasFacebookDataToDisplay);
 		}
 	}
 
@@ -46,7 +45,7 @@ public class UIToUnlockRequirement : MonoBehaviour
 		this.requirement = type;
 		this.fbParent.SetActive(this.fbParent.activeSelf);
 		// The row redraws on every language change.
-		LocalizedObject.AddOnLocalized(new Action(this.OnLocalized));
+		LocalizationManager.OnLocalized += this.OnLocalized;
 		this.OnLocalized();
 		this.UpdateUIByDistance();
 		this.UpdateUIByBlueprints();
@@ -55,24 +54,21 @@ public class UIToUnlockRequirement : MonoBehaviour
 	private void UpdateUIByDistance()
 	{
 		string text = "";
-		int challengeBonus;
-		int idealNetProfitPerChallenge = WorldCalculationUtils.GetIdealNetProfitPerChallenge(Settings.Instance.WorldID, out challengeBonus, false);
 		switch (this.requirement)
 		{
-		case RequirementType.DISTANCE:
+		case RequirementType.distance:
 		{
 			this.lbRequirement.alignment = TextAnchor.MiddleCenter;
 			this.lbRequirement.verticalOverflow = VerticalWrapMode.Overflow;
 			this.lbRequirement.horizontalOverflow = HorizontalWrapMode.Overflow;
-			// The distance text is formatted when endless mode is on or the text is numeric; any
-			// other text is shown as it is.
-			if (SingletonMonoBehaviour<Game>.instance.IsEndlessMode || ulong.TryParse(this.carInfo.DistanceText.text, out ulong num))
+			// The distance is formatted when it is numeric (a car that distance unlocks); any other
+			// text is shown as it is.
+			if (ulong.TryParse(this.carInfo.meters.ToString(), out ulong num))
 			{
-				// A farthest value at or above int.MaxValue counts as completed.
-				if (SingletonMonoBehaviour<Game>.instance.FarthestValueATM < int.MaxValue)
+				// A distance driven at or above int.MaxValue counts as completed.
+				if (ManagerDAO.Instance.PlayerInfo.totalMetersDriven < int.MaxValue)
 				{
-					bool flag;
-					text = UINorthArrowFeedbackText.DistanceModeOrMetricFormatText(this.carInfo.DistanceText.text, out flag, false);
+					text = this.carInfo.meters + " m";
 					text = text.Replace(" ", "\t\t");
 				}
 				else
@@ -84,48 +80,41 @@ public class UIToUnlockRequirement : MonoBehaviour
 			}
 			else
 			{
-				text = this.carInfo.DistanceText.text;
+				text = this.carInfo.meters.ToString();
 			}
 			break;
 		}
-		case RequirementType.COINS:
+		case RequirementType.currency:
 			this.lbRequirement.alignment = TextAnchor.MiddleLeft;
 			this.lbRequirement.verticalOverflow = VerticalWrapMode.Truncate;
 			this.lbRequirement.horizontalOverflow = HorizontalWrapMode.Overflow;
-			// The shown coin price is never lower than the ideal net profit per challenge.
-			text = Mathf.Max(this.carInfo.CarPrice, idealNetProfitPerChallenge).ToStringIntegerCurrencyPack();
-			break;
-		case RequirementType.DIAMOND:
-			this.lbRequirement.alignment = TextAnchor.MiddleLeft;
-			this.lbRequirement.verticalOverflow = VerticalWrapMode.Overflow;
-			this.lbRequirement.horizontalOverflow = HorizontalWrapMode.Overflow;
-			text = this.carInfo.HardPrice.ToString();
+			text = this.carInfo.carPrice.GetCurrencyToUnlock().ToString();
 			break;
 		}
 		this.lbRequirement.text = text;
 		bool flag2 = this.carInfo.OfferRequirementPassed(this.requirement);
 		if (flag2)
 		{
-			this.lbRequirement.text = this.lbRequirement.text + "\n\n " + Localization.Instance.Get("UI_VEHICLE_UNLOCKED");
+			this.lbRequirement.text = this.lbRequirement.text + "\n\n " + LocalizationManager.GetTranslation("UI_VEHICLE_UNLOCKED");
 		}
 		this.spCheckbox.sprite = (flag2 ? this.spCheckboxPass : this.spCheckboxUnpass);
 	}
 
 	private void UpdateUIByBlueprints()
 	{
-		if (this.requirement != RequirementType.BLUEPRINTS)
+		if (this.requirement != RequirementType.blueprints)
 		{
 			return;
 		}
-		string text = UiCarUpgradesHelper.CalculateBlueprintsPercentage(this.carInfo.Blueprints, SingletonMonoBehaviour<Game>.instance.TotalBlueprints);
+		string text = UiCarUpgradesHelper.CalculateBlueprintsPercentage(this.carInfo.carPrice.GetBluePrintsToUnlock(), ManagerBlueprint.Instance.GetBlueprintsAmountOwned());
 		// The fill is the ratio of blueprints held to blueprints needed; DivideSafeFloat is used
 		// because the required count can be zero.
-		this.spBlueprint.fillAmount = NumericalUtils.DivideSafeFloat((float)SingletonMonoBehaviour<Game>.instance.TotalBlueprints, (float)this.carInfo.Blueprints);
+		this.spBlueprint.fillAmount = NumericalUtils.DivideSafeFloat((float)ManagerBlueprint.Instance.GetBlueprintsAmountOwned(), (float)this.carInfo.carPrice.GetBluePrintsToUnlock());
 		this.lbRequirement.text = text;
 		bool flag = this.carInfo.OfferRequirementPassed(this.requirement);
 		if (flag)
 		{
-			this.lbRequirement.text = this.lbRequirement.text + "\n\n " + Localization.Instance.Get("UI_VEHICLE_UNLOCKED");
+			this.lbRequirement.text = this.lbRequirement.text + "\n\n " + LocalizationManager.GetTranslation("UI_VEHICLE_UNLOCKED");
 		}
 		this.spCheckbox.sprite = (flag ? this.spCheckboxPass : this.spCheckboxUnpass);
 	}

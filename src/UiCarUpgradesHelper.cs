@@ -31,4 +31,12 @@ public static class UiCarUpgradesHelper
 	{
 		return Object.Instantiate(wheel.thumbGameobject, car);
 	}
+
+	/// <summary>
+	/// The share of the needed blueprints held, as a whole percentage up to 100: 3 of 6 gives "50%".
+	/// </summary>
+	public static string CalculateBlueprintsPercentage(int needed, int held)
+	{
+		return Mathf.FloorToInt(Mathf.Clamp01(NumericalUtils.DivideSafeFloat(held, needed)) * 100f) + "%";
+	}
 }

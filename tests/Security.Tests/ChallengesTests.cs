@@ -856,5 +856,48 @@ namespace Security.Tests
             Assert.Equal(0, ManagerBluePrint_Original.GetBluePrintID_Original(BlueprintID.car_015_00));
             Assert.Equal(ManagerBluePrint_Original.BluePrintType_Original.Rubito, ManagerBluePrint_Original.GetBluePrintType_Original(BlueprintID.car_005_09));
         }
+
+        [Fact]
+        public void ALockedCarsRequirementRowsShowItsDistanceBlueprintsAndCurrencyFromThePlayersRecord()
+        {
+            Boot();
+            CarInfo car = ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001);
+            PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
+            player.totalCurrency = car.carPrice.GetCurrencyToUnlock();
+            ManagerBlueprint.Instance.SetBlueprintsAmountOwnedByCarID(CarID.car_001, car.carPrice.GetBluePrintsToUnlock() / 2);
+            Sprite pass = Sprite.Create(null, default, default, 100f), unpass = Sprite.Create(null, default, default, 100f);
+            UIToUnlockRequirement Row(RequirementType type)
+            {
+                UIToUnlockRequirement row = new GameObject(type.ToString()).AddComponent<UIToUnlockRequirement>();
+                row.spCheckbox = Child<Image>(row.gameObject, "Checkbox");
+                row.spBlueprint = Child<Image>(row.gameObject, "Blueprint");
+                row.lbRequirement = Child<Text>(row.gameObject, "Requirement");
+                row.fbParent = new GameObject("Friends");
+                row.fbParent.transform.SetParent(row.transform);
+                row.spCheckboxPass = pass;
+                row.spCheckboxUnpass = unpass;
+                row.Init(car, type);
+                return row;
+            }
+            UIToUnlockRequirement distance = Row(RequirementType.distance), blueprints = Row(RequirementType.blueprints), currency = Row(RequirementType.currency);
+            string unlocked = "\n\n " + LocalizationManager.GetTranslation("UI_VEHICLE_UNLOCKED");
+
+            Assert.Equal(car.meters + "\t\tm", distance.lbRequirement.text);
+            Assert.Same(unpass, distance.spCheckbox.sprite);
+            Assert.Equal("50%", blueprints.lbRequirement.text);
+            Assert.Equal(0.5f, blueprints.spBlueprint.fillAmount);
+            Assert.Same(unpass, blueprints.spCheckbox.sprite);
+            Assert.Equal(car.carPrice.GetCurrencyToUnlock() + unlocked, currency.lbRequirement.text);
+            Assert.Same(pass, currency.spCheckbox.sprite);
+
+            // Driving the distance and collecting every blueprint tick the rows at the next redraw.
+            player.totalMetersDriven = car.meters;
+            ManagerBlueprint.Instance.SetBlueprintsAmountOwnedByCarID(CarID.car_001, car.carPrice.GetBluePrintsToUnlock());
+            LocalizationManager.Instance.SetLanguage(LocalizationManager.Language.EN);
+            Assert.Equal(car.meters + "\t\tm" + unlocked, distance.lbRequirement.text);
+            Assert.Same(pass, distance.spCheckbox.sprite);
+            Assert.Equal("100%" + unlocked, blueprints.lbRequirement.text);
+            Assert.Equal(1f, blueprints.spBlueprint.fillAmount);
+        }
     }
 }
