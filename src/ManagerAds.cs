@@ -698,7 +698,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	private static void InterstitialRequestFailedCallback(AdRequestFailReason error, string adUnitKey)
 	{
 		readyAdUnits.Remove(adUnitKey);
-		OnInterstitialRequestFailed?.Invoke((InterstitialAdUnit)int.Parse(adUnitKey.Split(SEPARATOR)[1]));
+		OnInterstitialRequestFailed?.Invoke((InterstitialAdUnit)GetAdUnitIndex(adUnitKey));
 	}
 
 	private static void InterstitialShowSuccessCallback()
@@ -739,13 +739,13 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private static void RewardedRequestFailedCallback(AdRequestFailReason error, string adUnitKey)
 	{
-		OnRewardedRequestFailed?.Invoke((RewardedAdUnit)int.Parse(adUnitKey.Split(SEPARATOR)[1]));
+		OnRewardedRequestFailed?.Invoke((RewardedAdUnit)GetAdUnitIndex(adUnitKey));
 		Instance.CheckRewardedState();
 	}
 
 	private static void RewardedReadyCallback(string adUnitKey)
 	{
-		OnRewardedReady?.Invoke((RewardedAdUnit)int.Parse(adUnitKey.Split(SEPARATOR)[1]));
+		OnRewardedReady?.Invoke((RewardedAdUnit)GetAdUnitIndex(adUnitKey));
 	}
 
 	private static void RewardedShowSuccessCallback()
@@ -795,7 +795,7 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 
 	private static void BannerRequestFailedCallback(AdRequestFailReason error, string adUnitKey)
 	{
-		OnBannerRequestFailed?.Invoke((BannerAdUnit)int.Parse(adUnitKey.Split(SEPARATOR)[1]));
+		OnBannerRequestFailed?.Invoke((BannerAdUnit)GetAdUnitIndex(adUnitKey));
 	}
 
 	private static void BannerShowSuccessCallback()
@@ -823,6 +823,14 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	public static string GetAdUnitType(string adUnitKey)
 	{
 		return adUnitKey.Split(SEPARATOR)[0];
+	}
+
+	/// <summary>
+	/// The unit's number within its type, the part of the key after the separator.
+	/// </summary>
+	private static int GetAdUnitIndex(string adUnitKey)
+	{
+		return int.Parse(adUnitKey.Split(SEPARATOR)[1]);
 	}
 
 	private static void BuildLookUpDictionary()
