@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,7 +12,6 @@ public class FPSDrawer : MonoBehaviour
 	private void Start()
 	{
 		fpsMeasurement = FindObjectOfType<FPSMeasurement>();
-		stringsFrom00To99 = Enumerable.Range(0, 100).Select(i => i.ToString("00")).ToArray();
 		FPSMeasurement.OnFPSSample_fast += DrawFPSAverage;
 		FPSMeasurement.OnFPSMeasuredSample += DrawFPSMeasuredAverage;
 	}
@@ -24,11 +22,11 @@ public class FPSDrawer : MonoBehaviour
 	}
 	private void DrawFPSAverage(float average)
 	{
-		lbCurrentFPS.text = stringsFrom00To99[Mathf.Clamp(Mathf.RoundToInt(average), 0, 99)];
+		lbCurrentFPS.text = PerformanceProfileDebug.TwoDigits(average);
 	}
 	private void DrawFPSMeasuredAverage(float measuredAverage)
 	{
-		lbAverageFPS.text = stringsFrom00To99[Mathf.Clamp(Mathf.RoundToInt(measuredAverage), 0, 99)];
+		lbAverageFPS.text = PerformanceProfileDebug.TwoDigits(measuredAverage);
 	}
 	/// <summary>
 	/// Starts or stops measuring the average from now on.

@@ -73,8 +73,16 @@ public class PerformanceProfileDebug : MonoBehaviour
     /// </summary>
     private void CheckFPSRange(float average)
     {
-        this.currentFPS.text = PerformanceProfileDebug.stringsFrom00To99[Mathf.Clamp(Mathf.RoundToInt(1f / Time.unscaledDeltaTime), 0, 99)];
-        this.currentTotalFPS.text = PerformanceProfileDebug.stringsFrom00To99[Mathf.Clamp(Mathf.RoundToInt(average), 0, 99)];
+        this.currentFPS.text = PerformanceProfileDebug.TwoDigits(1f / Time.unscaledDeltaTime);
+        this.currentTotalFPS.text = PerformanceProfileDebug.TwoDigits(average);
+    }
+
+    /// <summary>
+    /// A frame rate as two digits, from the strings built once: "00" to "99".
+    /// </summary>
+    public static string TwoDigits(float fps)
+    {
+        return PerformanceProfileDebug.stringsFrom00To99[Mathf.Clamp(Mathf.RoundToInt(fps), 0, 99)];
     }
 
     /// <summary>
