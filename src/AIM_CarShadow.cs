@@ -42,8 +42,7 @@ public class AIM_CarShadow : MonoBehaviour
     /// </summary>
     private void CheckDayOrNight()
     {
-        DayNightManager.DayNightState state = DayNightManager.GetState();
-        dayOrNight = state == DayNightManager.DayNightState.DayToNight || state == DayNightManager.DayNightState.Night;
+        dayOrNight = DayNightManager.IsDark(DayNightManager.GetState());
     }
 
     /// <summary>

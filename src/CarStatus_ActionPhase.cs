@@ -95,7 +95,7 @@ public class CarStatus_ActionPhase : CarStatus
 	private void OnDayNightStateChanged(DayNightManager.DayNightState state)
 	{
 		if (carLightsOperationMode == CarLightsMode.lights_auto)
-			SetFrontLights(state == DayNightManager.DayNightState.DayToNight || state == DayNightManager.DayNightState.Night);
+			SetFrontLights(DayNightManager.IsDark(state));
 	}
 
 	public void SetLightsOperationMode(CarLightsMode lightMode)

@@ -59,6 +59,14 @@ public class DayNightManager
 		StateChanged?.Invoke(state);
 	}
 
+	/// <summary>
+	/// Dark from dusk until dawn: the car's lights turn on and the car is in shadow.
+	/// </summary>
+	public static bool IsDark(DayNightState state)
+	{
+		return state == DayNightState.DayToNight || state == DayNightState.Night;
+	}
+
 	public static DayNightState GetNextState()
 	{
 		return (DayNightState)(((int)state + 1) % 4);
