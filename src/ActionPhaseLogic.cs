@@ -53,7 +53,7 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		{
 			Singleton<LevelManager>.Instance.onLoadFinished -= this.NewZoneLoaded;
 		}
-		if (UnityEngine.Object.FindObjectOfType<CarStatus_ActionPhase>())
+		if (this.currentActionPhaseCarStatus)
 		{
 		}
 		// All audio is muted whenever this component is disabled, which includes scene unload.
