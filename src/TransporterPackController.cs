@@ -25,45 +25,46 @@ public class TransporterPackController : MonoBehaviour
 	/// </summary>
 	public void ShowPacks()
 	{
-		if (TransporterManager.Instance.logQuantity > 0 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1") != null)
+		Transform render = ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform;
+		if (TransporterManager.Instance.logQuantity > 0 && render.Find("LOG-1") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: true);
+			render.Find("LOG-1").gameObject.SetActive(value: true);
 		}
-		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1") != null)
+		else if (render.Find("LOG-1") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: false);
+			render.Find("LOG-1").gameObject.SetActive(value: false);
 		}
-		if (TransporterManager.Instance.logQuantity > 1 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2") != null)
+		if (TransporterManager.Instance.logQuantity > 1 && render.Find("LOG-2") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: true);
+			render.Find("LOG-2").gameObject.SetActive(value: true);
 		}
-		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2") != null)
+		else if (render.Find("LOG-2") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: false);
+			render.Find("LOG-2").gameObject.SetActive(value: false);
 		}
-		if (TransporterManager.Instance.boxQuantity > 0 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1") != null)
+		if (TransporterManager.Instance.boxQuantity > 0 && render.Find("BOX-1") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: true);
+			render.Find("BOX-1").gameObject.SetActive(value: true);
 		}
-		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1") != null)
+		else if (render.Find("BOX-1") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: false);
+			render.Find("BOX-1").gameObject.SetActive(value: false);
 		}
-		if (TransporterManager.Instance.boxQuantity > 1 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2") != null)
+		if (TransporterManager.Instance.boxQuantity > 1 && render.Find("BOX-2") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: true);
+			render.Find("BOX-2").gameObject.SetActive(value: true);
 		}
-		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2") != null)
+		else if (render.Find("BOX-2") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: false);
+			render.Find("BOX-2").gameObject.SetActive(value: false);
 		}
-		if (TransporterManager.Instance.barrelQuantity <= 0 && ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
+		if (TransporterManager.Instance.barrelQuantity <= 0 && render.Find("BARREL-3") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: false);
+			render.Find("BARREL-3").gameObject.SetActive(value: false);
 		}
-		else if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
+		else if (render.Find("BARREL-3") != null)
 		{
-			ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: true);
+			render.Find("BARREL-3").gameObject.SetActive(value: true);
 		}
 	}
 
@@ -74,25 +75,26 @@ public class TransporterPackController : MonoBehaviour
 	{
 		if (ActionPhaseLogic.activeInstance != null && ActionPhaseLogic.activeInstance.GOPlayerCarRender != null)
 		{
-			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1") != null)
+			Transform render = ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform;
+			if (render.Find("LOG-1") != null)
 			{
-				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-1").gameObject.SetActive(value: false);
+				render.Find("LOG-1").gameObject.SetActive(value: false);
 			}
-			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2") != null)
+			if (render.Find("LOG-2") != null)
 			{
-				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("LOG-2").gameObject.SetActive(value: false);
+				render.Find("LOG-2").gameObject.SetActive(value: false);
 			}
-			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1") != null)
+			if (render.Find("BOX-1") != null)
 			{
-				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-1").gameObject.SetActive(value: false);
+				render.Find("BOX-1").gameObject.SetActive(value: false);
 			}
-			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2") != null)
+			if (render.Find("BOX-2") != null)
 			{
-				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BOX-2").gameObject.SetActive(value: false);
+				render.Find("BOX-2").gameObject.SetActive(value: false);
 			}
-			if (ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3") != null)
+			if (render.Find("BARREL-3") != null)
 			{
-				ActionPhaseLogic.activeInstance.GOPlayerCarRender.transform.Find("BARREL-3").gameObject.SetActive(value: false);
+				render.Find("BARREL-3").gameObject.SetActive(value: false);
 			}
 		}
 	}
