@@ -55,7 +55,7 @@ public class DayNightManager
 
 	public static void NextState()
 	{
-		state = (DayNightState)(((int)state + 1) % 4);
+		state = GetNextState();
 		StateChanged?.Invoke(state);
 	}
 
