@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -83,4 +84,12 @@ public class ManagerChallengeData
 	}
 
 	public List<ChallengeStateData> challengeStates = new List<ChallengeStateData>();
+
+	/// <summary>
+	/// The challenges completed out of all those held, as "completed/all".
+	/// </summary>
+	public string CompletedOfAll()
+	{
+		return challengeStates.Count(challenge => challenge.state == ChallengeState.COMPLETED) + "/" + challengeStates.Count;
+	}
 }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
@@ -15,8 +13,7 @@ public class UIDriveCard : MonoBehaviour
 	/// </summary>
 	public void Setup()
 	{
-		List<ManagerChallengeData.ChallengeStateData> challenges = ManagerChallenges.Instance.GetChallengeData().challengeStates;
-		lbChallenges.text = challenges.Count(challenge => challenge.state == ManagerChallengeData.ChallengeState.COMPLETED) + "/" + challenges.Count;
+		lbChallenges.text = ManagerChallenges.Instance.GetChallengeData().CompletedOfAll();
 	}
 
 	/// <summary>

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -150,8 +148,7 @@ public class UIPause : NavScreen
 		// Progress is shown as found/total for cars and challenges.
 		this.carCollectionInfo.text = ManagerCarInfo.Instance.GetNumOfCarsUnlockeds().ToString() + "/" + ManagerCarInfo.Instance.GetTotalNumOfFreeRoamCars().ToString();
 		this.blueprintsInfo.text = ManagerBlueprint.Instance.GetBlueprintsAmountOwned().ToString();
-		List<ManagerChallengeData.ChallengeStateData> challenges = ManagerChallenges.Instance.GetChallengeData().challengeStates;
-		this.challengesInfo.text = challenges.Count(challenge => challenge.state == ManagerChallengeData.ChallengeState.COMPLETED).ToString() + "/" + challenges.Count.ToString();
+		this.challengesInfo.text = ManagerChallenges.Instance.GetChallengeData().CompletedOfAll();
 		// The distance driven, in kilometres.
 		this.distanceInfo.text = BrireVio.Utils.Conversor.FromMToKm(ManagerDAO.Instance.PlayerInfo.totalMetersDriven).ToString("0.0");
 		this.UpdateDistanceRewardStatus();

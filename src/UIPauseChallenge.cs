@@ -181,8 +181,7 @@ public class UIPauseChallenge : NavScreen
 		{
 			this.distanceInfo.text = BrireVio.Utils.Conversor.FromMToKm(ManagerDAO.Instance.PlayerInfo.totalMetersDriven).ToString("0.0");
 		}
-		List<ManagerChallengeData.ChallengeStateData> challenges = ManagerChallenges.Instance.GetChallengeData().challengeStates;
-		this.challengesInfo.text = challenges.Count(challenge => challenge.state == ManagerChallengeData.ChallengeState.COMPLETED).ToString() + "/" + challenges.Count.ToString();
+		this.challengesInfo.text = ManagerChallenges.Instance.GetChallengeData().CompletedOfAll();
 		this.carCollectionInfo.text = ManagerCarInfo.Instance.GetNumOfCarsUnlockeds().ToString() + "/" + ManagerCarInfo.Instance.GetTotalNumOfFreeRoamCars().ToString();
 	}
 
