@@ -61,9 +61,9 @@ public class UIToUnlockRequirement : MonoBehaviour
 			this.lbRequirement.alignment = TextAnchor.MiddleCenter;
 			this.lbRequirement.verticalOverflow = VerticalWrapMode.Overflow;
 			this.lbRequirement.horizontalOverflow = HorizontalWrapMode.Overflow;
-			// The distance is formatted when it is numeric (a car that distance unlocks); any other
-			// text is shown as it is.
-			if (ulong.TryParse(this.carInfo.meters.ToString(), out ulong num))
+			// The distance is formatted when the car has one (a car that distance unlocks); any other
+			// value (-1) is shown as it is.
+			if (this.carInfo.meters >= 0)
 			{
 				// A distance driven at or above int.MaxValue counts as completed.
 				if (ManagerDAO.Instance.PlayerInfo.totalMetersDriven < int.MaxValue)
