@@ -50,9 +50,9 @@ public class UIDailyCard : UIEconomyScrollElement
 	/// </summary>
 	public void UpdateCardState()
 	{
-		DailyRewardInfo[] days = ManagerRewards.Instance.dailyRewards;
-		DailyRewardInfo next = days.FirstOrDefault(day => day.CheckDailyReward() != DailyRewardStatus.AlreadyClaimed);
-		lbDaysToClaim.text = days.Count(day => day.CheckDailyReward() != DailyRewardStatus.AlreadyClaimed).ToString();
+		DailyRewardInfo[] daysLeft = ManagerRewards.Instance.dailyRewards.Where(day => day.CheckDailyReward() != DailyRewardStatus.AlreadyClaimed).ToArray();
+		DailyRewardInfo next = daysLeft.FirstOrDefault();
+		lbDaysToClaim.text = daysLeft.Length.ToString();
 		carComponents.SetActive(next != null && next.IsCar);
 		coinsComponents.SetActive(next != null && !next.IsCar);
 		if (next != null)
