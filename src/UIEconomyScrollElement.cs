@@ -17,17 +17,17 @@ public abstract class UIEconomyScrollElement : MonoBehaviour
 
 	protected virtual void OnEnable()
 	{
-		ManagerResourcesRemoteConfig.OnRemoteConfigReaded += OnRemoteReaded;
+
 	}
 
 	protected virtual void OnDisable()
 	{
-		ManagerResourcesRemoteConfig.OnRemoteConfigReaded -= OnRemoteReaded;
+
 	}
 
 	private void OnRemoteReaded()
 	{
-		Setup();
+
 	}
 
 	/// <summary>
