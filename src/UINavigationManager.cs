@@ -507,11 +507,7 @@ public class UINavigationManager : WELDALOR.SceneSingleton<UINavigationManager> 
 		DisablePanel(popUp, true);
 		closingPopUp = null;
 		previousPopUp = popUp;
-		currentPopUp = stackedPopUps.Count > 0 ? stackedPopUps.Pop() : null;
-		if (currentPopUp != null)
-			EnablePanel(currentPopUp);
-		else if (currentScreen != null && wantedScreenToShow == null)
-			EnablePanel(currentScreen);
+		RaiseNextPopUp();
 		Internal_ToggleUserInput(true);
 		PopUpHidden?.Invoke(popUp);
 		popUp.OnCloseCallback?.Invoke();
@@ -622,14 +618,19 @@ public class UINavigationManager : WELDALOR.SceneSingleton<UINavigationManager> 
 		stackedPopUps = DeleteMid(stackedPopUps, popUp);
 		if (popUp == closingPopUp)
 			closingPopUp = null;
-		if (popUp == currentPopUp) {
-			currentPopUp = stackedPopUps.Count > 0 ? stackedPopUps.Pop() : null;
-			if (currentPopUp != null)
-				EnablePanel(currentPopUp);
-			else if (currentScreen != null && wantedScreenToShow == null)
-				EnablePanel(currentScreen);
-		}
+		if (popUp == currentPopUp)
+			RaiseNextPopUp();
 		DisablePanel(popUp, true);
 		PopUpHidden?.Invoke(popUp);
+	}
+	/// <summary>
+	/// The pop-up under the one on top, else the screen, takes its place and takes input.
+	/// </summary>
+	private void RaiseNextPopUp() {
+		currentPopUp = stackedPopUps.Count > 0 ? stackedPopUps.Pop() : null;
+		if (currentPopUp != null)
+			EnablePanel(currentPopUp);
+		else if (currentScreen != null && wantedScreenToShow == null)
+			EnablePanel(currentScreen);
 	}
 }
