@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -57,8 +56,7 @@ public partial class ActionPhaseLogic
 	/// </summary>
 	public GameObject SpawnTransporterCar()
 	{
-		SOComponentReferences truck = LRAssetAccess.Singleton.playerCarsAddress[(int)CarID.ZeroAir];
-		GameObject prefab = truck.componentReferencesls.First((SOComponentReferences x) => x.componentName.Contains("PlayerCar")).componentPrefabReference.Asset;
+		GameObject prefab = LRAssetAccess.Singleton.PlayerCarReference((int)CarID.ZeroAir).Asset;
 		return UnityEngine.Object.Instantiate(prefab, CityPositionSpawnPoint.position, CityPositionSpawnPoint.rotation);
 	}
 

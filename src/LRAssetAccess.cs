@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.AddressableAssets;
 
 /// <summary>
 /// Where the player cars' prefabs are found (Resources/LRAssetAccess): one entry per CarID.
@@ -19,8 +20,15 @@ public class LRAssetAccess : ScriptableObjectSingleton<LRAssetAccess>
 	/// </summary>
 	public void LoadCarInHome(int index, Transform home, bool isEquiped)
 	{
-		GameObject car = playerCarsAddress[index].componentReferencesls.First(x => x.componentName.Contains("PlayerCar"))
-			.componentPrefabReference.InstantiateAsync(home.position, home.rotation, home).Result;
+		GameObject car = PlayerCarReference(index).InstantiateAsync(home.position, home.rotation, home).Result;
 		car.GetComponentInChildren<CarStatus>().isEquiped = isEquiped;
+	}
+
+	/// <summary>
+	/// The prefab of the car's player-car part.
+	/// </summary>
+	public AssetReferenceGameObject PlayerCarReference(int index)
+	{
+		return playerCarsAddress[index].componentReferencesls.First(x => x.componentName.Contains("PlayerCar")).componentPrefabReference;
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -30,7 +29,7 @@ public class NetworkSceneManager : MonoBehaviour
 
 	public IEnumerator SpawnCar(CarID carID, Vector3 pos, Quaternion rot)
 	{
-		var load = LRAssetAccess.Singleton.playerCarsAddress[(int)carID].componentReferencesls.First(x => x.componentName.Contains("PlayerCar")).componentPrefabReference.InstantiateAsync(pos, rot, null);
+		var load = LRAssetAccess.Singleton.PlayerCarReference((int)carID).InstantiateAsync(pos, rot, null);
 		while (!load.IsDone)
 			yield return null;
 	}
