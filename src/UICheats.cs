@@ -113,7 +113,7 @@ public class UICheats : NavScreen {
 
     public void UpdateInfo() {
         currencyText.text = ManagerDAO.Instance.PlayerInfo.totalCurrency.ToString();
-        kilometersText.text = (ManagerDAO.Instance.PlayerInfo.totalMetersDriven / 1000f).ToString("0.0");
+        kilometersText.text = BrireVio.Utils.Conversor.FromMToKm(ManagerDAO.Instance.PlayerInfo.totalMetersDriven).ToString("0.0");
         hoursOffsetText.text = ManagerDebug.Instance.DebugOffsetTime.TotalHours.ToString();
     }
 
