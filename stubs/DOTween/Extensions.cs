@@ -97,7 +97,7 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static float Lerp(float a, float b, float t) { return a + (b - a) * t; }
+        internal static float Lerp(float a, float b, float t) { return a + (b - a) * t; }
 
         static Vector3 Snap(Vector3 v, bool snapping) { return snapping ? new Vector3(Mathf.Round(v.x), Mathf.Round(v.y), Mathf.Round(v.z)) : v; }
 

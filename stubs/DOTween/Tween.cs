@@ -220,7 +220,7 @@ namespace DG.Tweening
 
         public static Tweener To(Core.DOGetter<float> getter, Core.DOSetter<float> setter, float endValue, float duration)
         {
-            return Add(new TweenerCore<float>(null, () => getter(), x => setter(x), endValue, duration, (a, b, t) => a + (b - a) * t));
+            return Add(new TweenerCore<float>(null, () => getter(), x => setter(x), endValue, duration, ShortcutExtensions.Lerp));
         }
 
         sealed class Runner : MonoBehaviour
