@@ -96,12 +96,15 @@ namespace UnityEngine
         static void RunCoroutines(bool endOfFrame)
         {
             foreach (MonoBehaviour b in behaviours.ToArray())
+            {
+                if (b.coroutines.Count == 0) continue;
                 foreach (Coroutine co in b.coroutines.ToArray())
                 {
                     if (co.done || co.endOfFrame != endOfFrame || (!endOfFrame && (co.frame >= Time.frameCount || co.ready == null || !co.ready()))) continue;
                     co.Step();
                     if (co.done) b.coroutines.Remove(co);
                 }
+            }
         }
 
         // Unity's OnApplicationPause(bool) message, sent to every live script.
