@@ -45,9 +45,9 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             string file = Path.Combine(root, path + ".json");
-            if (File.Exists(file))
+            string json = File.Exists(file) ? File.ReadAllText(file) : null;
+            if (json != null)
             {
-                string json = File.ReadAllText(file);
                 if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
                 {
                     ScriptableObject so = ScriptableObject.CreateInstance(type);
@@ -68,7 +68,7 @@ namespace UnityEngine
             {
                 var art = (Object)Activator.CreateInstance(type, true);
                 art.name = Path.GetFileName(path);
-                if (File.Exists(file)) JsonUtility.FromJsonOverwrite(File.ReadAllText(file), art);
+                if (json != null) JsonUtility.FromJsonOverwrite(json, art);
                 return art;
             }
             return null;
