@@ -12,7 +12,6 @@ namespace UnityEngine.Networking
     {
         internal UnityWebRequestAsyncOperation(UnityWebRequest webRequest) { this.webRequest = webRequest; }
         public UnityWebRequest webRequest { get; }
-        internal void Finish() { Complete(); }
     }
 
     public class UnityWebRequest : IDisposable
@@ -44,7 +43,7 @@ namespace UnityEngine.Networking
             Task task = Run();
             void Poll()
             {
-                if (task.IsCompleted) op.Finish();
+                if (task.IsCompleted) op.Complete();
                 else Engine.Schedule(Time.time, Poll);
             }
             Engine.Schedule(Time.time, Poll);

@@ -79,17 +79,12 @@ namespace UnityEngine.SceneManagement
             sceneLoaded?.Invoke(scene, mode);
         }
 
-        sealed class SceneOperation : AsyncOperation
-        {
-            internal void Finish() { Complete(); }
-        }
-
         static AsyncOperation LoadAsync(Scene scene, LoadSceneMode mode)
         {
-            var op = new SceneOperation();
+            var op = new AsyncOperation();
             void Poll()
             {
-                if (op.allowSceneActivation) { Load(scene, mode); op.Finish(); }
+                if (op.allowSceneActivation) { Load(scene, mode); op.Complete(); }
                 else Engine.Schedule(Time.time, Poll);
             }
             Engine.Schedule(Time.time, Poll);
@@ -98,8 +93,8 @@ namespace UnityEngine.SceneManagement
 
         static AsyncOperation UnloadAsync(Scene scene)
         {
-            var op = new SceneOperation();
-            Engine.Schedule(Time.time, () => { if (loaded.Remove(scene)) sceneUnloaded?.Invoke(scene); op.Finish(); });
+            var op = new AsyncOperation();
+            Engine.Schedule(Time.time, () => { if (loaded.Remove(scene)) sceneUnloaded?.Invoke(scene); op.Complete(); });
             return op;
         }
     }
