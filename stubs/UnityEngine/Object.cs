@@ -46,9 +46,12 @@ namespace UnityEngine
 
         internal virtual void DestroyNow() { destroyed = true; }
 
+        // The game object that an object is or sits on (null for an asset).
+        static GameObject GameObjectOf(Object o) { return o as GameObject ?? (o as Component)?.gameObject; }
+
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            GameObject go = GameObjectOf(target);
             if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
         }
 
@@ -57,21 +60,21 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
             T copy = Instantiate(original);
-            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            GameObject go = GameObjectOf(copy);
             if (go != null) go.transform.SetParent(parent, worldPositionStays);
             return copy;
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            GameObject go = GameObjectOf(copy);
             if (go != null) { go.transform.position = position; go.transform.rotation = rotation; }
             return copy;
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             T copy = Instantiate(original, parent);
-            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            GameObject go = GameObjectOf(copy);
             if (go != null) { go.transform.position = position; go.transform.rotation = rotation; }
             return copy;
         }
