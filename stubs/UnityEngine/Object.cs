@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -12,7 +11,7 @@ namespace UnityEngine
     public class Object
     {
         static int nextId;
-        readonly int instanceId = ++nextId;
+        int instanceId = ++nextId;
         internal bool destroyed;
         string objectName;
 
@@ -93,7 +92,7 @@ namespace UnityEngine
             return copy;
         }
 
-        void ResetIdentity() { typeof(Object).GetField("instanceId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this, ++nextId); destroyed = false; }
+        void ResetIdentity() { instanceId = ++nextId; destroyed = false; }
         internal Object CloneRaw() { Object copy = (Object)MemberwiseClone(); copy.ResetIdentity(); return copy; }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
