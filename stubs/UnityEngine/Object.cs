@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -12,7 +11,7 @@ namespace UnityEngine
     public class Object
     {
         static int nextId;
-        readonly int instanceId = ++nextId;
+        int instanceId = ++nextId;
         internal bool destroyed;
         string objectName;
 
@@ -46,9 +45,12 @@ namespace UnityEngine
 
         internal virtual void DestroyNow() { destroyed = true; }
 
+        // The game object that an object is or sits on (null for an asset).
+        static GameObject GameObjectOf(Object o) { return o as GameObject ?? (o as Component)?.gameObject; }
+
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            GameObject go = GameObjectOf(target);
             if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
         }
 
@@ -57,21 +59,21 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
             T copy = Instantiate(original);
-            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            GameObject go = GameObjectOf(copy);
             if (go != null) go.transform.SetParent(parent, worldPositionStays);
             return copy;
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            GameObject go = GameObjectOf(copy);
             if (go != null) { go.transform.position = position; go.transform.rotation = rotation; }
             return copy;
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             T copy = Instantiate(original, parent);
-            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            GameObject go = GameObjectOf(copy);
             if (go != null) { go.transform.position = position; go.transform.rotation = rotation; }
             return copy;
         }
@@ -90,7 +92,7 @@ namespace UnityEngine
             return copy;
         }
 
-        void ResetIdentity() { typeof(Object).GetField("instanceId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this, ++nextId); destroyed = false; }
+        void ResetIdentity() { instanceId = ++nextId; destroyed = false; }
         internal Object CloneRaw() { Object copy = (Object)MemberwiseClone(); copy.ResetIdentity(); return copy; }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
