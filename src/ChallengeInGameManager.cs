@@ -162,6 +162,8 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 	/// </summary>
 	public void InitClick()
 	{
+		// The challenge taken is the scene's running challenge from now on.
+		base.Awake();
 		this.SetState(ChallengeState.TravellingCam);
 		this.actionPhaseLogic.gameState = ActionPhaseLogic.GameState.ChallengeMode;
 		ActionPhaseLogic.NewGameState?.Invoke(ActionPhaseLogic.GameState.ChallengeMode);

@@ -185,6 +185,6 @@ public class UIChallengeToast : MonoBehaviour
         this.enabled = false;
 
         // The challenge of this entry point is taken.
-        ChallengeInGameManager.Instance.InitClick();
+        Array.Find(FindObjectsOfType<ChallengeInGameManager>(), challenge => challenge.challengeID == _currentChallengeID).InitClick();
     }
 }

@@ -389,6 +389,8 @@ namespace Security.Tests
             var radar = Challenge<RadarInGameManager>(ChallengeID.radar_1, ChallengeType.radar);
             radar.radars = new RadarTrigger[0];
             radar.finalTrigger = Child<AIM_WaypointFinal>(radar.gameObject, "Final");
+            // A second challenge in the scene, woken last.
+            Challenge<CrashableInGameManager>(ChallengeID.destruction_1, ChallengeType.destruction);
             GameObject hud = new GameObject("ChallengeToast", typeof(RectTransform));
             UIChallengeToast toast = hud.AddComponent<UIChallengeToast>();
             toast.challengeIcon = Child<Image>(hud, "Icon");
@@ -425,6 +427,7 @@ namespace Security.Tests
             entry.SendMessage("OnTriggerEnter", car);
             toast.ClickEntryButton();
             Assert.Equal(ChallengeState.WaitForGas, radar.GetState());
+            Assert.Same(radar, ChallengeInGameManager.Instance);
             Assert.False(logic.challengeEntryPointGroup.activeSelf);
         }
 
