@@ -18,9 +18,18 @@ public partial class ActionPhaseLogic
 	public GameObject exitStageFlare;
 
 	/// <summary>
-	/// Territories by scene name; each territory's packs string tells which packs its map holds.
+	/// Territories by scene name (Resources/TerritoryTable.json); each territory's packs string tells which packs its
+	/// map holds.
 	/// </summary>
 	public Dictionary<string, Territory> territoryDict = new Dictionary<string, Territory>();
+
+	private void LoadTerritories()
+	{
+		foreach (Territory territory in JsonUtility.FromJson<TerritoryTable>(Resources.Load<TextAsset>(nameof(TerritoryTable)).text).territories)
+		{
+			this.territoryDict[territory.scene] = territory;
+		}
+	}
 
 	public Action OnMissionSuccess;
 
@@ -63,9 +72,17 @@ public partial class ActionPhaseLogic
 	[Serializable]
 	public class Territory
 	{
+		public string scene;
+
 		public string packsString;
 
 		public char[] packs => packsString.ToCharArray();
+	}
+
+	[Serializable]
+	private class TerritoryTable
+	{
+		public Territory[] territories;
 	}
 
 	[Serializable]

@@ -25,6 +25,7 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	protected override void Awake()
 	{
 		base.Awake();
+		this.LoadTerritories();
 		// Every listener is told the game starts in PlayMode, whatever gameState holds.
 		Action<ActionPhaseLogic.GameState> newGameState = ActionPhaseLogic.NewGameState;
 		if (newGameState != null)

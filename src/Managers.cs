@@ -107,7 +107,8 @@ public class Managers : Singleton<Managers>
 
     /// <summary>
     /// The audio manager as its scene holds it: its values and its controllers' rows from Resources/ManagerAudio.json,
-    /// a blank clip per row, a controller per kind of sound as its child and a group per kind in its mixer.
+    /// a blank clip per row, a controller per kind of sound as its child and a group per kind in its mixer; a source
+    /// of its own for the challenge-state sounds and for each objective-state row.
     /// </summary>
     static ManagerAudio AudioScene()
     {
@@ -135,6 +136,13 @@ public class Managers : Singleton<Managers>
         (manager.music_AudioControllerManager = Child<Music_AudioController>(manager)).musicZoneArray = rows.music;
         (manager.playerFX_AudioControllerManager = Child<PlayerFX_AudioController>(manager)).soundsArray = rows.playerFX;
         (manager.ui_AudioControllerManager = Child<UI_AudioController>(manager)).soundsArray = rows.ui;
+        manager.challengeStateFXSource = Child<AudioSource>(manager);
+        foreach (ManagerAudio.ChallengeStateFXClip row in manager.challengeStateFXClips) row.clip = new AudioClip();
+        foreach (ManagerAudio.ObjectiveStateFXClip row in manager.objectiveStateFXClips)
+        {
+            row.clipSet = new[] { new AudioClip() };
+            row.source = new[] { Child<AudioSource>(manager) };
+        }
         return manager;
     }
 

@@ -24,7 +24,7 @@ namespace Security.Tests
             return child;
         }
 
-        // The booted game in a city scene whose territory holds big and small logs and big boxes; the play scene
+        // The booted game in the play scene, whose territory holds big and small logs and big boxes; the scene
         // with its transporter objects, the player's truck (cargo meshes and broken wheel under its render) and the
         // transporter manager with its HUD, as the scene holds them.
         // With truckAsset the truck is the transporter car's prefab (CarID.ZeroAir) and the player drives an ordinary car.
@@ -32,14 +32,7 @@ namespace Security.Tests
         {
             Managers boot = Managers.Instance;
             RunUntil(() => boot.IsInitialized);
-            SceneManager.LoadScene("LV_01City");
-            ManagerAudio audio = ManagerAudio.Instance;
-            audio.challengeStateFXSource = Child(audio.gameObject, "ChallengeFX").AddComponent<AudioSource>();
-            audio.challengeStateFXClips = new ManagerAudio.ChallengeStateFXClip[5];
-            for (int i = 0; i < 5; i++) audio.challengeStateFXClips[i] = new ManagerAudio.ChallengeStateFXClip { clip = new AudioClip() };
-            audio.objectiveStateFXClips = new ManagerAudio.ObjectiveStateFXClip[7];
-            for (int i = 0; i < 7; i++)
-                audio.objectiveStateFXClips[i] = new ManagerAudio.ObjectiveStateFXClip { clipSet = new[] { new AudioClip() }, source = new[] { Child(audio.gameObject, "ObjectiveFX").AddComponent<AudioSource>() } };
+            SceneManager.LoadScene(Scenes.LV_02Game.ToString());
             new GameObject("BeaconManager").AddComponent<BeaconManager>();
             new GameObject("UIManager").AddComponent<UIManager>().banner = new GameObject("Banner").AddComponent<TextMeshProUGUI>();
             BigHead.Instance.playMode = mode;
@@ -48,7 +41,6 @@ namespace Security.Tests
 
             GameObject scene = new GameObject("ActionPhaseLogic");
             logic = scene.AddComponent<ActionPhaseLogic>();
-            logic.territoryDict["LV_01City"] = new ActionPhaseLogic.Territory { packsString = "11001" };
             GameObject particles = new GameObject("TransporterParticles");
             particles.AddComponent<ParticleSystem>();
             logic.transporterParticles = particles;
@@ -119,10 +111,7 @@ namespace Security.Tests
             manager.SetActive(true);
             if (truckAsset)
             {
-                SOComponentReferences[] cars = LRAssetAccess.Singleton.playerCarsAddress;
-                System.Array.Resize(ref cars, (int)CarID.ZeroAir + 1);
-                cars[(int)CarID.ZeroAir] = new SOComponentReferences { componentReferencesls = new System.Collections.Generic.List<SOComponentReferences> { new SOComponentReferences { componentName = "ZeroAir_PlayerCar", componentPrefabReference = new UnityEngine.AddressableAssets.AssetReferenceGameObject { Asset = car } } } };
-                LRAssetAccess.Singleton.playerCarsAddress = cars;
+                LRAssetAccess.Singleton.PlayerCarReference((int)CarID.ZeroAir).Asset = car;
                 logic.CityPositionSpawnPoint = Child(scene, "CitySpawn").transform;
                 GameObject own = new GameObject("PlayerCar", typeof(Rigidbody), typeof(AIM_CarInput)) { tag = "Player", layer = LayerMask.NameToLayer("Player") };
                 Child(Child(own, "ParsedRenderer"), "WHEEL_REAR_R_BROKEN");
