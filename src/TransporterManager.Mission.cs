@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// The mission's results: a delivered mission pays its reward and bonus, saved, and counts as a
-/// performed daily mission; a lost one ends the run as failed.
+/// The mission's results: a delivered mission pays its reward and bonus, saved, and a daily one counts
+/// as a performed daily mission; a lost one ends the run as failed.
 /// </summary>
 public partial class TransporterManager
 {
@@ -38,7 +38,11 @@ public partial class TransporterManager
 		actionPhaseLogic.transporterInfo.IsWin = true;
 		ManagerDAO.Instance.PlayerInfo.totalCurrency += reward + bonusReward;
 		ManagerDAO.Instance.SavePlayerInfo();
-		GameDataManager.Instance.currDailyChallengeInfo.performedMissions++;
+		// Only a daily run is a daily mission; the next daily one starts where WaitForGas respawns the car.
+		if (BigHead.Instance.playMode == PlayModes.TransporterDaily)
+		{
+			GameDataManager.Instance.currDailyChallengeInfo.performedMissions++;
+		}
 		SendAnalyticsEnd(ChallangeResult_Original.success);
 	}
 

@@ -141,6 +141,8 @@ public partial class TransporterManager : Singleton<TransporterManager>
 	/// </summary>
 	public void Init()
 	{
+		// A reset run left the packs off.
+		packInstance.SetActive(value: true);
 		if (packInstance.GetComponent<TransporterPackController>() == null)
 		{
 			packInstance.AddComponent<TransporterPackController>();

@@ -307,6 +307,9 @@ namespace Security.Tests
             Assert.False(car.GetComponent<CarController>().isFlipped);
             Engine.RunFor(2.1f);
             Assert.Equal(1f, Time.timeScale);
+            // The next run's packs can be picked up again.
+            transporter.Init();
+            Assert.True(transporter.packInstance.activeSelf);
         }
 
         // The transporter challenge of the scene, its entry point and toast: the player drives in, takes it and gives gas.
@@ -370,6 +373,12 @@ namespace Security.Tests
             Assert.Equal(currency + 500 + 200, ManagerDAO.Instance.PlayerInfo.totalCurrency);
             Engine.RunFor(4f);
             Assert.True(logic.transporterInfo.IsWin);
+            // The next run starts in the truck again, its packs on.
+            challenge.InitClick();
+            Engine.RunFor(2.5f);
+            Assert.Equal(ChallengeState.WaitForGas, challenge.GetState());
+            Assert.NotNull(logic.PlayerCar.GetComponent<TransporterCar>());
+            Assert.True(transporter.packInstance.activeSelf);
 
             NextStart();
             Managers boot = Managers.Instance;
