@@ -88,7 +88,7 @@ public partial class AIMInputGetTrafficAILow
 	/// <summary>
 	/// The car keeps its speed along its heading, gains with throttle (Accell), loses with brake (Brake) down to a
 	/// stop without rolling back, and turns by the steering, faster the faster it goes (SetSteering). A car that
-	/// has not pulled out yet (gear 0) first runs its initial impulse.
+	/// has not pulled out yet (gear 0) first runs its initial impulse, which runs its time out whether or not it throttles.
 	/// </summary>
 	public void OnAIUpdatePrecisionPhysics(float steering, float brake, float throttle, float speed, bool isUpSideDown, Vector3 targetPoint, bool playerDetected)
 	{
@@ -116,7 +116,7 @@ public partial class AIMInputGetTrafficAILow
 		Vector3 forward = this.myTransform.forward;
 		this.nextPosition = this.previousPosition + forward * speed * deltaTime;
 		this.SetSteering(steering * this.SteerLimit * this.SteerFactor * speed * deltaTime - this.steeringAngle);
-		if (throttle > 0f)
+		if (throttle > 0f || this.initialImpulse)
 		{
 			this.Accell(throttle * this.accelerelerationMul, deltaTime);
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the iTS traffic system: TSTrafficAI, the driver of one traffic car. Each frame it follows the
 // points of its lane, works out steering, brake and throttle from the car's heading and measured speed,
-// stops for an obstacle or the player ahead and after a crash, and hands all that to the car through
+// holds its top speed by easing off the throttle, brakes only to stop (for an obstacle or the player ahead,
+// after a crash, or while its top speed is taken to none), and hands all that to the car through
 // OnUpdateAI; OnTurnLeft and OnTurnRight tell the car when a turn at the next point starts and ends. It
 // moves nothing itself: the car's own component does.
 using UnityEngine;
@@ -55,10 +56,10 @@ public class TSTrafficAI : MonoBehaviour
 
         RaycastHit hit;
         bool playerDetected = Physics.Raycast(position, transform.forward, out hit, obstacleDistance, LayerMask.GetMask("Player"));
-        bool blocked = crashed || playerDetected || Physics.Raycast(position, transform.forward, out hit, obstacleDistance, obstacleMask);
+        bool blocked = crashed || playerDetected || maxSpeed <= 0f || Physics.Raycast(position, transform.forward, out hit, obstacleDistance, obstacleMask);
         float targetSpeed = blocked ? 0f : maxSpeed;
         float throttle = Mathf.Clamp01(targetSpeed - speedForWheels);
-        float brake = Mathf.Clamp01(speedForWheels - targetSpeed);
+        float brake = blocked ? Mathf.Clamp01(speedForWheels) : 0f;
 
         if (OnUpdateAI != null) OnUpdateAI(steering, brake, throttle, speedForWheels, transform.up.y < 0f, target, playerDetected);
 

@@ -90,6 +90,13 @@ namespace Security.Tests
             Assert.Same(sounds.motorAccellClip, sounds.motorAudioSource.clip);
             Assert.True(sounds.motorAudioSource.pitch > 1.5f);
             Assert.False(Lit(driver.turnLeftLight) || Lit(driver.turnRightLight));
+
+            // It holds its speed: over the next seconds it neither brakes nor falls off its top speed.
+            for (int frame = 0; frame < 120; frame++)
+            {
+                Engine.RunFrames(1);
+                Assert.InRange(ai.speedForWheels, ai.maxSpeed - 0.5f, ai.maxSpeed + 0.5f);
+            }
         }
 
         [Fact]
