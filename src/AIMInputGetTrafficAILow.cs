@@ -262,6 +262,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 			this.VelocityFactor = this.transmission + this.trafficAI.speedForWheels * 0.02f;
 		}
 		this.crashed = this.trafficAI.crashed;
+		this.isNight = DayNightManager.IsDark(DayNightManager.GetState());
 		if (this.typeOfVehicle == TrafficCarType.PrecisionPhysics)
 		{
 			this.VelocityFactor = 1f;

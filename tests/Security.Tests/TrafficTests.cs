@@ -113,9 +113,17 @@ namespace Security.Tests
         public void ACrashedCarStopsAndStaysStopped()
         {
             GameObject car = TrafficCar(new Vector3(0f, 0f, 500f));
+            driver.typeOfVehicle = TrafficCarType.SimplePhysicsCar;
             Engine.RunFor(2f);
             Assert.True(car.transform.position.z > 10f);
             car.SendMessage("OnCollisionEnter", new Collision(new GameObject("Wall").AddComponent<BoxCollider>(), Vector3.zero, Vector3.zero, null));
+            Engine.RunFrames(1);
+            Assert.True(driver.wheels[0].skidMarkPrefab.gameObject.activeSelf);
+            // From dusk on the traffic sees the night: braking leaves no skid marks.
+            DayNightManager.NextState();
+            Engine.RunFrames(1);
+            Assert.True(driver.brakes);
+            Assert.False(driver.wheels[0].skidMarkPrefab.gameObject.activeSelf);
             Engine.RunFor(2f);
             Vector3 stopped = car.transform.position;
             Engine.RunFor(1f);
