@@ -137,6 +137,7 @@ namespace Security.Tests
             Engine.RunFrames(2);
             Assert.Equal("5", dashboard.speedLabel_KM_3.text);
             Assert.Equal("Mp/H", dashboard.speedUnitLabel.text);
+            Assert.Equal(("0.9", "Mi"), (dashboard.odometerLabel.text, dashboard.odometerUnitLabel.text));
 
             car.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, -3f);
             Engine.RunFrames(3);

@@ -121,8 +121,7 @@ namespace BrireVio.Utils {
 					distanceUnit = "Km";
 					break;
 				case UnitSystem.Imperial:
-					// The label is feet, while FromMettersTotUnit returns miles for Imperial.
-					distanceUnit = "ft";
+					distanceUnit = "Mi";
 					break;
 				default:
 					break;
