@@ -33,10 +33,16 @@ public class SecurityLoadAdditiveSceneTrigger : MonoBehaviour
 		return SceneManager.GetSceneByName(_sceneName.ToString()).isLoaded;
 	}
 
+	/// <summary>
+	/// The sector has loaded: as with a sector trigger, the level of this net's zone has finished loading.
+	/// </summary>
 	private void OnAdditiveSyncSceneLoaded(Scenes scene)
 	{
+		Singleton<LevelManager>.Instance.onLoadFinished?.Invoke(zone);
 		LoadAdditiveSceneTrigger.NewMapSectorLoaded?.Invoke(scene);
 	}
 
 	public Scenes _sceneName;
+
+	public Zone zone;
 }

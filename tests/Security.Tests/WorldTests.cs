@@ -292,6 +292,14 @@ namespace Security.Tests
                 Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("LA_02_SceneDESERT").isLoaded);
                 Assert.Equal(Zone.Desert, logic.currentZone);
                 Assert.Equal(new[] { Scenes.LA_02_SceneFOREST, Scenes.LA_02_SceneDESERT }, loaded);
+
+                // A sector loaded through its safety net sets the zone too.
+                var net = new GameObject("SafetyNet").AddComponent<SecurityLoadAdditiveSceneTrigger>();
+                net._sceneName = Scenes.LA_02_SceneMOUNTAIN;
+                net.zone = Zone.Mountain;
+                net.SendMessage("OnTriggerEnter", car);
+                Engine.RunFrames(2);
+                Assert.Equal(Zone.Mountain, logic.currentZone);
             }
             finally
             {
