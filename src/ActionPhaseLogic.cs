@@ -244,7 +244,8 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		ActionPhaseLogic.activeInstance.currentCarInput.accelerate = 0f;
 		ActionPhaseLogic.activeInstance.currentCarInput.steer = 0f;
 		ActionPhaseLogic.activeInstance.currentCarInput.handbrake = false;
-		float ts = Time.timeScale;
+		// Under a pause the time scale to give back is the one from before the pause.
+		float ts = this.gameState == ActionPhaseLogic.GameState.Paused ? this.timeScaleBeforePause : Time.timeScale;
 		// Time is frozen for one frame while the respawn settles, and the old time scale is kept
 		// for later.
 		Time.timeScale = 0f;
@@ -263,7 +264,15 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 			// After 2 s time is restored and the bodies are freed, if the car is still there.
 			TweenExtensions.WaitThen(new FloatTween(), 2.0.ToTimeSpan()).Start(delegate(ITween<float> param)
 			{
-				Time.timeScale = ts;
+				// A pause still open gets it back on its resume.
+				if (this.gameState == ActionPhaseLogic.GameState.Paused)
+				{
+					this.timeScaleBeforePause = ts;
+				}
+				else
+				{
+					Time.timeScale = ts;
+				}
 				if (ActionPhaseLogic.activeInstance == null || ActionPhaseLogic.activeInstance.PlayerCar == null)
 				{
 					return;
@@ -400,6 +409,9 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	{
 		this.lastGameState = this.gameState;
 		this.gameState = ActionPhaseLogic.GameState.Paused;
+		// The drive stops; the time scale it ran at comes back on the resume.
+		this.timeScaleBeforePause = TimeManager.Instance.GetTimeScale();
+		TimeManager.Instance.SetTimeScale(0f);
 		Action<ActionPhaseLogic.GameState> newGameState = ActionPhaseLogic.NewGameState;
 		if (newGameState != null)
 		{
@@ -411,6 +423,7 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	{
 		// Resuming restores the state that PauseGame kept.
 		this.gameState = this.lastGameState;
+		TimeManager.Instance.SetTimeScale(this.timeScaleBeforePause);
 		Action<ActionPhaseLogic.GameState> newGameState = ActionPhaseLogic.NewGameState;
 		if (newGameState != null)
 		{
@@ -498,6 +511,8 @@ public partial class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	};
 
 	private GameObject secureCollider;
+
+	private float timeScaleBeforePause = 1f;
 
 	public enum GameState
 	{

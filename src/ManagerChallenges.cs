@@ -86,10 +86,10 @@ public class ManagerChallengeData
 	public List<ChallengeStateData> challengeStates = new List<ChallengeStateData>();
 
 	/// <summary>
-	/// The challenges completed out of all those held, as "completed/all".
+	/// The challenges completed out of every challenge of the table, as "completed/all".
 	/// </summary>
 	public string CompletedOfAll()
 	{
-		return challengeStates.Count(challenge => challenge.state == ChallengeState.COMPLETED) + "/" + challengeStates.Count;
+		return challengeStates.Count(challenge => challenge.state == ChallengeState.COMPLETED) + "/" + ManagerChallenges.Instance.challengeQuery.challenges.Length;
 	}
 }

@@ -138,18 +138,22 @@ public class UIPauseChallenge : NavScreen
 			return;
 		}
 		this.SendEndsChallengeMetric(ChallangeResult_Original.success);
-		// The run is reset before the pause closes, so the challenge goes on from its start.
-		this.ResetChallenge();
 		UINavigationManager.Instance.Back();
 		ActionPhaseLogic.activeInstance.ResumePause();
+		// The run starts over once the pause is closed, so the challenge goes on from its start.
+		this.ResetChallenge();
 	}
 
 	/// <summary>
-	/// Puts the car back at the start of the run.
+	/// Starts the running challenge over as a new start of it would: a new clock, the car back at
+	/// the start and the counts anew, waiting for gas.
 	/// </summary>
 	public void ResetChallenge()
 	{
-		ChallengeInGameManager.Instance.ConfigureSpawnPoint_ResetChallenge();
+		ChallengeInGameManager challenge = ChallengeInGameManager.Instance;
+		challenge.chronometer = new Chronometer();
+		challenge.ConfigureSpawnPoint_ResetChallenge();
+		challenge.DoPreStartChallenge();
 	}
 
 	/// <summary>

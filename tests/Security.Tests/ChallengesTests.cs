@@ -150,11 +150,17 @@ namespace Security.Tests
             PlayerInfo_DAO player = ManagerDAO.Instance.PlayerInfo;
             player.totalMetersDriven = 5000f;
 
+            // A slow motion running at the pause comes back on the resume; the clock holds still.
+            Time.timeScale = 0.5f;
             nav.ShowScreen<UIPauseChallenge>();
             Engine.RunFrames(2);
             Assert.Equal(ActionPhaseLogic.GameState.Paused, logic.gameState);
+            float clock = destruction.chronometer.GetElapsedTime();
+            Engine.RunFor(1f);
+            Assert.Equal(clock, destruction.chronometer.GetElapsedTime());
+            Assert.Equal(0f, Time.timeScale);
             Assert.Equal("1/" + ManagerBlueprint.Instance.GetTotalBlueprintsAmount(), pause.blueprintsInfo.text);
-            Assert.Equal("0/" + ManagerChallenges.Instance.GetChallengeData().challengeStates.Count, pause.challengesInfo.text);
+            Assert.Equal("0/" + ManagerChallenges.Instance.challengeQuery.challenges.Length, pause.challengesInfo.text);
             // The distance reward reached is offered and its claim pays it once.
             Assert.True(pause.distanceRewardClaimButton.activeSelf);
             int currency = player.totalCurrency;
@@ -166,14 +172,21 @@ namespace Security.Tests
             Assert.Same(hud, nav.GetCurrentScreen());
             Assert.Equal(ActionPhaseLogic.GameState.ChallengeMode, logic.gameState);
             Assert.Equal(ChallengeState.Playing, destruction.GetState());
+            Assert.Equal(0.5f, Time.timeScale);
 
+            // The restart starts the run over: no crashes, a clock at zero, the car at the start.
             logic.PlayerCar.transform.position = new Vector3(40f, 0f, 40f);
+            Crash();
+            Crash();
             nav.ShowScreen<UIPauseChallenge>();
             Engine.RunFrames(2);
             pause.GoToActionPhase();
             Engine.RunFrames(2);
             Assert.Same(hud, nav.GetCurrentScreen());
             Assert.Equal(new Vector3(5f, 0f, 5f), logic.PlayerCar.transform.position);
+            Assert.Equal(0, destruction.TotalCrashed);
+            Assert.Equal(ChallengeState.WaitForGas, destruction.GetState());
+            Assert.Equal(0f, destruction.chronometer.GetElapsedTime());
         }
 
         static void Crash()

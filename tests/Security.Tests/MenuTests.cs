@@ -313,10 +313,12 @@ namespace Security.Tests
             nav.ShowScreen<UIPause>();
             Engine.RunFrames(2);
             Assert.Equal(ActionPhaseLogic.GameState.Paused, scene.gameState);
+            Assert.Equal(0f, Time.timeScale);
             pause.GoToGame();
             Engine.RunFrames(2);
             Assert.Same(drive, nav.GetCurrentScreen());
             Assert.Equal(ActionPhaseLogic.GameState.PlayMode, scene.gameState);
+            Assert.Equal(1f, Time.timeScale);
 
             nav.ShowScreen<UIPause>();
             Engine.RunFrames(2);

@@ -279,11 +279,11 @@ namespace Security.Tests
             Assert.Equal(1, UINavigationManager.Instance.ActivePopups);
 
             ManagerChallenges.Instance.GetChallengeData().challengeStates.Add(new ManagerChallengeData.ChallengeStateData { state = ManagerChallengeData.ChallengeState.COMPLETED });
-            ManagerChallenges.Instance.GetChallengeData().challengeStates.Add(new ManagerChallengeData.ChallengeStateData());
             UIDriveCard drive = Child<UIDriveCard>(menu, "Drive");
             drive.lbChallenges = Child<TextMeshProUGUI>(drive.gameObject, "Challenges");
             drive.Setup();
-            Assert.Equal("1/2", drive.lbChallenges.text);
+            // One of the table's challenges done.
+            Assert.Equal("1/" + ManagerChallenges.Instance.challengeQuery.challenges.Length, drive.lbChallenges.text);
         }
     
 
