@@ -20,9 +20,11 @@ public class UIPause : NavScreen
 	public override void ConfigureScreen(Action<NavScreen, NavTopBar[]> callback)
 	{
 		base.ConfigureScreen(callback);
+		this.secondsSincePause = Time.realtimeSinceStartup;
 		// Shown again on the way back from a screen opened here: the drive stays paused.
 		if (ActionPhaseLogic.activeInstance.gameState != ActionPhaseLogic.GameState.Paused)
 		{
+			ManagerAnalytics.Instance.FireEnterPauseMenu(ActionPhaseLogic.activeInstance.gameState);
 			ActionPhaseLogic.activeInstance.PauseGame();
 		}
 		// The car offered is one ready to claim, else the next one that distance unlocks.
@@ -54,6 +56,7 @@ public class UIPause : NavScreen
 
 	public override void ConfigurePostShow(Action<NavScreen> callback)
 	{
+		ManagerPopups.Instance.ShowPopupIfNeeded(PopupsQuery.Placements.pause);
 		base.ConfigurePostShow(callback);
 	}
 
@@ -66,11 +69,13 @@ public class UIPause : NavScreen
 
 	public void GoToStore()
 	{
+		ManagerAnalytics.Instance.FireEnterShopFromPause(ActionPhaseLogic.activeInstance.lastGameState, Time.realtimeSinceStartup - this.secondsSincePause);
 		UINavigationManager.Instance.ShowScreen<UIStore>();
 	}
 
 	public void GoToPhotoMode()
 	{
+		ManagerAnalytics.Instance.FireEnterPhotoModeFromPause(ActionPhaseLogic.activeInstance.lastGameState, Time.realtimeSinceStartup - this.secondsSincePause);
 		UINavigationManager.Instance.ShowScreen<UIFreeCamMode>();
 	}
 
@@ -225,6 +230,7 @@ public class UIPause : NavScreen
 			// Resumes the main menu group paused elsewhere before opening the garage.
 			instance.Resume(ProcessPause.Groups.MAIN_MENU);
 		}
+		ManagerAnalytics.Instance.FireEnterGarageFromPause(ActionPhaseLogic.activeInstance.lastGameState, Time.realtimeSinceStartup - this.secondsSincePause);
 		UINavigationManager.Instance.ShowScreen<UIGarage>();
 	}
 

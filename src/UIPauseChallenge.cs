@@ -67,6 +67,7 @@ public class UIPauseChallenge : NavScreen
 		// Shown again on the way back from a screen opened here: the challenge stays paused.
 		if (ActionPhaseLogic.activeInstance.gameState != ActionPhaseLogic.GameState.Paused)
 		{
+			ManagerAnalytics.Instance.FireEnterPauseMenu(ActionPhaseLogic.activeInstance.gameState);
 			ActionPhaseLogic.activeInstance.PauseGame();
 		}
 		this.secondsSincePause = Time.realtimeSinceStartup;
@@ -82,6 +83,7 @@ public class UIPauseChallenge : NavScreen
 
 	public override void ConfigurePostShow(Action<NavScreen> callback)
 	{
+		ManagerPopups.Instance.ShowPopupIfNeeded(PopupsQuery.Placements.pause);
 		callback(this);
 	}
 
@@ -107,6 +109,10 @@ public class UIPauseChallenge : NavScreen
 		{
 			return;
 		}
+		// The store opens as the top bar opens it, for its placement.
+		ManagerAnalytics.Instance.FireEnterShopFromPause(ActionPhaseLogic.activeInstance.lastGameState, this.SecondsWaited);
+		UINavigationManager.Instance.GetScreen<UIStore>().SetPlacement(UIStore.Placement.top_bar_action_phase);
+		ManagerAnalytics.Instance.FireOpenStore(UIStore.Placement.top_bar_action_phase);
 		UINavigationManager.Instance.ShowScreen<UIStore>();
 	}
 
@@ -117,7 +123,8 @@ public class UIPauseChallenge : NavScreen
 			return;
 		}
 		this.SendBackToMenuMetric();
-		UINavigationManager.Instance.ShowScreen<UIFreeCamMode>();
+		ManagerAnalytics.Instance.FireEnterPhotoModeFromPause(ActionPhaseLogic.activeInstance.lastGameState, this.SecondsWaited);
+		UINavigationManager.Instance.ShowScreen<UIPhotoMode>();
 	}
 
 	public void GoToMainmenu()
@@ -268,7 +275,10 @@ public class UIPauseChallenge : NavScreen
 		{
 			return;
 		}
+		ManagerAnalytics.Instance.FireEnterGarageFromPause(ActionPhaseLogic.activeInstance.lastGameState, this.SecondsWaited);
 		UINavigationManager.Instance.ShowScreen<UIGarage>();
+		// The garage shows the car to unlock, else the default one.
+		UnityEngine.Object.FindObjectOfType<UIShowVehicleToUnlock>().Init(this.carToUnlock != null ? this.carToUnlock.carID : CarID.ZALDENEX);
 	}
 
 	public float GetSecondsSincePause()
@@ -276,11 +286,22 @@ public class UIPauseChallenge : NavScreen
 		return this.secondsSincePause;
 	}
 
+	/// <summary>
+	/// Real-time seconds since the pause opened.
+	/// </summary>
+	private float SecondsWaited
+	{
+		get { return Time.realtimeSinceStartup - this.secondsSincePause; }
+	}
+
 	private void SendEndsChallengeMetric(ChallangeResult_Original challangeResult)
 	{
+		ChallengeInGameManager challenge = ChallengeInGameManager.Instance;
+		ManagerAnalytics.Instance.FireEndsChallenge(challenge.challengeID, challenge.chronometer.GetElapsedTime().ToString(), challenge.GetChallengeType(), ActionPhaseLogic.activeInstance.currentZone.ToString(), challangeResult.ToString());
 	}
 
 	private void SendBackToMenuMetric()
 	{
+		ManagerAnalytics.Instance.FireBackToMenu(ChallengeInGameManager.Instance.GetChallengeType().ToString(), ManagerDAO.Instance.PlayerInfo.selectedCar, ActionPhaseLogic.activeInstance.currentZone.ToString(), ActionPhaseLogic.activeInstance.lastGameState, this.SecondsWaited);
 	}
 }
