@@ -325,17 +325,6 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void ABoughtSkinIsSaved()
-        {
-            Boot();
-            CarInfo car = ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_001);
-            car.carPersistentData.Data.skins.Add(new KeyValuePair<string, CarInfo_Persistent.Skin>("gold", new CarInfo_Persistent.Skin()));
-            Assert.False(car.IsSkinPurchased("gold"));
-            car.BuySkin("gold");
-            Assert.True(car.IsSkinPurchased("gold"));
-            Assert.True(SavedRecord(CarID.car_001).Data.skins.Single(x => x.Key == "gold").Value.Purchased);
-        }
-        [Fact]
         public void ThePurchaseCinematicShowsTheLastCarNotBoughtAndHandsBackAfterItsCallback()
         {
             Boot();

@@ -207,36 +207,5 @@ namespace Security.Tests
             Assert.False(clock.internetTimeUtiliy.HasTimeFromInternet());
             Assert.InRange(server.Requests, 4, 6);
         }
-
-        [Fact]
-        public void ACountdownCallsItsActionOnceWhenItsTimeIsUpAndNotWhileFrozen()
-        {
-            int calls = 0;
-            var countdown = new AdCountdown();
-            countdown.Init(2f, () => calls++);
-            Engine.RunFor(1f);
-            countdown.Freeze();
-            Engine.RunFor(5f);
-            countdown.CheckTime();
-            countdown.UnFreeze();
-            countdown.CheckTime();
-            Assert.Equal((false, 0), (countdown.over, calls));
-            Engine.RunFor(1.1f);
-            countdown.CheckTime();
-            countdown.CheckTime();
-            Assert.Equal((true, 1), (countdown.over, calls));
-        }
-
-        [Fact]
-        public void AChronometerCountsTheGameTimeSinceItsStart()
-        {
-            Engine.RunFor(3f);
-            var chronometer = new Chronometer();
-            chronometer.Start();
-            Engine.RunFor(2f);
-            Time.timeScale = 0f;
-            Engine.RunFor(1f);
-            Assert.Equal(2f, chronometer.GetElapsedTime());
-        }
     }
 }

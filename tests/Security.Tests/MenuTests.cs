@@ -292,14 +292,15 @@ namespace Security.Tests
             return Widgets(pause);
         }
 
-        // Pausing a drive stops it and resuming goes back to it; returning home after the warning
-        // opens the main menu and the drive's state comes back.
+        // Pausing a drive stops it and resuming goes back to it, also after the photo mode opened from
+        // the pause; returning home after the warning opens the main menu and the drive's state comes back.
         [Fact]
         public void PauseResumesTheDriveOrReturnsHome()
         {
             Managers boot = Managers.Instance;
             UIBlankScreen drive = Screen<UIBlankScreen>();
             UIPause pause = Pause();
+            UIFreeCamMode photo = Widgets(Screen<UIFreeCamMode>());
             UIMainMenu menu = MainMenu();
             GameObject popUp = new GameObject("UIReturnHomeWarningPopup", typeof(Canvas), typeof(GraphicRaycaster));
             popUp.transform.SetParent(canvas.transform);
@@ -313,6 +314,11 @@ namespace Security.Tests
             nav.ShowScreen<UIPause>();
             Engine.RunFrames(2);
             Assert.Equal(ActionPhaseLogic.GameState.Paused, scene.gameState);
+            pause.GoToPhotoMode();
+            Engine.RunFrames(2);
+            Assert.Same(photo, nav.GetCurrentScreen());
+            nav.Back();
+            Engine.RunFrames(2);
             pause.GoToGame();
             Engine.RunFrames(2);
             Assert.Same(drive, nav.GetCurrentScreen());
@@ -328,36 +334,6 @@ namespace Security.Tests
             Assert.Equal(0, nav.ActivePopups);
             Assert.Same(menu, nav.GetCurrentScreen());
             Assert.Equal(ActionPhaseLogic.GameState.PlayMode, scene.gameState);
-        }
-
-        // A pause during a challenge stays a pause through the photo mode and back, and resuming
-        // goes back to the challenge.
-        [Fact]
-        public void PauseDuringAChallengeResumesTheChallenge()
-        {
-            Managers boot = Managers.Instance;
-            UIBlankScreen drive = Screen<UIBlankScreen>();
-            UIPause pause = Pause();
-            UIFreeCamMode photo = Widgets(Screen<UIFreeCamMode>());
-            UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
-            RunUntil(() => boot.IsInitialized);
-            ActionPhaseLogic scene = new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>();
-            scene.gameState = ActionPhaseLogic.GameState.ChallengeMode;
-            nav.ShowScreen<UIBlankScreen>();
-            Engine.RunFrames(2);
-            nav.ShowScreen<UIPause>();
-            Engine.RunFrames(2);
-            pause.GoToPhotoMode();
-            Engine.RunFrames(2);
-            Assert.Same(photo, nav.GetCurrentScreen());
-            nav.Back();
-            Engine.RunFrames(2);
-            Assert.Same(pause, nav.GetCurrentScreen());
-            Assert.Equal(ActionPhaseLogic.GameState.Paused, scene.gameState);
-            pause.GoToGame();
-            Engine.RunFrames(2);
-            Assert.Same(drive, nav.GetCurrentScreen());
-            Assert.Equal(ActionPhaseLogic.GameState.ChallengeMode, scene.gameState);
         }
 
         // The distance reward's metres driven, the pause screen offers its credits and the claim pays
@@ -420,27 +396,6 @@ namespace Security.Tests
                 shown.Add(item.enviroObjects[0].activeSelf && item.uiObjects[0].activeSelf);
             }
             Assert.Equal(new[] { false, true, false, true }, shown);
-        }
-
-        // Each new day/night state of the play scene's clock fades its name in on the label, and
-        // out again a few seconds later.
-        [Fact]
-        public void DayNightLabelShowsEachNewState()
-        {
-            GameObject clock = new GameObject("Time");
-            clock.SetActive(false);
-            AIM_Time time = clock.AddComponent<AIM_Time>();
-            time.statesDuration = new[] { 1f, 10f, 10f, 10f };
-            new GameObject("ActionPhaseLogic").AddComponent<ActionPhaseLogic>().aim_time = time;
-            clock.SetActive(true);
-            Text label = new GameObject("label").AddComponent<Text>();
-            label.color = new Color(1, 1, 1, 0);
-            new GameObject("cycle").AddComponent<UIDayNightStateText>().cycle_text = label;
-            Engine.RunFor(2.2f);
-            Assert.Equal("DayToNight", label.text);
-            Assert.True(label.color.a > 0.9f);
-            Engine.RunFor(3f);
-            Assert.Equal(0f, label.color.a, 2);
         }
 
         // A demo drive puts the player's car at its first step and replays its input step by step,

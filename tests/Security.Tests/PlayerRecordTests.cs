@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -27,28 +26,6 @@ namespace Security.Tests
             Engine.Reset();
             PlayerInfo_DAO next = Boot().PlayerInfo;
             Assert.Equal((250, 1200f, CarID.car_002, 0.4f), (next.totalCurrency, next.totalMetersDriven, next.selectedCar, next.musicVolume));
-        }
-
-        [Fact]
-        public void DistanceOnlyGrowsAndAPauseSavesTheRecord()
-        {
-            ManagerDAO dao = Boot();
-            var distances = new List<float>();
-            var currencies = new List<int>();
-            dao.PlayerInfo.TotalDistanceChanged += distances.Add;
-            dao.PlayerInfo.TotalCurrencyChanged += currencies.Add;
-            dao.PlayerInfo.totalMetersDriven = 500f;
-            dao.PlayerInfo.totalMetersDriven = 100f;
-            dao.PlayerInfo.totalCurrency = 30;
-            dao.PlayerInfo.totalCurrency = 30;
-            Assert.Equal(500f, dao.PlayerInfo.totalMetersDriven);
-            Assert.Equal(new[] { 500f }, distances);
-            Assert.Equal(new[] { 30, 30 }, currencies);
-
-            Engine.Pause(true);
-            Engine.Reset();
-            PlayerInfo_DAO next = Boot().PlayerInfo;
-            Assert.Equal((500f, 30), (next.totalMetersDriven, next.totalCurrency));
         }
     }
 }

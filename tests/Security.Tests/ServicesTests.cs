@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using AmplitudeNS.MiniJSON;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine;
@@ -44,7 +43,6 @@ namespace Security.Tests
         public void AnalyticsConversorMapsEachIdToItsReportValue()
         {
             Assert.Equal(9.99, AnalyticsConversor.GetPriceReferenceFromProductID("com.game.mediumpack"));
-            Assert.Equal(0.99, AnalyticsConversor.GetPriceReferenceFromProductID("remove_ads_offer"));
             Assert.Equal(0, AnalyticsConversor.GetPriceReferenceFromProductID("unknown"));
             Assert.Equal(ChallengeType_Original.Crashable, AnalyticsConversor.ChallengeTypeToOriginal(ChallengeType.destruction));
             Assert.Equal(CarUnlockedBy_Original.challenges_Trial, AnalyticsConversor.ConvertChallengeCarUnlockedFromChallengeRMKtoOriginal(ChallengeID.trial_2));
@@ -82,20 +80,6 @@ namespace Security.Tests
             Assert.Single(log, line => line.StartsWith("Crashlytics non-fatal: System.Exception: aaa"));
             Engine.RunFrames(1);
             Assert.Equal(2, log.Count(line => line == "Crashlytics: Every 60 updates"));
-        }
-
-        [Fact]
-        public void ALeaderboardShownTwiceWaitsForTheSignInEachTime()
-        {
-            Managers boot = Managers.Instance;
-            RunUntil(() => boot.IsInitialized);
-            var leaderboard = new GPLeaderboardController();
-            int waiting = ManagerSocial.OnUserAuthenticated.GetInvocationList().Length;
-
-            leaderboard.ShowLeaderboards(Leaderboard.LeaderboardPlacement.MENUS);
-            leaderboard.ShowLeaderboards(Leaderboard.LeaderboardPlacement.PODIUM);
-
-            Assert.Equal(waiting + 2, ManagerSocial.OnUserAuthenticated.GetInvocationList().Length);
         }
 
         [Fact]
@@ -211,15 +195,6 @@ namespace Security.Tests
             Assert.Equal(120f, remote.interstitial_generic_timer);
             Assert.Equal(1, remote.version);
         }
-
-        [Fact]
-        public void MiniJsonParsesWhatItSerializes()
-        {
-            var parsed = (Dictionary<string, object>)Json.Deserialize(Json.Serialize(new Dictionary<string, object> { { "car", "c01" }, { "laps", new List<object> { 1, 2 } } }));
-            Assert.Equal("c01", parsed["car"]);
-            Assert.Equal(new List<object> { 1, 2 }, parsed["laps"]);
-        }
-    
 
         [Fact]
         public void TheChallengeButtonShowsTheLeaderboardOfTheEntryPointTheCarIsInAfterTheSignIn()

@@ -329,6 +329,8 @@ namespace Security.Tests
             var told = new System.Collections.Generic.List<DayNightManager.DayNightState>();
             logic.aim_time.onCycleChanged += told.Add;
             clock.SetActive(true);
+            var text = new GameObject("CycleText").AddComponent<UIDayNightStateText>();
+            text.cycle_text = text.gameObject.AddComponent<UnityEngine.UI.Text>();
             Engine.RunFor(9f);
             Assert.Equal(DayNightManager.DayNightState.Day, DayNightManager.GetState());
             Engine.RunFor(1.5f);
@@ -342,6 +344,8 @@ namespace Security.Tests
             Assert.Equal(DayNightManager.DayNightState.Day, DayNightManager.GetState());
             Assert.False(flare.activeSelf);
             Assert.Equal(new[] { DayNightManager.DayNightState.DayToNight, DayNightManager.DayNightState.Night, DayNightManager.DayNightState.NightToDay, DayNightManager.DayNightState.Day }, told);
+            Engine.RunFor(1f);
+            Assert.Equal("Day", text.cycle_text.text);
         }
 
         [Fact]
