@@ -27,14 +27,6 @@ public class CloudManager : Singleton<CloudManager>
 		ManagerSocial.OnUserAuthenticated += ReadData;
 	}
 
-	/// <summary>
-	/// True once the cloud has been read (or skipped), and where there is no cloud.
-	/// </summary>
-	public bool IsReadData
-	{
-		get { return cloudController == null || cloudController.isReadData; }
-	}
-
 	public void ReadData()
 	{
 		if (cloudController != null)

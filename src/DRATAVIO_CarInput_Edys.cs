@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The player car's input in its keyboard form, as the test drive tool plays recorded steps into
 /// it: the vertical and horizontal axes and the space key become the car's accelerate, steer and
-/// handbrake; left shift is the nitro key's state.
+/// handbrake.
 /// </summary>
 public class DRATAVIO_CarInput_Edys : AIM_CarInput
 {
@@ -12,8 +12,6 @@ public class DRATAVIO_CarInput_Edys : AIM_CarInput
 	public float horizontalValue;
 
 	public bool spaceValue;
-
-	public bool leftShiftValue;
 
 	private void Update()
 	{

@@ -1,25 +1,13 @@
 /// <summary>
-/// The play session; its currency is read once from the player record and kept until invalidated.
+/// The play session; nothing caches its currency (the player record is read each time), so there is
+/// nothing for InvalidateCurrencyCache to clear.
 /// </summary>
 public class SessionController : Singleton<SessionController>
 {
 	public class GameSession
 	{
-		private int? currency;
-
-		public int Currency
-		{
-			get
-			{
-				if (currency == null)
-					currency = ManagerDAO.Instance.PlayerInfo.totalCurrency;
-				return currency.Value;
-			}
-		}
-
 		public void InvalidateCurrencyCache()
 		{
-			currency = null;
 		}
 	}
 

@@ -95,7 +95,7 @@ namespace Security.Tests
             cloud.ReadData();
             cloud.StartSaveGame(() => saved++);
 
-            Assert.True(cloud.IsReadData);
+            Assert.True(cloud.GetComponent<GPCloudController>().isReadData);
             Assert.Equal(0, saved);
             Engine.RunFrames(3);
             Assert.Equal(1, saved);

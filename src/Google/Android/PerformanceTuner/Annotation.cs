@@ -11,9 +11,6 @@ namespace Google.Android.PerformanceTuner
   public sealed partial class Annotation : IMessage<Annotation>, IEquatable<Annotation>, IDeepCloneable<Annotation>
   {
     private static readonly MessageParser<Annotation> _parser = new MessageParser<Annotation>(() => new Annotation());
-    public const int LoadingStateFieldNumber = 1;
-    public const int GameSceneFieldNumber = 2;
-    public const int GameScreenFieldNumber = 3;
     private LoadingState loadingState_;
     private GameScene gameScene_;
     private GameScreen gameScreen_;
