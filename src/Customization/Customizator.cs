@@ -22,14 +22,18 @@ namespace Customization
 			// A generated colour B is colour A's complementary, as the cars' default second paint is.
 			mat.SetColor("_ColorB", preset.generateColorB ? ColorGenerator.GetComplementaryColor(preset.colorA, true) : preset.colorB);
 			mat.SetFloat("_ColorLerp", preset.colorLerp);
-			mat.SetFloat("_OcclusionIntensity", preset.occlusionIntensity);
-			mat.SetFloat("_AmbientIntensity", preset.ambientIntensity);
-			mat.SetFloat("_Shininess", preset.shininess);
-			mat.SetFloat("_SpecIntensity", preset.specIntensity);
-			mat.SetFloat("_FresnelSurface", preset.fresnelSurface);
-			mat.SetFloat("_FresnelIntensity", preset.fresnelIntensity);
-			mat.SetFloat("_MetallicAmount", preset.metallicAmount);
-			mat.SetFloat("_MetallicIntensity", preset.metallicIntensity);
+			ApplyShading(mat, preset.occlusionIntensity, preset.ambientIntensity, preset.shininess, preset.specIntensity, preset.fresnelSurface, preset.fresnelIntensity, preset.metallicAmount, preset.metallicIntensity);
+		}
+
+		private static readonly string[] ShadingProperties = { "_OcclusionIntensity", "_AmbientIntensity", "_Shininess", "_SpecIntensity", "_FresnelSurface", "_FresnelIntensity", "_MetallicAmount", "_MetallicIntensity" };
+
+		/// <summary>
+		/// The shading values that body and wheel presets both carry, in the order of ShadingProperties.
+		/// </summary>
+		private static void ApplyShading(Material mat, params float[] values)
+		{
+			for (int i = 0; i < values.Length; i++)
+				mat.SetFloat(ShadingProperties[i], values[i]);
 		}
 
 		private static void ApplyStickersToBodyMaterial(Material mat, SkinPreset preset)
@@ -94,14 +98,7 @@ namespace Customization
 					mat.SetColor("_TintR", preset.tintR);
 					mat.SetColor("_TintG", preset.tintG);
 					mat.SetColor("_TintB", preset.tintB);
-					mat.SetFloat("_OcclusionIntensity", preset.occlusionIntensity);
-					mat.SetFloat("_AmbientIntensity", preset.ambientIntensity);
-					mat.SetFloat("_Shininess", preset.shininess);
-					mat.SetFloat("_SpecIntensity", preset.specIntensity);
-					mat.SetFloat("_FresnelSurface", preset.fresnelSurface);
-					mat.SetFloat("_FresnelIntensity", preset.fresnelIntensity);
-					mat.SetFloat("_MetallicAmount", preset.metallicAmount);
-					mat.SetFloat("_MetallicIntensity", preset.metallicIntensity);
+					ApplyShading(mat, preset.occlusionIntensity, preset.ambientIntensity, preset.shininess, preset.specIntensity, preset.fresnelSurface, preset.fresnelIntensity, preset.metallicAmount, preset.metallicIntensity);
 				}
 		}
 
