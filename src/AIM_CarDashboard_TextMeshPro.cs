@@ -20,9 +20,7 @@ public class AIM_CarDashboard_TextMeshPro : MonoBehaviour
 		ActionPhaseLogic carLoader = ActionPhaseLogic.activeInstance;
 		if (carLoader == null)
 			return;
-		carLoader.NewCarInput += CarInputChange;
-		if (carLoader.currentCarInput != null)
-			CarInputChange(carLoader.currentCarInput);
+		carLoader.carInputManagerCB += CarInputChange;
 	}
 
 	public void OnDisable()

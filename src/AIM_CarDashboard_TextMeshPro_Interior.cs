@@ -16,9 +16,7 @@ public class AIM_CarDashboard_TextMeshPro_Interior : MonoBehaviour
 		_carLoader = ActionPhaseLogic.activeInstance;
 		if (_carLoader == null)
 			return;
-		_carLoader.NewCarInput += CarInputChange;
-		if (_carLoader.currentCarInput != null)
-			CarInputChange(_carLoader.currentCarInput);
+		_carLoader.carInputManagerCB += CarInputChange;
 	}
 
 	public void OnDisable()
