@@ -101,8 +101,8 @@ public partial class UIMainLogic : MonoBehaviour {
 
 	/// <summary>
 	/// currentPurchase is false for restored or past purchases. The item is always kept for
-	/// ShowStarterBonification; the pop-ups of a purchase open on the same event by themselves
-	/// (UIStoreSuccess, UIStoreSuccessStarterPack).
+	/// ShowStarterBonification; the pop-ups of a purchase open on the same event (UIStoreSuccess
+	/// shows its own or the starter pack's).
 	/// </summary>
 	private void OnShowPopupSuccessfull(StoreItem storeItem, bool currentPurchase) {
 		Debug.Log(string.Format("Successfull Purchase! - {0}", storeItem));

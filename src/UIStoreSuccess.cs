@@ -7,7 +7,8 @@ using UnityEngine.UI;
 // Token: 0x02000284 RID: 644
 public class UIStoreSuccess : NavPopUp
 {
-    // A bought currency pack shows this pop-up with the credits it gave, wherever it was bought.
+    // A bought currency pack shows this pop-up with the credits it gave, a bought starter pack the
+    // starter pack's (UIStoreSuccessStarterPack), wherever it was bought.
     protected override void Awake()
     {
         base.Awake();
@@ -21,11 +22,14 @@ public class UIStoreSuccess : NavPopUp
 
     private void OnPurchaseDone(StoreItem item, bool currentPurchase)
     {
-        if (InAppsManager.Instance.GetInappByItemID(item) is InAppCurrency)
+        InApp inapp = InAppsManager.Instance.GetInappByItemID(item);
+        if (inapp is InAppCurrency)
         {
             this.Setup(item);
             UINavigationManager.Instance.ShowPopUp(this);
         }
+        else if (inapp is InAppStarterPack pack)
+            UINavigationManager.Instance.ShowPopUp<UIStoreSuccessStarterPack>().lbAmount.text = pack.currency.ToString();
     }
 
     // Token: 0x060013DF RID: 5087
