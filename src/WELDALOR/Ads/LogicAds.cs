@@ -49,30 +49,29 @@ namespace WELDALOR.Ads
 		public static void CreateInterstitialLogic(ManagerAds.InterstitialAdUnit adUnit)
 		{
 			string key = ManagerAds.AdUnitKey(adUnit);
-			IAdLogic logic = new InterstitialLogic(ManagerAds.GetAdMobID(key), key, Guid.NewGuid());
-			logic.ShowSuccess = interstitialCallbacks.onShowSuccess;
-			logic.RequestFailed = interstitialCallbacks.onRequestFailed;
-			logic.Closed = interstitialCallbacks.onAdClosed;
-			logic.Ready = interstitialCallbacks.onInterstitialReady;
-			resources[key] = logic;
+			AddLogic(new InterstitialLogic(ManagerAds.GetAdMobID(key), key, Guid.NewGuid()), interstitialCallbacks.onShowSuccess, interstitialCallbacks.onRequestFailed, interstitialCallbacks.onAdClosed, interstitialCallbacks.onInterstitialReady);
 		}
 		public static void CreateRewardedLogic(ManagerAds.RewardedAdUnit adUnit)
 		{
 			string key = ManagerAds.AdUnitKey(adUnit);
-			IAdLogic logic = new RewardedLogic(ManagerAds.GetAdMobID(key), key, Guid.NewGuid());
-			logic.ShowSuccess = rewardedCallbacks.onShowSuccess;
-			logic.RequestFailed = rewardedCallbacks.onRequestFailed;
-			logic.Closed = rewardedCallbacks.onAdClosed;
-			logic.Ready = rewardedCallbacks.onRewardedReady;
-			resources[key] = logic;
+			AddLogic(new RewardedLogic(ManagerAds.GetAdMobID(key), key, Guid.NewGuid()), rewardedCallbacks.onShowSuccess, rewardedCallbacks.onRequestFailed, rewardedCallbacks.onAdClosed, rewardedCallbacks.onRewardedReady);
 		}
 		public static void CreateBannerLogic(ManagerAds.BannerAdUnit adUnit)
 		{
 			string key = ManagerAds.AdUnitKey(adUnit);
-			IAdLogic logic = new BannerLogic(ManagerAds.GetAdMobID(key), key, Guid.NewGuid());
-			logic.ShowSuccess = bannerCallbacks.onShowSuccess;
-			logic.RequestFailed = bannerCallbacks.onRequestFailed;
-			resources[key] = logic;
+			AddLogic(new BannerLogic(ManagerAds.GetAdMobID(key), key, Guid.NewGuid()), bannerCallbacks.onShowSuccess, bannerCallbacks.onRequestFailed, null, null);
+		}
+		/// <summary>
+		/// Hands an ad unit's logic the callbacks of its kind (a banner has no close or ready one) and
+		/// keeps it under its key.
+		/// </summary>
+		private static void AddLogic(IAdLogic logic, Action onShowSuccess, Action<AdRequestFailReason, string> onRequestFailed, Action onAdClosed, Action<string> onReady)
+		{
+			logic.ShowSuccess = onShowSuccess;
+			logic.RequestFailed = onRequestFailed;
+			logic.Closed = onAdClosed;
+			logic.Ready = onReady;
+			resources[logic.adUnitKey] = logic;
 		}
 		public static void ActivateAd (string lookUpKey)
 		{
