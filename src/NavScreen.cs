@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base for full screens; ConfigureTopBars and NoScreensToShowOnBack are optional hooks that do
-/// nothing by default.
+/// Base for full screens; subclasses must supply ConfigureTopBars, and NoScreensToShowOnBack is an
+/// optional hook that does nothing by default.
 /// </summary>
 public abstract class NavScreen : NavPanel {
 	/// <summary>
@@ -40,8 +40,7 @@ public abstract class NavScreen : NavPanel {
 	private AimSequence enterSequence;
 	private AimSequence outSequence;
 	public NavTopBar[] Bars { get { return topBars; } set { topBars = value; } }
-	public virtual void ConfigureTopBars() {
-	}
+	public abstract void ConfigureTopBars();
 	public virtual void NoScreensToShowOnBack() {
 	}
 	protected virtual void Start() {

@@ -8,6 +8,8 @@ public class UIRewardBox : NavScreen
 {
 	private Action signal;
 
+	public override void ConfigureTopBars() { }
+
 	public void SetupWithSignal(Action signal)
 	{
 		this.signal = signal;

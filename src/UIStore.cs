@@ -11,7 +11,6 @@ public class UIStore : NavScreen
     // Token: 0x060013CE RID: 5070
     public override void ConfigureTopBars()
     {
-        base.ConfigureTopBars();
     }
 
     // Token: 0x060013CF RID: 5071

@@ -8,7 +8,7 @@ namespace Security.Tests
 {
     public class AdsTests : EngineTest
     {
-        class HomeScreen : NavScreen { }
+        class HomeScreen : NavScreen { public override void ConfigureTopBars() { } }
 
         readonly UINavigationManager nav;
         readonly HomeScreen home;

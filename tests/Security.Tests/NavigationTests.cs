@@ -85,6 +85,7 @@ namespace Security.Tests
             public override void ConfigurePostShow(System.Action<NavScreen> callback) { steps.Add("postshow"); base.ConfigurePostShow(callback); }
             public override void ConfigurePreHide(System.Action<NavScreen> callback) { steps.Add("prehide"); base.ConfigurePreHide(callback); }
             public override void NoScreensToShowOnBack() { steps.Add("no screens"); }
+            public override void ConfigureTopBars() { }
         }
 
         [Fact]
