@@ -9,12 +9,6 @@ using UnityEngine.Purchasing;
 /// </summary>
 public partial class InAppsManager
 {
-	public enum PurchaseCategory
-	{
-		Consumable,
-		Subscription
-	}
-
 	public InappsQuery inappsQuery;
 
 	private Inapps_Persistent persistent;
@@ -27,15 +21,6 @@ public partial class InAppsManager
 	public static InAppsManager GetInstance()
 	{
 		return Instance;
-	}
-
-	/// <summary>
-	/// Every purchase placement sells the currency packs; the subscription is offered at the
-	/// Subscription_Placement places (IAP_shop at IAP_shop_interstitial, pause at pause_button ...).
-	/// </summary>
-	public PurchaseCategory GetIAPCategoryByPlacement(Placements_Purchase placement)
-	{
-		return Enum.GetNames(typeof(Subscription_Placement)).Any(name => name.StartsWith(placement + "_")) ? PurchaseCategory.Subscription : PurchaseCategory.Consumable;
 	}
 
 	public InApp GetInappByProductId(string productId)
@@ -74,7 +59,7 @@ public partial class InAppsManager
 		owned = false;
 		expireDate = default(DateTime);
 		Product product = IsReady ? m_StoreController.products.WithID(productId) : null;
-		if (product != null && product.hasReceipt)
+		if (product != null && product.hasReceipt && product.definition.type == ProductType.Subscription)
 		{
 			SubscriptionInfo info = new SubscriptionManager(product, null).getSubscriptionInfo();
 			owned = !IsSubscriptionFinished(info);

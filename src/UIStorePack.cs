@@ -16,7 +16,7 @@ public class UIStorePack : MonoBehaviour
         if (this.packPriceText != null)
         {
             // Subscriptions show either their price or, if already owned, their expiry date.
-            if (InAppsManager.GetInstance().GetIAPCategoryByPlacement(this.Placement_Purchase) == InAppsManager.PurchaseCategory.Subscription)
+            if (inApp.productType == UnityEngine.Purchasing.ProductType.Subscription)
             {
                 bool subscriptionOwned = false;
                 System.DateTime subscriptionExpireDate = default(System.DateTime);

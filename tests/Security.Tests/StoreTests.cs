@@ -128,6 +128,8 @@ namespace Security.Tests
             Assert.True(success.IsShowed());
             Assert.Equal("6000", success.lbAmount.text);
             Assert.False(failed.IsShowed());
+            Pack(1).Init(InAppCurrency.GetPacks()[1]);
+            Assert.Equal("$4.99", Pack(1).packPriceText.text);
 
             Assert.Equal(6000, SavedPlayer().totalCurrency);
         }
@@ -234,7 +236,7 @@ namespace Security.Tests
             Engine.RunFrames(5);
             Assert.Equal(SubscriptionStatus.subscribed, inApps.persistentData.subscriptionStatus);
             pack.Init(vip);
-            Assert.EndsWith(System.DateTime.UtcNow.AddDays(30).ToLocalTime().ToShortDateString(), pack.packPriceText.text);
+            Assert.Equal("Active until " + System.DateTime.UtcNow.AddDays(30).ToLocalTime().ToShortDateString(), pack.packPriceText.text);
 
             UnityPurchasing.SubscriptionTerm = System.TimeSpan.Zero;
             pack.Init(vip);
