@@ -39,8 +39,24 @@ public partial class InAppsManager : Singleton<InAppsManager>, IStoreListener, I
 
 	public Inapps_DAO persistentData;
 
-	/// <summary> The VIP subscription is bought and running. </summary>
-	public bool HasPurchasedVipPass => persistentData.subscriptionStatus == SubscriptionStatus.subscribed;
+	/// <summary> The VIP subscription is bought and running: once the store reports it over, the record leaves subscribed. </summary>
+	public bool HasPurchasedVipPass
+	{
+		get
+		{
+			if (IsReady && persistentData.subscriptionStatus == SubscriptionStatus.subscribed)
+			{
+				GetSubscriptionInfo(GetInappByItemID(StoreItem.vip_subscription).GetProductId(), out bool owned, out DateTime expireDate);
+				if (!owned)
+				{
+					persistentData.subscriptionStatus = SubscriptionStatus.unsubscribed;
+					persistent.SetDataToFileAndCloud();
+					SubscriptionOver?.Invoke();
+				}
+			}
+			return persistentData.subscriptionStatus == SubscriptionStatus.subscribed;
+		}
+	}
 
 	private InApp[] inApps;
 	private bool isRestoredPurchase;

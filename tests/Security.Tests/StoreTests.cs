@@ -241,6 +241,9 @@ namespace Security.Tests
             UnityPurchasing.SubscriptionTerm = System.TimeSpan.Zero;
             pack.Init(vip);
             Assert.Equal("$6.99", pack.packPriceText.text);
+            Assert.False(inApps.HasPurchasedVipPass);
+            SavedPlayer();
+            Assert.Equal(SubscriptionStatus.unsubscribed, Managers.Instance.inAppsManager.persistentData.subscriptionStatus);
         }
 
         // Short of credits, the pop-up recommends the packs that cover the amount; buying one closes it.
