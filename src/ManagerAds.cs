@@ -441,8 +441,16 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	{
 	}
 
+	/// <summary>
+	/// The ads take the remote config's values once it is read; the first interstitial waits its new
+	/// time from then when that time changed.
+	/// </summary>
 	private void OnRemoteConfigFileRead()
 	{
+		float firstTime = remoteParams.interstitial_first_time;
+		remoteParams = ManagerResourcesRemoteConfig.Instance.remoteData.remoteParams;
+		if (interstitialFirstTimeCountdown != null && remoteParams.interstitial_first_time != firstTime)
+			interstitialFirstTimeCountdown.Init(remoteParams.interstitial_first_time, OnInterstitialFirstCountdownOver);
 	}
 
 	private void OnSceneWasLoaded(Scenes scene)
@@ -634,12 +642,14 @@ public class ManagerAds : Singleton<ManagerAds>, IManagerable
 	{
 		TimeManager.OnInternetStateChanged += InternetChangeState;
 		ActionPhaseLogic.NewGameState += OnGameStateChanged;
+		ManagerResourcesRemoteConfig.OnRemoteConfigReaded += OnRemoteConfigFileRead;
 	}
 
 	private void OnDisable()
 	{
 		TimeManager.OnInternetStateChanged -= InternetChangeState;
 		ActionPhaseLogic.NewGameState -= OnGameStateChanged;
+		ManagerResourcesRemoteConfig.OnRemoteConfigReaded -= OnRemoteConfigFileRead;
 	}
 
 	public BannerVeil GetBannerVeil()

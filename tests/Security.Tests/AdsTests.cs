@@ -160,7 +160,7 @@ namespace Security.Tests
             Engine.Step();
             Assert.Null(Showing());
 
-            Engine.RunFor(61f);
+            Engine.RunFor(181f);
             Assert.True(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
             ads.TriggerChallengeEndInterstitial();
             Engine.Step();
@@ -177,10 +177,18 @@ namespace Security.Tests
             ads.TriggerChallengeEndInterstitial();
             Engine.Step();
             Assert.Null(Showing());
-            Engine.RunFor(91f);
+            Engine.RunFor(121f);
             ads.TriggerChallengeEndInterstitial();
             Engine.Step();
             Assert.NotNull(Showing());
+
+            // A server value of the remote config reaches the ads' timing once it is read.
+            NextStart();
+            Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.SetServerValue("interstitial_first_time", "30");
+            Managers boot = Managers.Instance;
+            RunUntil(() => boot.IsInitialized);
+            Engine.RunFor(31f);
+            Assert.True(boot.managerAds.interstitialFirstTimeCountdown.over);
         }
 
         [Fact]
@@ -217,7 +225,7 @@ namespace Security.Tests
             Galdara.Ads.BridgeAds.fakeMode = false;
             int failed = 0;
             ManagerAds.OnInterstitialRequestFailed += unit => failed++;
-            Engine.RunFor(61f);
+            Engine.RunFor(181f);
             Assert.True(ads.IsInterstitialReady(ManagerAds.InterstitialAdUnit.Common));
 
             ads.TriggerGarageInterstitial();
@@ -273,7 +281,7 @@ namespace Security.Tests
         [Fact]
         public void TheInGameStartInterstitialWaitsItsTimerFromTheFirstPlayAndNotWhilePaused()
         {
-            Engine.RunFor(61f);
+            Engine.RunFor(181f);
             ads.TriggerStartActionPhaseInterstitial();
             Engine.Step();
             Assert.Null(Showing());
@@ -286,7 +294,7 @@ namespace Security.Tests
             ads.TriggerStartActionPhaseInterstitial();
             Engine.Step();
             Assert.Null(Showing());
-            Engine.RunFor(11f);
+            Engine.RunFor(41f);
             ads.TriggerStartActionPhaseInterstitial();
             Engine.Step();
             Assert.NotNull(Showing());
