@@ -252,10 +252,12 @@ public class UISettings : NavScreen
 	}
 
 	/// <summary>
-	/// The chosen profile is applied and kept in the player record.
+	/// The chosen profile is applied and kept in the player record; the automatic measurement stops so
+	/// it holds until the player changes it.
 	/// </summary>
 	public void SetGraphics(int value)
 	{
+		Managers.Instance.performanceManager.StopMeasurement();
 		Managers.Instance.performanceManager.SetManualProfile(value);
 	}
 

@@ -60,7 +60,11 @@ namespace Security.Tests
         public void AChosenProfileSurvivesARestart()
         {
             PerformanceManager manager = Boot(8000, 2800);
-            manager.SetManualProfile(0);
+            GameObject settings = new GameObject("UISettings", typeof(Canvas));
+            settings.SetActive(false);
+            settings.AddComponent<UISettings>().SetGraphics(0);
+            Engine.RunFor(70f);
+            Assert.Equal(("Low", PerfomanceMode.Manual), (manager.GetActualProfile().nameId, manager.GetState()));
             Engine.Reset();
             manager = Boot(8000, 2800);
             Assert.Equal(("Low", PerfomanceMode.Manual), (manager.GetActualProfile().nameId, manager.GetState()));
