@@ -63,7 +63,11 @@ public class UIGameMode : NavScreen
 		callback(this);
 	}
 
-	public override void ConfigurePostShow(Action<NavScreen> callback) { callback(this); }
+	public override void ConfigurePostShow(Action<NavScreen> callback)
+	{
+		callback(this);
+		ManagerPopups.Instance.ShowPopupIfNeeded(PopupsQuery.Placements.game_modes_menu);
+	}
 
 	public override void ConfigurePreHide(Action<NavScreen> callback)
 	{

@@ -155,6 +155,7 @@ public class UIGarage : NavScreen
 		Managers.Instance.managerAds.TriggerGarageInterstitial();
 
 		callback(this);
+		ManagerPopups.Instance.ShowPopupIfNeeded(PopupsQuery.Placements.garage);
 	}
 
 	public override void ConfigurePreHide(Action<NavScreen> callback) { callback(this); }

@@ -48,6 +48,7 @@ public class UIMainMenu : NavScreen {
 
 	public override void ConfigurePostShow(Action<NavScreen> callback) {
 		callback(this);
+		ManagerPopups.Instance.ShowPopupIfNeeded(PopupsQuery.Placements.main_menu);
 	}
 
 	public override void ConfigurePreHide(Action<NavScreen> callback) {

@@ -41,6 +41,7 @@ public class UIStore : NavScreen
         // Init runs before base show so prices are in place when the screen appears.
         this.Init();
         base.ConfigurePostShow(callback);
+        ManagerPopups.Instance.ShowPopupIfNeeded(PopupsQuery.Placements.iap_shop);
     }
 
     // Token: 0x060013D1 RID: 5073

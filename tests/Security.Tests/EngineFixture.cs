@@ -29,6 +29,8 @@ namespace Security.Tests
             foreach (Type type in processStatics)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                     if (!field.IsLiteral) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            // The test scenes hold no monetization pop-up: no placement rolls one unless a test gives it its table.
+            WELDALOR.GameManager.Instance.Popups.places.Clear();
         }
 
         // Runs frames until done, giving work on other threads (such as a dependency check) real time.

@@ -41,8 +41,14 @@ namespace Security.Tests
             OnlyDailyRewardAtMainMenu();
             Engine.RunFrames(2);
 
-            Assert.True(popups.ShowPopupIfNeeded(PopupsQuery.Placements.main_menu));
+            // The main menu asks for its placement's pop-up once it has shown.
+            UIMainMenu menu = new GameObject("UIMainMenu").AddComponent<UIMainMenu>();
+            (menu.freeModeLocked, menu.freeModeUnlocked) = (new GameObject("locked"), new GameObject("unlocked"));
+            menu.lbDistanceUnlock = new GameObject("distance").AddComponent<TMPro.TextMeshProUGUI>();
+            nav.AddScreen(menu);
+            nav.ShowScreen<UIMainMenu>();
             Engine.RunFrames(2);
+            Assert.Same(menu, nav.GetCurrentScreen());
             Assert.Equal(1, nav.ActivePopups);
             Assert.Equal(1, GameManager.Instance.Popups.GetPopupBehaviour(PopupsQuery.PopupType.daily_reward).timesShowed);
             offer.ClosePopup();
