@@ -49,7 +49,7 @@ public class UISettings : NavScreen
 		languageDropdown.onValueChanged.RemoveAllListeners();
 		languageDropdown.onValueChanged.AddListener(SetLanguage);
 		restorePurchasesButton.gameObject.SetActive(Application.platform == RuntimePlatform.IPhonePlayer);
-		rateUsButton.SetActive(PlayerPrefs.GetInt("RATED_GAME", 0) == 0);
+		rateUsButton.SetActive(PlayerPrefs.GetInt("RateUsPopup", 0) == 0);
 		ManagerAnalytics.Instance.FireScreenView("Settings");
 		// ConfigurePreShow is called directly here, so the first configuration also resets tabs
 		// and values.
@@ -318,8 +318,7 @@ public class UISettings : NavScreen
 
 	public void RateUs()
 	{
-		Application.OpenURL(PlatformTools.RateAppUrl);
-		PlayerPrefs.SetInt("RATED_GAME", 1);
+		ManagerPopups.Instance.RateUsClick();
 	}
 
 	private void SaveAudioSettings()
