@@ -14,7 +14,7 @@ namespace Security.Tests
         protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "security-tests-" + Guid.NewGuid().ToString("N"));
 
         // Classes whose statics the game sets once per process: each test starts them anew.
-        static readonly Type[] processStatics = { typeof(CrashlyticsInit), typeof(CarInfo_DAO), typeof(FirebaseRemoteConfig), typeof(Firebase.RemoteConfig.FirebaseRemoteConfig), typeof(ManagerResourcesRemoteConfig), typeof(ManagerSocial), typeof(UIMainMenuEvents), typeof(Customization.PresetDatabase), typeof(Customization.CarInventory), typeof(ManagerDebug), typeof(DayNightManager) };
+        static readonly Type[] processStatics = { typeof(CrashlyticsInit), typeof(CarInfo_DAO), typeof(FirebaseRemoteConfig), typeof(Firebase.RemoteConfig.FirebaseRemoteConfig), typeof(ManagerResourcesRemoteConfig), typeof(ManagerSocial), typeof(UIMainMenuEvents), typeof(UIMainMenu), typeof(Customization.PresetDatabase), typeof(Customization.CarInventory), typeof(ManagerDebug), typeof(DayNightManager) };
 
         protected EngineTest()
         {
