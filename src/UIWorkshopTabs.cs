@@ -512,8 +512,9 @@ public class UIWorkshopTabs : MonoBehaviour
 		iconTemp.gameObject.SetActive(true);
 		iconTemp.Show(true, animDelay);
 
-		// The skin's picture, once one has been taken, is kept in the preset database.
-		RenderTexture thumbnail = presetDatabase.GetSkinThumbnail(skinID);
+		// A picture taken before comes at once; otherwise it comes when the skin's picture is taken.
+		RenderTexture thumbnail = CarsThumbnailProvider.RequestThumbnail(iconTemp as UISkinIcon, skinID, ((RectTransform)iconTemp.transform).rect.size,
+			tex => OnSkinThumbnailReady(workshop.currentCarID, skinID, tex));
 		if (thumbnail != null)
 			OnSkinThumbnailReady(workshop.currentCarID, skinID, thumbnail);
 		
