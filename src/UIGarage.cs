@@ -455,6 +455,7 @@ public class UIGarage : NavScreen
 
 		SelectionManager.Instance.madeCurrentSelection = true;
 		SelectionManager.Instance.isNavigatingWithDpad = isNavigatingWithDPad;
+		ManagerDAO.Instance.PlayerInfo.selectedCar = currentSelectedCar.carID;
 		Navigation.instance.navigate.ConfigureAndNavigateTo(ScreenID.Customization);
 	}
 

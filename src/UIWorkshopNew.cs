@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Customization;
 using UnityEngine;
@@ -5,10 +6,13 @@ using UnityEngine;
 /// <summary>
 /// The workshop: the player's selected car, shown in the garage, and the body paint, wheels, wheel
 /// paint and skin tried on it. The tab row hands each chosen item here, which buys it for the car (ManagerCustomization:
-/// paid for once, saved on the car's record) and puts it on; each says whether the car took it.
+/// paid for once, saved on the car's record) and puts it on; each says whether the car took it. The screen the garage's
+/// Customize opens (ScreenID.Customization): it opens on the car with its first tab.
 /// </summary>
-public class UIWorkshopNew : MonoBehaviour
+public class UIWorkshopNew : NavScreen
 {
+	public UIWorkshopTabs tabs;
+
 	/// <summary>
 	/// Where, and how large, each wheel's icon sits in the row.
 	/// </summary>
@@ -24,6 +28,14 @@ public class UIWorkshopNew : MonoBehaviour
 	public string currentWheel { get; private set; }
 	public WheelMaterialPreset currentWheelPreset { get; private set; }
 	public SkinPreset currentSkinPreset { get; private set; }
+
+	public override void ConfigurePreShow(Action<NavScreen> callback)
+	{
+		tabs.Init();
+		tabs.SetCurrentCarID(currentCarID);
+		tabs.SetActiveTab(tabs.moduleButtons[0].module, true);
+		callback(this);
+	}
 
 	private CarStatus Car
 	{

@@ -134,9 +134,20 @@ namespace Security.Tests
         public void ThePaintsOfTheCarAreShownWithTheSavedOneTickedAndAChosenOnePaintsTheCar()
         {
             record.fullBodyPaintID = "metallic_blue";
-            tabs.Init();
-            tabs.SetCurrentCarID(CarID.car_001);
-            tabs.SetActiveTab(CustomizationModule.BODY_COLOR, true);
+            // The garage's Customize button opens the workshop screen on the garage's selected car, first tab.
+            ManagerDAO.Instance.PlayerInfo.selectedCar = CarID.car_000;
+            var garageScreen = new GameObject("UIGarage");
+            garageScreen.SetActive(false);
+            UIGarage garage = garageScreen.AddComponent<UIGarage>();
+            garage.currentSelectedCar = car;
+            var customize = new GameObject("Customize").AddComponent<Button>();
+            customize.onClick.AddListener(garage.CustomizeCar);
+            workshop.tabs = tabs;
+            new GameObject("UINavigation").AddComponent<UINavigationManager>().AddScreen(workshop);
+            Navigation.instance.screens.Add(new Navigation.ScreenEntry { screenID = ScreenID.Customization, panel = workshop });
+            customize.onClick.Invoke();
+            Engine.RunFrames(2);
+            Assert.Same(workshop, UINavigationManager.Instance.GetCurrentScreen());
 
             // Solid paints first, then metallic, then matte, as the car's inventory lists them.
             Assert.Equal(new[] { "solid_white", "solid_red", "metallic_blue", "matte_black" },
