@@ -59,7 +59,7 @@ public class UIGameMode : NavScreen
 		challengesCountText.text = string.Format(countFormat, challenges.FindAll(challenge => challenge.state == ManagerChallengeData.ChallengeState.COMPLETED).Count, challenges.Count);
 		blueprintsCountText.text = string.Format(countFormat, ManagerBlueprint.Instance.GetBlueprintsAmountOwned(), ManagerBlueprint.Instance.GetTotalBlueprintsAmount());
 		foreach (UIGameModeButton button in gameModeButtons)
-			button.Setup();
+			button.Setup(GoToMode(button.gameMode));
 		callback(this);
 	}
 
@@ -164,6 +164,17 @@ public class UIGameMode : NavScreen
 		SelectionManager.Instance.isNavigatingWithDpad = isNavigatingWithDPad;
 
 		Navigation.instance.navigate.ConfigureAndNavigateTo(ScreenID.SeriesSelectionMenu);
+	}
+
+	private UnityAction GoToMode(GameMode gameMode)
+	{
+		switch (gameMode)
+		{
+			case GameMode.Free: return GoToFreeMode;
+			case GameMode.Checkpoint: return GoToCheckpointMode;
+			case GameMode.Traffic: return GoToTrafficMode;
+			default: return GoToSeriesMode;
+		}
 	}
 
 	private void SetDefaultSpawnPoint()

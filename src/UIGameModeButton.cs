@@ -1,5 +1,6 @@
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class UIGameModeButton : MonoBehaviour
@@ -19,9 +20,9 @@ public class UIGameModeButton : MonoBehaviour
 
 	/// <summary>
 	/// Puts the button at its mode's place; it stays locked (the lock, the metres driven of those
-	/// needed, the locked material) until the player has driven the mode's metres.
+	/// needed, the locked material) until the player has driven the mode's metres; unlocked, its click goes to the mode.
 	/// </summary>
-	public void Setup()
+	public void Setup(UnityAction goToMode)
 	{
 		GameModesQuery query = GameModesQuery.Load();
 		int meters = query.GetGameModeMetersToUnlock(gameMode);
@@ -31,5 +32,8 @@ public class UIGameModeButton : MonoBehaviour
 		progressLabel.text = locked ? string.Format("{0}/{1}", (int)driven, meters) : "";
 		button.material = locked ? material : null;
 		transform.SetSiblingIndex(query.GetGameModePosition(gameMode));
+		GetComponent<Button>().onClick.RemoveListener(goToMode);
+		if (!locked)
+			GetComponent<Button>().onClick.AddListener(goToMode);
 	}
 }

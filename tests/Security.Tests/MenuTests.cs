@@ -71,6 +71,7 @@ namespace Security.Tests
                 button.lockRoot = new GameObject("lock");
                 button.progressLabel = Child<TextMeshProUGUI>(button, "progress");
                 button.button = button.gameObject.AddComponent<Image>();
+                button.gameObject.AddComponent<Button>();
                 button.material = new Material((Shader)null);
                 buttons.Add(button);
             }
@@ -86,7 +87,12 @@ namespace Security.Tests
             Managers boot = Managers.Instance;
             UIMainMenu menu = MainMenu();
             UIGameMode modes = GameModes();
+            UILevelSelection levels = Screen<UILevelSelection>();
+            levels.levelLayout = Child<RectTransform>(levels, "layout");
+            levels.levelItemPrefab = new GameObject("level").AddComponent<Button>();
+            Child<TextMeshProUGUI>(levels.levelItemPrefab, "label");
             UINavigationManager nav = canvas.AddComponent<UINavigationManager>();
+            Navigation.instance.screens.Add(new Navigation.ScreenEntry { screenID = ScreenID.TrafficSelectionMenu, panel = levels });
             new GameObject("ShowInitialPanels").AddComponent<ShowInitialPanels>();
             RunUntil(() => nav.GetCurrentScreen() == menu);
             Assert.Same(menu, nav.GetCurrentScreen());
@@ -108,6 +114,15 @@ namespace Security.Tests
             Assert.Same(free.material, free.button.material);
             Assert.False(traffic.lockRoot.activeSelf);
             Assert.Equal("0/" + ManagerBlueprint.Instance.GetTotalBlueprintsAmount(), modes.transform.Find("blueprintsCountText").GetComponent<TextMeshProUGUI>().text);
+
+            // The locked free mode's button goes nowhere; traffic's opens its level select, whose map enters the drive.
+            free.GetComponent<Button>().onClick.Invoke();
+            traffic.GetComponent<Button>().onClick.Invoke();
+            Engine.RunFrames(3);
+            Assert.Same(levels, nav.GetCurrentScreen());
+            Assert.Equal("Forest", levels.levelLayout.GetChild(0).GetComponentInChildren<TextMeshProUGUI>().text);
+            levels.levelLayout.GetChild(0).GetComponent<Button>().onClick.Invoke();
+            Assert.Equal(Scenes.LV_02Game.ToString(), UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         }
         // The menu scene after the boot: the main logic reads the player record and, a day of the
         // calendar being ready, opens the daily reward notice, whose OK opens the daily reward pop-up.
