@@ -155,6 +155,7 @@ public class UIGarage : NavScreen
 		Managers.Instance.managerAds.TriggerGarageInterstitial();
 
 		callback(this);
+		ManagerPopups.Instance.ShowPopupIfNeeded(PopupsQuery.Placements.garage);
 	}
 
 	public override void ConfigurePreHide(Action<NavScreen> callback) { callback(this); }
@@ -454,6 +455,7 @@ public class UIGarage : NavScreen
 
 		SelectionManager.Instance.madeCurrentSelection = true;
 		SelectionManager.Instance.isNavigatingWithDpad = isNavigatingWithDPad;
+		ManagerDAO.Instance.PlayerInfo.selectedCar = currentSelectedCar.carID;
 		Navigation.instance.navigate.ConfigureAndNavigateTo(ScreenID.Customization);
 	}
 

@@ -14,7 +14,7 @@ namespace Security.Tests
         protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "security-tests-" + Guid.NewGuid().ToString("N"));
 
         // Classes whose statics the game sets once per process: each test starts them anew.
-        static readonly Type[] processStatics = { typeof(CrashlyticsInit), typeof(CarInfo_DAO), typeof(FirebaseRemoteConfig), typeof(Firebase.RemoteConfig.FirebaseRemoteConfig), typeof(ManagerResourcesRemoteConfig), typeof(ManagerSocial), typeof(UIMainMenuEvents), typeof(Customization.PresetDatabase), typeof(Customization.CarInventory), typeof(ManagerDebug), typeof(DayNightManager) };
+        static readonly Type[] processStatics = { typeof(CrashlyticsInit), typeof(CarInfo_DAO), typeof(FirebaseRemoteConfig), typeof(Firebase.RemoteConfig.FirebaseRemoteConfig), typeof(ManagerResourcesRemoteConfig), typeof(ManagerSocial), typeof(UIMainMenuEvents), typeof(UIMainMenu), typeof(Customization.PresetDatabase), typeof(Customization.CarInventory), typeof(ManagerDebug), typeof(DayNightManager) };
 
         protected EngineTest()
         {
@@ -29,6 +29,8 @@ namespace Security.Tests
             foreach (Type type in processStatics)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                     if (!field.IsLiteral) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            // The test scenes hold no monetization pop-up: no placement rolls one unless a test gives it its table.
+            WELDALOR.GameManager.Instance.Popups.places.Clear();
         }
 
         // Runs frames until done, giving work on other threads (such as a dependency check) real time.
