@@ -15,6 +15,8 @@ public class UILevelSelection : NavScreen
 
 	public Transform levelLayout;
 
+	public override void ConfigureTopBars() { }
+
 	public override void ConfigurePreShow(Action<NavScreen> callback)
 	{
 		if (levelLayout.childCount == 0)

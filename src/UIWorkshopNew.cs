@@ -13,6 +13,8 @@ public class UIWorkshopNew : NavScreen
 {
 	public UIWorkshopTabs tabs;
 
+	public override void ConfigureTopBars() { }
+
 	/// <summary>
 	/// Where, and how large, each wheel's icon sits in the row.
 	/// </summary>
