@@ -174,7 +174,9 @@ namespace Security.Tests
             button.ClickAction();
             Engine.RunFrames(5);
             Assert.True(starterPopUp.IsShowed());
-            Assert.Equal(("$1.99", "$3.99", 5000.ToString("N0"), "24:00:00"), (starterPopUp.lbPrice.text, starterPopUp.lbPriceOld.text, starterPopUp.lbCurrency.text, starterPopUp.lbTimer.text));
+            Assert.Equal(("$1.99", "$3.99", 5000.ToString("N0")), (starterPopUp.lbPrice.text, starterPopUp.lbPriceOld.text, starterPopUp.lbCurrency.text));
+            // A day counted down from the offer's start, a boot of a varying number of frames ago.
+            Assert.Matches("^(24:00:00|23:59:[0-5][0-9])$", starterPopUp.lbTimer.text);
 
             UnityPurchasing.ApproveNextPurchase();
             starterPopUp.PurchasePack();
