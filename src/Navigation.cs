@@ -4,31 +4,18 @@ using UnityEngine;
 
 public enum ScreenID
 {
-	None,
-	SCREEN_MAIN,
-	Mainmenu,
-	Intermediate,
 	Garage,
 	GameMode,
 	Customization,
 	Bundle,
 	StarterPack,
-	Store,
 	PopUpRewardWeeklyCalendar,
-	SCREEN_DAILY_REWARD,
-	DistanceReward,
 	FreeModeMenu,
 	MapSelectionMenu,
 	MissionSelectionMenu,
 	TrafficSelectionMenu,
 	SeriesSelectionMenu,
-	StartChallenge,
-	PauseChallenge,
-	ActionPhaseMenu,
-	PhotoMode,
 	PhotoPreview,
-	ViewCar,
-	ReturnHomeWarningPopup,
 	Settings
 }
 
