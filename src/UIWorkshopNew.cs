@@ -24,7 +24,8 @@ public class UIWorkshopNew : NavScreen
 	public CarID currentCarID { get { return ManagerDAO.Instance.PlayerInfo.selectedCar; } }
 
 	/// <summary>
-	/// The items tried on the car so far; null until one is chosen.
+	/// The items tried on the car so far; null until one is chosen, and again each time the workshop opens, so it opens
+	/// on the car's own saved items.
 	/// </summary>
 	public CarMaterialPreset currentBodyPreset { get; private set; }
 	public string currentWheel { get; private set; }
@@ -33,6 +34,7 @@ public class UIWorkshopNew : NavScreen
 
 	public override void ConfigurePreShow(Action<NavScreen> callback)
 	{
+		currentBodyPreset = null; currentWheel = null; currentWheelPreset = null; currentSkinPreset = null;
 		tabs.Init();
 		tabs.SetCurrentCarID(currentCarID);
 		tabs.SetActiveTab(tabs.moduleButtons[0].module, true);

@@ -26,17 +26,9 @@ namespace Security.Tests
             ManagerDAO.Instance.PlayerInfo.totalCurrency = 5000;
             record = ManagerDAO.Instance.GetCarInfo_Data(CarID.car_001);
 
-            car = new GameObject("car_001").AddComponent<CarStatus>();
-            car.carID = CarID.car_001;
-            Transform wheel = Child(Child(car.transform, "avatar/car_body_blender/piezas/piezas_model/ruedas_bloque"), "ruedadelantera");
-            wheel.position = new Vector3(1f, 0.3f, 1.5f);
-            car.references = new CarStatus.CarReferences
-            {
-                body = new Renderer[] { Painted(car.transform, "body") },
-                wheels = new[] { Painted(wheel, "rim").gameObject }
-            };
+            car = GarageCar(CarID.car_001);
             var garage = new GameObject("Garage").AddComponent<GarageDummiesReferences>();
-            garage.carsPool = new[] { car };
+            garage.carsPool = new[] { car, GarageCar(CarID.car_002) };
 
             workshop = new GameObject("UIWorkshopNew").AddComponent<UIWorkshopNew>();
             foreach (WheelID id in new[] { WheelID.WHEEL_000, WheelID.WHEEL_002 })
@@ -80,6 +72,23 @@ namespace Security.Tests
             tabs.gradientRight = new GameObject("GradientRight");
             go.SetActive(true);
         }
+
+        static CarStatus GarageCar(CarID id)
+        {
+            CarStatus car = new GameObject(id.ToString()).AddComponent<CarStatus>();
+            car.carID = id;
+            Transform wheel = Child(Child(car.transform, "avatar/car_body_blender/piezas/piezas_model/ruedas_bloque"), "ruedadelantera");
+            wheel.position = new Vector3(1f, 0.3f, 1.5f);
+            car.references = new CarStatus.CarReferences
+            {
+                body = new Renderer[] { Painted(car.transform, "body") },
+                wheels = new[] { Painted(wheel, "rim").gameObject }
+            };
+            return car;
+        }
+
+        // The screen the workshop goes back to.
+        class GarageScreen : NavScreen { public override void ConfigureTopBars() { } }
 
         static Transform Child(Transform parent, string path)
         {
@@ -171,6 +180,19 @@ namespace Security.Tests
             Row()[2].button.onClick.Invoke();
             Assert.Equal(("solid_red", "solid_red"), (workshop.currentBodyPreset.id, record.fullBodyPaintID));
             Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), Body.color);
+
+            // Back in the garage, Customize on another car opens on that car's own paint and charges nothing.
+            ManagerDAO.Instance.PlayerInfo.totalCurrency = 5000;
+            ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002).fullBodyPaintID = "solid_white";
+            UINavigationManager.Instance.AddScreen(new GameObject("Garage").AddComponent<GarageScreen>());
+            UINavigationManager.Instance.ShowScreen<GarageScreen>();
+            Engine.RunFrames(2);
+            garage.currentSelectedCar = Object.FindObjectOfType<GarageDummiesReferences>().GetCarStatusByID(CarID.car_002);
+            customize.onClick.Invoke();
+            Engine.RunFrames(2);
+            Assert.Same(workshop, UINavigationManager.Instance.GetCurrentScreen());
+            Assert.Equal(("solid_white", "solid_white"), (workshop.currentBodyPreset.id, ManagerDAO.Instance.GetCarInfo_Data(CarID.car_002).fullBodyPaintID));
+            Assert.Equal(5000, ManagerDAO.Instance.PlayerInfo.totalCurrency);
         }
 
         [Fact]
