@@ -123,6 +123,7 @@ namespace Security.Tests
             var icon = Item<UIItemIcon>(new GameObject(name, typeof(RectTransform)));
             icon.selector = Child(icon.transform, "Selector").gameObject;
             icon.button = icon.gameObject.AddComponent<Button>();
+            icon.thumbnail = Child(icon.transform, "Thumbnail").gameObject.AddComponent<RawImage>();
             icon.selectionSequence = icon.gameObject.AddComponent<AimSequence>();
             icon.gameObject.AddComponent<UIColorButton>();
             icon.gameObject.SetActive(false);
@@ -211,6 +212,11 @@ namespace Security.Tests
             Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Body.color);
             Assert.Equal(0.5f, Body.GetFloat("_StickersCutout"));
             Assert.Equal(new Color(1f, 0.85f, 0.1f, 1f), Rim.GetColor("_TintG"));
+            // The skins' pictures are rendered a frame after the tab opens, at the icons' size, and reach their icons.
+            Assert.All(Row(), icon => Assert.Null(icon.thumbnail.texture));
+            Engine.Step();
+            Assert.Equal(new[] { "skin_racing", "skin_stripes", "skin_camo" }, Row().Select(icon => icon.thumbnail.texture.name));
+            Assert.Equal((100, 100), (Row()[0].thumbnail.texture.width, Row()[0].thumbnail.texture.height));
 
             buttons[CustomizationModule.WHEEL_COLOR].button.onClick.Invoke();
             Engine.Step();
