@@ -17,7 +17,7 @@ public class ManagerChallenges : Singleton<ManagerChallenges>
 	public ChallengeQuery challengeQuery { get; private set; }
 
 	/// <summary>
-	/// Reads the challenge table and each challenge's saved record; the completed ones are counted.
+	/// Reads the challenge table and each challenge's saved record; each challenge has a state, completed or not.
 	/// </summary>
 	private void Awake()
 	{
@@ -25,8 +25,8 @@ public class ManagerChallenges : Singleton<ManagerChallenges>
 		foreach (ChallengeInfo challenge in challengeQuery.challenges)
 		{
 			challenge.GetSavedGame();
-			if (challenge.IsComplete())
-				AddCompleted(challenge);
+			challengeData.challengeStates.Add(new ManagerChallengeData.ChallengeStateData { challengeID = challenge.ID, challengeType = challenge.Type,
+				state = challenge.IsComplete() ? ManagerChallengeData.ChallengeState.COMPLETED : ManagerChallengeData.ChallengeState.UNCOMPLETED });
 		}
 	}
 
@@ -48,20 +48,14 @@ public class ManagerChallenges : Singleton<ManagerChallenges>
 	{
 		challenge.challengePersistentData.challengeInfoDAO.completed = completed;
 		challenge.challengePersistentData.SetDataToFileAndCloud();
-		challengeData.challengeStates.RemoveAll(x => x.challengeID == challenge.ID);
+		challengeData.challengeStates.Find(x => x.challengeID == challenge.ID).state = completed ? ManagerChallengeData.ChallengeState.COMPLETED : ManagerChallengeData.ChallengeState.UNCOMPLETED;
 		if (!completed)
 		{
 			challenge.ChallengeActivated.Raise();
 			return;
 		}
-		AddCompleted(challenge);
 		ChallengeCompleted?.Invoke(challenge.ID);
 		challenge.ChallengeCompleted.Raise();
-	}
-
-	private void AddCompleted(ChallengeInfo challenge)
-	{
-		challengeData.challengeStates.Add(new ManagerChallengeData.ChallengeStateData { challengeID = challenge.ID, challengeType = challenge.Type, state = ManagerChallengeData.ChallengeState.COMPLETED });
 	}
 }
 

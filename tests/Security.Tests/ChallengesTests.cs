@@ -231,7 +231,7 @@ namespace Security.Tests
             ChallengeInfo saved = ManagerChallenges.Instance.GetChallenge(ChallengeID.destruction_1);
             Assert.True(saved.IsComplete());
             Assert.InRange(saved.challengePersistentData.challengeInfoDAO.score, 4f, 4.2f);
-            Assert.Contains(ManagerChallenges.Instance.GetChallengeData().challengeStates, s => s.challengeID == ChallengeID.destruction_1);
+            Assert.Contains(ManagerChallenges.Instance.GetChallengeData().challengeStates, s => s.challengeID == ChallengeID.destruction_1 && s.state == ManagerChallengeData.ChallengeState.COMPLETED);
         }
 
         [Fact]
@@ -790,7 +790,7 @@ namespace Security.Tests
             Assert.Equal(new[] { ChallengeID.destruction_1 }, completed);
             rows[1].CompleteChallenge(false);
             Assert.Equal("(INCOMPLETE)", rows[1].completedKey.text);
-            Assert.Empty(ManagerChallenges.Instance.GetChallengeData().challengeStates);
+            Assert.DoesNotContain(ManagerChallenges.Instance.GetChallengeData().challengeStates, s => s.state == ManagerChallengeData.ChallengeState.COMPLETED);
 
             UICheatBluePrintScrollItem car001 = CheatList<UICheatScrollBluePrint, UICheatBluePrintScrollItem>((row, a, b) => { row.carIDText = a; row.totalBluePrintsText = b; })[1];
             Assert.Equal("id: car_001", car001.carIDText.text);

@@ -114,6 +114,8 @@ namespace Security.Tests
             Assert.Same(free.material, free.button.material);
             Assert.False(traffic.lockRoot.activeSelf);
             Assert.Equal("0/" + ManagerBlueprint.Instance.GetTotalBlueprintsAmount(), modes.transform.Find("blueprintsCountText").GetComponent<TextMeshProUGUI>().text);
+            // A new player has done none of the table's four challenges.
+            Assert.Equal("0/4", modes.transform.Find("challengesCountText").GetComponent<TextMeshProUGUI>().text);
 
             // The locked free mode's button goes nowhere; traffic's opens its level select, whose map enters the drive.
             free.GetComponent<Button>().onClick.Invoke();
