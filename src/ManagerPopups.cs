@@ -321,6 +321,13 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
         }
 
 
+        // The pop-up's own conditions; the rate-us one also sets dontShowNow, checked next.
+        bool ownConditions = popup.popupType == PopupsQuery.PopupType.daily_reward ? CheckDailyRewardConditions(popup)
+            : popup.popupType == PopupsQuery.PopupType.starter_pack ? CheckStarterPackConditions(popup)
+            : popup.popupType != PopupsQuery.PopupType.rate_us || CheckRateUsConditions(popup);
+        if (!ownConditions)
+            return false;
+
         if (dontShowNow)
         {
             GameManager.Instance.ReadyToPopup = true;

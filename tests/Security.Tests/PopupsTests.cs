@@ -63,7 +63,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void NoPopUpForAnUnknownPlacementAnOpenPopUpOrAPlayerWhoRemovedAds()
+        public void NoPopUpForAnUnknownPlacementAnOpenPopUpARatedPlayerOrAPlayerWhoRemovedAds()
         {
             OnlyDailyRewardAtMainMenu();
             Engine.RunFrames(2);
@@ -74,6 +74,24 @@ namespace Security.Tests
             Assert.False(popups.ShowPopupIfNeeded(PopupsQuery.Placements.main_menu));
             offer.ClosePopup();
             Engine.RunFrames(2);
+
+            // The rate-us pop-up waits for more than its 5000 m driven, and shows no more once the player has rated.
+            GameManager.Instance.Popups.places = new List<PopupsQuery.Places> { JsonUtility.FromJson<PopupsQuery.Places>(
+                "{\"name\":2,\"popupPlacements\":[{\"popupWeights\":[{\"probability\":100,\"popupType\":0}],\"useAuxProbabilities\":false}]}") };
+            offer.popupType = PopupsQuery.PopupType.rate_us;
+            popups.ShowPopupIfNeeded(PopupsQuery.Placements.main_menu);
+            Engine.RunFrames(2);
+            Assert.Equal(0, nav.ActivePopups);
+            ManagerDAO.Instance.PlayerInfo.totalMetersDriven = 6000;
+            popups.ShowPopupIfNeeded(PopupsQuery.Placements.main_menu);
+            Engine.RunFrames(2);
+            Assert.Equal(1, nav.ActivePopups);
+            offer.ClosePopup();
+            popups.RateUsClick();
+            Engine.RunFor(121f);
+            popups.ShowPopupIfNeeded(PopupsQuery.Placements.main_menu);
+            Engine.RunFrames(2);
+            Assert.Equal(0, nav.ActivePopups);
 
             Managers.Instance.managerAds.NotifyHasRemovedAds();
             Assert.False(popups.ShowPopupIfNeeded(PopupsQuery.Placements.main_menu));
