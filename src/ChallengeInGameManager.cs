@@ -335,6 +335,7 @@ public partial class ChallengeInGameManager : WELDALOR.SceneSingleton<ChallengeI
 		if (result)
 		{
 			this.navigationManager.ShowPopUp(result);
+			result.OnCloseCallback = () => ManagerPopups.Instance.ShowPopupIfNeeded(PopupsQuery.Placements.challenge_ends);
 			result.ResetChallenge();
 			result.ConfigurePostChallenge(success);
 			if (serie != null)

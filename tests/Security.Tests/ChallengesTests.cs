@@ -386,8 +386,11 @@ namespace Security.Tests
             Assert.Equal(2, serie.seriePersistentData.stars);
             Assert.True(serie.seriePersistentData.completed);
 
+            // Once the result has closed, the challenge end's placement is asked for its pop-up.
+            Assert.NotEqual(PopupsQuery.Placements.challenge_ends, ManagerPopups.Instance.lastPlacement);
             post.ClosePopup();
             Engine.RunFor(1.5f);
+            Assert.Equal(PopupsQuery.Placements.challenge_ends, ManagerPopups.Instance.lastPlacement);
             Play(trial, new List<ChallengeState>());
             Engine.RunFor(91f);
             Assert.True(post.IsShowed());
