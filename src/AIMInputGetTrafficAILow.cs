@@ -230,13 +230,13 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 		{
 			this.basicPhysics = basic;
 			this.rigidBody.isKinematic = basic;
-			// On leaving basic mode, the car gets a forward velocity of the basic speed times 3.6,
-			// for example 10 becomes 36. This does not happen if the vehicle is stopped.
+			// On leaving basic mode, the car gets a forward velocity equal to the basic speed.
+			// This does not happen if the vehicle is stopped.
 			if (!basic && !vehicleIsStopped)
 			{
 				// The rotation is built from local Euler angles, so it matches world forward only
 				// when no parent is rotated.
-				this.rigidBody.velocity = Quaternion.Euler(this.transform.localEulerAngles.x, this.transform.localEulerAngles.y, this.transform.localEulerAngles.z) * Vector3.forward * (this.basicPhysicsLinearSpeed * 3.6f);
+				this.rigidBody.velocity = Quaternion.Euler(this.transform.localEulerAngles.x, this.transform.localEulerAngles.y, this.transform.localEulerAngles.z) * Vector3.forward * this.basicPhysicsLinearSpeed;
 			}
 		}
 	}
@@ -653,6 +653,10 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 		Vector3 position;
 		Quaternion localRotation;
 		collider.GetWorldPose(out position, out localRotation);
+		if (visualWheel.parent != null)
+		{
+			position = visualWheel.parent.InverseTransformPoint(position);
+		}
 		Vector3 localPosition = visualWheel.localPosition;
 		// The visual drops to the collider's height immediately but rises by only 10% of the gap
 		// per call.
