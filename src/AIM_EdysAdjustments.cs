@@ -58,8 +58,7 @@ public class AIM_EdysAdjustments : MonoBehaviour // attach this to vehicle insta
     [Range(0, 1)]
     public float tireFrictionMultiplierBySteer = 0.1f;
     /// <summary>
-    /// Not read anywhere in this class; the friction curve input uses maxSpeed and normalSpeed
-    /// instead.
+    /// Not read anywhere in this class; the friction curve input uses maxSpeed instead.
     /// </summary>
     public float tireFrictionSpeed = 200f;
 
@@ -92,7 +91,7 @@ public class AIM_EdysAdjustments : MonoBehaviour // attach this to vehicle insta
     {
         // Store the original values from the vehicle controller
         _originalHandlingBiasValue = vehicleController.handlingBias;
-        // Captured once; anti-roll is only written below and never restored to this value.
+        // Captured once; anti-roll is restored to this value once the speed passes the roll threshold.
         _originalAntiRollValue = vehicleController.antiRoll;
         // Drive force is scaled from this captured value rather than the current one, so the steer
         // factor never compounds across frames.
@@ -122,12 +121,11 @@ public class AIM_EdysAdjustments : MonoBehaviour // attach this to vehicle insta
         {
             // Slowly decrease the normal speed value and clamp it between 100 and 200
             normalSpeed -= 2 * Time.deltaTime;
-            // Curve input is velocityMag / maxSpeed / normalSpeed, e.g. 100 / 200 / 100 = 0.005,
-            // so the tire friction curve is sampled very close to its start.
+            // Curve input is velocityMag / maxSpeed, e.g. 100 / 200 = 0.5.
             normalSpeed = Mathf.Clamp(normalSpeed, 100, 200);
 
             // Normalize the vehicle's speed
-            var pi = vehicleController.velocityMag / maxSpeed / normalSpeed;
+            var pi = vehicleController.velocityMag / maxSpeed;
 
             // Evaluate the tire friction based on normalized speed
             float tf = vehicleController.handling.tireFriction.Evaluate(pi);
@@ -156,6 +154,8 @@ public class AIM_EdysAdjustments : MonoBehaviour // attach this to vehicle insta
                         vehicleController.antiRoll = 0f;
                 }
             }
+            else
+                vehicleController.antiRoll = _originalAntiRollValue;
         }
     }
 
