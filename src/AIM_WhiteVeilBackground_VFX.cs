@@ -8,6 +8,7 @@ public class AIM_WhiteVeilBackground_VFX : MonoBehaviour
 {
 	public void BeginAnimation()
 	{
+		this.direction = 1f;
 		this.beginAnimation = true;
 	}
 
@@ -27,8 +28,8 @@ public class AIM_WhiteVeilBackground_VFX : MonoBehaviour
 		{
 			return;
 		}
-		// direction is never assigned here, so it stays 0 and this branch only runs if something
-		// else sets it positive.
+		// direction is set positive by BeginAnimation, so this branch eases the state toward
+		// EndPoint.
 		if (this.direction > 0f)
 		{
 			this.AnimationTarget = this.EndPoint;
