@@ -16,10 +16,10 @@ public class AirportTrigger : MonoBehaviour
 		{
 			vc.CreateComponent<AirportTriggerSender>();
 		}
-		// The warning turns on only on the first overlap; further colliders of the same car just
+		// The warning turns on at the first overlap of each car; further colliders of the same car just
 		// raise the count.
 		this.numTriggersInside++;
-		if (this.numTriggersInside == 1)
+		if (this.numTriggersInside == 1 || vc != this.vehicle)
 		{
 			this.InTrigger(vc);
 		}
@@ -76,10 +76,16 @@ public class AirportTrigger : MonoBehaviour
 				if (player && player.isLocalPlayer)
 				{
 					Singleton<AIM_DrivingHud>.Instance.ToggleWrongWayHud(true);
+					this.vehicle = vc;
 				}
 			}
 		}
-		this.vehicle = vc;
+		// The first car in is kept unless the local player's car comes in, so the exit turns off
+		// the warning that the local car turned on.
+		if (this.numTriggersInside == 1)
+		{
+			this.vehicle = vc;
+		}
 		Debug.Log("In " + vc.name);
 	}
 

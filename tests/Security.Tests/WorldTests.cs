@@ -619,6 +619,18 @@ namespace Security.Tests
             airport.SendMessage("OnTriggerExit", wheel);
             Engine.RunFrames(2);
             Assert.False(hud.wrongWayHud.activeSelf);
+
+            // A traffic car inside before the player's car, or coming in after it, changes neither.
+            Collider traffic = new GameObject("Traffic", typeof(VehicleController)).AddComponent<BoxCollider>();
+            airport.SendMessage("OnTriggerEnter", traffic);
+            airport.SendMessage("OnTriggerEnter", body);
+            Assert.True(hud.wrongWayHud.activeSelf);
+            airport.SendMessage("OnTriggerExit", traffic);
+            airport.SendMessage("OnTriggerEnter", traffic);
+            airport.SendMessage("OnTriggerExit", body);
+            airport.SendMessage("OnTriggerExit", traffic);
+            Engine.RunFrames(2);
+            Assert.False(hud.wrongWayHud.activeSelf);
         }
 
         [Fact]
