@@ -126,6 +126,7 @@ namespace AmplitudeNS.MiniJSON
                     {
                         // An unterminated array or an unknown word discards the whole array.
                         case Json.Parser.TOKEN.NONE:
+                        case Json.Parser.TOKEN.COLON:
                             return (List<object>)null;
                         case Json.Parser.TOKEN.COMMA:
                             continue;
