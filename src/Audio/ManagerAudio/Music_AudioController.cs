@@ -48,6 +48,7 @@ public class Music_AudioController : AIMAudioController {
 	}
 
 	public void StopMusic() {
+		currentMusicZone = MUSIC_ZONE.none;
 		audioSource.Stop();
 	}
 	
@@ -70,6 +71,7 @@ public class Music_AudioController : AIMAudioController {
 	
 	private void Update() {
 		if(currentMusicZone == MUSIC_ZONE.none) return;
+		if(paused) return;
 		
 		float timeToCheck = Time.time - startClipTime;
 		float timeRemaining = clipTimeLength - timeToCheck;
@@ -83,6 +85,7 @@ public class Music_AudioController : AIMAudioController {
 	}
 	
 	private void ResetTimers() {
+		if (!selectedClip) return;
 		fadeTime = selectedClip.length * 0.20f;
 		startClipTime = Time.time;
 		clipTimeLength = selectedClip.length;
