@@ -272,15 +272,16 @@ public class CameraOrbiter : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 					Touch touchA = Input.touches[0];
 					Touch touchB = Input.touches[1];
 
-					// The baseline distance resets only when both fingers begin in the same frame.
-					// Otherwise it keeps its previous value, which may be -1.
-					if (touchA.phase == TouchPhase.Began && touchB.phase == TouchPhase.Began)
+					// The baseline distance resets when either finger begins or no baseline is set yet.
+					// Otherwise it keeps the distance measured in the previous frame.
+					if (touchA.phase == TouchPhase.Began || touchB.phase == TouchPhase.Began || lastFingerDistance < 0f)
 					{
 						lastFingerDistance = Vector2.Distance(touchB.position, touchA.position);
 					}
 
 					float currentFingerDistance = Vector2.Distance(touchB.position, touchA.position);
 					float deltaDistance = currentFingerDistance - lastFingerDistance;
+					lastFingerDistance = currentFingerDistance;
 					float modifier = 0.05f;
 					// Zoom moves by a fixed 0.05 per frame in the sign of the pinch change, not in
 					// proportion to it.
@@ -288,7 +289,7 @@ public class CameraOrbiter : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 					{
 						currentZoom += modifier;
 					}
-					else
+					else if (deltaDistance < 0)
 					{
 						currentZoom -= modifier;
 					}
