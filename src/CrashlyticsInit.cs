@@ -40,14 +40,23 @@ public class CrashlyticsInit : MonoBehaviour, IManagerable
 
     public void Initialize(System.Action onInitialize)
     {
-        if (initialized)
+        if (initialized || IsFirebaseInitialized)
         {
+            initialized = true;
             onInitialize?.Invoke();
             return;
         }
 
         if (initializing)
         {
+            Action handler = null;
+            handler = () =>
+            {
+                FirebaseInitialized -= handler;
+                initialized = true;
+                onInitialize?.Invoke();
+            };
+            FirebaseInitialized += handler;
             return;
         }
         initializing = true;
