@@ -81,7 +81,18 @@ public class GPCloudController : AbstractCloudController
 
 	void SaveGameAfterOpen ()
 	{
-		SaveGame (savedGameMetadata, dataToSave, playedTime);
+		PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution (savedGameMetadata.Filename, DataSource.ReadCacheOrNetwork,
+			ConflictResolutionStrategy.UseLongestPlaytime, OnSavedGameOpenedForSave);
+	}
+
+	void OnSavedGameOpenedForSave (SavedGameRequestStatus status, ISavedGameMetadata game)
+	{
+		if (status == SavedGameRequestStatus.Success) {
+			savedGameMetadata = game;
+			SaveGame (game, dataToSave, playedTime);
+		} else {
+			isSaveData = true;
+		}
 	}
 
 	void SaveGame (ISavedGameMetadata game, byte[] savedData, TimeSpan totalPlaytime)
