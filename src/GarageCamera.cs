@@ -391,8 +391,8 @@ public class GarageCamera : SceneSingleton<GarageCamera>
                             // each frame before it is divided. With a base of 60 and a multiplier
                             // of 2.5, the target is 63 / 2.5 = 25.2.
                             currentCameras.FirstOrDefault(x => x.placement == Placement.Main).camera.m_Lens.FieldOfView =
-                                camerasSetup.FirstOrDefault(x => x.placement == Placement.Main).camera.m_Lens
-                                    .FieldOfView + 3f;
+                                virtualCamerasOriginalFOV[Array.FindIndex(camerasSetup, x => x.placement == Placement.Main)]
+                                    + 3f;
                             var camerasetup = currentCameras.FirstOrDefault(x => x.placement == Placement.Main); 
                             var aux = camerasetup.camera.m_Lens.FieldOfView / fov_Cars[i].fovMultiplier;
                             GetVirtualCamera().m_Lens.FieldOfView = Mathf.SmoothDamp(
@@ -441,12 +441,10 @@ public class GarageCamera : SceneSingleton<GarageCamera>
         // This holds the damped position, not a velocity; the name comes from the field.
         currentVelocity = Vector3.SmoothDamp(transform.position, p, ref _currentVelocity, timeToReachTargetPos);
 
-        // Fires the callback once the damped position is exactly the world origin, then clears it
+        // Fires the callback once the damped position reaches the target, then clears it
         // so it runs only once.
         if (onTargetReached != null &&
-            (currentVelocity.x == 0f &&
-             currentVelocity.y == 0f &&
-             currentVelocity.z == 0f))
+            currentVelocity == p)
         {
             reachedTarget = true;
             onTargetReached();
