@@ -43,7 +43,7 @@ public class ManagerBundlesData : WELDALOR.Singleton<ManagerBundlesData>, IManag
 			foreach (BundlesInfo bundle in bunldesInfoList)
 				bundle.GetCarBundle();
 
-		initialized = CoppaDependency;
+		initialized = true;
 
 		if (onInitialize != null) onInitialize();
 	}
