@@ -251,7 +251,8 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
             {
                 ManagerAnalytics.Instance.FirePopUpTriggered(typeToShow, lastPlacement, lastTriggerType);
                 // Falls back to the rolled type when the preferred pop-up fails its conditions.
-                ShowPopup(CheckConditions(GetPopup(preferedType)) ? preferedType : typeToShow);
+                PopupBehaviour preferedPopup = GetPopup(preferedType);
+                ShowPopup(preferedPopup != null && CheckConditions(preferedPopup) ? preferedType : typeToShow);
             }
 
 
@@ -370,7 +371,7 @@ public class ManagerPopups : WELDALOR.Singleton<ManagerPopups>, IManagerable
     }
 
     /// <summary>
-    /// Returns null when a Modal roll resolves to Modal again; callers then read a member of null.
+    /// Returns null when a Modal roll resolves to Modal again.
     /// </summary>
     public PopupBehaviour GetPopup(PopupsQuery.PopupType popupType)
     {
