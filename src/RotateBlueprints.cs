@@ -24,8 +24,9 @@ public class RotateBlueprints : MonoBehaviour
 
         for (int i = 0; i < flashesLength; i++)
         {
-            // Unlike blueprints, flash entries are not null-checked, so a destroyed flash throws
-            // here.
+            // Like blueprints, destroyed flash entries stay in the list and are skipped here.
+            if (flash[i] == null)
+                continue;
             blueprintBrilli = flash[i].gameObject;
 
             // Flashes spin at twice the blueprint speed.
