@@ -332,6 +332,9 @@ public partial class TransporterManager : Singleton<TransporterManager>
 		case PlayModes.TransporterSpecialBonus:
 		{
 			char[] packs = GameDataManager.Instance.currentTerritory.packs;
+			logQuantity = 0;
+			barrelQuantity = 0;
+			boxQuantity = 0;
 			if (packs[4] == '1')
 			{
 				boxQuantity = 3;
@@ -558,7 +561,6 @@ public partial class TransporterManager : Singleton<TransporterManager>
 
 	public void SendAnalyticsEnd(ChallangeResult_Original result)
 	{
-		LoadThings();
 		StartCoroutine(BreakeCar());
 		ChallengeInGameManager.Instance.EndChallenge();
 	}
