@@ -33,6 +33,8 @@ public class UIGameMode : NavScreen
 
 	public override void ConfigureScreen(Action<NavScreen, NavTopBar[]> callback)
 	{
+		isLoadingGame = false;
+
 		// A pending event-system update count above zero means the player came here with a D-pad,
 		// so the count is read once and then cleared.
 		isNavigatingWithDPad = MenuManager.instance.EventSystemHasToUpdate > 0;
@@ -90,7 +92,8 @@ public class UIGameMode : NavScreen
 		{
 			ManagerGoogleUpdated.instance.LogScreen("GrumpyFreeRoamLevelSelect");
 			// If an interstitial request fails, the "Game" scene is loaded directly. The handler
-			// is added on every call and never removed.
+			// is removed before being added, so it stays subscribed at most once.
+			Managers.Instance.managerAds.InterstitialRequestFailed -= InterstitialRequestFailedCallback;
 			Managers.Instance.managerAds.InterstitialRequestFailed += InterstitialRequestFailedCallback;
 
 			// Loading the default scene hooks BackToGame to PlayerIsReady, so the menu goes back
@@ -109,6 +112,7 @@ public class UIGameMode : NavScreen
 		if (!IsUserTryingMultipleClick())
 		{
 			ManagerGoogleUpdated.instance.LogScreen("GrumpyCheckPointChallengeLevelSelect");
+			Managers.Instance.managerAds.InterstitialRequestFailed -= InterstitialRequestFailedCallback;
 			Managers.Instance.managerAds.InterstitialRequestFailed += InterstitialRequestFailedCallback;
 
 			// With every blueprint unlocked, map selection is shown. Otherwise, few blueprints
@@ -147,6 +151,7 @@ public class UIGameMode : NavScreen
 	public void GoToTrafficMode()
 	{
 		ManagerGoogleUpdated.instance.LogScreen("GrumpyTrafficChallengeLevelSelect");
+		Managers.Instance.managerAds.InterstitialRequestFailed -= InterstitialRequestFailedCallback;
 		Managers.Instance.managerAds.InterstitialRequestFailed += InterstitialRequestFailedCallback;
 
 		SelectionManager.Instance.madeCurrentSelection = true;
@@ -158,6 +163,7 @@ public class UIGameMode : NavScreen
 	public void GoToSeriesMode()
 	{
 		ManagerGoogleUpdated.instance.LogScreen("GrumpySeriesChallengeLevelSelect");
+		Managers.Instance.managerAds.InterstitialRequestFailed -= InterstitialRequestFailedCallback;
 		Managers.Instance.managerAds.InterstitialRequestFailed += InterstitialRequestFailedCallback;
 
 		SelectionManager.Instance.madeCurrentSelection = true;
@@ -194,8 +200,8 @@ public class UIGameMode : NavScreen
 	}
 
 	/// <summary>
-	/// The first call sets the flag and returns false, and every later call returns true. Nothing
-	/// here resets it, so only one free or checkpoint launch can happen per instance.
+	/// The first call sets the flag and returns false, and later calls return true until
+	/// ConfigureScreen resets it, so one free or checkpoint launch can happen per showing.
 	/// </summary>
 	private bool IsUserTryingMultipleClick()
 	{
