@@ -42,7 +42,7 @@ public class UIGenericItem : MonoBehaviour
 			{
 				if (this.canvasGroup.alpha < 1f)
 				{
-					this.canvasGroup.alpha += alpha - 1f / (this.duration * 2f);
+					this.canvasGroup.alpha += alpha * Time.deltaTime / this.duration;
 				}
 			};
 			this.tween.Play<Tween>().SetDelay(delay);
@@ -68,7 +68,7 @@ public class UIGenericItem : MonoBehaviour
 		{
 			if (this.canvasGroup.alpha > 0f)
 			{
-				this.canvasGroup.alpha -= alpha - 1f / (this.duration * 2f);
+				this.canvasGroup.alpha -= alpha * Time.deltaTime / this.duration;
 			}
 		};
 		this.tween.Play<Tween>();

@@ -162,6 +162,9 @@ namespace Security.Tests
             // Solid paints first, then metallic, then matte, as the car's inventory lists them.
             Assert.Equal(new[] { "solid_white", "solid_red", "metallic_blue", "matte_black" },
                 Row().Select(icon => ((CarMaterialPreset)icon.presetData).id));
+            // The separator after the row fades in.
+            Engine.RunFor(1f);
+            Assert.Equal(1f, tabs.separator_Default.visualContent.GetComponent<CanvasGroup>().alpha);
             Assert.Equal("metallic_blue", workshop.currentBodyPreset.id);
             Assert.Equal(new Color(0.1f, 0.2f, 0.8f, 1f), Body.color);
             Assert.Equal(0.8f, Body.GetFloat("_MetallicIntensity"));
