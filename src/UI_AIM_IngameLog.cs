@@ -143,6 +143,7 @@ public class UI_AIM_IngameLog : MonoBehaviour
     public void ToggleWindow()
     {
         window.SetActive(!window.activeSelf);
+        CreateTextsFromLog();
     }
 
     public void ErrorsTabClick()
