@@ -73,6 +73,8 @@ namespace Security.Tests
             gameAmbient.PauseAmbient();
             Engine.RunFor(5f);
             Assert.False(music.isPlaying || ambient.isPlaying);
+            Engine.RunFor(120f);
+            Assert.False(music.isPlaying || ambient.isPlaying);
             gameMusic.UnPauseMusic();
             gameAmbient.UnPauseAmbient();
             Assert.True(music.isPlaying && ambient.isPlaying);

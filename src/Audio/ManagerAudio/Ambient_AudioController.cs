@@ -51,6 +51,7 @@ public class Ambient_AudioController : AIMAudioController {
 	}
 
 	public void StopAmbient() {
+		currentAmbientZone = AMBIENT_ZONE.none;
 		audioSource.Stop();
 	}
 	
@@ -74,6 +75,7 @@ public class Ambient_AudioController : AIMAudioController {
 	private void ResetTimers() {
 		// The next track starts when 20% of the clip is left. For example, with a 60 s clip the
 		// switch happens 48 s after it began.
+		if (!selectedClip) return;
 		fadeTime = selectedClip.length * 0.20f;
 		startClipTime = Time.time;
 		clipTimeLength = selectedClip.length;
@@ -82,6 +84,7 @@ public class Ambient_AudioController : AIMAudioController {
 	private void Update() {
 		// With no zone set, tracks are never rotated.
 		if(currentAmbientZone == AMBIENT_ZONE.none) return;
+		if(paused) return;
 		
 		float timeToCheck = Time.time - startClipTime;
 		float timeRemaining = clipTimeLength - timeToCheck;
