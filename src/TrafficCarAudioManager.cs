@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The traffic car's sounds (the fields are in GeneratedOQLIV.cs): engine, brake, skid, horn and crash, each
+/// The traffic car's sounds (the fields are in TrafficCarComponents.cs): engine, brake, skid, horn and crash, each
 /// on its own source, set by the car's speed, brake input and turning.
 /// </summary>
 public partial class TrafficCarAudioManager
