@@ -119,7 +119,7 @@ public class GarageCamera : SceneSingleton<GarageCamera>
     private Vector3 nextRandomPos;
     public GameObject cameraParent;
 
-    private Vector3 currentVelocity;
+    private Vector3 dampedPosition;
 
     protected override void Awake()
     {
@@ -438,13 +438,12 @@ public class GarageCamera : SceneSingleton<GarageCamera>
 
         var p = GetTarget();
 
-        // This holds the damped position, not a velocity; the name comes from the field.
-        currentVelocity = Vector3.SmoothDamp(transform.position, p, ref _currentVelocity, timeToReachTargetPos);
+        dampedPosition = Vector3.SmoothDamp(transform.position, p, ref _currentVelocity, timeToReachTargetPos);
 
         // Fires the callback once the damped position reaches the target, then clears it
         // so it runs only once.
         if (onTargetReached != null &&
-            currentVelocity == p)
+            dampedPosition == p)
         {
             reachedTarget = true;
             onTargetReached();
@@ -463,7 +462,7 @@ public class GarageCamera : SceneSingleton<GarageCamera>
             : Quaternion.LookRotation(references.carPosition.position - transform.position,
                 Vector3.up);
 
-        cameraParent.transform.position = currentVelocity;
+        cameraParent.transform.position = dampedPosition;
         // Immediate mode ends only when the target is reached and the Euler angles match exactly;
         // the camera is then unparented.
         if (mode == CameraMode.Inmediate && reachedTarget && cameraParent.transform.eulerAngles == targetRot.eulerAngles)
