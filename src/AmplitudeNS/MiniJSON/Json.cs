@@ -16,7 +16,7 @@ namespace AmplitudeNS.MiniJSON
         public static object Deserialize(string json)
         {
             if (json == null)
-                return (object)null;
+                return null;
             return Json.Parser.Parse(json);
         }
 
@@ -64,7 +64,7 @@ namespace AmplitudeNS.MiniJSON
                     {
                         // End of input or an unrecognised word discards the whole object.
                         case Json.Parser.TOKEN.NONE:
-                            return (Dictionary<string, object>)null;
+                            return null;
                         case Json.Parser.TOKEN.COMMA:
                             continue;
                         case Json.Parser.TOKEN.CURLY_CLOSE:
@@ -74,9 +74,9 @@ namespace AmplitudeNS.MiniJSON
                             // whole object null.
                             string key = this.ParseValue() as string;
                             if (key == null)
-                                return (Dictionary<string, object>)null;
+                                return null;
                             if (this.NextToken != Json.Parser.TOKEN.COLON)
-                                return (Dictionary<string, object>)null;
+                                return null;
                             // NextToken only peeks ':', so it is consumed here before the value.
                             this.json.Read();
                             // A duplicate key keeps the last value.
@@ -93,23 +93,23 @@ namespace AmplitudeNS.MiniJSON
                 switch (token)
                 {
                     case Json.Parser.TOKEN.CURLY_OPEN:
-                        return (object) this.ParseObject();
+                        return this.ParseObject();
                     case Json.Parser.TOKEN.SQUARED_OPEN:
-                        return (object) this.ParseArray();
+                        return this.ParseArray();
                     case Json.Parser.TOKEN.STRING:
-                        return (object) this.ParseString();
+                        return this.ParseString();
                     case Json.Parser.TOKEN.NUMBER:
                         return this.ParseNumber();
                     case Json.Parser.TOKEN.TRUE:
-                        return (object) true;
+                        return true;
                     case Json.Parser.TOKEN.FALSE:
-                        return (object) false;
+                        return false;
                     // JSON null and any unexpected token, such as ':', both yield null, so callers
                     // cannot tell them apart.
                     case Json.Parser.TOKEN.NULL:
-                        return (object) null;
+                        return null;
                     default:
-                        return (object) null;
+                        return null;
                 }
             }
 
@@ -127,7 +127,7 @@ namespace AmplitudeNS.MiniJSON
                         // An unterminated array or an unknown word discards the whole array.
                         case Json.Parser.TOKEN.NONE:
                         case Json.Parser.TOKEN.COLON:
-                            return (List<object>)null;
+                            return null;
                         case Json.Parser.TOKEN.COMMA:
                             continue;
                         case Json.Parser.TOKEN.SQUARED_CLOSE:
@@ -218,12 +218,12 @@ namespace AmplitudeNS.MiniJSON
                 int num;
                 // Text with no '.', 'e' or 'E' that fits in an int becomes int. Anything else
                 // becomes double: "42" gives int 42, and "3000000000" gives double 3E+09.
-                if (nextWord.IndexOf('.') == -1 && nextWord.IndexOf('E') == -1 && nextWord.IndexOf('e') == -1 && int.TryParse(nextWord, NumberStyles.Any, (IFormatProvider)CultureInfo.InvariantCulture, out num))
-                    return (object) num;
+                if (nextWord.IndexOf('.') == -1 && nextWord.IndexOf('E') == -1 && nextWord.IndexOf('e') == -1 && int.TryParse(nextWord, NumberStyles.Any, CultureInfo.InvariantCulture, out num))
+                    return num;
                 double result;
                 // A failed parse leaves result at 0, so a lone "-" reads as 0.0.
-                double.TryParse(nextWord, NumberStyles.Any, (IFormatProvider) CultureInfo.InvariantCulture, out result);
-                return (object) result;
+                double.TryParse(nextWord, NumberStyles.Any, CultureInfo.InvariantCulture, out result);
+                return result;
             }
 
             private void EatWhitespace()
@@ -487,11 +487,11 @@ namespace AmplitudeNS.MiniJSON
                 if (value is int || value is uint || (value is long || value is sbyte) || (value is byte || value is short || (value is ushort || value is ulong)))
                     this.builder.Append(value.ToString());
                 else if (value is float num1)
-                    this.builder.Append(num1.ToString((IFormatProvider) CultureInfo.InvariantCulture));
+                    this.builder.Append(num1.ToString(CultureInfo.InvariantCulture));
                 else if (value is double num2)
-                    this.builder.Append(num2.ToString((IFormatProvider) CultureInfo.InvariantCulture));
+                    this.builder.Append(num2.ToString(CultureInfo.InvariantCulture));
                 else if (value is Decimal num3)
-                    this.builder.Append(num3.ToString((IFormatProvider) CultureInfo.InvariantCulture));
+                    this.builder.Append(num3.ToString(CultureInfo.InvariantCulture));
                 else
                     this.SerializeString(value.ToString());
             }

@@ -19,7 +19,7 @@ namespace Audio.ManagerAudio
         public void PlayAudioClip(AudioClip clip, bool loop = false)
         {
             // Nothing plays while soundEnabled is false or the clip is missing.
-            if ((Object)clip == (Object)null || !this.soundEnabled)
+            if (clip == null || !this.soundEnabled)
                 return;
             // played tracks clips sent to this player. A new clip is added. A repeated clip, once
             // more than one is listed, stops playback and resets the list to just that clip.
@@ -52,7 +52,7 @@ namespace Audio.ManagerAudio
 
         public void PlayAudioClip(AudioClip clip, Vector3 position, bool loop = false)
         {
-            if ((Object)clip == (Object)null || !this.soundEnabled)
+            if (clip == null || !this.soundEnabled)
                 return;
             if (!this.AudioPlayers[12].played.Contains(clip))
                 this.AudioPlayers[12].played.Add(clip);
@@ -84,7 +84,7 @@ namespace Audio.ManagerAudio
           Vector3 position,
           bool loop = false)
         {
-            if ((Object)clip == (Object)null || !this.soundEnabled)
+            if (clip == null || !this.soundEnabled)
                 return;
             // Exclusive play ignores the played list and stops whatever this player is playing.
             if (this.AudioPlayers[12].audioSource.isPlaying)
@@ -108,7 +108,7 @@ namespace Audio.ManagerAudio
         {
             // Only runs with exactly 15 players and an existing proxy. Otherwise all volumes are
             // left unchanged.
-            if (this.AudioPlayers.Length != 15 || (Object)AIMAudioProxy.Instance == (Object)null)
+            if (this.AudioPlayers.Length != 15 || AIMAudioProxy.Instance == null)
                 return;
             for (int index = 0; index < this.AudioPlayers.Length; ++index)
             {

@@ -198,7 +198,7 @@ namespace Audio.ManagerAudio
         {
             // The flag changes even without a manager, so music calls stay blocked until
             // UnMuteAllAudio. Only MusicOn changes; SfxOn and UiSfxOn keep their values.
-            if ((Object)this.managerAudioInstance != (Object)null)
+            if (this.managerAudioInstance != null)
                 this.managerAudioInstance.MuteAll();
             this.volume.MusicOn = false;
             PlayerPrefs.SetInt("MusicIconOn", 0);
@@ -206,7 +206,7 @@ namespace Audio.ManagerAudio
 
         public void UnMuteAllAudio()
         {
-            if ((Object)this.managerAudioInstance != (Object)null)
+            if (this.managerAudioInstance != null)
                 this.managerAudioInstance.UnMuteAll();
             this.volume.MusicOn = true;
             PlayerPrefs.SetInt("MusicIconOn", 1);
@@ -214,7 +214,7 @@ namespace Audio.ManagerAudio
 
         public void SetAudioForPause()
         {
-            if ((Object)this.managerAudioInstance != (Object)null)
+            if (this.managerAudioInstance != null)
             {
                 // Pause lowers music and sfx by their reductors, for example Music 0.8 with a
                 // reductor of 0.5 gives 0.4. UI sounds keep their level.
@@ -228,7 +228,7 @@ namespace Audio.ManagerAudio
 
         public void UnSetAudioForPause()
         {
-            if ((Object)this.managerAudioInstance != (Object)null)
+            if (this.managerAudioInstance != null)
             {
                 // Restores from the current settings, so a volume changed during the pause is kept
                 // rather than the level from before it.
@@ -240,7 +240,7 @@ namespace Audio.ManagerAudio
 
         public void SetAudioForAds()
         {
-            if ((Object)this.managerAudioInstance != (Object)null)
+            if (this.managerAudioInstance != null)
             {
                 // Ads also lower UI sounds, each category with its own reductor.
                 this.managerAudioInstance.SetVolume(this.managerAudioInstance.ref_Music, this.volume.Music * this.managerAudioInstance.reductor_volume_for_ads_MUSIC);
@@ -252,7 +252,7 @@ namespace Audio.ManagerAudio
 
         public void UnSetAudioForAds()
         {
-            if ((Object)this.managerAudioInstance != (Object)null)
+            if (this.managerAudioInstance != null)
             {
                 this.managerAudioInstance.SetVolume(this.managerAudioInstance.ref_Music, this.volume.Music);
                 this.managerAudioInstance.SetVolume(this.managerAudioInstance.ref_Sfx, this.volume.Sfx);
@@ -263,7 +263,7 @@ namespace Audio.ManagerAudio
 
         public void SetAudioForMenu()
         {
-            if ((Object)this.managerAudioInstance != (Object)null)
+            if (this.managerAudioInstance != null)
             {
                 // Same levels as UnSetAudioForAds: all three categories at their full settings.
                 this.managerAudioInstance.SetVolume(this.managerAudioInstance.ref_Music, this.volume.Music);

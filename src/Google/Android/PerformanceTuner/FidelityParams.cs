@@ -41,7 +41,7 @@ namespace Google.Android.PerformanceTuner
     {
       // A null argument is never equal. Only Level is compared, so two messages with the same
       // Level are equal.
-      return !object.ReferenceEquals((object) other, (object) null) && this.Level == other.Level;
+      return !object.ReferenceEquals(other, null) && this.Level == other.Level;
     }
 
     [DebuggerNonUserCode]
