@@ -146,8 +146,7 @@ public class TrafficComunicationEvents : UnityEngine.MonoBehaviour
         // The delegate is copied to a local first so a listener unsubscribing between the null
         // check and the call cannot cause a null invoke.
         TrafficComunicationEvents.OnTrafficContainerCreatedCallback ontrafficContainerCreated = TrafficComunicationEvents.OnTrafficContainerCreated;
-        bool flag = ontrafficContainerCreated != null;
-        if (flag)
+        if (ontrafficContainerCreated != null)
         {
             ontrafficContainerCreated(trafficCarContainer);
         }
