@@ -220,7 +220,7 @@ public class AIM_CrashableObject : MonoBehaviour
 			{
 				// Reseting values and freezing rigidbody
 				rb.Sleep();
-				rb.isKinematic = false;
+				rb.isKinematic = true;
 				
 				if (mustFreezeRotation)
 				{

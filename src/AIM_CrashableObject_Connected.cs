@@ -35,7 +35,7 @@ public class AIM_CrashableObject_Connected : AIM_CrashableObject
 			foreach (AIM_CrashableObject crash in connectedCrashable)
 			{
 				crash.rb.Sleep();
-				crash.rb.isKinematic = false;
+				crash.rb.isKinematic = true;
 
 				if (crash.mustFreezeRotation)
 				{

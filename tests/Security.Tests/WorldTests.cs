@@ -147,6 +147,8 @@ namespace Security.Tests
                 Engine.RunFor(5f);
                 Assert.Equal(new Vector3(0f, 0f, 30f), go.transform.position);
                 Assert.False(body.detectCollisions);
+                // Put back, it is held still where it stands until the car comes near.
+                Assert.True(body.isKinematic);
 
                 car.transform.position = Vector3.zero;
                 Engine.RunFor(5f);
@@ -692,6 +694,7 @@ namespace Security.Tests
             {
                 Assert.Equal(new Vector3(i * 2f, 0f, 30f), pieces[i].transform.position);
                 Assert.Equal(i + 1f, pieces[i].GetComponent<Rigidbody>().drag);
+                Assert.True(pieces[i].GetComponent<Rigidbody>().isKinematic);
             }
         }
 
