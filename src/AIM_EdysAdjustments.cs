@@ -65,8 +65,8 @@ public class AIM_EdysAdjustments : MonoBehaviour // attach this to vehicle insta
     // Internal variables to store original values and track changes
     float _originalHandlingBiasValue;         // Original handling bias value from the vehicle
     /// <summary>
-    /// Added on top of tireFrictionBalanceBeforeDrfit during the drift build-up; eased towards a
-    /// target only after timeBeforeDrifting, and zeroed whenever the car stops drifting.
+    /// Added on top of the drift balances; eased towards a target only after timeBeforeDrifting,
+    /// and zeroed whenever the car stops drifting.
     /// </summary>
     float handlingBiasValueChanger = 0;      // Tracks changes to handling bias during drifting
 
@@ -169,8 +169,9 @@ public class AIM_EdysAdjustments : MonoBehaviour // attach this to vehicle insta
             // Increment the drift time
             driftTime += Time.deltaTime;
 
-            // The changer only moves once driftTime has passed the threshold, so a fresh drift
-            // starts at the plain before-drift balance because the changer was reset to zero.
+            // The changer only moves once driftTime has passed the threshold and is added to the
+            // full-drift balance; a fresh drift starts at the plain before-drift balance because
+            // the changer was reset to zero.
             if (driftTime < timeBeforeDrifting) // If the drifting has not lasted long enough
             {
                 // Set the handling bias before drifting is fully executed
@@ -179,7 +180,7 @@ public class AIM_EdysAdjustments : MonoBehaviour // attach this to vehicle insta
             else // If the drift time exceeds the required duration
             {
                 // Set handling bias during full drift
-                vehicleController.handlingBias = tireFrictionBalanceWhileDrift;
+                vehicleController.handlingBias = tireFrictionBalanceWhileDrift + handlingBiasValueChanger;
 
                 // Adjust handling bias based on steering input during the drift
                 if (vehicleController.steerInput == 0)

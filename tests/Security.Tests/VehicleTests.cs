@@ -513,6 +513,8 @@ namespace Security.Tests
             Rigidbody body = car.AddComponent<Rigidbody>();
             var vehicle = car.AddComponent<AIM_VehicleControllerCustom>();
             car.AddComponent<AIM_CarInput>();
+            var tuner = car.AddComponent<AIM_EdysAdjustments>();
+            tuner.vehicleController = vehicle;
             var wheels = new WheelCollider[4];
             for (int i = 0; i < wheels.Length; i++)
             {
@@ -543,6 +545,8 @@ namespace Security.Tests
             Engine.RunFor(0.8f);
             Assert.True(status.allWheelsGrounded);
             Assert.True(vehicle.isDrifting);
+            // Past the build-up, the drift's handling bias moves on from its full-drift balance.
+            Assert.True(vehicle.handlingBias > tuner.tireFrictionBalanceWhileDrift, "handling bias " + vehicle.handlingBias);
             Assert.Equal(0, smoke.m_particles_Smoke.particleCount);
             Engine.RunFor(0.5f);
             int smoked = smoke.m_particles_Smoke.particleCount;
