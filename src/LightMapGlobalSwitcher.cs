@@ -183,6 +183,14 @@ public class LightMapGlobalSwitcher : MonoBehaviour
 		Array.Copy(nightLightmapColor, 0, textures, 0, start);
 		Array.Copy(nightLightmapColor, start + lenght, textures, start, nightLightmapColor.Length - lenght - start);
 		nightLightmapColor = textures;
+		// Additive scenes added after it move back by its length.
+		foreach (LightMapGlobalSwitcher additive in FindObjectsOfType<LightMapGlobalSwitcher>())
+		{
+			if (additive.sceneIsAdditive && additive.lightMapStartIndex > start)
+			{
+				additive.lightMapStartIndex -= lenght;
+			}
+		}
 	}
 
 	private void Start_Additive()

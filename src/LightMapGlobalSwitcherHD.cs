@@ -529,6 +529,13 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 
         //remove scene Offse
         sceneOffsets.Remove(cameFromScene);
+
+        //Scenes added after it move back by its length
+        foreach (Scene scene in new List<Scene>(sceneOffsets.Keys))
+            if (sceneOffsets[scene] > start)
+                sceneOffsets[scene] -= lenght;
+        if (lightMapStartIndex > start)
+            lightMapStartIndex -= lenght;
     }
 
     private void Start_Additive()

@@ -439,6 +439,17 @@ namespace Security.Tests
             Assert.False(loading.parent.activeSelf);
             Assert.Equal(DayNightManagerHD.DayNightState.Day, DayNightManagerHD.GetState());
 
+            // An additive sector unloaded before a later one: the later one's lightmaps move back to its place.
+            UnityEngine.SceneManagement.SceneManager.LoadScene("SectorA", UnityEngine.SceneManagement.LoadSceneMode.Additive);
+            UnityEngine.SceneManagement.SceneManager.LoadScene("SectorB", UnityEngine.SceneManagement.LoadSceneMode.Additive);
+            var sectorA = UnityEngine.SceneManagement.SceneManager.GetSceneByName("SectorA");
+            var sectorB = UnityEngine.SceneManagement.SceneManager.GetSceneByName("SectorB");
+            Assert.Equal(2, switcher.AddLightMaps(sectorA, Maps(), Maps(), Maps()));
+            Assert.Equal(4, switcher.AddLightMaps(sectorB, Maps(), Maps(), Maps()));
+            Texture2D sectorBNight = switcher.nightLightmapColor[4];
+            switcher.RemoveLightMaps(sectorA, 2, 2);
+            Assert.Same(sectorBNight, switcher.nightLightmapColor[switcher.GetLightmapIndexOffset(sectorB)]);
+
             Engine.RunFor(6.2f);
             Assert.Equal(DayNightManagerHD.DayNightState.Afternoon, DayNightManagerHD.GetState());
             Assert.True(switcher.afternoon);
@@ -551,7 +562,18 @@ namespace Security.Tests
             Engine.RunFrames(1);
             Assert.Same(additive.nightLightmapColor[0], NightOf(barn));
             Assert.Same(switcher.nightLightmapColor[1], NightOf(house));
+            GameObject later = new GameObject("LaterSector");
+            later.SetActive(false);
+            var laterAdditive = later.AddComponent<LightMapGlobalSwitcher>();
+            laterAdditive.sceneIsAdditive = true;
+            laterAdditive.nightLightmapColor = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+            later.SetActive(true);
+            Engine.RunFrames(1);
             UnityEngine.Object.Destroy(sector);
+            Engine.RunFrames(1);
+            Assert.Same(laterAdditive.nightLightmapColor[0], switcher.nightLightmapColor[2]);
+            // The later sector, unloaded after it, takes out its own lightmaps.
+            UnityEngine.Object.Destroy(later);
             Engine.RunFrames(1);
             Assert.Equal(2, switcher.nightLightmapColor.Length);
 
