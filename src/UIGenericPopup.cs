@@ -38,10 +38,17 @@ public class UIGenericPopup : NavPopUp
     public string badOptionTextKey;
 
     /// <summary>
-    /// Never filled in this class, so a goodOption or badOption other than CUSTOM throws
-    /// KeyNotFoundException.
+    /// The text key of each preset option; CUSTOM takes the caller's own key instead.
     /// </summary>
-    private Dictionary<GenericOptions, string> genericOptionKeys;
+    private Dictionary<GenericOptions, string> genericOptionKeys = new Dictionary<GenericOptions, string>
+    {
+        { GenericOptions.YES, "str_yes" },
+        { GenericOptions.NO, "str_no" },
+        { GenericOptions.ACCEPT, "str_accept" },
+        { GenericOptions.CANCEL, "str_cancel" },
+        { GenericOptions.CONTINUE, "str_continue" },
+        { GenericOptions.BACK, "str_back" },
+    };
 
     public enum GenericOptions
     {

@@ -84,5 +84,22 @@ namespace Security.Tests
             Application.logMessageReceived -= log;
             Assert.Contains("NO_SUCH_KEY", logged);
         }
+
+        [Fact]
+        public void AGenericPopUpsPresetOptionsShowTheirWordsInTheLanguage()
+        {
+            Application.systemLanguage = SystemLanguage.French;
+            Managers.Instance.ToString();
+            var popup = new GameObject("GenericPopup").AddComponent<UIGenericPopup>();
+            popup.btnClose = new GameObject("Close");
+            popup.txtContent = new GameObject("Content").AddComponent<TMPro.TextMeshProUGUI>();
+            popup.txtGoodOption = new GameObject("Good").AddComponent<TMPro.TextMeshProUGUI>();
+            popup.txtBadOption = new GameObject("Bad").AddComponent<TMPro.TextMeshProUGUI>();
+            popup.contentTextKey = "UI_MAIN_MENU";
+            popup.goodOption = UIGenericPopup.GenericOptions.YES;
+            popup.badOption = UIGenericPopup.GenericOptions.CANCEL;
+            popup.SetUp(null);
+            Assert.Equal(("Oui", "Annuler"), (popup.txtGoodOption.text, popup.txtBadOption.text));
+        }
     }
 }
