@@ -263,7 +263,7 @@ public partial class AIMInputGetTrafficAILow : MonoBehaviour
 		}
 		this.crashed = this.trafficAI.crashed;
 		this.isNight = DayNightManager.IsDark(DayNightManager.GetState());
-		if (this.typeOfVehicle == TrafficCarType.PrecisionPhysics)
+		if (this.typeOfVehicle != TrafficCarType.PrecisionPhysics)
 		{
 			this.VelocityFactor = 1f;
 		}

@@ -90,6 +90,8 @@ namespace Security.Tests
             Assert.Same(sounds.motorAccellClip, sounds.motorAudioSource.clip);
             Assert.True(sounds.motorAudioSource.pitch > 1.5f);
             Assert.False(Lit(driver.turnLeftLight) || Lit(driver.turnRightLight));
+            // At this speed its velocity factor stays under 1, where a braking drift leaves skid marks.
+            Assert.InRange(driver.VelocityFactor, 0.01f, 0.99f);
 
             // It holds its speed: over the next seconds it neither brakes nor falls off its top speed.
             for (int frame = 0; frame < 120; frame++)
