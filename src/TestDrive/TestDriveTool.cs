@@ -25,8 +25,7 @@ namespace TestDrive
 		{
 			if (!GameManager.instance.vehicleController) return;
 
-			// The new component is created without its TestDriveToolData assets assigned, so each
-			// data field must be set before a replay or recording runs.
+			// The new component reads its TestDriveToolData demos from Resources as it wakes.
 			if (FindObjectOfType<TestDriveToolMain>() == null)
 			{
 				TestDriveToolMain testDrive = GameManager.instance.vehicleController.gameObject.AddComponent<TestDriveToolMain>();
