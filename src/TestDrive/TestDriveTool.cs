@@ -231,8 +231,8 @@ namespace TestDrive
 			transform.position = new Vector3(CurrentTestDriveData.inputSteps[0].posVec_x, CurrentTestDriveData.inputSteps[0].posVec_y, CurrentTestDriveData.inputSteps[0].posVec_z);
 			transform.rotation = Quaternion.Euler(new Vector3(CurrentTestDriveData.inputSteps[0].eulerAnglesVec_x, CurrentTestDriveData.inputSteps[0].eulerAnglesVec_y, CurrentTestDriveData.inputSteps[0].eulerAnglesVec_z)); ;
 
-			// stepIndex is not reset here, so a second replay without ResetCar or StartRecording
-			// starts from where the last one ended.
+			// Each replay starts from the first step, also right after another demo.
+			stepIndex = 0;
 			playing = true;
 			GameManager.instance.DemoCanvas.SetActive(false);
 		}
@@ -246,6 +246,7 @@ namespace TestDrive
 			transform.position = new Vector3(CurrentTestDriveData.inputSteps[0].posVec_x, CurrentTestDriveData.inputSteps[0].posVec_y, CurrentTestDriveData.inputSteps[0].posVec_z);
 			transform.rotation = Quaternion.Euler(new Vector3(CurrentTestDriveData.inputSteps[0].eulerAnglesVec_x, CurrentTestDriveData.inputSteps[0].eulerAnglesVec_y, CurrentTestDriveData.inputSteps[0].eulerAnglesVec_z)); ;
 
+			stepIndex = 0;
 			playing = true;
 			GameManager.instance.DemoCanvas.SetActive(false);
 		}
@@ -258,6 +259,7 @@ namespace TestDrive
 			transform.position = new Vector3(CurrentTestDriveData.inputSteps[0].posVec_x, CurrentTestDriveData.inputSteps[0].posVec_y, CurrentTestDriveData.inputSteps[0].posVec_z);
 			transform.rotation = Quaternion.Euler(new Vector3(CurrentTestDriveData.inputSteps[0].eulerAnglesVec_x, CurrentTestDriveData.inputSteps[0].eulerAnglesVec_y, CurrentTestDriveData.inputSteps[0].eulerAnglesVec_z)); ;
 
+			stepIndex = 0;
 			playing = true;
 			GameManager.instance.DemoCanvas.SetActive(false);
 		}
@@ -270,6 +272,7 @@ namespace TestDrive
 			transform.position = new Vector3(CurrentTestDriveData.inputSteps[0].posVec_x, CurrentTestDriveData.inputSteps[0].posVec_y, CurrentTestDriveData.inputSteps[0].posVec_z);
 			transform.rotation = Quaternion.Euler(new Vector3(CurrentTestDriveData.inputSteps[0].eulerAnglesVec_x, CurrentTestDriveData.inputSteps[0].eulerAnglesVec_y, CurrentTestDriveData.inputSteps[0].eulerAnglesVec_z)); ;
 
+			stepIndex = 0;
 			playing = true;
 			GameManager.instance.DemoCanvas.SetActive(false);
 		}

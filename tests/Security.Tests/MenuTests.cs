@@ -418,8 +418,8 @@ namespace Security.Tests
         }
 
         // A demo drive puts the player's car at its first step and replays its input step by step,
-        // hiding the demo canvas; the car goes back where it was on reset; a recording keeps a step
-        // per physics step.
+        // hiding the demo canvas; the car goes back where it was on reset; a demo started again
+        // replays from its start; a recording keeps a step per physics step.
         [Fact]
         public void TestDriveReplaysADemoAndRecords()
         {
@@ -448,6 +448,13 @@ namespace Security.Tests
             Assert.False(main.playing);
             button.ResetCar();
             Assert.Equal(new Vector3(5, 0, 5), car.transform.position);
+            // A demo started again right after it ended replays from its first step.
+            button.StartDemoDriving90Turn();
+            for (int i = 0; i < 5; i++) Engine.Step(Time.fixedDeltaTime);
+            button.StartDemoDriving90Turn();
+            Engine.Step(Time.fixedDeltaTime);
+            Engine.Step(Time.fixedDeltaTime);
+            Assert.Equal(1f, input.steer);
 
             button.StarRecordingDemoDriving();
             for (int i = 0; i < 3; i++) Engine.Step(Time.fixedDeltaTime);
