@@ -224,6 +224,7 @@ public class AIM_TakeThumbnail : MonoBehaviour
 		var mainCam = Camera.main;
 		if (mainCam == null)
 			return false;
+		// The main camera is off while the helper camera is made at its pose, then on again.
 		mainCam.enabled = false; // This main camera cannot take a capture.
 
 		var go = new GameObject("Rendering_For_Capture");
@@ -236,6 +237,7 @@ public class AIM_TakeThumbnail : MonoBehaviour
 		camera.depth = float.MinValue;
 
 		Destroy(go);
+		mainCam.enabled = true;
 		return true;
 	}
 }

@@ -370,7 +370,9 @@ namespace Security.Tests
             Camera.onPostRender(thumbnail.cam);
             Assert.Single(captures);
             Assert.Equal((64, 32), (captures[0].width, captures[0].height));
-
+            // The screen's camera renders on, so a later request is taken too.
+            Engine.Step();
+            Assert.True(view.GetComponent<Camera>().enabled && thumbnail.TakeScreenshot(captures.Add, 64, 32));
         }
 
         [Fact]
