@@ -10,7 +10,7 @@ public class AIM_TakeThumbnail : MonoBehaviour
 	/// <summary>
 	/// Divisor for the blur resolution, e.g. 1920x1080 with 4 gives 480x270.
 	/// </summary>
-	[Range(1, 8)] public int BaseDownSample;
+	[Range(1, 8)] public int BaseDownSample = 1;
 	[Range(1, 5)] public int NumPasses;
 	[Range(0, 2)] public float Offset;
 	[HideInInspector]
@@ -152,6 +152,7 @@ public class AIM_TakeThumbnail : MonoBehaviour
 				TargetTexture = t1;
 				cam.Render();
 				TargetTexture = t;
+				Destroy(t1);
 			}
 
 			// Second, render image with blurs.
@@ -170,7 +171,7 @@ public class AIM_TakeThumbnail : MonoBehaviour
 
 				RenderTexture.active = TargetTexture;
 				BlurMaterial.SetPass(4);
-				Graphics.Blit(t3, TargetTexture, BlurMaterial);
+				Graphics.Blit(t3, TargetTexture, BlurMaterial, 4);
 				RenderTexture.ReleaseTemporary(t3);
 			}
 
@@ -215,7 +216,7 @@ public class AIM_TakeThumbnail : MonoBehaviour
 		RenderTexture.active = target;
 		BlurMaterial.SetPass(pass == 0 ? 0 : 1);
 
-		Graphics.Blit(source, target, BlurMaterial);
+		Graphics.Blit(source, target, BlurMaterial, pass == 0 ? 0 : 1);
 	}
 
 	// Prevent error when rendering.

@@ -322,6 +322,7 @@ namespace UnityEngine
         {
             if (dest != null && source != null && source != dest) dest.CopyFrom(source);
         }
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { Blit(source, dest, mat); }
     }
 
     public sealed class Camera : Behaviour
