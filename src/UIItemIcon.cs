@@ -28,8 +28,8 @@ public class UIItemIcon : UIGenericItem
 	public string itemID { get; protected set; }
 
 	/// <summary>
-	/// Unselecting resets the sequence back. Without animation the sequence is jumped to its end and
-	/// then reset back.
+	/// Unselecting resets the sequence back. Without animation the sequence is reset back and then
+	/// jumped to its end.
 	/// </summary>
 	public void SetSelected(bool selected, bool anim = true)
 	{
@@ -43,8 +43,8 @@ public class UIItemIcon : UIGenericItem
 			this.selectionSequence.PlayForward(true, false);
 			return;
 		}
-		this.selectionSequence.PlayForwardToProgressBetweenZeroAndOne(1f);
 		this.selectionSequence.ResetBack();
+		this.selectionSequence.PlayForwardToProgressBetweenZeroAndOne(1f);
 	}
 
 	public void SetOwned(bool owned)

@@ -245,6 +245,11 @@ namespace Security.Tests
             buttons[CustomizationModule.BODY_COLOR].button.onClick.Invoke();
             Assert.Equal(4, Row().Count);
             Assert.Equal(11, tabs.pool.instances.Count);
+            // An icon selected without its animation shows its selector at full size at once.
+            UIItemIcon first = Row()[0];
+            first.selectionSequence.steps.Add(new AimSequenceStep { target = first.selector, animationType = AnimType.Scale, targetVector3 = Vector3.one * 2f, duration = 0.2f });
+            first.SetSelected(true, false);
+            Assert.Equal(Vector3.one * 2f, first.selector.transform.localScale);
         }
 
         [Fact]
