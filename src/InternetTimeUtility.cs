@@ -157,8 +157,8 @@ public class InternetTimeUtility : MonoBehaviour
 
     public DateTime GetTimeFromInternet()
     {
-        // Until a fetch succeeds, falls back to the device's local clock.
-        return timeFromInternet.HasValue ? timeFromInternet.Value : DateTime.Now;
+        // Until a fetch succeeds, falls back to the device's clock, in UTC like the fetched time.
+        return timeFromInternet.HasValue ? timeFromInternet.Value : DateTime.UtcNow;
     }
 
     public DateTime GetTimeFromInternetPlusLocalTimenZone()

@@ -188,6 +188,7 @@ namespace Security.Tests
                 TimeManagerImpl clock = NewClock();
                 RunWhile(() => true, 2f);
                 Assert.False(clock.internetTimeUtiliy.currentInternetState);
+                Assert.Equal(DateTimeKind.Utc, clock.internetTimeUtiliy.GetTimeFromInternet().Kind);
                 Assert.Equal((default(DateTime), 0), (clock.currentDateTime, elapsed));
             }
             finally
